@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 其他玩家的Control
+/// </summary>
+public class BaseOtherPlayerControl : BaseControl
+{
+}

@@ -1,0 +1,13 @@
+using XLua;
+using UnityEngine;
+using CoCo;
+using Vexe.Runtime.Extensions;
+
+/// <summary>
+/// Request body for the messaging config fetch; updateV names the version the client already holds.
+/// </summary>
+[XLua.LuaCallCSharp]
+public class IMConfigReq
+{
+    public string updateV;
+}

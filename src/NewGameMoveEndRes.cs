@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing to the base transform fields.
+/// </summary>
+public class NewGameMoveEndRes : NewGameTransformData 
+{
+}

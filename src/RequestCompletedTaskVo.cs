@@ -1,0 +1,7 @@
+/// <summary>
+/// Request body naming the task to mark complete.
+/// </summary>
+public class RequestCompletedTaskVo
+{
+    public long taskId;
+}

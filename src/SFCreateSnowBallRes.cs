@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Same fields as SFCreateSnowBallReq; it is passed on to other clients as the
+/// OtherPlayerCreateSnowBall event.
+/// </summary>
+public class SFCreateSnowBallRes
+{
+    /// <summary>
+    ///     发射雪球玩家的id
+    /// </summary>
+    public long userId;
+
+    /// <summary>
+    /// 生成的雪球id
+    /// </summary>
+    public string snowballId;
+
+    /// <summary>
+    ///     雪球创建坐标
+    /// </summary>
+    public List<float> position;
+
+    /// <summary>
+    ///     雪球朝向
+    /// </summary>
+    public List<float> rotation;
+
+    /// <summary>
+    ///     位移量
+    /// </summary>
+    public List<float> shootDirection;
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+/// <summary>
+///   <para>角色运动状态改变数据</para>
+/// </summary>   
+public class SFPlayerActionChangeReq : SFTransformData
+{
+    /// <summary>
+    /// Holds an ActionType value as an int.
+    /// </summary>
+    public int actionCode;
+    public List<float> moveDirection;
+    public List<float> attackAngle;
+    public List<long> targetUserId;
+    public int status;
+}

@@ -1,0 +1,26 @@
+using Vexe.Runtime.Extensions;
+using Nimit.Serializer;
+using XLua;
+using UnityEngine;
+using CoCo.Log;
+using CoCo.EEvent;
+using CoCo;
+using Spine;
+using Spine.Unity;
+using UnityEngine.UI;
+
+/// <summary>
+/// Carries the icon, title and text shown in a top-bar notification; other shared fields come from
+/// BaseNotification.
+/// </summary>
+[XLua.LuaCallCSharp]
+public class TopBarNotification : BaseNotification
+{
+
+    public string iconUrl { get; set; }
+    public string iconLocation { get; set; }
+
+    public string title { get; set; }
+    public string content { get; set; }
+
+}

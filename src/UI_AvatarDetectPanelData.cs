@@ -1,0 +1,7 @@
+/// <summary>
+/// Panel data carrying face data as a string.
+/// </summary>
+public class UI_AvatarDetectPanelData : UIPanelData
+{
+    public string faceData;
+}

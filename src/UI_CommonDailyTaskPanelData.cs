@@ -1,0 +1,7 @@
+#if !SERVER
+
+public class UI_CommonDailyTaskPanelData : UIPanelData
+{
+}
+
+#endif

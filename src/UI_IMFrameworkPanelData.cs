@@ -1,0 +1,25 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+using SimpleJson;
+using ArkCrossEngine;
+using UnityEngine.UI.Extensions;
+using UnityEngine.XR.WSA;
+using ZXing.QrCode.Internal;
+
+public class UI_IMFrameworkPanelData : UIPanelData
+{ 
+    public enum IM_FW_Page
+    {
+        None = -1,
+        Hall,
+        Chat,
+        FriendList
+    }
+    
+    /// <summary>
+    /// The hall page to open first; None is -1, below the other pages.
+    /// </summary>
+    public IM_FW_Page defaultPage;
+    public HallAnimationType animType;
+}
