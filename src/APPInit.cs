@@ -1,14 +1,11 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using BestHTTP.Extensions;
 using CodeStage.AdvancedFPSCounter;
-using Cysharp.Threading.Tasks;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using ZenlaRel;
 using Extensions = BestHTTP.Extensions.Extensions;
 
 /// <summary>

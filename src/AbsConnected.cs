@@ -15,11 +15,9 @@ public abstract class AbsConnected : IDisposable
 	{
 		connectedCfg = new ConnectionString(filename);
 		connectedCfg.Password = "DATABASE_PASSWORD_PLACEHOLDER";
-		connectedCfg.CacheSize = 5000;
-		connectedCfg.Timeout = LiteDBCfg.Timeout;
-		// With long.MaxValue as the limit, the file size is effectively never capped.
-		connectedCfg.LimitSize = long.MaxValue;
+		// LiteDB 5 has no cache size and sets no size limit by default; its timeout is a pragma.
 		db = new LiteDatabase(connectedCfg);
+		db.Pragma("TIMEOUT", (int) LiteDBCfg.Timeout.TotalSeconds);
 	}
 
 	public void Dispose()

@@ -1,6 +1,3 @@
-using Lego.ChatManager;
-using Lego.ChickenTemplate;
-using Lego.ProjectUI;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using Core;
 using Core.Tool;
-using Core.Archive;
 using DG.Tweening;
 using System;
 using System.Collections;
@@ -10,7 +9,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 
-public  class AppUtils
+public static class AppUtils
 {
     public const float HEADER_IPHONEX_HEIGHT = 176;
     public const float FOOTER_IPHONEX_HEIGHT = 68;
@@ -72,7 +71,7 @@ public  class AppUtils
    /// <param name="component"></param>
    /// <param name="arg"></param>
    /// <param name="delay"></param>
-	public static void RefreshLayout(MonoBehaviour component, RectTransform arg, float delay = 0.02f, Action Callback = null)
+	public static void RefreshLayout(this MonoBehaviour component, RectTransform arg, float delay = 0.02f, Action Callback = null)
     {
         if (component.gameObject.activeInHierarchy)
         {
@@ -104,7 +103,7 @@ public  class AppUtils
     /// <param name="component"></param>
     /// <param name="arg"></param>
     /// <param name="delay"></param>
-	public static void RefreshLayout(MonoBehaviour component, Transform arg, float delay = 0.02f, Action Callback = null)
+	public static void RefreshLayout(this MonoBehaviour component, Transform arg, float delay = 0.02f, Action Callback = null)
     {
         component.Delay(delay, () =>
         {

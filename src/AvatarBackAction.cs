@@ -5,4 +5,6 @@ public enum AvatarBackAction
     /// </summary>
     Hide, //关闭
     AnimationToHall, //回大厅关闭
+    Close,
+    Chat
 }

@@ -597,7 +597,7 @@ public static class AvatarHelper
     /// Unknown values fall back to Initial. The reverse mapping sends Error to Remote, so Error
     /// does not survive a round trip.
     /// </summary>
-    public static ResDownloadState ExchangeStatus(ResLocalState state)
+    public static ResDownloadState ExchangeStatus(this ResLocalState state)
     {
         switch(state)
         {

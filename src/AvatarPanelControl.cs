@@ -1,5 +1,3 @@
-using BestHTTP.Streaming;
-using CoroutineJob;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using XLua;
-using XLuaTest;
 using System.Net.Security;
-using Zenbelix;
 using Newtonsoft.Json;
 
 /// <summary>

@@ -1,7 +1,4 @@
 using System.Runtime.InteropServices;
-using DragonBones;
-using GameLogic.Release;
-using Server;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using DragonBones;
 using UnityEngine;
 using Avatar;
 using Object = UnityEngine.Object;

@@ -1,4 +1,3 @@
-using Coffee.UIExtensions;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -86,7 +85,7 @@ public class AnimationInfo
             return;
         }
 
-        AnimationEvent[] animationEvents = clip.events;
+        UnityEngine.AnimationEvent[] animationEvents = clip.events;
         foreach (var item in animationEvents)
         {
             for (int i = 0; i < BaseEventNameArray.Length; i++)

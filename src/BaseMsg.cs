@@ -2,7 +2,6 @@ using System;
 using Newtonsoft.Json;
 using LitJson;
 using UnityEngine;
-using Logger;
 
 /// <summary>
 /// Carries one game message. Plain messages use mType and round-trip through ToJson/Parse; header

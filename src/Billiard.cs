@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BestHTTP.Extensions;
 using DG.Tweening;
 using LitJson;
 using UnityEngine;

@@ -5,7 +5,6 @@ using Spine;
 using DG.Tweening;
 using Newtonsoft.Json;
 using UnityEngine.Video;
-using Spine.Unity.Examples;
 
 public class ChangeRocationPanelData : UIPanelData
 {

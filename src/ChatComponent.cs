@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Mopsicus.Plugins;
-using OneP.InfinityScrollView;
 using System;
 using System.Collections;
 using System.Collections.Generic;

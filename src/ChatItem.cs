@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Avatar.MLCache;
 /// <summary>
 /// Parsed from a gift message's JSON content by LitJson; field names must match the JSON keys
 /// exactly.

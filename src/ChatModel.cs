@@ -5,7 +5,6 @@ using Avatar.DownloadPlugin;
 using BestHTTP;
 using LitJson;
 using UnityEngine;
-using WELSAREX;
 
 public class ChatModel : Singleton<ChatModel>
 {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using XLua;
 using DG.Tweening;
-using AppDto;
 
 public struct ComplexObjPoolItem
 {

@@ -1,4 +1,3 @@
-using iMessage;
 using LiteDB;
 using Newtonsoft.Json;
 using UnityEngine;

@@ -55,7 +55,7 @@ public class CreateGame : MonoBehaviour
     private System.Collections.IEnumerator Load(SceneName sceneName)
     {
         //asyn异步处理
-        async = SceneManager.LoadSceneAsync(sceneName.ToString());
+        async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName.ToString());
         // Activation is held back until login routing decides which page to open.
         async.allowSceneActivation = false;
         yield return async;

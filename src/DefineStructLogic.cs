@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using Avatar;
-using DragonBones;
 
 #region struct
 

@@ -1,20 +1,19 @@
 using Avatar;
 using Avatar.DownloadPlugin;
 using Core.Tool;
-using DataModel;
 using System;
 using System.Collections.Generic;
 
 /// <summary>
 /// 下载具体数据扩展
 /// </summary>
-public class DownLoadDataExtend
+public static class DownLoadDataExtend
 {
     /// <summary>
     /// Instances share the static callback manager below; this constructor only replaces that
     /// shared instance, dropping any callbacks still waiting on it.
     /// </summary>
-    public DownLoadDataExtend()
+    static DownLoadDataExtend()
     {
         _callBackManager = new CallBackManager();
     }
@@ -22,7 +21,7 @@ public class DownLoadDataExtend
     /// <summary>
     /// 检查礼物数据是否有缓存(不下载)
     /// </summary>
-    public static void CheckGift(long id, Action<ResLocalState> callback)
+    public static void CheckGift(this long id, Action<ResLocalState> callback)
     {
         // An id missing from the loaded gift list is reported as Remote without asking the
         // download manager.
@@ -50,7 +49,7 @@ public class DownLoadDataExtend
     /// <summary>
     /// 检测动作数据是否有本地缓存(不下载)
     /// </summary>
-    public static void CheckAnim(ActionInfoVO configData, Action<ResLocalState> callback)
+    public static void CheckAnim(this ActionInfoVO configData, Action<ResLocalState> callback)
     {
         if (configData == null)
         {
@@ -77,7 +76,7 @@ public class DownLoadDataExtend
     /// <summary>
     /// 检查并且下载礼物
     /// </summary>
-    public static void CheckAndDownGift(long id, string extra, Action<string, string> callback = null, Action<ResLocalState> statusChangeCallback = null)
+    public static void CheckAndDownGift(this long id, string extra, Action<string, string> callback = null, Action<ResLocalState> statusChangeCallback = null)
     {
         GiftConfigData currentDat = GetGiftConfigData(id);
         if (currentDat == null)
@@ -154,7 +153,7 @@ public class DownLoadDataExtend
     /// <summary>
     /// 检查并下载动作资源(指定动画信息)
     /// </summary>
-    public static void CheckAndDownAnim(ActionInfoVO configData, string extra, Action<string, string> callback = null, Action<ResLocalState> statusChangeCallback = null, Action<long,long> progressAction = null)
+    public static void CheckAndDownAnim(this ActionInfoVO configData, string extra, Action<string, string> callback = null, Action<ResLocalState> statusChangeCallback = null, Action<long,long> progressAction = null)
     {
         if (configData == null)
         {

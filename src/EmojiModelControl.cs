@@ -1,4 +1,3 @@
-using LantaRa;
 using LitJson;
 using System;
 using System.Collections.Generic;

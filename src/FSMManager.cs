@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DragonBones;
 using UnityEngine;
 
 // 自动状态触发器结构体

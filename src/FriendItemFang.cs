@@ -1,4 +1,3 @@
-using BestHTTP.JSON;
 using LiteDB;
 using UnityEngine;
 using UnityEngine.Events;

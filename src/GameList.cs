@@ -1,11 +1,9 @@
 using System.Collections.Generic;
-using System.Runtime.Remoting.Messaging;
 using System.Security.Cryptography;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Spine;
-using MelmeZa.UI;
 
 /// <summary>
 /// Home page game list as parsed from the server.

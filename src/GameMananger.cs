@@ -133,7 +133,7 @@ public class GameMananger : Singleton<GameMananger>
         if (AlertExtension.TopConTrans)
             AlertExtension.TopConTrans.DestroyAllChild();
         UIAdapter.JumpToPage("ChangeRocationPanel", true);
-        var activeScene = SceneManager.GetActiveScene();
+        var activeScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
 
         //加载3d场景资源
         if (activeScene.name.Equals(SceneName.Game.ToString()))

@@ -240,10 +240,10 @@ public sealed class GameoverPlayer : pb::IMessage<GameoverPlayer> {
   /// The default when unset is RoleType.Ready, not the enum's zero value unless Ready happens to be
   /// zero.
   /// </summary>
-  private global::MyNetwork.Player.Types.RoleType role_;
+  private global::Player.Types.RoleType role_;
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::MyNetwork.Player.Types.RoleType Role {
+  public global::Player.Types.RoleType Role {
     get { { var ___f = __Hotfix0_get_Role; if (___f != null) return ___f.__Gen_Delegate_Imp1099(this); } return (_hasBits0 & 16) != 0 ? role_ : RoleDefaultValue; }
     set { { var ___f = __Hotfix0_set_Role; if (___f != null) { ___f.__Gen_Delegate_Imp1100(this, value); return; } } _hasBits0 |= 16; role_ = value; }
   }
@@ -455,7 +455,7 @@ public sealed class GameoverPlayer : pb::IMessage<GameoverPlayer> {
         case 56: {
           // The enum value is cast without a range check, so a number the local RoleType does not
           // define is stored as is.
-          Role = (global::MyNetwork.Player.Types.RoleType) input.ReadEnum();
+          Role = (global::Player.Types.RoleType) input.ReadEnum();
           break;
         }
       }
@@ -469,7 +469,7 @@ public sealed class GameoverPlayer : pb::IMessage<GameoverPlayer> {
   private static readonly string NickNameDefaultValue = "";
   private static readonly string HeadUrlDefaultValue = "";
   private static readonly int GenderDefaultValue = 0;
-  private static readonly global::MyNetwork.Player.Types.RoleType RoleDefaultValue = global::MyNetwork.Player.Types.RoleType.Ready;
+  private static readonly global::Player.Types.RoleType RoleDefaultValue = global::Player.Types.RoleType.Ready;
 
   /// <summary>
   /// Private helpers expose the object base implementations so a hotfix script can call them from a

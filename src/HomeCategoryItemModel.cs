@@ -1,7 +1,5 @@
-using OneP.InfinityScrollView;
 using UnityEngine;
 using UnityEngine.UI;
-using SlotMachineLite;
 
 public class HomeCategoryItemModel
 {

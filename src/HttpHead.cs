@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using Logger;
 
 /// <summary>
 /// Http请求头

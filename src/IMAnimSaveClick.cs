@@ -1,4 +1,3 @@
-using GameLogic.Release;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using XLua;
 using UnityEngine;
-using CoCo;
-using Vexe.Runtime.Extensions;
 
 /// <summary>
 /// Request body for the messaging config fetch; updateV names the version the client already holds.

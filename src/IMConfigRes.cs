@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using XLua;
 using UnityEngine;
-using CoCo;
-using Vexe.Runtime.Extensions;
 
 /// <summary>
 /// Config reply holding the animation, game and gift lists plus the updateV to send on the next

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Linq;
 using XLua;
 using UnityEngine;
-using CoCo;
-using Vexe.Runtime.Extensions;
 using LitJson;
 using NiceJson;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;
-using fin;
 
 /// <summary>
 /// Image message payload: the original, thumbnail and compressed paths, plus pixel size.

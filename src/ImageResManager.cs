@@ -1,5 +1,4 @@
 using Core;
-using Core.Misc;
 using Core.Tool;
 using System;
 using System.Collections;

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using XLua;
 
-public class ImageUtils
+public static class ImageUtils
 {
     public enum CropImagePage
     {
@@ -87,7 +87,7 @@ public class ImageUtils
         return TextureFormat.RGBA32;
     }
 
-    public static string CropQiNiuImageUrl(string url, CropImagePage page, DeviceLevel level = DeviceLevel.Middle)
+    public static string CropQiNiuImageUrl(this string url, CropImagePage page, DeviceLevel level = DeviceLevel.Middle)
     {
         if (string.IsNullOrEmpty(url))
         {

@@ -1,12 +1,7 @@
 using System;
 using System.Linq;
-using Vexe.Runtime.Extensions;
-using Nimit.Serializer;
 using XLua;
 using UnityEngine;
-using CoCo.Log;
-using CoCo.EEvent;
-using CoCo;
 using Spine;
 using Spine.Unity;
 using UnityEngine.UI;

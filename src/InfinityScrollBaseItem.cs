@@ -1,4 +1,3 @@
-using OneP.InfinityScrollView;
 using UnityEngine;
 
 /// <summary>

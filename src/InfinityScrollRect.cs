@@ -1,4 +1,3 @@
-using OneP.InfinityScrollView;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -107,7 +107,7 @@ public class LoadSceneHelper : MonoSingleton<LoadSceneHelper>
     /// </summary>
     private IEnumerator Load(SceneName sceneName)
     {
-        async = SceneManager.LoadSceneAsync(sceneName.ToString());
+        async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName.ToString());
         // Held until LoadScene releases it, so the progress bar decides when the scene switches.
         async.allowSceneActivation = false;
 
@@ -135,7 +135,7 @@ public class LoadSceneHelper : MonoSingleton<LoadSceneHelper>
     /// </summary>
     public IEnumerator Load(string sceneName, Action action = null)
     {
-        var asyncOperation = SceneManager.LoadSceneAsync(sceneName);
+        var asyncOperation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName);
 
         yield return asyncOperation;
         yield return new WaitUntil(() => asyncOperation.isDone);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Lego.NetLogic;
 public class MineMapPlayerIconElement : MonoBehaviour
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using JKFrame;
 
 /// <summary>
 /// Setters do no checks; unset strings stay null and numbers stay zero.

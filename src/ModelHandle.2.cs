@@ -3,7 +3,6 @@ using Game2.NetCore.Interface;
 using Game2.Utils;
 using DG.Tweening;
 using Google.Protobuf.Collections;
-using Google.Protobuf.WellKnownTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

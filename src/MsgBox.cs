@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.Events;
-using OneP.InfinityScrollView;
 
 /// <summary>
 /// The shared message layer. It registers itself as the IMsgBox that every extension call goes to.

@@ -469,7 +469,7 @@ public abstract class NGBaseControl : MonoBehaviour {
                         }
                         CurAnimatorTimer = StartCoroutine(CheckIsShapeshiftingFinish(item.length + 0.1f));
 
-                        AnimationEvent[] animationEvents = item.events;
+                        UnityEngine.AnimationEvent[] animationEvents = item.events;
                         for (int i = 0; i < animationEvents.Length; i++)
                         {
                             if (animationEvents[i].functionName.Contains("ShapeshiftingFinish"))
@@ -478,7 +478,7 @@ public abstract class NGBaseControl : MonoBehaviour {
                             }
                         }
 
-                        AnimationEvent animationEvent = new AnimationEvent();
+                        UnityEngine.AnimationEvent animationEvent = new UnityEngine.AnimationEvent();
                         animationEvent.functionName = "ShapeshiftingFinish";
                         animationEvent.time = item.length;
                         item.AddEvent(animationEvent);

@@ -1,10 +1,5 @@
 using System.Net.Sockets;
-using Logger;
-using spacevenus;
-using PaperBase.Codec;
 using System.Net.NetworkInformation;
-using PacketType;
-using FunTime.Common.BizFunction;
 
 /// <summary>
 /// Shared network constants and the server's web service paths, given relative to a base address

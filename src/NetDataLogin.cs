@@ -1,9 +1,7 @@
 using System;
 using BestHTTP;
-using cn_im;
 using LitJson;
 using UnityEngine;
-using iMessage;
 using LiteDB;
 
 public class NetDataLogin : MonoSingleton<NetDataLogin>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
-using CoCo;
 
 /// <summary>
 /// Messaging SDK settings. Key and secret switch between debug and release by

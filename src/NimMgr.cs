@@ -1,12 +1,9 @@
-using GamePool;
-using Syrofen;
 using Main;
 using Main.Model;
 using Main.UI;
 using Main.UI_Common;
 using NIM;
 using Newtonsoft.Json.Linq;
-using ObjectBase;
 using System;
 using UnityEngine;
 using XLua;

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using XLua;
-using GM;
 using Object = UnityEngine.Object;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Functionality;
-using JxbLibrary;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,6 +1,5 @@
 using Avatar;
 using Core.Tool;
-using Framework;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

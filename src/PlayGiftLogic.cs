@@ -1,5 +1,4 @@
 using Avatar;
-using Framework;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using XLua;
 using System.Collections.Generic;
 using System;
-using static TableConfig;
 
 /// <summary>
 /// Builds the end-of-round ranking screen: score text, match countdown, one row per ranked player,

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using Avatar;
-using GameLogic;
 using LitJson;
 using System.Diagnostics;
 
@@ -501,14 +500,14 @@ public class SFBaseControl : MonoBehaviour
 					// The clip asset is shared by every character using this controller, so
 					// FinishEvent is added only once. Without this check, each throw would add
 					// another event at the clip's end.
-					foreach (AnimationEvent ani in clip.events)
+					foreach (UnityEngine.AnimationEvent ani in clip.events)
 					{
 						if (ani.functionName.Contains("FinishEvent"))
 						{
 							return;
 						}
 					}
-					AnimationEvent evt = new AnimationEvent();
+					UnityEngine.AnimationEvent evt = new UnityEngine.AnimationEvent();
 					evt.functionName = "FinishEvent";
 					evt.time = clip.length;
 					clip.AddEvent(evt);

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Bhaptics.Tact;
-using DarkTonic.MasterAudio;
 using LitJson;
-using RedScarf.UI;
-using RedScarf.Frame;
 using SickscoreGames.HUDNavigationSystem;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using XLua;
-using static TableConfig;
 
 public class ScoreAnimClipEvents : UnityEngine.MonoBehaviour {
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using UnityEngine;
 using Avatar;
-using AssetDB;
 
 public class ScreenShotHandler : MonoSingleton<ScreenShotHandler>
 {

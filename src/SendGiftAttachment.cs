@@ -1,7 +1,5 @@
 using XLua;
 using UnityEngine;
-using CoCo;
-using Vexe.Runtime.Extensions;
 
 /// <summary>
 /// The gift id, the count and the friend's IM id carried with a gift message.

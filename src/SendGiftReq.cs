@@ -1,8 +1,6 @@
 using System.Linq;
 using XLua;
 using UnityEngine;
-using CoCo;
-using Vexe.Runtime.Extensions;
 
 /// <summary>
 /// Server-side shape of a gift send. The two factory gift methods build the same keys.

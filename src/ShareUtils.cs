@@ -3,7 +3,6 @@ using System.IO;
 using Avatar;
 using BestHTTP;
 using Core.Tool;
-using HttpUtils;
 using LitJson;
 using UnityEngine;
 

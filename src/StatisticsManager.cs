@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System;
-using Statistics;
 using GRTools.Multithreading;
 using LitJson;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LitJson;
-using NetProto;
 using XLua;
 // 上报 model
 [Hotfix]

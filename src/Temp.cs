@@ -1,5 +1,4 @@
 using Avatar.DownloadPlugin;
-using Game.DopoNBA.Static;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

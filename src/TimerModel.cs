@@ -2,7 +2,6 @@ using UnityEngine;
 /// <summary>
 /// Not an Action, so calls on it bind to the Delegate overload of InvokeGracefully.
 /// </summary>
-public delegate void TimerDelegate();
 //计时器控制节点
 /// <summary>
 /// 计时器控制节点

@@ -1,10 +1,5 @@
-using Vexe.Runtime.Extensions;
-using Nimit.Serializer;
 using XLua;
 using UnityEngine;
-using CoCo.Log;
-using CoCo.EEvent;
-using CoCo;
 using Spine;
 using Spine.Unity;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using OneP.InfinityScrollView;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,4 @@
-using Client;
-using Client.Guide;
 using DG.Tweening;
-using OneP.InfinityScrollView;
-using OneP.SimpleEventManager;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using XLua;

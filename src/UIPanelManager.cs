@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameLogic.Release;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using DG.Tweening;
 using System;
 using System.IO;
 using BestHTTP;
-using PathologicalGames;
 using UnityEngine;
 using UnityEngine.UI;
 

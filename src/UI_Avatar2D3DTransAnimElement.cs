@@ -6,7 +6,6 @@ using DG.Tweening;
 using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using UnityEngine.UI;
-using OneP.InfinityScrollView;
 using DG.Tweening.Core;
 
 /// <summary>

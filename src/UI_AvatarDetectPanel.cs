@@ -9,22 +9,13 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-using Http.Proto;
 
 using LitJson;
 
 using Core;
 using Core.Tool;
-using Core.Extensions;
 
-using NetCore.HotPatch;
 
-using Http;
-using Http.Threading;
-using Http.Product;
-using Http.Vehicle;
-using Http.Other;
-using Http.Core;
 
 /// <summary>
 /// Shows one face photo with its score and failure reasons. Photos scoring 60 or more are uploaded

@@ -4,9 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Core;
-using Core.Data;
 
-using Http.Proto;
 
 /// <summary>
 /// Data passed when opening the body-editing panel. pinchFlag defaults to the Two category, and

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using LitJson;
 using Avatar.DownloadPlugin;
 using Avatar.Model;
-using OneP.InfinityScrollView;
 
 using Debug = UnityEngine.Debug;
 

@@ -1,7 +1,6 @@
 using System;
 using Avatar.DownloadPlugin;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,14 +1,10 @@
 using System;
 using DG.Tweening;
-using FMODUnity;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Avatar;
-using DragonU3DSDK.Network.API;
 using Mopsicus.Plugins;
-using OneP.InfinityScrollView;
-using SoyEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

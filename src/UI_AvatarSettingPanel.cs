@@ -1,11 +1,9 @@
 using System;
-using AldelixHotUpdate;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using DG.Tweening;
 using LitJson;
-using Conf;
 
 /// <summary>
 /// 页面数据
@@ -22,11 +20,6 @@ public class UI_AvatarSettingPanelData : UIPanelData
     public long planetNo;
 }
 
-public enum AvatarBackAction
-{
-    Close,
-    Chat
-}
 
 
 /// <summary>

@@ -1,16 +1,12 @@
 using System.Diagnostics;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using TMPro;
 using UnityEngine;
-using UnityEngine.U2D;
 using UnityEngine.UI;
 using Spine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using Spine.Unity;
-using UnityEngine.Playables;
-using UnityEngine.Timeline;
 
 /// <summary>
 /// Home page promo banner that refreshes when the HomePage message fires and opens the notice's

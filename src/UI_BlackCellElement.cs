@@ -1,12 +1,9 @@
-using LuaInterface;
-using Proto.Common;
 using System;
 using UnityEngine;
 using Core;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using UnityEngine.UI;
-using NetProto;
 using XLua;
 
 [Hotfix]

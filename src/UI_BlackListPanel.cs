@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using CALVAVEXCore;
 
 /// <summary>
 /// Lists the users the player has blocked and opens a tapped user's profile page.

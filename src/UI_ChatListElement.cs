@@ -283,7 +283,7 @@ public class UI_ChatListElement : InfinityScrollCellView
         {
             this.GetFigure(false, () =>
             {
-                 ImageManager.Load(this,ImageUtils.CropQiNiuImageUrl(this.userInfo.headUrl,
+                 ImageManagerExtension.Load(this,ImageUtils.CropQiNiuImageUrl(this.userInfo.headUrl,
                      ImageUtils.CropImagePage.Header), (url) =>
                  {
                     RealAvatar.sprite = url.ToSprite();
@@ -294,7 +294,7 @@ public class UI_ChatListElement : InfinityScrollCellView
         }
         else
         {
-           ImageManager.Load(this,ImageUtils.CropQiNiuImageUrl(this.userInfo.headUrl,
+           ImageManagerExtension.Load(this,ImageUtils.CropQiNiuImageUrl(this.userInfo.headUrl,
                    ImageUtils.CropImagePage.Header), (url) =>
             {
                  RealAvatar.sprite = url.ToSprite();

@@ -1,6 +1,4 @@
-using DotUnity;
 using DG.Tweening;
-using Telnefen.Code.Logic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using XUPorterJSON;
 #if HOTFIX_ENABLE
 using XLua;
 #endif

@@ -282,12 +282,12 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
         if (Singleton<BaseModel>.Instance.gameId == (int) GameId.SnowballFight)
         {
             ModelHandle.GetInstance()
-            .SendData<NewGameNetCode.Connect>(
+            .SendData<Connect>(
             NewGameNetCode.CONNECT,
-            new NewGameNetCode.Connect 
+            new Connect 
             {
                 Token = Singleton<BaseModel>.Instance.norrovelUserId,
-                ConnectType = NewGameNetCode.ConnectType.C1
+                ConnectType = ConnectType.C1
             });
         }
         else
@@ -329,12 +329,12 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
         if (Singleton<BaseModel>.Instance.gameId == (int) GameId.SnowballFight)
         {
            ModelHandle.GetInstance()
-            .SendData<NewGameNetCode.Connect>(
+            .SendData<Connect>(
             NewGameNetCode.CONNECT,
-            new NewGameNetCode.Connect 
+            new Connect 
             {
                 Token = Singleton<BaseModel>.Instance.norrovelUserId,
-                ConnectType = NewGameNetCode.ConnectType.C1
+                ConnectType = ConnectType.C1
             });
         }
         else
@@ -410,10 +410,10 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
         {
             if (UseUdpNet())
             {
-                var request = new NewGameNetCode.JoinRoomRequest();
+                var request = new JoinRoomRequest();
                 request.Gid = Singleton<BaseModel>.Instance.gameId;
                 request.RoomId = Singleton<BaseModel>.Instance.roomId;
-                ModelHandle.GetInstance().SendData<NewGameNetCode.JoinRoomRequest>(NewGameNetCode.JOIN_ROOM_REQUEST, request);
+                ModelHandle.GetInstance().SendData<JoinRoomRequest>(NewGameNetCode.JOIN_ROOM_REQUEST, request);
             }
             else
             {
@@ -433,9 +433,9 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
             {
                 if (UseUdpNet())
                 {
-                    ModelHandle.GetInstance().SendData<NewGameNetCode.NorrovelInt32>(
+                    ModelHandle.GetInstance().SendData<NorrovelInt32>(
                         NewGameNetCode.MATCH_ROOM_REQUEST,
-                        new NewGameNetCode.NorrovelInt32 {Data = Singleton<BaseModel>.Instance.gameId});
+                        new NorrovelInt32 {Data = Singleton<BaseModel>.Instance.gameId});
                 }
                 else
                 {
@@ -446,9 +446,9 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
             {
                 if (UseUdpNet())
                 {
-                    ModelHandle.GetInstance().SendData<NewGameNetCode.NorrovelInt32>(
+                    ModelHandle.GetInstance().SendData<NorrovelInt32>(
                         NewGameNetCode.CREATE_ROOM_REQUEST,
-                        new NewGameNetCode.NorrovelInt32 {Data = Singleton<BaseModel>.Instance.gameId}
+                        new NorrovelInt32 {Data = Singleton<BaseModel>.Instance.gameId}
                     );
                 }
                 else
@@ -606,23 +606,23 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
     {
         ModelHandle.GetInstance()
             .GetDataObservable()
-            .AddObserver(this, new Subscriber<NewGameNetCode.StatusRes>(UpdateStatus));
+            .AddObserver(this, new Subscriber<StatusRes>(UpdateStatus));
 
         ModelHandle.GetInstance()
             .GetDataObservable()
-            .AddObserver(this, new Subscriber<NewGameNetCode.ErrorTip>(OnERROR_FAIL));
+            .AddObserver(this, new Subscriber<ErrorTip>(OnERROR_FAIL));
         
         ModelHandle.GetInstance()
             .GetDataObservable()
-            .AddObserver(this, new Subscriber<NewGameNetCode.NorrovelString>(OnSysNotice));
+            .AddObserver(this, new Subscriber<NorrovelString>(OnSysNotice));
         
         ModelHandle.GetInstance()
             .GetDataObservable()
-            .AddObserver(this, new Subscriber<NewGameNetCode.RoomInfo>(RoomInfo));
+            .AddObserver(this, new Subscriber<RoomInfo>(RoomInfo));
         
         ModelHandle.GetInstance()
             .GetDataObservable()
-            .AddObserver(this, new Subscriber<NewGameNetCode.NorrovelInt32>(OnNetStatus));
+            .AddObserver(this, new Subscriber<NorrovelInt32>(OnNetStatus));
 
         if (!UseUdpNet())
         {
@@ -640,7 +640,7 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
     /// Only status type 2 counts as connected. It reuses ConnectSuccess with a null message, which
     /// that method never reads.
     /// </summary>
-    protected void UpdateStatus(int type, NewGameNetCode.StatusRes a)
+    protected void UpdateStatus(int type, StatusRes a)
     {
         if (type == 2)
         {
@@ -648,7 +648,7 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
         }
     }
 
-    void OnNetStatus(int type, NewGameNetCode.NorrovelInt32 a)
+    void OnNetStatus(int type, NorrovelInt32 a)
     {
         // 9006 and 9007 are the only network status codes that back out of the screen.
         if (type == 9006 || type == 9007)
@@ -657,7 +657,7 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
         }
     }
 
-    protected void OnERROR_FAIL(int type, NewGameNetCode.ErrorTip a)
+    protected void OnERROR_FAIL(int type, ErrorTip a)
     {
         // Every error type backs out. Only 9008 also shows a server error tip first.
         if (type == 9008)
@@ -671,12 +671,12 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
         }
     }
 
-    protected void OnSysNotice(int type, NewGameNetCode.NorrovelString a)
+    protected void OnSysNotice(int type, NorrovelString a)
     {
         OnBackBtnClick();
     }
 
-    protected void RoomInfo(int type, NewGameNetCode.RoomInfo a)
+    protected void RoomInfo(int type, RoomInfo a)
     {
         // Room type 2 triggers the friend invite, before roomId is updated, so the invite carries
         // the previous roomId.

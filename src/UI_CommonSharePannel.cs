@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using Avatar;
 using DG.Tweening;
-using OneP.InfinityScrollView;
 using UnityEngine;
 using UnityEngine.UI;
 

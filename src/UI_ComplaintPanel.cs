@@ -164,6 +164,22 @@ public partial class UI_ComplaintPanel : UIPanel
         Singleton<FriendModel>.Instance.AccusedUser(mData.reasonId, mData.reportUserData.id, _text, _uploadImageUrls, OnAccuseResult);
     }
 
+    /// <summary>
+    /// 0 为举报成功，打开举报成功页；其他结果提示失败，表单留着可以再提交
+    /// </summary>
+    private void OnAccuseResult(int code)
+    {
+        if (code == 0)
+        {
+            UIAdapter.JumpToPage(UI_ReportInfoOkPanel.NAME, true, null, false, true);
+        }
+        else
+        {
+            MessageBoxExtension.ShowTip("提交失败");
+        }
+        MessageBoxExtension.HideWaiting(this);
+    }
+
     private void OnInputButtonClick()
     {
         UI_MultilineTextPanelData data = new UI_MultilineTextPanelData

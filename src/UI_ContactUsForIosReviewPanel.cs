@@ -1,6 +1,4 @@
 using DG.Tweening;
-using FairyGUI;
-using UnityEngine.UI.Extensions;
 using UnityEngine.UI;
 using UnityEngine;
 

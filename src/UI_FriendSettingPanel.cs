@@ -1,8 +1,6 @@
-using Lib.Core;
 using LitJson;
 using UnityEngine.UI;
 using UnityEngine;
-using Module.Log;
 
 
 public class UI_FriendSettingPanelData : UIPanelData

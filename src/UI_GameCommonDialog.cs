@@ -1,5 +1,3 @@
-using Framework;
-using Message.Game.Request;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

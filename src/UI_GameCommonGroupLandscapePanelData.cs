@@ -1,4 +1,3 @@
-using DragonU3DSDK;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using Ease;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UObject = UnityEngine.Object;
-using GameModule;
 
 /// <summary>
 /// Panel where a new user picks a boy or girl avatar before moving on to photo selection.

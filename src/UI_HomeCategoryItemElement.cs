@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Main.Model;
-using Models;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

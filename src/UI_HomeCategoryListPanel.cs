@@ -1,4 +1,3 @@
-using SimpleFramework;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Dratero.Hotfix;
-using FenvoVan.Config.Config;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;

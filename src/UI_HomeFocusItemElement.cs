@@ -1,4 +1,3 @@
-using Dratero.Hotfix;
 using UnityEngine;
 using UnityEngine.UI;
 using XLua;

@@ -4,7 +4,6 @@ using DG.Tweening;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
-using StarForce;
 using LitJson;
 using Core.Tool;
 

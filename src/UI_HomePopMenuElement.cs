@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using Core.AppStatistics;
 using Newtonsoft.Json;
 
 public class UI_HomePopMenuElement : MonoBehaviour

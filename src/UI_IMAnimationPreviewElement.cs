@@ -1,5 +1,4 @@
 using Avatar;
-using OneP.InfinityScrollView;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using Avatar;
 using Avatar.DownloadPlugin;
-using BestHTTP.Extensions;
 using EnhancedUI.EnhancedScroller;
 using LitJson;
 using Mopsicus.Plugins;

@@ -7,7 +7,6 @@ using Avatar;
 using Mopsicus.Plugins;
 using System;
 using LitJson;
-using OneP.InfinityScrollView;
 
 public class UI_IMChatPanel : UIPanel
 {

@@ -1,8 +1,6 @@
-using Lib.Core;
 using LitJson;
 using UnityEngine.UI;
 using UnityEngine;
-using Module.Log;
 
 public class UI_IMChatSettingPanelData : UIPanelData
 {
@@ -99,7 +97,7 @@ public class UI_IMChatSettingPanel : UIPanel
     {
         Singleton<IMCacheModel>.Instance.ClearOneMsgHistory(mData.data.imId);
         // Other chat screens are told about the clear through the IMChange message.
-        Lib.Core.MsgMgr.SendMessage(UIEventID.IMChange, new object[] { ChatChangeState.Clear });
+        MsgMgr.SendMessage(UIEventID.IMChange, new object[] { ChatChangeState.Clear });
         MessageBoxExtension.ShowTip("清除成功", 30, 1.5f);
 
     }

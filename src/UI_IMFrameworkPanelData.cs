@@ -1,11 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleJson;
-using ArkCrossEngine;
-using UnityEngine.UI.Extensions;
-using UnityEngine.XR.WSA;
-using ZXing.QrCode.Internal;
 
 public class UI_IMFrameworkPanelData : UIPanelData
 { 

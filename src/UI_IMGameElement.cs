@@ -1,10 +1,6 @@
 using System ;
 using System . Collections ;
 using System . Collections . Generic ;
-using ObviLia . Audio ;
-using ObviLia . GameFramework ;
-using ObviLia . Network . API . Protocol ;
-using ObviLia . Storage ;
 using UnityEngine ;
 using UnityEngine . SceneManagement ;
 using UnityEngine . UI ;

@@ -49,7 +49,7 @@ public class UI_InterestElement : InfinityScrollBaseItem, IPointerClickHandler
         }
         else
         {
-            ImageManager.Load(this,ImageUtils.CropQiNiuImageUrl(data.headUrl, ImageUtils.CropImagePage.Header),
+            ImageManagerExtension.Load(this,ImageUtils.CropQiNiuImageUrl(data.headUrl, ImageUtils.CropImagePage.Header),
                      x => { Avatar.sprite = x.ToSprite(); });
             IconBg.color = AppUtils.AvatarBgColor;
         }

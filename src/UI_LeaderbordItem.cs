@@ -13,7 +13,7 @@ public class UI_LeaderbordItem : MonoBehaviour
 	{
 		// KillArea is only hidden, never shown, so a reused row that once held a non-monster keeps
 		// its kill area hidden.
-		if (data.extends.role!=(int)Role.Monster)
+		if (data.extends.role!=(int)RoleType.Monster)
 		{
 			KillArea.Hide();
 		}

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using Base;
 using DG.Tweening;
 using Qiniu.Util;
 using UnityEngine;
@@ -59,7 +58,7 @@ public class UI_LoadingMapPanel : UIPanel, ILoadingMapView
             MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg(NewTcpMsgType.LOADING_START_REQUEST, "{}"));
         }
 
-        Scene scene = SceneManager.GetActiveScene();
+        Scene scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
         foreach (var root in scene.GetRootGameObjects())
         {
             // The GameMap root is kept and emptied so the new map can be built under it;

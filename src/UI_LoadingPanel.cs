@@ -1,4 +1,3 @@
-using LantaRa;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using SuperScrollView;
 using UnityEngine;
 using UnityEngine.UI;
 

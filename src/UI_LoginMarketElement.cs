@@ -1,9 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
-using Wanderer.GameFrame.Common;
-using static Wanderer.GameFrame.App.Utility;
 
 /**
  * 市场账号登录页面

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Events;
 using JetBrains.Annotations;
 using LitJson;
 using System.Text;

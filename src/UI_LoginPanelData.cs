@@ -1,17 +1,8 @@
-using Artificail.Core.Tool;
 using DG.Tweening;
 using Mopsicus.Plugins;
 using Spine.Unity;
-using SuperScrollView;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
-using Wanderer.GameFrame.App;
-using Wanderer.GameFrame.Audio;
-using Wanderer.GameFrame.Http;
-using Wanderer.GameFrame.Record;
-using Wanderer.GameFrame.UI;
-using Wanderer.GameFrame;
 using XLua;
 
 public class UI_LoginPanelData : UIPanelData

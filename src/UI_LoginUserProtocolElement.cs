@@ -1,9 +1,6 @@
-using Artificail.Core.Tool;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
-using Wanderer.GameFrame.App;
 
 /**
  * 登录-账户协议

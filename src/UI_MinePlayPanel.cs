@@ -1,6 +1,5 @@
 using XLua;
 using System;
-using static TableConfig;
 
 public class UI_MinePlayPanelData : UIPanelData {
 	

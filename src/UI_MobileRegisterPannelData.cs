@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Events;
-using jspmsg;
 using UnityEngine.SceneManagement;
 using LitJson;
 using XLua;

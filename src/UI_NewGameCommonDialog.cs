@@ -1,5 +1,4 @@
 using System;
-using Base;
 using UnityEngine;
 using UnityEngine.UI;
 

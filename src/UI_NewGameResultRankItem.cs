@@ -18,10 +18,10 @@ public class UI_NewGameResultRankItem : MonoBehaviour
 		if (data.userId == Singleton<BaseModel>.Instance.userId)
 		{
 			// Monster side takes the red background, every other role the blue one.
-			var url  = data.role==(int)Role.Monster? "jieguo_bj_ziji_hong":"jieguo_bj_ziji_lan";
+			var url  = data.role==(int)RoleType.Monster? "jieguo_bj_ziji_hong":"jieguo_bj_ziji_lan";
 			BgImage.sprite = ResLoader.Load<Sprite>("UI/Game/Running/AB/" + url);
 		}else{
-			var url  = data.role==(int)Role.Monster? "jieguo_bj_hong":"jieguo_bj_lan";
+			var url  = data.role==(int)RoleType.Monster? "jieguo_bj_hong":"jieguo_bj_lan";
 			BgImage.sprite = ResLoader.Load<Sprite>("UI/Game/Running/AB/" + url);
 		}
 		// Result rows always pass the Inside status, whatever the player's live status was.
@@ -29,7 +29,7 @@ public class UI_NewGameResultRankItem : MonoBehaviour
 		NickName.text = data.nickName;
 		// Both branches set visibility, so a reused row never keeps the previous player's kill
 		// area or MVP badge.
-		if (data.role!=(int)Role.Monster)
+		if (data.role!=(int)RoleType.Monster)
 		{
 			KillArea.Hide();
 		}else{

@@ -10,8 +10,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 
 
-using RapidJSON;
-using SimpleJson;
 
 
 using Spine.Unity;
@@ -25,7 +23,7 @@ using Random = UnityEngine.Random;
 #endregion
 
 
-public class UI_NewUserSelectPhotoPanel : UI.UIPanel
+public class UI_NewUserSelectPhotoPanel : UIPanel
 {
 
     #region const

@@ -1,5 +1,4 @@
 using System;
-using Cfg;
 using UnityEngine;
 using UnityEngine.UI;
 

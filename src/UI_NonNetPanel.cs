@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Lib.Core;
-using Module.Log;
-using GameDll;
 
 /// <summary>
 /// Carries no fields; the offline notice needs no input.

@@ -1,10 +1,7 @@
-using Lib.Core;
 using ZXing;
-using ZXing.Common;
 using ZXing.QrCode;
 using UnityEngine.UI;
 using UnityEngine;
-using Module.Log;
 
 
 /// <summary>

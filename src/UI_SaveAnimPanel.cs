@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System;
 using Avatar;
-using UI.Action;
 using System.Collections;
 using System.IO;
 using Spine;
@@ -12,8 +11,6 @@ using Event = Spine.Event;
 using Random = UnityEngine.Random;
 using System.Collections.Generic;
 using XLua;
-using UI.Share;
-using OneP.InfinityScrollView;
 
 /// <summary>
 /// 互动 弹出 保存表情动图

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Google.Protobuf.WellKnownTypes;
 using Norrovel.InfinityScrollView;
 using Mopsicus.Plugins;
-using OneP.InfinityScrollView;
 using UnityEngine;
 using UnityEngine.UI;
 using InfinityScrollView = Norrovel.InfinityScrollView.InfinityScrollView;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf.Collections;
 using Norrovel.InfinityScrollView;
-using IntelligentAlgorithms;
 using ZXing;
 
 public class UI_SearchLocalFriendPanelData : UIPanelData

@@ -1,4 +1,3 @@
-using BestHTTP.SocketIO;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

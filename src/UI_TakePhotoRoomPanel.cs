@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using BaseData;
-using PrologueAll;
 using Avatar;
 using Avatar.DownloadPlugin.Utils;
 using DG.Tweening;
@@ -13,7 +11,6 @@ using BestHTTP;
 using LitJson;
 using System.Linq;
 using Mopsicus.Plugins;
-using EventMessage = ChatModel.EventMessage;
 
 /// <summary>
 /// Photo-room page. Init() moves mData.state between Create, Invite and Join from server answers

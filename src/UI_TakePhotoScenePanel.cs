@@ -7,7 +7,6 @@ using Avatar.DownloadPlugin.Utils;
 using BestHTTP;
 using LitJson;
 using Spine.Unity;
-using UIManager;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

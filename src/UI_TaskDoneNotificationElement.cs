@@ -1,7 +1,6 @@
 #if !SERVER
 
 using DG.Tweening;
-using OneP.InfinityScrollView;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

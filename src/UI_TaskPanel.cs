@@ -3,12 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleJson;
-using ModuleMessage;
-using ArkCrossEngine;
-using UnityEngine.UI.Extensions;
-using UnityEngine.XR.WSA;
-using ZXing.QrCode.Internal;
 using Google.Protobuf.Collections;
 
 public class UI_TaskPanel : UIPanel

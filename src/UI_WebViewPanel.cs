@@ -1,12 +1,7 @@
 using Google.Protobuf.Collections;
-using OneP.InfinityScrollView;
 
 using System;
 using BestHTTP.SignalRCore.Messages;
-using cfg.Blackboard;
-using Module.Common;
-using OneP.BezierPath;
-using OneP.StoryEditorUI;
 using UnityEngine.UI;
 using XLua;
 

@@ -5,8 +5,6 @@ using BestHTTP;
 using System.Security.Cryptography;
 using UnityEngine;
 using Qiniu.Storage;
-using Qiniu.Http;
-using Qiniu.Common;
 using System.Collections.Generic;
 
 

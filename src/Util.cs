@@ -186,7 +186,7 @@ public static class Util
 
     #region Vector3相关
 
-    public static Vector3 StrToVector3(string str)
+    public static Vector3 StrToVector3(this string str)
     {
         // Expects at least three comma-separated parts, such as "1,2,3". float.Parse follows the
         // current culture, so the decimal separator comes from that setting.
@@ -205,7 +205,7 @@ public static class Util
         return src;
     }
 
-    public static List<float> Vector3ToList(Vector3 v3)
+    public static List<float> Vector3ToList(this Vector3 v3)
     {
         return new List<float>() { v3.x, v3.y, v3.z, };
     }
@@ -222,7 +222,7 @@ public static class Util
         }
         return v3s;
     }
-    public static Vector3 ListToVector3(List<float> list)
+    public static Vector3 ListToVector3(this List<float> list)
     {
         return new Vector3(list[0], list[1], list[2]);
     }
@@ -513,7 +513,7 @@ public static class Util
     /// <param name="str"></param>
     /// <param name="len"></param>
     /// <returns></returns>
-    public static string SubUnistr(string str, int len = 8)
+    public static string SubUnistr(this string str, int len = 8)
     {
         if (str == null) return "";
         int length = 0;
@@ -540,7 +540,7 @@ public static class Util
         return result;
     }
 
-    public static bool IsGreaterMaxLength(string str, int len)
+    public static bool IsGreaterMaxLength(this string str, int len)
     {
         if (str == null) return false;
         int length = 0;
@@ -683,7 +683,7 @@ public static class Util
 
     #region 获取Uri参数
 
-    public static Dictionary<string, string> GetSchemeParams(string scheme)
+    public static Dictionary<string, string> GetSchemeParams(this string scheme)
     {
         // Each ?key= or &key= pair is unescaped. A key that appears twice makes ToDictionary
         // throw.

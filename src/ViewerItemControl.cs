@@ -1,5 +1,4 @@
 using XLua;
-using static TableConfig;
 
 /// <summary>
 /// One spectator row: avatar, nickname and a queue marker.

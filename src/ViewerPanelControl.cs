@@ -1,7 +1,6 @@
 using XLua;
 using System.Collections.Generic;
 using System;
-using static TableConfig;
 
 /// <summary>
 /// Spectator list with buttons to queue, cancel queueing or go watch. Rows are pooled and reused

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Avatar.Model;
-using ObviLia;
-using ObviLia.Asset;
 using UnityEngine;
 
 namespace Avatar

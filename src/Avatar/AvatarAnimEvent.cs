@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using Framework.Avatar;
 using UnityEngine;
 using XLua;
 

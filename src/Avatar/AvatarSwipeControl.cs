@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Avatar.Tools;
 
 namespace Avatar
 {

@@ -20,6 +20,8 @@ namespace Avatar
 
 		private Material head_material;
 
+		private Texture sourceTexture;
+
 		private Transform head;
 
 		/// <summary>

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using ObviLia;
-using ObviLia.Asset;
 
 namespace Avatar
 {

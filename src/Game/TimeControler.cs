@@ -5,8 +5,6 @@ using DG.Tweening;
 using UnityEngine;
 using XLua;
 
-namespace Game
-{
     /// <summary>
     /// Marks the class for XLua hotfix injection.
     /// </summary>
@@ -279,4 +277,3 @@ namespace Game
             fixedTime = seconds;
         }
     }
-}

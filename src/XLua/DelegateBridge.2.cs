@@ -2,24 +2,11 @@ using System;
 using XLua;
 using System.Collections.Generic;
 using TrueSync;
-using Game2.DataCenter;
 using LuaAPI = XLua.LuaDLL.Lua;
 using UnityEngine;
 using Google.Protobuf.Collections;
-using Game2.Account.View;
-using Game2.Account;
-using XLua.StringNonAlloc;
 using Google.Protobuf;
-using Game2.View;
 using UnityEngine.UI;
-using View;
-using Behaviour;
-using ViewManage;
-using PELVEDEX.TriggerDirector;
-using ViewStateMachine;
-using LockStep_Data;
-using Game2.BaseData.ValueObject;
-using Game2.BaseData.Types;
 
 namespace XLua
 {
@@ -431,7 +418,7 @@ namespace XLua
             }
         }
         
-        public ViewStateMachine.ViewStateReceiver __Gen_Delegate_Imp1055(object p0)
+        public ViewStateReceiver __Gen_Delegate_Imp1055(object p0)
         {
             lock (luaEnv.luaEnvLock)
             {
@@ -440,12 +427,13 @@ namespace XLua
     		    int errFunc = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
     		    translator.PushAny(L, p0);
                 PCall(L, 1, 1, errFunc);
-                ViewStateMachine.ViewStateReceiver __gen_ret_1 = (ViewStateMachine.ViewStateReceiver)translator.GetObject(L, errFunc + 1, typeof(ViewStateMachine.ViewStateReceiver));
+                ViewStateReceiver __gen_ret_1 = (ViewStateReceiver)translator.GetObject(L, errFunc + 1, typeof(ViewStateReceiver));
                 LuaAPI.lua_settop(L, errFunc - 1);
                 return __gen_ret_1;
             }
         }
         
+#if XLUA_OTHER_CODEBASE
         public void __Gen_Delegate_Imp1056(object p0, ViewManage.PoolObjectType p1, object p2, int p3)
         {
             lock (luaEnv.luaEnvLock)
@@ -461,6 +449,7 @@ namespace XLua
                 LuaAPI.lua_settop(L, errFunc - 1);
             }
         }
+#endif
         
         public UnityEngine.GameObject __Gen_Delegate_Imp1057(object p0, Avatar.AvatarGender p1, object p2)
         {
@@ -481,6 +470,7 @@ namespace XLua
             }
         }
         
+#if XLUA_OTHER_CODEBASE
         public View.BaseTemplateManager __Gen_Delegate_Imp1058()
         {
             lock (luaEnv.luaEnvLock)
@@ -495,7 +485,9 @@ namespace XLua
                 return __gen_ret_1;
             }
         }
+#endif
         
+#if XLUA_OTHER_CODEBASE
         public void __Gen_Delegate_Imp1059(object p0, Game2.BaseData.Types.GameScenes p1)
         {
             lock (luaEnv.luaEnvLock)
@@ -509,7 +501,9 @@ namespace XLua
                 LuaAPI.lua_settop(L, errFunc - 1);
             }
         }
+#endif
         
+#if XLUA_OTHER_CODEBASE
         public View.BaseNewGameSceneUIData __Gen_Delegate_Imp1060(object p0)
         {
             lock (luaEnv.luaEnvLock)
@@ -524,7 +518,9 @@ namespace XLua
                 return __gen_ret_1;
             }
         }
+#endif
         
+#if XLUA_OTHER_CODEBASE
         public Game2.View.ChangeRocationPanelData __Gen_Delegate_Imp1061(object p0)
         {
             lock (luaEnv.luaEnvLock)
@@ -539,8 +535,9 @@ namespace XLua
                 return __gen_ret_1;
             }
         }
+#endif
         
-        public void __Gen_Delegate_Imp1062(object p0, int p1, ViewStateMachine.FrameEventCode p2)
+        public void __Gen_Delegate_Imp1062(object p0, int p1, FrameEventCode p2)
         {
             lock (luaEnv.luaEnvLock)
             {
@@ -608,6 +605,7 @@ namespace XLua
             }
         }
         
+#if XLUA_OTHER_CODEBASE
         public LockStep_Data.MutableDataObservable __Gen_Delegate_Imp1066(object p0)
         {
             lock (luaEnv.luaEnvLock)
@@ -622,6 +620,7 @@ namespace XLua
                 return __gen_ret_1;
             }
         }
+#endif
         
         public bool __Gen_Delegate_Imp1067(object p0, NewGameNetCode p1)
         {
@@ -738,7 +737,7 @@ namespace XLua
             }
         }
         
-        public void __Gen_Delegate_Imp1074(object p0, Game2.NetCore.SignificantInfo.Types.SignificantEventType p1, int p2, int p3)
+        public void __Gen_Delegate_Imp1074(object p0, SignificantInfo.Types.SignificantEventType p1, int p2, int p3)
         {
             lock (luaEnv.luaEnvLock)
             {
@@ -786,6 +785,7 @@ namespace XLua
             }
         }
         
+#if XLUA_OTHER_CODEBASE
         public void __Gen_Delegate_Imp1077(object p0, Game2.NetCore.UdpError p1, object p2)
         {
             lock (luaEnv.luaEnvLock)
@@ -802,6 +802,7 @@ namespace XLua
                 LuaAPI.lua_settop(L, errFunc - 1);
             }
         }
+#endif
         
         public void __Gen_Delegate_Imp1078(object p0, bool p1, int p2, int p3, int p4)
         {

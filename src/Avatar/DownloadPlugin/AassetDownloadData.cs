@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Avatar.DownloadPlugin.Utils;
-using BelvaRia;
 using XLua;
 
 namespace Avatar.DownloadPlugin

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Avatar.DownloadPlugin.Queue;
 
 namespace Avatar.DownloadPlugin
 {

@@ -2,7 +2,6 @@ using System;
 using XLua;
 using UnityEngine;
 using LitJson;
-using BelvaRia;
 
 namespace Avatar.Model
 {

@@ -1,4 +1,3 @@
-using AlreTorAvatar;
 using System.Collections.Generic;
 using XLua;
 

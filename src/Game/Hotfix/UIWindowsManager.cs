@@ -1,11 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Framework;
-using static Hotfix_UI.UIHotfixWindowsManager;
 
-namespace Game.Hotfix
-{
     public class UIPanelData : IUIData
     {
         public UIPanelData()
@@ -61,4 +57,3 @@ namespace Game.Hotfix
         {
         }
     }
-}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Framework.Avatar;
 using UnityEngine;
 
 namespace Script.blender_shape

@@ -14,7 +14,7 @@ namespace Avatar.DownloadPlugin.Utils
         /// <summary>
         ///     将list分割成等大的子序列
         /// </summary>
-        public static IEnumerable<List<T>> SplitList<T>(List<T> locations, int nSize = 10)
+        public static IEnumerable<List<T>> SplitList<T>(this List<T> locations, int nSize = 10)
         {
             for (var i = 0; i < locations.Count; i += nSize)
             {

@@ -1,6 +1,5 @@
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-using Google.Protobuf.WellKnownTypes;
 namespace Com.CyviBex.Protocol {
     /// <summary>
     /// Empty message type with no fields or members.

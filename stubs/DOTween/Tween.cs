@@ -1,0 +1,302 @@
+// Stand-in for DOTween (DG.Tweening): tweens, tweeners, sequences and their ease curves; written from the callers in src/.
+using System;
+using System.Collections.Generic;
+using DG.Tweening.Core;
+
+namespace DG.Tweening
+{
+    public delegate void TweenCallback();
+
+    public enum Ease
+    {
+        Unset, Linear,
+        InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
+        InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo,
+        InCirc, OutCirc, InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack,
+        InBounce, OutBounce, InOutBounce
+    }
+
+    public enum LoopType { Restart, Yoyo, Incremental }
+
+    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+
+    public enum UpdateType { Normal, Late, Fixed, Manual }
+
+    /// <summary>A tween: time, delay, loops, ease and callbacks. Driven by TweenManager each frame.</summary>
+    public abstract class Tween
+    {
+        public object id;
+        public object target;
+        public float timeScale = 1f;
+        public TweenCallback onStart, onUpdate, onStepComplete, onComplete, onKill;
+
+        internal float duration, delay;
+        internal int loops = 1;
+        internal LoopType loopType = LoopType.Restart;
+        internal Ease ease = DOTween.defaultEaseType;
+        internal UpdateType updateType = UpdateType.Normal;
+        internal bool isIndependentUpdate;
+        internal bool autoKill = DOTween.defaultAutoKill;
+        internal bool active = true, playing = true, started, complete;
+        internal float elapsedDelay, position;
+        internal int completedLoops;
+        internal Sequence parent;
+
+        /// <summary>Length of all loops (one loop when infinite).</summary>
+        internal float FullDuration => loops < 0 ? duration : duration * loops;
+
+        /// <summary>Captures the start values when the tween first runs.</summary>
+        internal virtual void Startup() { }
+
+        /// <summary>Sets the tweened value for the given loop at time t (0..1) inside that loop.</summary>
+        internal abstract void Apply(int loopIndex, float t);
+
+        internal void Advance(float dt)
+        {
+            dt *= timeScale;
+            if (elapsedDelay < delay)
+            {
+                elapsedDelay += dt;
+                if (elapsedDelay < delay) return;
+                dt = elapsedDelay - delay;
+                elapsedDelay = delay;
+            }
+            GotoPosition(position + dt);
+        }
+
+        internal void GotoPosition(float p)
+        {
+            if (!active) return;
+            if (!started)
+            {
+                started = true;
+                Startup();
+                Call(onStart);
+                if (!active) return;
+            }
+            float total = loops < 0 ? float.PositiveInfinity : duration * loops;
+            if (p < 0) p = 0;
+            if (p > total) p = total;
+            int prevLoops = completedLoops;
+            position = p;
+            bool done = loops >= 0 && p >= total;
+            int loopIndex;
+            float t;
+            if (duration <= 0)
+            {
+                t = 1f;
+                completedLoops = done ? loops : 0;
+                loopIndex = Math.Max(completedLoops - 1, 0);
+            }
+            else if (done)
+            {
+                completedLoops = loops;
+                loopIndex = loops - 1;
+                t = 1f;
+            }
+            else
+            {
+                completedLoops = (int)(p / duration);
+                loopIndex = completedLoops;
+                t = (p - completedLoops * duration) / duration;
+            }
+            if (completedLoops > prevLoops && loopIndex != prevLoops) Apply(prevLoops, 1f);
+            Apply(loopIndex, t);
+            if (!active) return;
+            Call(onUpdate);
+            for (int i = prevLoops; i < completedLoops && active; i++) Call(onStepComplete);
+            if (done && !complete && active)
+            {
+                complete = true;
+                Call(onComplete);
+                if (autoKill && parent == null) Kill();
+            }
+            else if (!done)
+            {
+                complete = false;
+            }
+        }
+
+        /// <summary>Back to the start without callbacks.</summary>
+        internal void ResetToStart()
+        {
+            if (started) Apply(0, 0f);
+            position = 0;
+            elapsedDelay = 0;
+            completedLoops = 0;
+            complete = false;
+        }
+
+        internal void Kill(bool complete = false)
+        {
+            if (!active) return;
+            if (complete) Complete();
+            if (!active) return;
+            active = false;
+            playing = false;
+            Call(onKill);
+        }
+
+        internal void Complete()
+        {
+            if (!active || complete || loops < 0) return;
+            elapsedDelay = delay;
+            GotoPosition(duration * loops);
+        }
+
+        internal static void Call(TweenCallback cb)
+        {
+            if (cb == null) return;
+            try
+            {
+                cb();
+            }
+            catch (Exception e)
+            {
+                UnityEngine.Debug.LogWarning("DOTween callback error: " + e);
+            }
+        }
+    }
+
+    public abstract class Tweener : Tween
+    {
+    }
+
+    /// <summary>One loop of a Sequence plays its children at their insert times.</summary>
+    public sealed class Sequence : Tween
+    {
+        internal readonly List<KeyValuePair<float, Tween>> items = new List<KeyValuePair<float, Tween>>();
+        internal float lastInsertTime;
+
+        internal void Add(float at, Tween t)
+        {
+            if (t == null) return;
+            TweenManager.Detach(t);
+            t.parent = this;
+            at += t.delay;
+            t.delay = 0;
+            t.elapsedDelay = 0;
+            items.Add(new KeyValuePair<float, Tween>(at, t));
+            items.Sort((a, b) => a.Key.CompareTo(b.Key));
+            duration = Math.Max(duration, at + t.FullDuration);
+            lastInsertTime = at;
+        }
+
+        internal void Shift(float by)
+        {
+            for (int i = 0; i < items.Count; i++)
+                items[i] = new KeyValuePair<float, Tween>(items[i].Key + by, items[i].Value);
+            duration += by;
+        }
+
+        internal override void Apply(int loopIndex, float t)
+        {
+            float local = t * duration;
+            if (loopType == LoopType.Yoyo && loopIndex % 2 == 1) local = duration - local;
+            foreach (var item in items.ToArray())
+            {
+                if (!active) return;
+                Tween child = item.Value;
+                if (local >= item.Key)
+                    child.GotoPosition(Math.Min(local - item.Key, child.FullDuration));
+                else if (child.started)
+                    child.ResetToStart();
+            }
+        }
+    }
+
+    /// <summary>A callback placed in a Sequence: fires when the sequence reaches its time.</summary>
+    internal sealed class SequenceCallback : Tween
+    {
+        internal SequenceCallback(TweenCallback callback)
+        {
+            onComplete = callback;
+        }
+
+        internal override void Apply(int loopIndex, float t) { }
+    }
+}
+
+namespace DG.Tweening.Core
+{
+    public delegate T DOGetter<out T>();
+
+    public delegate void DOSetter<in T>(T pNewValue);
+
+    /// <summary>A tweener that moves a value of type T from its start value to endValue.</summary>
+    public sealed class TweenerCore<T> : Tweener
+    {
+        internal DOGetter<T> getter;
+        internal DOSetter<T> setter;
+        internal T startValue, endValue;
+        internal Func<T, T, float, T> lerp;
+        internal Func<T, T, T> startupEnd;
+        internal bool snapping;
+        internal Func<T, T> snap;
+
+        internal override void Startup()
+        {
+            startValue = getter();
+            if (startupEnd != null) endValue = startupEnd(startValue, endValue);
+        }
+
+        internal override void Apply(int loopIndex, float t)
+        {
+            float e = loopType == LoopType.Yoyo && loopIndex % 2 == 1 ? EaseCurve.Evaluate(ease, 1f - t) : EaseCurve.Evaluate(ease, t);
+            if (loopType == LoopType.Incremental) e += loopIndex;
+            T v = lerp(startValue, endValue, e);
+            if (snapping && snap != null) v = snap(v);
+            setter(v);
+        }
+    }
+
+    /// <summary>The ease curves: In, Out and InOut forms of each family.</summary>
+    internal static class EaseCurve
+    {
+        internal static float Evaluate(Ease ease, float t)
+        {
+            if (ease == Ease.Unset) ease = DOTween.defaultEaseType;
+            if (ease == Ease.Linear || ease == Ease.Unset) return t;
+            int family = ((int)ease - 2) / 3;
+            int form = ((int)ease - 2) % 3;
+            switch (form)
+            {
+                case 0: return In(family, t);
+                case 1: return 1f - In(family, 1f - t);
+                default: return t < 0.5f ? In(family, t * 2f) / 2f : 1f - In(family, 2f - t * 2f) / 2f;
+            }
+        }
+
+        static float In(int family, float t)
+        {
+            switch (family)
+            {
+                case 0: return 1f - (float)Math.Cos(t * Math.PI / 2);
+                case 1: return t * t;
+                case 2: return t * t * t;
+                case 3: return t * t * t * t;
+                case 4: return t * t * t * t * t;
+                case 5: return t <= 0 ? 0 : (float)Math.Pow(2, 10 * (t - 1));
+                case 6: return 1f - (float)Math.Sqrt(Math.Max(0, 1 - t * t));
+                case 7:
+                    if (t <= 0 || t >= 1) return t <= 0 ? 0 : 1;
+                    const double p = 0.3, s = p / 4;
+                    return (float)(-Math.Pow(2, 10 * (t - 1)) * Math.Sin((t - 1 - s) * (2 * Math.PI) / p));
+                case 8:
+                    const float o = 1.70158f;
+                    return t * t * ((o + 1) * t - o);
+                default:
+                    return 1f - OutBounce(1f - t);
+            }
+        }
+
+        static float OutBounce(float t)
+        {
+            if (t < 1 / 2.75f) return 7.5625f * t * t;
+            if (t < 2 / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
+            if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
+            t -= 2.625f / 2.75f;
+            return 7.5625f * t * t + 0.984375f;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+// Stand-in for Dynamic Bone (global DynamicBone, DynamicBoneColliderBase, DynamicBoneCollider): components that keep their settings; no bone simulation runs; written from the callers in src/.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class DynamicBone : MonoBehaviour
+{
+    public Transform m_Root;
+    public float m_Damping = 0.1f;
+    public float m_Elasticity = 0.1f;
+    public float m_Stiffness = 0.1f;
+    public float m_Radius;
+    public List<DynamicBoneColliderBase> m_Colliders = new List<DynamicBoneColliderBase>();
+    public List<Transform> m_Exclusions = new List<Transform>();
+}
+
+public class DynamicBoneColliderBase : MonoBehaviour
+{
+    public enum Direction { X, Y, Z }
+    public enum Bound { Outside, Inside }
+
+    public Direction m_Direction = Direction.Y;
+    public Vector3 m_Center = Vector3.zero;
+    public Bound m_Bound = Bound.Outside;
+
+    /// <summary>Pushes a particle of the given radius out of (or into) the collider.</summary>
+    public virtual void Collide(ref Vector3 particlePosition, float particleRadius)
+    {
+    }
+}
+
+public class DynamicBoneCollider : DynamicBoneColliderBase
+{
+    public float m_Radius = 0.5f;
+    public float m_Height;
+}

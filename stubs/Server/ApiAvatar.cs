@@ -1,0 +1,159 @@
+// Stand-in for the app's servers: avatar figures, face photos, materials, home page (HTTP API).
+using System;
+using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace StubServer
+{
+    public sealed partial class Server
+    {
+        // the material catalogue: no asset bundles exist here, so it has no items; groups are
+        // priced so that buying moves coins
+        private static readonly (long id, string name, int coin)[] MaterialGroups = { };
+
+        private string StoreImage(Req r, string fileField, string base64Field, string name)
+        {
+            byte[] data = null;
+            if (r.Files.TryGetValue(fileField, out var f)) data = f;
+            else if (base64Field != null && r.Str(base64Field) != "")
+            {
+                try { data = Convert.FromBase64String(r.Str(base64Field)); } catch (FormatException) { }
+            }
+            if (data == null) return "";
+            var key = "u" + (r.User?.Id ?? 0) + "/" + name + "-" + State.Now + ".png";
+            return StoreFile(key, "image/png", data);
+        }
+
+        private static JArray IdList(JToken t)
+        {
+            return t as JArray ?? new JArray();
+        }
+
+        private void RegisterAvatar()
+        {
+            Route("api/pinchFigure", r =>
+            {
+                var me = r.Me;
+                var fig = (JObject)me.Figure.DeepClone();
+                if (r.Body["gender"] != null) { me.Gender = (int)r.Long("gender", me.Gender); fig["gender"] = me.Gender; }
+                fig["userId"] = me.Id;
+                fig["groupId"] = r.Long("groupId");
+                fig["headFigureNum"] = r.Long("headFigureNum");
+                fig["materialSetting"] = r.Str("materialSetting");
+                fig["skeletonParams"] = r.Str("skeletonParams");
+                fig["extraParams"] = r.Str("extraParams", "{}");
+                // material ids the catalogue does not know are not kept
+                fig["makeup"] = new JArray();
+                fig["materialList"] = new JArray();
+                fig["groupMaterialIdList"] = new JArray();
+                var full = StoreImage(r, "fullBodyImgBytes", "fullBodyImg", "full");
+                var half = StoreImage(r, "halfBodyImgBytes", "halfBodyImg", "half");
+                if (full != "") fig["fullBodyImg"] = full;
+                if (half != "") { fig["halfBodyImg"] = half; fig["headBodyImg"] = half; }
+                fig["lastUpdateTime"] = State.Now;
+                me.Figure = fig;
+                me.FigureUpdateV = State.Now;
+                me.HasFigure = true;
+                me.NewUser = false;
+                Say($"user {me.Id} saved a figure");
+                return fig.DeepClone();
+            });
+
+            Route("api/fetchUserFigureV2", r =>
+            {
+                var uid = r.Long("userId");
+                var u = uid == 0 ? r.Me : State.ById(uid);
+                if (u == null) throw new ApiError(7, "用户不存在");
+                if (r.Long("updateV") == u.FigureUpdateV && u.FigureUpdateV != 0) return new JObject { ["updateV"] = u.FigureUpdateV };
+                return new JObject { ["figure"] = u.Figure.DeepClone(), ["updateV"] = u.FigureUpdateV };
+            });
+
+            Route("api/uploadFacePhotoV3", r =>
+            {
+                var me = r.Me;
+                var url = StoreImage(r, "photoFileBytes", "photoFile", "face");
+                if (url == "") throw new ApiError(13, "没有收到照片");
+                me.Figure["textureUrl"] = "";
+                lastFacePhoto[me.Id] = url;
+                return new JObject { ["timestamp"] = State.Now };
+            });
+
+            Route("api/fetchUploadFacePhotoResult", r =>
+            {
+                var me = r.Me;
+                lastFacePhoto.TryGetValue(me.Id, out var url);
+                return new JObject { ["list"] = new JArray(), ["beautifyImgUrl"] = url ?? "" };
+            });
+
+            Route("api/listRecommendHeadFigure", r => new JObject { ["list"] = new JArray() });
+
+            Route("api/listHeadCategorysV2", r => new JObject { ["showRecommend"] = 0, ["list"] = new JArray() });
+
+            Route("api/listHeadMaterial", r => new JObject { ["list"] = new JArray(), ["slideList"] = new JArray() });
+
+            Route("api/listMaterialGroup", r => new JObject
+            {
+                ["hasLocked"] = false,
+                ["list"] = new JArray(MaterialGroups.Select(g => new JObject
+                {
+                    ["id"] = g.id, ["name"] = g.name, ["coin"] = g.coin, ["buyed"] = r.User != null && r.User.BoughtGroups.Contains(g.id),
+                    ["categoryId"] = 0, ["coverUrl"] = "", ["locked"] = false, ["materialIds"] = new JArray(), ["unlockLevel"] = 0, ["list"] = new JArray(),
+                })),
+            });
+
+            Route("api/getMaterialByIds", r => new JObject { ["list"] = new JArray() });
+
+            Route("api/purchaseMaterialGroup", r =>
+            {
+                var me = r.Me;
+                var gid = r.Long("groupId");
+                var g = MaterialGroups.FirstOrDefault(x => x.id == gid);
+                if (g.id == 0) throw new ApiError(12, "商品不存在");
+                if (me.BoughtGroups.Contains(gid)) throw new ApiError(14, "已购买");
+                if (me.Coins < g.coin) throw new ApiError(15, "金币不足");
+                me.Coins -= g.coin;
+                me.BoughtGroups.Add(gid);
+                // the client takes bizStatus 1 as a good purchase
+                throw new ApiError(1, "购买成功");
+            });
+
+            Route("api/fetchUserHomePage", r =>
+            {
+                var viewer = r.User;
+                var uid = r.Long("userId");
+                var u = uid == 0 ? r.Me : State.ById(uid);
+                if (u == null) throw new ApiError(7, "用户不存在");
+                return new JObject
+                {
+                    ["desc"] = u.Desc,
+                    ["imId"] = u.ImId,
+                    ["blacklisted"] = viewer != null && viewer.Blacklist.ContainsKey(u.Id),
+                    ["coinNum"] = u.Coins,
+                    ["coinNumView"] = u.Coins.ToString(),
+                    ["figure"] = u.Figure.DeepClone(),
+                    ["headUrl"] = u.HeadUrl,
+                    ["level"] = LevelModel(u),
+                    ["medals"] = new JArray(),
+                    ["friends"] = UserList(u.Friends.Select(State.ById).Where(x => x != null), viewer),
+                    ["nickName"] = u.NickName,
+                    ["showNewUserGuide"] = false,
+                    ["planetNo"] = u.PlanetNo,
+                };
+            });
+
+            Route("api/generatePersonalImage", r =>
+            {
+                var me = r.Me;
+                // the card picture is the figure's full-body image
+                var url = me.Figure.Value<string>("fullBodyImg") ?? "";
+                string b64 = "";
+                var key = url.Contains("/files/") ? url.Substring(url.IndexOf("/files/") + 7) : null;
+                if (key != null && State.Files.TryGetValue(key, out var f)) b64 = Convert.ToBase64String(f.Data);
+                return new JObject { ["personalImage"] = b64, ["showText"] = me.NickName };
+            });
+        }
+
+        private readonly System.Collections.Generic.Dictionary<int, string> lastFacePhoto = new System.Collections.Generic.Dictionary<int, string>();
+    }
+}

@@ -1,0 +1,158 @@
+// Stand-in for the app's servers: hall (banners, categories, game list), game side HTTP calls.
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace StubServer
+{
+    public sealed partial class Server
+    {
+        // the mini games the client has code for: id, name, min/max players
+        public static readonly (int id, string name, int min, int max)[] Games =
+        {
+            (1, "斗兽棋", 2, 2), (2, "五子棋", 2, 2), (3, "扫雷", 2, 4), (6, "台球", 2, 2), (8, "追逐跑", 2, 5), (9, "雪球大战", 2, 6),
+        };
+
+        public static string GameScheme(int gId) => "zenraro://activity/game?gId=" + gId + "&roomId=0&groupId=0&gameType=0";
+
+        private JObject GameData(int gId)
+        {
+            var g = Games.FirstOrDefault(x => x.id == gId);
+            if (g.id == 0) throw new ApiError(12, "游戏不存在");
+            var res = new JObject
+            {
+                ["baseResourceUrl"] = "", ["dataResourceUrl"] = "", ["mapUrl"] = "", ["uiResourceUrl"] = "", ["commonUIResourceUrl"] = "",
+                ["baseResourceUrlSize"] = 0, ["dataResourceUrlSize"] = 0, ["mapUrlSize"] = 0, ["uiResourceUrlSize"] = 0, ["commonUIResourceUrlSize"] = 0,
+            };
+            int online = State.GameRooms.Values.Where(r => r.GameId == gId).Sum(r => r.Players);
+            return new JObject
+            {
+                ["gId"] = g.id,
+                ["coverUrl"] = "",
+                ["baseResourceUrl"] = "",
+                ["dataResourceUrl"] = "",
+                ["mapUrl"] = "",
+                ["gamePrepareResource"] = res.DeepClone(),
+                ["gameResource"] = res.DeepClone(),
+                ["gameSegment"] = Segment(),
+                ["gameType"] = 0,
+                ["onlineCount"] = online,
+                ["resourceUrl"] = "",
+                ["schemaUrl"] = GameScheme(g.id),
+                ["walkAspectUrl"] = "",
+                ["ruleDesc"] = g.name,
+                ["preDesc"] = g.name,
+                ["max"] = g.max,
+                ["min"] = g.min,
+            };
+        }
+
+        private static JObject Segment()
+        {
+            return new JObject
+            {
+                ["level"] = 1, ["levelImgaeUrl"] = "", ["levelImageUrl"] = "", ["maxStarCount"] = 3, ["segment"] = 1,
+                ["segmentName"] = "青铜", ["starCount"] = 0, ["starImageUrl"] = new JArray(), ["subLevel"] = 1,
+            };
+        }
+
+        private void RegisterHall()
+        {
+            Route("api/getHomeBannerList", r => new JObject
+            {
+                ["list"] = new JArray(Games.Take(3).Select(g => new JObject
+                {
+                    ["coverUrl"] = "", ["id"] = g.id, ["name"] = g.name, ["schema"] = GameScheme(g.id),
+                })),
+            });
+
+            Route("api/getHomeCategoryList", r => new JObject
+            {
+                ["focusList"] = new JArray(new JObject { ["iconUrl"] = "", ["id"] = 1, ["name"] = "每日任务", ["redirectUrl"] = "zenraro://activity/task/dailyTask" }),
+                ["list"] = new JArray(
+                    new JObject
+                    {
+                        ["categoryId"] = 1, ["iconUrl"] = "", ["name"] = "小游戏", ["schema"] = "zenraro://activity/home/gamelist",
+                        ["itemList"] = new JArray(Games.Select(g => new JObject
+                        {
+                            ["videoUrl"] = "", ["coverUrl"] = "", ["id"] = g.id, ["name"] = g.name, ["schema"] = GameScheme(g.id),
+                        })),
+                    },
+                    new JObject
+                    {
+                        ["categoryId"] = 2, ["iconUrl"] = "", ["name"] = "拍照", ["schema"] = "zenraro://activity/avatar/takeSceneList",
+                        ["itemList"] = new JArray(Scenes.Select(s => new JObject
+                        {
+                            ["videoUrl"] = "", ["coverUrl"] = "", ["id"] = s.id, ["name"] = s.name,
+                            ["schema"] = "zenraro://activity/avatar/takePhotoScene?sceneId=" + s.id,
+                        })),
+                    }),
+                ["nextCollarTime"] = r.User?.NextLotteryTime ?? 0,
+            });
+
+            Route("gameCommon/fetchGameList", r => new JObject { ["list"] = new JArray(Games.Select(g => GameData(g.id))) });
+
+            Route("gameCommon/getGameInfoById", r => new JObject { ["infoData"] = GameData((int)r.Long("gameId")) });
+
+            Route("gameCommon/getGameConfig", r => new JObject
+            {
+                ["gamingMS"] = 120000, ["frameMS"] = 55, ["max"] = 5, ["min"] = 2, ["mapId"] = 1, ["preMapId"] = 1,
+                ["index"] = (int)(r.Long("roomId") % 100000), ["frameLog"] = false, ["initGoldNums"] = 25,
+                ["goldNums"] = new JArray(), ["goldPositions"] = new JArray(), ["playerPositions"] = new JArray(), ["playerRotations"] = new JArray(),
+                ["preMapConfigJsonUrl"] = "", ["mapConfigJsonUrl"] = "", ["animationConfigUrl"] = "",
+            });
+
+            Route("gameCommon/getEmojiList", r => new JObject
+            {
+                ["version"] = 1,
+                ["list"] = new JArray(new[] { "微笑", "大笑", "哭", "生气", "点赞" }.Select((n, i) => new JObject { ["id"] = i + 1, ["url"] = "", ["name"] = n })),
+            });
+
+            Route("gameCommon/fetchUserSegment", r => new JObject { ["gameSegment"] = Segment() });
+
+            Route("gameCommon/fetchMedalList", r => new JObject
+            {
+                ["list"] = new JArray(Games.Select(g => new JObject
+                {
+                    ["gameSegment"] = Segment(), ["imgUrl"] = "", ["obtain"] = false, ["medalId"] = g.id, ["medalName"] = g.name,
+                })),
+                ["obtainCount"] = 0,
+                ["sumCount"] = Games.Length,
+            });
+
+            Route("gameCommon/joinLastRoom", r =>
+            {
+                var me = r.Me;
+                if (!State.LastRoom.TryGetValue(me.Id, out var room) || room.Closed) throw new ApiError(1, "没有可返回的房间");
+                return new JObject
+                {
+                    ["shareUserId"] = 0, ["id"] = room.RoomId, ["roomId"] = room.RoomId, ["groupId"] = room.GroupId,
+                    ["gId"] = room.GameId, ["roomType"] = room.RoomType, ["shareToken"] = "",
+                };
+            });
+
+            Route("gameCommon/fetchGroupRoomStatus", r =>
+            {
+                var list = new JArray();
+                foreach (var item in (r.Json("list") as JArray ?? new JArray()).OfType<JObject>())
+                {
+                    var o = (JObject)item.DeepClone();
+                    long id = o.Value<long?>("groupId") is long g && g > 0 ? g : o.Value<long?>("roomId") ?? 0;
+                    int status = 2;
+                    if (State.GameRooms.TryGetValue(id, out var room) && !room.Closed)
+                        status = room.Playing || room.Players >= room.Max ? 1 : 0;
+                    o["status"] = status;
+                    list.Add(o);
+                }
+                return new JObject { ["list"] = list };
+            });
+
+            Route("minesweeping/matchRoom", r =>
+            {
+                // the minesweeper rooms live on the TCP game server; this hands out a room id to join there
+                var id = ++State.LastRoomIds;
+                return new JObject { ["roomId"] = id };
+            });
+        }
+    }
+}

@@ -1,0 +1,370 @@
+// Stand-in for the Spine runtime (Spine: AnimationState, TrackEntry, Skeleton, events) and spine-unity (Spine.Unity: SkeletonGraphic, SkeletonDataAsset); written from the callers in src/.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Spine
+{
+    /// <summary>An animation by name: its length and the named events it fires at given times.</summary>
+    public class Animation
+    {
+        /// <summary>Length used when the skeleton data does not know the animation.</summary>
+        public static float DefaultDuration = 1f;
+
+        public string Name { get; }
+        public float Duration { get; set; }
+        public List<Event> Events { get; } = new List<Event>();
+
+        public Animation(string name, float duration)
+        {
+            Name = name;
+            Duration = duration;
+        }
+    }
+
+    public class EventData
+    {
+        public string Name { get; }
+        public int Int { get; set; }
+        public float Float { get; set; }
+        public string String { get; set; }
+
+        public EventData(string name)
+        {
+            Name = name;
+        }
+    }
+
+    public class Event
+    {
+        public EventData Data { get; }
+        public float Time { get; }
+        public int Int { get; set; }
+        public float Float { get; set; }
+        public string String { get; set; }
+
+        public Event(float time, EventData data)
+        {
+            Time = time;
+            Data = data;
+            Int = data.Int;
+            Float = data.Float;
+            String = data.String;
+        }
+
+        public override string ToString() => Data.Name;
+    }
+
+    /// <summary>Skeleton data: the animations and skins known for a skeleton.</summary>
+    public class SkeletonData
+    {
+        public List<Animation> Animations { get; } = new List<Animation>();
+        public List<Skin> Skins { get; } = new List<Skin>();
+
+        public Animation FindAnimation(string name) => Animations.Find(a => a.Name == name);
+        public Skin FindSkin(string name) => Skins.Find(s => s.Name == name);
+    }
+
+    public class Skin
+    {
+        public string Name { get; }
+        public Skin(string name) { Name = name; }
+    }
+
+    public class SlotData
+    {
+        public string Name { get; }
+        public SlotData(string name) { Name = name; }
+    }
+
+    public class Attachment
+    {
+        public string Name { get; }
+        public Attachment(string name) { Name = name; }
+    }
+
+    public class Slot
+    {
+        public SlotData Data { get; }
+        public Attachment Attachment { get; set; }
+        public Slot(string name) { Data = new SlotData(name); }
+    }
+
+    /// <summary>The skeleton's slots (made on first use by name), their attachments and the skin.</summary>
+    public class Skeleton
+    {
+        readonly Dictionary<string, Slot> slots = new Dictionary<string, Slot>();
+
+        public SkeletonData Data { get; }
+        public Skin Skin { get; private set; }
+
+        public Skeleton(SkeletonData data)
+        {
+            Data = data ?? new SkeletonData();
+        }
+
+        public Slot FindSlot(string slotName)
+        {
+            if (slotName == null) return null;
+            if (!slots.TryGetValue(slotName, out var slot))
+            {
+                slot = new Slot(slotName);
+                slots[slotName] = slot;
+            }
+            return slot;
+        }
+
+        public void SetAttachment(string slotName, string attachmentName)
+        {
+            FindSlot(slotName).Attachment = attachmentName == null ? null : new Attachment(attachmentName);
+        }
+
+        public void SetSkin(string skinName)
+        {
+            Skin = skinName == null ? null : (Data.FindSkin(skinName) ?? new Skin(skinName));
+        }
+
+        public void SetSkin(Skin newSkin)
+        {
+            Skin = newSkin;
+        }
+
+        public void SetSlotsToSetupPose()
+        {
+            foreach (var slot in slots.Values) slot.Attachment = null;
+        }
+    }
+
+    /// <summary>One animation playing on a track.</summary>
+    public class TrackEntry
+    {
+        public Animation Animation { get; internal set; }
+        public int TrackIndex { get; internal set; }
+        public bool Loop { get; set; }
+        public float Delay { get; set; }
+        public float TrackTime { get; set; }
+        public float TimeScale { get; set; } = 1f;
+        public TrackEntry Next { get; internal set; }
+        public bool IsComplete => !Loop && TrackTime >= Animation.Duration;
+
+        public event AnimationState.TrackEntryDelegate Start, Interrupt, End, Dispose, Complete;
+        public event AnimationState.TrackEntryEventDelegate Event;
+
+        internal bool started, ended;
+        internal int completions;
+
+        internal void OnStart() => Start?.Invoke(this);
+        internal void OnInterrupt() => Interrupt?.Invoke(this);
+        internal void OnEnd() => End?.Invoke(this);
+        internal void OnDispose() => Dispose?.Invoke(this);
+        internal void OnComplete() => Complete?.Invoke(this);
+        internal void OnEvent(Spine.Event e) => Event?.Invoke(this, e);
+
+        public override string ToString() => Animation == null ? "<none>" : Animation.Name;
+    }
+
+    /// <summary>
+    /// Tracks of animations advanced by Update(delta): Start when an entry begins, Event at its event times,
+    /// Complete at the end of each loop, End (and Dispose) when it is replaced, cleared or ends without loop.
+    /// </summary>
+    public class AnimationState
+    {
+        public delegate void TrackEntryDelegate(TrackEntry trackEntry);
+        public delegate void TrackEntryEventDelegate(TrackEntry trackEntry, Event e);
+
+        readonly List<TrackEntry> tracks = new List<TrackEntry>();
+
+        public SkeletonData Data { get; }
+        public float TimeScale { get; set; } = 1f;
+
+        public event TrackEntryDelegate Start, Interrupt, End, Dispose, Complete;
+        public event TrackEntryEventDelegate Event;
+
+        public AnimationState(SkeletonData data)
+        {
+            Data = data ?? new SkeletonData();
+        }
+
+        Animation Find(string animationName)
+        {
+            return Data.FindAnimation(animationName) ?? new Animation(animationName, Animation.DefaultDuration);
+        }
+
+        public TrackEntry GetCurrent(int trackIndex)
+        {
+            return trackIndex < tracks.Count ? tracks[trackIndex] : null;
+        }
+
+        public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
+        {
+            return SetAnimation(trackIndex, Find(animationName), loop);
+        }
+
+        public TrackEntry SetAnimation(int trackIndex, Animation animation, bool loop)
+        {
+            while (tracks.Count <= trackIndex) tracks.Add(null);
+            var current = tracks[trackIndex];
+            var entry = new TrackEntry { Animation = animation, TrackIndex = trackIndex, Loop = loop };
+            tracks[trackIndex] = entry;
+            if (current != null)
+            {
+                Raise(current, e => e.OnInterrupt(), Interrupt);
+                EndEntry(current);
+            }
+            Begin(entry);
+            return entry;
+        }
+
+        public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
+        {
+            var last = GetCurrent(trackIndex);
+            if (last == null) return SetAnimation(trackIndex, animationName, loop);
+            while (last.Next != null) last = last.Next;
+            var entry = new TrackEntry { Animation = Find(animationName), TrackIndex = trackIndex, Loop = loop };
+            // A delay of 0 or less queues the entry after the end of the previous one.
+            entry.Delay = delay <= 0 ? Math.Max(0, last.Animation.Duration + delay) : delay;
+            last.Next = entry;
+            return entry;
+        }
+
+        public void ClearTrack(int trackIndex)
+        {
+            var current = GetCurrent(trackIndex);
+            if (current == null) return;
+            tracks[trackIndex] = null;
+            EndEntry(current);
+        }
+
+        public void ClearTracks()
+        {
+            for (int i = 0; i < tracks.Count; i++) ClearTrack(i);
+        }
+
+        /// <summary>Advances every track by delta seconds and raises the events that fall in that time.</summary>
+        public void Update(float delta)
+        {
+            delta *= TimeScale;
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                var entry = tracks[i];
+                if (entry == null) continue;
+                float before = entry.TrackTime;
+                entry.TrackTime += delta * entry.TimeScale;
+                float after = entry.TrackTime;
+                float duration = entry.Animation.Duration;
+
+                foreach (var ev in entry.Animation.Events)
+                {
+                    if (duration <= 0) break;
+                    // Events of every loop pass that lies inside (before, after].
+                    int first = (int)Math.Floor(before / duration);
+                    int last = entry.Loop ? (int)Math.Floor(after / duration) : 0;
+                    for (int k = first; k <= last; k++)
+                    {
+                        float at = k * duration + ev.Time;
+                        if (at > before && at <= after || before == 0 && at == 0 && after > 0)
+                            Raise(entry, e => e.OnEvent(ev), ev);
+                    }
+                }
+
+                int completions = duration <= 0 ? 1 : (int)Math.Floor(after / duration);
+                if (!entry.Loop && completions > 1) completions = 1;
+                while (entry.completions < completions && tracks[i] == entry)
+                {
+                    entry.completions++;
+                    Raise(entry, e => e.OnComplete(), Complete);
+                }
+                if (tracks[i] != entry) continue;
+
+                var next = entry.Next;
+                if (next != null && entry.TrackTime >= next.Delay)
+                {
+                    float over = entry.TrackTime - next.Delay;
+                    tracks[i] = next;
+                    EndEntry(entry);
+                    next.TrackTime = 0;
+                    Begin(next);
+                    next.TrackTime = over;
+                }
+                else if (next == null && !entry.Loop && entry.completions > 0)
+                {
+                    tracks[i] = null;
+                    EndEntry(entry);
+                }
+            }
+        }
+
+        void Begin(TrackEntry entry)
+        {
+            entry.started = true;
+            Raise(entry, e => e.OnStart(), Start);
+        }
+
+        void EndEntry(TrackEntry entry)
+        {
+            if (entry.ended) return;
+            entry.ended = true;
+            Raise(entry, e => e.OnEnd(), End);
+            Raise(entry, e => e.OnDispose(), Dispose);
+        }
+
+        void Raise(TrackEntry entry, Action<TrackEntry> onEntry, TrackEntryDelegate onState)
+        {
+            onEntry(entry);
+            onState?.Invoke(entry);
+        }
+
+        void Raise(TrackEntry entry, Action<TrackEntry> onEntry, Event ev)
+        {
+            onEntry(entry);
+            Event?.Invoke(entry, ev);
+        }
+    }
+}
+
+namespace Spine.Unity
+{
+    /// <summary>The skeleton asset: the animations (with lengths and events) and skins of a skeleton.</summary>
+    public class SkeletonDataAsset : ScriptableObject
+    {
+        SkeletonData data;
+
+        public SkeletonData GetSkeletonData(bool quiet = false)
+        {
+            return data ?? (data = new SkeletonData());
+        }
+    }
+
+    /// <summary>A skeleton drawn in the UI; its AnimationState advances with the frames.</summary>
+    public class SkeletonGraphic : MaskableGraphic
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+        public float timeScale = 1f;
+        public bool freeze;
+        public bool unscaledTime;
+
+        Spine.AnimationState state;
+        Skeleton skeleton;
+
+        public SkeletonDataAsset SkeletonDataAsset => skeletonDataAsset;
+
+        SkeletonData Data => skeletonDataAsset != null ? skeletonDataAsset.GetSkeletonData() : null;
+
+        public Spine.AnimationState AnimationState
+        {
+            get
+            {
+                return state ?? (state = new Spine.AnimationState(Data));
+            }
+        }
+
+        public Skeleton Skeleton => skeleton ?? (skeleton = new Skeleton(Data));
+
+        public virtual void Update()
+        {
+            if (freeze) return;
+            AnimationState.Update((unscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * timeScale);
+        }
+    }
+}

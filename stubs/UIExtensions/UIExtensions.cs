@@ -1,0 +1,106 @@
+// Stand-in for the UI extension components src uses under UnityEngine.UI (HorizontalScrollSnap, ScrollRectNested, CircleImage); written from the callers in src/.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    /// <summary>A paged strip: pages are LayoutElements pushed into the content; a move lands at once and raises onRelease (the page) and onLerpComplete.</summary>
+    public class HorizontalScrollSnap : MonoBehaviour
+    {
+        [Serializable]
+        public class SelectionChangeEndEvent : UnityEvent<int> { }
+
+        public SelectionChangeEndEvent onRelease = new SelectionChangeEndEvent();
+        public UnityEvent onLerpComplete = new UnityEvent();
+
+        readonly List<LayoutElement> elements = new List<LayoutElement>();
+
+        public int CurrentIndex { get; private set; }
+
+        Transform Content
+        {
+            get
+            {
+                var sr = GetComponent<ScrollRect>();
+                return sr != null && sr.content != null ? sr.content : transform;
+            }
+        }
+
+        public int LayoutElementCount()
+        {
+            elements.RemoveAll(e => e == null);
+            return elements.Count;
+        }
+
+        public void PushLayoutElement(LayoutElement element)
+        {
+            if (element == null) return;
+            element.transform.SetParent(Content, false);
+            elements.Add(element);
+        }
+
+        /// <summary>Destroys the pages and goes back to the first.</summary>
+        public void ClearAndReset()
+        {
+            foreach (var e in elements)
+            {
+                if (e != null) Destroy(e.gameObject);
+            }
+            elements.Clear();
+            CurrentIndex = 0;
+        }
+
+        public void MoveToIndex(int index)
+        {
+            int count = LayoutElementCount();
+            CurrentIndex = count == 0 ? 0 : Mathf.Clamp(index, 0, count - 1);
+            onRelease.Invoke(CurrentIndex);
+            onLerpComplete.Invoke();
+        }
+
+        public void SnapToNext() => MoveToIndex(CurrentIndex + 1);
+
+        public void SnapToPrev() => MoveToIndex(CurrentIndex - 1);
+    }
+
+    /// <summary>A ScrollRect inside another: drags across its own direction go to parentScrollRect.</summary>
+    public class ScrollRectNested : ScrollRect
+    {
+        public ScrollRect parentScrollRect;
+        public event Action OnBeginDragHandler;
+        public event Action OnEndDragHandler;
+
+        bool routeToParent;
+
+        public override void OnBeginDrag(PointerEventData eventData)
+        {
+            var d = eventData.delta;
+            routeToParent = parentScrollRect != null &&
+                            (!horizontal && Mathf.Abs(d.x) > Mathf.Abs(d.y) || !vertical && Mathf.Abs(d.y) > Mathf.Abs(d.x));
+            if (routeToParent) parentScrollRect.OnBeginDrag(eventData);
+            else base.OnBeginDrag(eventData);
+            OnBeginDragHandler?.Invoke();
+        }
+
+        public override void OnDrag(PointerEventData eventData)
+        {
+            if (routeToParent) parentScrollRect.OnDrag(eventData);
+            else base.OnDrag(eventData);
+        }
+
+        public override void OnEndDrag(PointerEventData eventData)
+        {
+            if (routeToParent) parentScrollRect.OnEndDrag(eventData);
+            else base.OnEndDrag(eventData);
+            routeToParent = false;
+            OnEndDragHandler?.Invoke();
+        }
+    }
+
+    /// <summary>An Image drawn as a circle; holds sprite and color as an Image does.</summary>
+    public class CircleImage : Image
+    {
+    }
+}

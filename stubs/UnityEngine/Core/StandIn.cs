@@ -1,0 +1,66 @@
+// Stand-in for UnityEngine (the engine's own player loop): the entry that the host and the tests drive.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class StandIn
+    {
+        static string s_DataFolder;
+        static string s_ResourcesFolder;
+
+        /// <summary>Folder holding persistentDataPath (DataFolder/persistent), temporaryCachePath (DataFolder/cache) and dataPath (DataFolder/data).</summary>
+        public static string DataFolder
+        {
+            get => s_DataFolder ??= Path.Combine(Path.GetTempPath(), "unity-standin");
+            set
+            {
+                s_DataFolder = value;
+                PlayerPrefs.Reset();
+            }
+        }
+
+        /// <summary>The repository's Resources/ folder (TextAssets for Resources.Load).</summary>
+        public static string ResourcesFolder
+        {
+            get => s_ResourcesFolder ??= FindResources();
+            set
+            {
+                s_ResourcesFolder = value;
+                Resources.Reset();
+            }
+        }
+
+        static string FindResources()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
+                    return Path.Combine(dir.FullName, "Resources");
+            return Path.Combine(AppContext.BaseDirectory, "Resources");
+        }
+
+        /// <summary>Runs one frame: main-thread queue, input, FixedUpdate steps, Update, coroutines, LateUpdate, end of frame, destroys; then advances Time.</summary>
+        public static void RunFrame(float deltaTime = 1f / 60f) => Engine.RunFrame(deltaTime);
+
+        /// <summary>Runs action on the main thread at the start of the next frame (thread-safe).</summary>
+        public static void Post(Action action)
+        {
+            if (action != null) Engine.s_MainQueue.Enqueue(action);
+        }
+
+        /// <summary>Input.GetKeyDown(key) (and GetKey) is true during the next frame, GetKeyUp the frame after.</summary>
+        public static void PressKey(KeyCode key) => Input.Press(key);
+
+        public static void SendApplicationPause(bool paused)
+        {
+            Engine.SendToAll("OnApplicationPause", paused);
+            Engine.SendToAll("OnApplicationFocus", !paused);
+            Application.RaiseFocus(!paused);
+        }
+
+        public static void Quit() => Application.Quit();
+
+        /// <summary>Destroys every object and clears scenes, time, queues, caches (tests call it between tests).</summary>
+        public static void Reset() => Engine.Reset();
+    }
+}

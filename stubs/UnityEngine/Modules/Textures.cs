@@ -1,0 +1,501 @@
+// Stand-in for UnityEngine (textures, sprites, image conversion, Graphics/GL: pixels are kept, nothing is drawn): written from the callers in src/.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+
+namespace UnityEngine
+{
+    public enum TextureFormat
+    {
+        Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, R16 = 9, DXT1 = 10, DXT5 = 12,
+        RGBA4444 = 13, BGRA32 = 14, RHalf = 15, RGHalf = 16, RGBAHalf = 17, RFloat = 18, RGFloat = 19, RGBAFloat = 20,
+        PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34, ETC2_RGB = 45,
+        ETC2_RGBA1 = 46, ETC2_RGBA8 = 47, ASTC_RGB_4x4 = 48, ASTC_RGB_5x5 = 49, ASTC_RGB_6x6 = 50, ASTC_RGB_8x8 = 51,
+        ASTC_RGB_10x10 = 52, ASTC_RGB_12x12 = 53, ASTC_RGBA_4x4 = 54, ASTC_RGBA_5x5 = 55, ASTC_RGBA_6x6 = 56,
+        ASTC_RGBA_8x8 = 57, ASTC_RGBA_10x10 = 58, ASTC_RGBA_12x12 = 59,
+    }
+    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7, DefaultHDR = 9 }
+    public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
+    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
+
+    public class Texture : Object
+    {
+        protected int m_Width, m_Height;
+        public virtual int width { get => m_Width; set => m_Width = value; }
+        public virtual int height { get => m_Height; set => m_Height = value; }
+        public FilterMode filterMode = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
+        public int anisoLevel = 1;
+        public float mipMapBias;
+        public Vector2 texelSize => new Vector2(width == 0 ? 0 : 1f / width, height == 0 ? 0 : 1f / height);
+        public IntPtr GetNativeTexturePtr() => IntPtr.Zero;
+    }
+
+    public class Texture2D : Texture
+    {
+        Color32[] m_Pixels;
+        byte[] m_Encoded;   // the bytes given to LoadImage, handed back by EncodeToPNG/JPG while the pixels are untouched
+        byte[] m_Raw;
+        public TextureFormat format { get; private set; }
+        public bool isReadable => true;
+        public int mipmapCount => 1;
+        public bool alphaIsTransparency;
+
+        // a blank texture, as Resources.Load hands out for a missing asset
+        Texture2D() : this(2, 2) { }
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height, textureFormat, mipChain, false) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear)
+        {
+            m_Width = width;
+            m_Height = height;
+            format = textureFormat;
+        }
+
+        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.Fill(new Color32(255, 255, 255, 255)); return t; } }
+        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.Fill(new Color32(0, 0, 0, 255)); return t; } }
+
+        Color32[] Pixels
+        {
+            get
+            {
+                int n = Math.Max(0, m_Width) * Math.Max(0, m_Height);
+                if (m_Pixels == null || m_Pixels.Length != n) m_Pixels = new Color32[n];
+                return m_Pixels;
+            }
+        }
+
+        void Fill(Color32 c) { var p = Pixels; for (int i = 0; i < p.Length; i++) p[i] = c; }
+        void Touch() { m_Encoded = null; }
+
+        public Color GetPixel(int x, int y)
+        {
+            if (m_Width <= 0 || m_Height <= 0) return Color.clear;
+            x = Mathf.Clamp(x, 0, m_Width - 1);
+            y = Mathf.Clamp(y, 0, m_Height - 1);
+            return Pixels[y * m_Width + x];
+        }
+        public Color GetPixelBilinear(float u, float v)
+        {
+            if (m_Width <= 0 || m_Height <= 0) return Color.clear;
+            float fx = u * m_Width - 0.5f, fy = v * m_Height - 0.5f;
+            int x0 = (int)Math.Floor(fx), y0 = (int)Math.Floor(fy);
+            float tx = fx - x0, ty = fy - y0;
+            Color a = Color.LerpUnclamped(GetPixel(x0, y0), GetPixel(x0 + 1, y0), tx);
+            Color b = Color.LerpUnclamped(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), tx);
+            return Color.LerpUnclamped(a, b, ty);
+        }
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
+            Pixels[y * m_Width + x] = color;
+            Touch();
+        }
+        public Color[] GetPixels() => GetPixels(0, 0, m_Width, m_Height);
+        public Color[] GetPixels(int miplevel) => GetPixels();
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            var r = new Color[blockWidth * blockHeight];
+            for (int j = 0; j < blockHeight; j++)
+                for (int i = 0; i < blockWidth; i++)
+                    r[j * blockWidth + i] = GetPixel(x + i, y + j);
+            return r;
+        }
+        public Color32[] GetPixels32() => (Color32[])Pixels.Clone();
+        public Color32[] GetPixels32(int miplevel) => GetPixels32();
+        public void SetPixels(Color[] colors) => SetPixels(0, 0, m_Width, m_Height, colors);
+        public void SetPixels(Color[] colors, int miplevel) => SetPixels(colors);
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            var p = Pixels;
+            for (int j = 0; j < blockHeight; j++)
+                for (int i = 0; i < blockWidth; i++)
+                {
+                    int px = x + i, py = y + j, k = j * blockWidth + i;
+                    if (px < 0 || py < 0 || px >= m_Width || py >= m_Height || k >= colors.Length) continue;
+                    p[py * m_Width + px] = colors[k];
+                }
+            Touch();
+        }
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors, int miplevel) => SetPixels(x, y, blockWidth, blockHeight, colors);
+        public void SetPixels32(Color32[] colors)
+        {
+            var p = Pixels;
+            Array.Copy(colors, p, Math.Min(colors.Length, p.Length));
+            Touch();
+        }
+        public void SetPixels32(Color32[] colors, int miplevel) => SetPixels32(colors);
+        public void SetPixels32(int x, int y, int blockWidth, int blockHeight, Color32[] colors)
+        {
+            var p = Pixels;
+            for (int j = 0; j < blockHeight; j++)
+                for (int i = 0; i < blockWidth; i++)
+                {
+                    int px = x + i, py = y + j, k = j * blockWidth + i;
+                    if (px < 0 || py < 0 || px >= m_Width || py >= m_Height || k >= colors.Length) continue;
+                    p[py * m_Width + px] = colors[k];
+                }
+            Touch();
+        }
+
+        public void Apply() { }
+        public void Apply(bool updateMipmaps) { }
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
+        public void Compress(bool highQuality) { }
+
+        public bool Resize(int width, int height)
+        {
+            m_Width = width;
+            m_Height = height;
+            m_Pixels = null;
+            Touch();
+            return true;
+        }
+        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
+        {
+            this.format = format;
+            return Resize(width, height);
+        }
+        public bool Reinitialize(int width, int height) => Resize(width, height);
+
+        // nothing is rendered: the pixels read from the screen or a render texture stay as they are
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
+
+        public void LoadRawTextureData(byte[] data)
+        {
+            m_Raw = data;
+            if (data == null) return;
+            var p = Pixels;
+            if (format == TextureFormat.RGBA32 && data.Length >= p.Length * 4)
+                for (int i = 0; i < p.Length; i++) p[i] = new Color32(data[i * 4], data[i * 4 + 1], data[i * 4 + 2], data[i * 4 + 3]);
+            else if (format == TextureFormat.ARGB32 && data.Length >= p.Length * 4)
+                for (int i = 0; i < p.Length; i++) p[i] = new Color32(data[i * 4 + 1], data[i * 4 + 2], data[i * 4 + 3], data[i * 4]);
+            else if (format == TextureFormat.RGB24 && data.Length >= p.Length * 3)
+                for (int i = 0; i < p.Length; i++) p[i] = new Color32(data[i * 3], data[i * 3 + 1], data[i * 3 + 2], 255);
+            Touch();
+        }
+        public void LoadRawTextureData(IntPtr data, int size) { }
+        public byte[] GetRawTextureData()
+        {
+            if (m_Raw != null) return m_Raw;
+            var p = Pixels;
+            var r = new byte[p.Length * 4];
+            for (int i = 0; i < p.Length; i++) { r[i * 4] = p[i].r; r[i * 4 + 1] = p[i].g; r[i * 4 + 2] = p[i].b; r[i * 4 + 3] = p[i].a; }
+            return r;
+        }
+
+        public bool LoadImage(byte[] data) => LoadImage(data, false);
+        public bool LoadImage(byte[] data, bool markNonReadable)
+        {
+            if (data == null || data.Length == 0) return false;
+            if (!ImageConversion.TryReadSize(data, out int w, out int h)) return false;
+            m_Width = w;
+            m_Height = h;
+            m_Pixels = null;
+            m_Encoded = data;
+            return true;
+        }
+
+        public byte[] EncodeToPNG() => m_Encoded != null && ImageConversion.IsPng(m_Encoded) ? m_Encoded : ImageConversion.WritePng(m_Width, m_Height, Pixels);
+        // no JPEG encoder: the kept bytes when they are a JPEG, else a PNG of the pixels
+        public byte[] EncodeToJPG() => EncodeToJPG(75);
+        public byte[] EncodeToJPG(int quality) => m_Encoded != null ? m_Encoded : ImageConversion.WritePng(m_Width, m_Height, Pixels);
+
+        // shelf packing into one atlas no wider than maximumAtlasSize; returns uv rects
+        public Rect[] PackTextures(Texture2D[] textures, int padding, int maximumAtlasSize)
+        {
+            int x = 0, y = 0, row = 0, atlasW = 0;
+            var pos = new (int x, int y)[textures.Length];
+            for (int i = 0; i < textures.Length; i++)
+            {
+                var t = textures[i];
+                if (x > 0 && x + t.width > maximumAtlasSize) { x = 0; y += row + padding; row = 0; }
+                pos[i] = (x, y);
+                x += t.width + padding;
+                atlasW = Math.Max(atlasW, x - padding);
+                row = Math.Max(row, t.height);
+            }
+            int atlasH = y + row;
+            Resize(Math.Max(1, atlasW), Math.Max(1, atlasH));
+            var rects = new Rect[textures.Length];
+            for (int i = 0; i < textures.Length; i++)
+            {
+                var t = textures[i];
+                SetPixels32(pos[i].x, pos[i].y, t.width, t.height, t.GetPixels32());
+                rects[i] = new Rect((float)pos[i].x / m_Width, (float)pos[i].y / m_Height, (float)t.width / m_Width, (float)t.height / m_Height);
+            }
+            return rects;
+        }
+        public Rect[] PackTextures(Texture2D[] textures, int padding) => PackTextures(textures, padding, 2048);
+    }
+
+    public static class ImageConversion
+    {
+        public static bool LoadImage(this Texture2D tex, byte[] data) => tex.LoadImage(data);
+        public static bool LoadImage(this Texture2D tex, byte[] data, bool markNonReadable) => tex.LoadImage(data, markNonReadable);
+        public static byte[] EncodeToPNG(this Texture2D tex) => tex.EncodeToPNG();
+        public static byte[] EncodeToJPG(this Texture2D tex) => tex.EncodeToJPG();
+        public static byte[] EncodeToJPG(this Texture2D tex, int quality) => tex.EncodeToJPG(quality);
+
+        internal static bool IsPng(byte[] d) => d.Length >= 8 && d[0] == 0x89 && d[1] == 0x50 && d[2] == 0x4E && d[3] == 0x47;
+
+        // width/height from a PNG IHDR or a JPEG SOFn marker
+        internal static bool TryReadSize(byte[] d, out int w, out int h)
+        {
+            w = h = 0;
+            if (IsPng(d) && d.Length >= 24)
+            {
+                w = (d[16] << 24) | (d[17] << 16) | (d[18] << 8) | d[19];
+                h = (d[20] << 24) | (d[21] << 16) | (d[22] << 8) | d[23];
+                return true;
+            }
+            if (d.Length >= 4 && d[0] == 0xFF && d[1] == 0xD8)
+            {
+                int i = 2;
+                while (i + 9 < d.Length)
+                {
+                    if (d[i] != 0xFF) { i++; continue; }
+                    byte m = d[i + 1];
+                    if (m == 0xFF) { i++; continue; }
+                    if (m == 0xD8 || m == 0x01 || (m >= 0xD0 && m <= 0xD7)) { i += 2; continue; }
+                    int len = (d[i + 2] << 8) | d[i + 3];
+                    if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
+                    {
+                        h = (d[i + 5] << 8) | d[i + 6];
+                        w = (d[i + 7] << 8) | d[i + 8];
+                        return true;
+                    }
+                    i += 2 + len;
+                }
+                return false;
+            }
+            return false;
+        }
+
+        static uint[] crcTable;
+        static uint Crc(byte[] buf, int off, int len)
+        {
+            if (crcTable == null)
+            {
+                var t = new uint[256];
+                for (uint n = 0; n < 256; n++)
+                {
+                    uint c = n;
+                    for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
+                    t[n] = c;
+                }
+                crcTable = t;
+            }
+            uint crc = 0xFFFFFFFF;
+            for (int i = off; i < off + len; i++) crc = crcTable[(crc ^ buf[i]) & 0xFF] ^ (crc >> 8);
+            return crc ^ 0xFFFFFFFF;
+        }
+
+        static void Chunk(Stream s, string type, byte[] data)
+        {
+            var buf = new byte[4 + data.Length];
+            for (int i = 0; i < 4; i++) buf[i] = (byte)type[i];
+            Array.Copy(data, 0, buf, 4, data.Length);
+            WriteBE(s, (uint)data.Length);
+            s.Write(buf, 0, buf.Length);
+            WriteBE(s, Crc(buf, 0, buf.Length));
+        }
+        static void WriteBE(Stream s, uint v) { s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v); }
+
+        // RGBA8 PNG; texture rows run bottom-up, PNG rows top-down
+        internal static byte[] WritePng(int width, int height, Color32[] pixels)
+        {
+            width = Math.Max(1, width);
+            height = Math.Max(1, height);
+            var ms = new MemoryStream();
+            ms.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
+            var ihdr = new MemoryStream();
+            WriteBE(ihdr, (uint)width);
+            WriteBE(ihdr, (uint)height);
+            ihdr.Write(new byte[] { 8, 6, 0, 0, 0 }, 0, 5);
+            Chunk(ms, "IHDR", ihdr.ToArray());
+            var raw = new byte[(width * 4 + 1) * height];
+            int o = 0;
+            for (int row = height - 1; row >= 0; row--)
+            {
+                raw[o++] = 0;
+                for (int x = 0; x < width; x++)
+                {
+                    int k = row * width + x;
+                    Color32 c = pixels != null && k < pixels.Length ? pixels[k] : default;
+                    raw[o++] = c.r; raw[o++] = c.g; raw[o++] = c.b; raw[o++] = c.a;
+                }
+            }
+            var z = new MemoryStream();
+            using (var zs = new ZLibStream(z, CompressionLevel.Fastest, true)) zs.Write(raw, 0, raw.Length);
+            Chunk(ms, "IDAT", z.ToArray());
+            Chunk(ms, "IEND", new byte[0]);
+            return ms.ToArray();
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public static RenderTexture active { get; set; }
+        public int depth;
+        public RenderTextureFormat format;
+        public bool useMipMap, autoGenerateMips = true, antiAliasing_set;
+        public int antiAliasing = 1;
+        bool created;
+
+        RenderTexture() : this(256, 256, 0) { }
+        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
+        {
+            m_Width = width;
+            m_Height = height;
+            this.depth = depth;
+            this.format = format;
+        }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) : this(width, height, depth, format) { }
+
+        public bool Create() { created = true; return true; }
+        public void Release() { created = false; }
+        public bool IsCreated() => created;
+        public void DiscardContents() { }
+
+        public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) => new RenderTexture(width, height, depthBuffer);
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) => new RenderTexture(width, height, depthBuffer, format);
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format, RenderTextureReadWrite readWrite) => new RenderTexture(width, height, depthBuffer, format);
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format, RenderTextureReadWrite readWrite, int antiAliasing) => new RenderTexture(width, height, depthBuffer, format);
+        public static void ReleaseTemporary(RenderTexture temp) { temp?.Release(); }
+    }
+
+    public class CustomRenderTexture : RenderTexture
+    {
+        CustomRenderTexture() : base(256, 256, 0) { }
+        public CustomRenderTexture(int width, int height) : base(width, height, 0) { }
+        public CustomRenderTexture(int width, int height, RenderTextureFormat format) : base(width, height, 0, format) { }
+    }
+
+    public struct WebCamDevice
+    {
+        public string name { get; internal set; }
+        public bool isFrontFacing { get; internal set; }
+    }
+
+    // no camera here: devices is empty and a texture made anyway stays blank
+    public class WebCamTexture : Texture
+    {
+        public static WebCamDevice[] devices => new WebCamDevice[0];
+        public string deviceName;
+        public bool isPlaying { get; private set; }
+        public int videoRotationAngle => 0;
+        public bool videoVerticallyMirrored => false;
+        public bool didUpdateThisFrame => false;
+        public float requestedFPS;
+        public int requestedWidth, requestedHeight;
+
+        public WebCamTexture() { }
+        public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight)
+        {
+            this.deviceName = deviceName;
+            this.requestedWidth = requestedWidth;
+            this.requestedHeight = requestedHeight;
+            m_Width = requestedWidth;
+            m_Height = requestedHeight;
+        }
+        public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS) : this(deviceName, requestedWidth, requestedHeight) { this.requestedFPS = requestedFPS; }
+        public void Play() { isPlaying = true; }
+        public void Pause() { isPlaying = false; }
+        public void Stop() { isPlaying = false; }
+        public Color[] GetPixels() => new Color[Math.Max(0, width * height)];
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) => new Color[Math.Max(0, blockWidth * blockHeight)];
+        public Color32[] GetPixels32() => new Color32[Math.Max(0, width * height)];
+        public Color32[] GetPixels32(Color32[] colors) => colors ?? GetPixels32();
+    }
+
+    public enum SpriteMeshType { FullRect = 0, Tight = 1 }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Rect textureRect => rect;
+        public Vector2 textureRectOffset => Vector2.zero;
+        public float pixelsPerUnit { get; private set; } = 100f;
+        public Vector2 pivot { get; private set; }   // in pixels, from the rect's bottom-left
+        public Vector4 border { get; private set; }
+        public bool packed => false;
+        public Texture2D associatedAlphaSplitTexture => null;
+        public Vector2[] uv
+        {
+            get
+            {
+                float w = texture != null && texture.width > 0 ? texture.width : 1, h = texture != null && texture.height > 0 ? texture.height : 1;
+                return new[] { new Vector2(rect.xMin / w, rect.yMax / h), new Vector2(rect.xMax / w, rect.yMax / h), new Vector2(rect.xMin / w, rect.yMin / h), new Vector2(rect.xMax / w, rect.yMin / h) };
+            }
+        }
+        public Bounds bounds
+        {
+            get
+            {
+                Vector2 size = rect.size / pixelsPerUnit;
+                Vector2 center = (rect.size * 0.5f - pivot) / pixelsPerUnit;
+                return new Bounds(center, new Vector3(size.x, size.y, 0.2f));
+            }
+        }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight, Vector4.zero);
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) => Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero);
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude) => Create(texture, rect, pivot, pixelsPerUnit, extrude, SpriteMeshType.Tight, Vector4.zero);
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) => Create(texture, rect, pivot, pixelsPerUnit, extrude, meshType, Vector4.zero);
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)
+        {
+            return new Sprite
+            {
+                texture = texture,
+                rect = rect,
+                pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
+                pixelsPerUnit = pixelsPerUnit,
+                border = border,
+                name = texture != null ? texture.name : "",
+            };
+        }
+    }
+
+    public static class Graphics
+    {
+        public static RenderTexture activeColorBuffer => RenderTexture.active;
+        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
+        public static void Blit(Texture source, RenderTexture dest, Vector2 scale, Vector2 offset) { }
+        public static void Blit(Texture source, Material mat) { }
+        public static void DrawTexture(Rect screenRect, Texture texture) { }
+        public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
+        public static void SetRenderTarget(RenderTexture rt) { RenderTexture.active = rt; }
+        public static void CopyTexture(Texture src, Texture dst)
+        {
+            if (src is Texture2D s && dst is Texture2D d && s.width == d.width && s.height == d.height) d.SetPixels32(s.GetPixels32());
+        }
+    }
+
+    public static class GL
+    {
+        public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1, LINE_STRIP = 2;
+        public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { }
+        public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor, float depth) { }
+        public static void LoadPixelMatrix() { }
+        public static void LoadPixelMatrix(float left, float right, float bottom, float top) { }
+        public static void LoadOrtho() { }
+        public static void PushMatrix() { }
+        public static void PopMatrix() { }
+        public static void Begin(int mode) { }
+        public static void End() { }
+        public static void Vertex3(float x, float y, float z) { }
+        public static void Color(Color c) { }
+        public static void TexCoord2(float x, float y) { }
+        public static void Flush() { }
+        public static void IssuePluginEvent(IntPtr callback, int eventID) { }
+    }
+}

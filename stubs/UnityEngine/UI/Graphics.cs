@@ -1,0 +1,285 @@
+// Stand-in for UnityEngine.UI graphics (Graphic, MaskableGraphic, Text, Image, RawImage, mesh effects): written from the callers in src/.
+using System;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    // Nothing is drawn: a graphic keeps what is set on it.
+    public abstract class Graphic : UIBehaviour
+    {
+        protected static Texture2D s_WhiteTexture = null;
+
+        [SerializeField] protected Material m_Material;
+        [SerializeField] Color m_Color = Color.white;
+        [SerializeField] bool m_RaycastTarget = true;
+
+        public virtual Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+
+        public virtual bool raycastTarget
+        {
+            get { return m_RaycastTarget; }
+            set { m_RaycastTarget = value; }
+        }
+
+        public RectTransform rectTransform
+        {
+            get { return transform as RectTransform; }
+        }
+
+        public Canvas canvas
+        {
+            get { return GetComponentInParent<Canvas>(); }
+        }
+
+        public virtual Texture mainTexture
+        {
+            get { return s_WhiteTexture; }
+        }
+
+        public virtual Material material
+        {
+            get { return m_Material; }
+            set { m_Material = value; }
+        }
+
+        public virtual void SetAllDirty() { }
+        public virtual void SetLayoutDirty() { }
+        public virtual void SetVerticesDirty() { }
+        public virtual void SetMaterialDirty() { }
+
+        public virtual void SetNativeSize() { }
+
+        protected virtual void OnPopulateMesh(VertexHelper vh)
+        {
+            vh.Clear();
+        }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+        [SerializeField] bool m_Maskable = true;
+
+        public bool maskable
+        {
+            get { return m_Maskable; }
+            set { m_Maskable = value; }
+        }
+    }
+
+    public class Text : MaskableGraphic, ILayoutElement
+    {
+        [SerializeField] protected string m_Text = "";
+        [SerializeField] Font m_Font;
+        [SerializeField] int m_FontSize = 14;
+        [SerializeField] FontStyle m_FontStyle = FontStyle.Normal;
+        [SerializeField] TextAnchor m_Alignment = TextAnchor.UpperLeft;
+        [SerializeField] float m_LineSpacing = 1f;
+        [SerializeField] bool m_RichText = true;
+        [SerializeField] bool m_BestFit;
+        [SerializeField] HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
+        [SerializeField] VerticalWrapMode m_VerticalOverflow = VerticalWrapMode.Truncate;
+
+        TextGenerator m_TextCache;
+        TextGenerator m_TextCacheForLayout;
+
+        public virtual string text
+        {
+            get { return m_Text; }
+            set { m_Text = value ?? ""; }
+        }
+
+        public Font font { get { return m_Font; } set { m_Font = value; } }
+        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
+        public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; } }
+        public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
+        public float lineSpacing { get { return m_LineSpacing; } set { m_LineSpacing = value; } }
+        public bool supportRichText { get { return m_RichText; } set { m_RichText = value; } }
+        public bool resizeTextForBestFit { get { return m_BestFit; } set { m_BestFit = value; } }
+        public HorizontalWrapMode horizontalOverflow { get { return m_HorizontalOverflow; } set { m_HorizontalOverflow = value; } }
+        public VerticalWrapMode verticalOverflow { get { return m_VerticalOverflow; } set { m_VerticalOverflow = value; } }
+
+        public TextGenerator cachedTextGenerator
+        {
+            get { return m_TextCache ?? (m_TextCache = new TextGenerator()); }
+        }
+
+        public TextGenerator cachedTextGeneratorForLayout
+        {
+            get { return m_TextCacheForLayout ?? (m_TextCacheForLayout = new TextGenerator()); }
+        }
+
+        public float pixelsPerUnit
+        {
+            get
+            {
+                var c = canvas;
+                return c != null ? c.scaleFactor : 1f;
+            }
+        }
+
+        public TextGenerationSettings GetGenerationSettings(Vector2 extents)
+        {
+            return new TextGenerationSettings
+            {
+                generationExtents = extents,
+                font = m_Font,
+                fontSize = m_FontSize,
+                fontStyle = m_FontStyle,
+                lineSpacing = m_LineSpacing,
+                richText = m_RichText,
+                textAnchor = m_Alignment,
+                scaleFactor = pixelsPerUnit,
+                resizeTextForBestFit = m_BestFit,
+                horizontalOverflow = m_HorizontalOverflow,
+                verticalOverflow = m_VerticalOverflow
+            };
+        }
+
+        public virtual void CalculateLayoutInputHorizontal() { }
+        public virtual void CalculateLayoutInputVertical() { }
+        public virtual float minWidth { get { return 0; } }
+        public virtual float preferredWidth
+        {
+            get { return cachedTextGeneratorForLayout.GetPreferredWidth(m_Text, GetGenerationSettings(Vector2.zero)) / pixelsPerUnit; }
+        }
+        public virtual float flexibleWidth { get { return -1; } }
+        public virtual float minHeight { get { return 0; } }
+        public virtual float preferredHeight
+        {
+            get { return cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, GetGenerationSettings(Vector2.zero)) / pixelsPerUnit; }
+        }
+        public virtual float flexibleHeight { get { return -1; } }
+        public virtual int layoutPriority { get { return 0; } }
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
+        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
+
+        [SerializeField] Sprite m_Sprite;
+        [NonSerialized] Sprite m_OverrideSprite;
+        [SerializeField] Type m_Type = Type.Simple;
+        [SerializeField] bool m_PreserveAspect;
+        [SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
+        [SerializeField] float m_FillAmount = 1f;
+        [SerializeField] bool m_FillClockwise = true;
+        [SerializeField] int m_FillOrigin;
+
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+
+        public Sprite overrideSprite
+        {
+            get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; }
+            set { m_OverrideSprite = value; }
+        }
+
+        public Type type { get { return m_Type; } set { m_Type = value; } }
+        public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; } }
+        public FillMethod fillMethod { get { return m_FillMethod; } set { m_FillMethod = value; } }
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+        public bool fillClockwise { get { return m_FillClockwise; } set { m_FillClockwise = value; } }
+        public int fillOrigin { get { return m_FillOrigin; } set { m_FillOrigin = value; } }
+
+        public override Texture mainTexture
+        {
+            get
+            {
+                var s = overrideSprite;
+                return s != null ? s.texture : s_WhiteTexture;
+            }
+        }
+
+        public float pixelsPerUnit
+        {
+            get
+            {
+                float spritePpu = 100f;
+                if (sprite != null) spritePpu = sprite.pixelsPerUnit;
+                float refPpu = 100f;
+                var c = canvas;
+                if (c != null) refPpu = c.referencePixelsPerUnit;
+                return spritePpu / refPpu;
+            }
+        }
+
+        // The rect takes the sprite's pixel size.
+        public override void SetNativeSize()
+        {
+            var s = overrideSprite;
+            var rt = rectTransform;
+            if (s == null || rt == null) return;
+            rt.anchorMax = rt.anchorMin;
+            rt.sizeDelta = new Vector2(s.rect.width / pixelsPerUnit, s.rect.height / pixelsPerUnit);
+        }
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        [SerializeField] Texture m_Texture;
+        [SerializeField] Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
+
+        public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
+        public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; } }
+
+        public override Texture mainTexture
+        {
+            get { return m_Texture != null ? m_Texture : s_WhiteTexture; }
+        }
+
+        public override void SetNativeSize()
+        {
+            var tex = m_Texture;
+            var rt = rectTransform;
+            if (tex == null || rt == null) return;
+            rt.anchorMax = rt.anchorMin;
+            rt.sizeDelta = new Vector2(tex.width * m_UVRect.width, tex.height * m_UVRect.height);
+        }
+    }
+
+    // No mesh is built; the helper only carries the calls.
+    public class VertexHelper : IDisposable
+    {
+        public int currentVertCount { get { return 0; } }
+        public int currentIndexCount { get { return 0; } }
+        public void Clear() { }
+        public void Dispose() { }
+    }
+
+    public interface IMeshModifier
+    {
+        void ModifyMesh(VertexHelper verts);
+    }
+
+    public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
+    {
+        protected Graphic graphic
+        {
+            get { return GetComponent<Graphic>(); }
+        }
+
+        public abstract void ModifyMesh(VertexHelper vh);
+    }
+
+    public class Shadow : BaseMeshEffect
+    {
+        [SerializeField] Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
+        [SerializeField] Vector2 m_EffectDistance = new Vector2(1f, -1f);
+        [SerializeField] bool m_UseGraphicAlpha = true;
+
+        public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
+        public Vector2 effectDistance { get { return m_EffectDistance; } set { m_EffectDistance = value; } }
+        public bool useGraphicAlpha { get { return m_UseGraphicAlpha; } set { m_UseGraphicAlpha = value; } }
+
+        public override void ModifyMesh(VertexHelper vh) { }
+    }
+
+    public class Outline : Shadow
+    {
+        public override void ModifyMesh(VertexHelper vh) { }
+    }
+}
