@@ -200,6 +200,21 @@ public sealed partial class ActionInfo : pb::IMessage<ActionInfo>
       [pbr::OriginalName("HugFinish")] HugFinish = 16,
       [pbr::OriginalName("HugFailIdle")] HugFailIdle = 17,
       [pbr::OriginalName("HugFailRun")] HugFailRun = 18,
+      [pbr::OriginalName("RunningStart")] RunningStart = 19,
+      [pbr::OriginalName("RunningLoop")] RunningLoop = 20,
+      [pbr::OriginalName("KillEnter")] KillEnter = 21,
+      [pbr::OriginalName("KillEnterLoop")] KillEnterLoop = 22,
+      [pbr::OriginalName("KillLoop")] KillLoop = 23,
+      [pbr::OriginalName("FailAttack")] FailAttack = 24,
+      [pbr::OriginalName("Beaten")] Beaten = 25,
+      [pbr::OriginalName("HugFail")] HugFail = 26,
+      [pbr::OriginalName("HugManIdle")] HugManIdle = 27,
+      [pbr::OriginalName("HugManMan")] HugManMan = 28,
+      [pbr::OriginalName("HugManWoman")] HugManWoman = 29,
+      [pbr::OriginalName("HugManSuccess")] HugManSuccess = 30,
+      [pbr::OriginalName("HugManFail")] HugManFail = 31,
+      [pbr::OriginalName("HugWomanSuccess")] HugWomanSuccess = 32,
+      [pbr::OriginalName("HugWomanFail")] HugWomanFail = 33,
     }
   }
 }

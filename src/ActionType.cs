@@ -14,5 +14,6 @@ public enum ActionType
     Unfreeze,
     ReadyLeft,
     ReadyRight,
-    ReadyIdle
+    ReadyIdle,
+    Interactive = 2 // ActionInfoVO.actionType of a double action (1 is solo)
 }

@@ -19,12 +19,12 @@ public class ActionInfoVO : MaterialCommonData
     public string localPath;
 
     /// <summary>
-    /// True for any gender when oppositeGender is 0 or the gender is None. Otherwise the numeric
+    /// True for any gender when oppositeGender is 0 or the gender is Unknown. Otherwise the numeric
     /// values must be equal, e.g. oppositeGender 2 matches only the GenderType whose value is 2.
     /// </summary>
     public bool IsSupportAction(GenderType gender)
     {
-        if (oppositeGender == 0 || gender == GenderType.None)
+        if (oppositeGender == 0 || gender == GenderType.Unknown)
         {
             return true;
         }

@@ -19,7 +19,7 @@ public class AppUpgradeHandler : NoticeHandler
         {
             Debug.Log("<color=red>Update 非强制升级</color>");
             // On non-iOS, an optional upgrade deletes the downloaded APK.
-            if (!UnityCallOtherPlatform.isIos() && UpdateModel.updateType == VerUpdate.UpdateType.Optional)
+            if (!UnityCallOtherPlatform.isIos() && UpdateModel.updateType == VerUpdate.UpdateType.Unforced)
             {
                 UI_AppUpdateElement.RemoveApkFile();
             }

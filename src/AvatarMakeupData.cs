@@ -35,9 +35,9 @@ public class HeadCategoryData
     {
         get
         {
-            // AvatarPart.None means not resolved yet, so the key string is parsed on first read
-            // and cached; if the key parses to None it is parsed again on every read.
-            if (_keyType == AvatarPart.None)
+            // AvatarPart.Unknown means not resolved yet, so the key string is parsed on first read
+            // and cached; if the key parses to Unknown it is parsed again on every read.
+            if (_keyType == AvatarPart.Unknown)
                 _keyType = AvatarPartKey.Key(key);
             return _keyType;
         }
@@ -202,7 +202,7 @@ public class HeadSliderMaterialData
     {
         get
         {
-            if (_keyType == AvatarPart.None)
+            if (_keyType == AvatarPart.Unknown)
                 _keyType = AvatarPartKey.Key(key);
             return _keyType;
         }

@@ -69,8 +69,8 @@ public class MaterialIdData : MaterialCommonData
     {
         get
         {
-            // An unknown key stays at AvatarPart.None and is parsed again on every read.
-            if (_keyType == AvatarPart.None)
+            // An unknown key stays at AvatarPart.Unknown and is parsed again on every read.
+            if (_keyType == AvatarPart.Unknown)
                 _keyType = AvatarPartKey.Key(key);
             return _keyType;
         }

@@ -218,7 +218,7 @@ public class AvatarResService{
 
         foreach (var item in materialList) {
             // Unbound items have no slot on the character and are never queued.
-            if (item.keyType == AvatarPart.UnBound) {
+            if (item.keyType == AvatarPart.Unknown) {
                 continue;
             }
 

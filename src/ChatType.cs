@@ -14,5 +14,7 @@ public enum ChatType
     VisitingCard = 8, //是名片
     ModelAnimation = 9,
     GameChatMsg = 10, //在游戏中的聊天
-    ImportantNotice = 11 //重要通知
+    ImportantNotice = 11, //重要通知
+    CreateGroup = 12,
+    Time = 13
 }

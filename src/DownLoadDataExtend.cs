@@ -286,7 +286,7 @@ public static class DownLoadDataExtend
     /// <summary>
     /// 检查并下载游戏数据
     /// </summary>
-    public static void CheckAndDownGameData(LargeFileDownData assetDownloadData, string extra, Action<string, string> callback = null, Action<ResLocalState> statusChangeCallback = null, Action<long, long> progressAction = null)
+    public static void CheckAndDownGameData(this LargeFileDownData assetDownloadData, string extra, Action<string, string> callback = null, Action<ResLocalState> statusChangeCallback = null, Action<long, long> progressAction = null)
     {
         // The callback receives the cache key as its second argument, not the caller's extra, and
         // statusChangeCallback is never used.

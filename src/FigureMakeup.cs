@@ -29,9 +29,9 @@ public class FigureMakeup : MaterialCommonData
     {
         get
         {
-            // Resolved lazily from key and cached; a key that maps to None is resolved again on
+            // Resolved lazily from key and cached; a key that maps to Unknown is resolved again on
             // each read.
-            if (_keyType != AvatarPart.None) return _keyType;
+            if (_keyType != AvatarPart.Unknown) return _keyType;
             _keyType = AvatarPartKey.Key(key);
             return _keyType;
         }

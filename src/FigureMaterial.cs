@@ -10,9 +10,9 @@ public class FigureMaterial : MaterialCommonData
     {
         get
         {
-            // None is treated as "not yet resolved", so a key that maps to None is looked up again
+            // Unknown is treated as "not yet resolved", so a key that maps to Unknown is looked up again
             // on every read.
-            if (_keyType != AvatarPart.None) return _keyType;
+            if (_keyType != AvatarPart.Unknown) return _keyType;
             _keyType = AvatarPartKey.Key(key);
             return _keyType;
         }

@@ -368,7 +368,11 @@ public enum RoomState
 {
     Create,
     Invite,
-    Join
+    Join,
+    GameInit = 1,
+    GameReady = 2,
+    GameStart = 3,
+    GameRuning = 4
 }
 
 
@@ -414,6 +418,10 @@ public enum SharePosition
     VIDEO, //视频界面
     PHOTOROOM, //化身照片区
     INVITE_TASK, //邀请任务界面
+    ACTION,
+    ACTION_USED,
+    PHOTOROOM_USED,
+    RECORD,
 }
 
 public enum ShowItem

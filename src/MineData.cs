@@ -48,7 +48,8 @@ public sealed class MineData
         /// <summary>
         /// 女性
         /// </summary>
-        Female = 2
+        Female = 2,
+        Unknown = 0
     }
     /// <summary>
     /// 角色类型
@@ -124,6 +125,7 @@ public sealed class MineData
         /// <summary>
         /// 忽略标记
         /// </summary>
-        MarkNil = 2
+        MarkNil = 2,
+        None = 0
     }
 }

@@ -105,7 +105,7 @@ public class PlayRunningGameMsgModel : PlayBaseGameMsgModel
 
         // The hunter-reveal countdown is shown only for a room-info event that arrives while the
         // room is already in game.
-        if (evt.Type == (int)GameEventID.NewGameRoomInfo && vo.roomInfo.status == (int)RoomApi.RoomStatus.InGame) 
+        if (evt.Type == (int)UIEventID.CreateGame && vo.roomInfo.status == (int)RoomApi.RoomStatus.InGame) 
         {
             (_gameView as UI_PlayGameCtrlPanel).ShowVampireCountDown();
         } 

@@ -553,6 +553,8 @@ public class Player : pb::IMessage<Player>
             [pbr::OriginalName("Ready")] Ready = 0,
             [pbr::OriginalName("Normal")] Normal = 1,
             [pbr::OriginalName("Monster")] Monster = 2,
+            [pbr::OriginalName("None")] None = 3,
+            [pbr::OriginalName("Spirits")] Spirits = 4,
         }
     }
     #endregion

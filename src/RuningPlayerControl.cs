@@ -151,7 +151,7 @@ public class RuningPlayerControl : BasePlayerControl
                 {
                     // A caught male target gets HugWomanSuccess and any other gender gets
                     // HugManSuccess.
-                    actionType = control.PlayerData.Gender == (int)Player.Types.GenderType.Male ? ActionInfo.Types.ActionType.HugWomanSuccess : ActionInfo.Types.ActionType.HugManSuccess;
+                    actionType = control.PlayerData.Gender == (int)CommonMsg.PlayerGender.GenderMale ? ActionInfo.Types.ActionType.HugWomanSuccess : ActionInfo.Types.ActionType.HugManSuccess;
                     base.PlayAction(actionType);
                     return;
                 }

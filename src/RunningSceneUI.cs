@@ -68,7 +68,7 @@ public class RunningSceneUI : BaseNewGameSceneUI, IBaseSceneUI, IViewState
             //改变攻击按钮状态
             if (ModelHandle.GetInstance().CurrentFrameIndex() > 0)
             {
-                SkillButton.gameObject.SetActive(role == (int)RoleType.Manslayers);
+                SkillButton.gameObject.SetActive(role == (int)RoleType.Monster);
                 Myself.ChangeRole(role);
             }
         }
@@ -110,7 +110,7 @@ public class RunningSceneUI : BaseNewGameSceneUI, IBaseSceneUI, IViewState
             }
             else
             {
-                Myself.SetData(self.UserId, (int)RoleType.Civilian, self.HeadUrl, self.Status);
+                Myself.SetData(self.UserId, (int)RoleType.Normal, self.HeadUrl, self.Status);
                 if (Singleton<BaseModel>.Instance.gameType == GameTypeDefine.MatchVampire)
                 {
                     Myself.Hide();
@@ -126,7 +126,7 @@ public class RunningSceneUI : BaseNewGameSceneUI, IBaseSceneUI, IViewState
                 if (currentGameState == 1 || currentGameState == 2)
                 {
                     //显示等待界面玩家
-                    UI_GamePlayerSmallHeader.Create(WaitPlayerList, false, 72).SetData(data.UserId, (int)RoleType.Civilian, data.HeadUrl, data.Status);
+                    UI_GamePlayerSmallHeader.Create(WaitPlayerList, false, 72).SetData(data.UserId, (int)RoleType.Normal, data.HeadUrl, data.Status);
                 }
                 else//显示游戏界面其他玩家
                 {

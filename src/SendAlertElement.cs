@@ -66,8 +66,8 @@ public class SendAlertElement : MonoBehaviour
 		{
 			if (x)
 			{
-				// The message is marked as a greeting only when the status is Reply.
-				bool isHello = status == FriendModel.HelloStatus.Reply;
+				// The message is marked as a greeting only when the status is LessThanLimit.
+				bool isHello = status == FriendModel.HelloStatus.LessThanLimit;
 
 				Singleton<SessionMessageModel>.Instance.SendMessage(MonoSingleton<NetDataLogin>.Instance.CreateChatData(sendTo.imId, ChatType.VisitingCard, voInfo.imId, isHello), true, false);
 			}

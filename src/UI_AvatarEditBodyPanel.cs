@@ -131,9 +131,9 @@ public class UI_AvatarEditBodyPanel : UIPanel
         _genderType = Singleton<BaseModel>.Instance.gender;
         _suitGroupId = Singleton<AvatarModelService>.Instance.SuitGroupId(mData.figureVo);
 
-		// A NONE gender from the model falls back to Girl so the clothes query always gets a
+		// An Unknown gender from the model falls back to Girl so the clothes query always gets a
 		// concrete gender.
-		if (_genderType == GenderType.NONE) {
+		if (_genderType == GenderType.Unknown) {
 			_genderType = GenderType.Girl;
  		}
         

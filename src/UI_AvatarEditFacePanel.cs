@@ -112,7 +112,7 @@ public class UI_AvatarEditFacePanel : UIPanel
 
         // An undisclosed gender is treated as Girl for the rest of this panel, including the
         // gender sent on save.
-        if (_genderType == GenderType.Undisclosed)
+        if (_genderType == GenderType.Unknown)
         {
             _genderType = GenderType.Girl;
         }

@@ -399,7 +399,7 @@ public class UI_AvatarSettingPanel : UIPanel
     {
         // A missing verUpdate is treated the same as no update needed.
         if (Singleton<BaseModel>.Instance.selfInfo?.verUpdate == null ||
-          (int)Singleton<BaseModel>.Instance.selfInfo.verUpdate.updateType == (int)EN_UPDATE_TYPE.NO_NEED_UPDATE)
+          (int)Singleton<BaseModel>.Instance.selfInfo.verUpdate.updateType == (int)VerUpdate.UpdateType.NoNeed)
         {
             MessageBoxExtension.ShowTip("已经是最新版本", 30, 1.5f);
             return;

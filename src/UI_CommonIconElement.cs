@@ -242,11 +242,11 @@ public class UI_CommonIconElement : MonoBehaviour
             // Genders up to and including GenderBoy get the blue colour, GenderGirl gets pink, and
             // any other value keeps the previous colour. This reads CurPlayer, so only the player
             // Init sets it.
-            if (CurPlayer.gender <= (int)Sex.GenderBoy)
+            if (CurPlayer.gender <= (int)GenderType.Boy)
             {
                 ScoreText.color = ColorExtension.HexToColor("009CBDFF");
             }
-            else if (CurPlayer.gender == (int)Sex.GenderGirl)
+            else if (CurPlayer.gender == (int)GenderType.Girl)
             {
                 ScoreText.color = ColorExtension.HexToColor("F9618AFF");
             }

@@ -161,7 +161,7 @@ public class UI_CommonSharePannel : UIPanel, LoadAvatarPic
         ShareReport();
         
         var chatData = MonoSingleton<NetDataLogin>.Instance.CreateChatData(obj.imId,
-            mData.sharePosition == SharePosition.IM_ACTION ? ChatType.Action : ChatType.XiuDouShare);
+            mData.sharePosition == SharePosition.IM_ACTION ? ChatType.Game : ChatType.PhotoRoom);
         if (mData.sharePosition != SharePosition.IM_ACTION)
         {
             ((PhotoRoomInfo) chatData.CurBaseInfo).RoomId = mData.infoModel.roomId;
@@ -235,7 +235,7 @@ public class UI_CommonSharePannel : UIPanel, LoadAvatarPic
         }
         else if (mData.recordData != null && mData.recordData.readyToShare == false)
         {
-            if (mData.recordData.Type == ShareRecordData.ShareType.Record || type == PlatformType.WxCircle)
+            if (mData.recordData.Type == ShareRecordData.ShareType.Link || type == PlatformType.WxCircle)
             {
                 ShareLocalFile = false;
                 //视频录制

@@ -124,9 +124,9 @@ public class UI_GameLCommonSharePannel : UIPanel, IPointerClickHandler, LoadAvat
         }
         else
         {
-            var chatType = mData.sharePosition == SharePosition.PHOTOROOM ? ChatType.ChatTypePhotoRoom : ChatType.ChatTypeGame;
+            var chatType = mData.sharePosition == SharePosition.PHOTOROOM ? ChatType.PhotoRoom : ChatType.Game;
             var chatData = MonoSingleton<NetDataLogin>.Instance.CreateChatData(obj.imId, chatType);
-            // The casts assume CreateChatData returns a PhotoRoomInfo for ChatTypePhotoRoom and a
+            // The casts assume CreateChatData returns a PhotoRoomInfo for PhotoRoom and a
             // GameInfo otherwise; a different type would throw InvalidCastException.
             if (mData.sharePosition == SharePosition.PHOTOROOM)
             {

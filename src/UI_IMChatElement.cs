@@ -1193,7 +1193,7 @@ public class UI_IMChatElement : EnhancedScrollerCellView, IAdditionalData
                     }
                 }
 
-                if (tempInfo.CurState != GameState.Going)
+                if (tempInfo.CurState != GameState.Wait)
                 {
                     SetGameGray(GameBgBtn.transform);
                 }
@@ -1570,7 +1570,7 @@ public class UI_IMChatElement : EnhancedScrollerCellView, IAdditionalData
 
     private void ChangeGameState()
     {
-        if (((GameInfo) ChatItem.CurChatData.CurBaseInfo).CurState != GameState.Going)
+        if (((GameInfo) ChatItem.CurChatData.CurBaseInfo).CurState != GameState.Wait)
         {
             SetGameGray(GameBgBtn.transform);
         }

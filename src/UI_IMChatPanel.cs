@@ -1555,7 +1555,7 @@ public class UI_IMChatPanel : UIPanel
         for (int i = 0; i < LoopChatLogic.GetShowChatList().Count; i++)
         {
             if (LoopChatLogic.GetShowChatList()[i].CurChatData.CurType == ChatType.Game &&
-                (LoopChatLogic.GetShowChatList()[i].CurChatData.CurBaseInfo as GameInfo).CurState == GameState.Start)
+                (LoopChatLogic.GetShowChatList()[i].CurChatData.CurBaseInfo as GameInfo).CurState == GameState.Wait)
             {
                 GroupRoomStateData grsd = new GroupRoomStateData();
                 grsd.groupId = (LoopChatLogic.GetShowChatList()[i].CurChatData.CurBaseInfo as GameInfo).CurGroupId;
@@ -1607,7 +1607,7 @@ public class UI_IMChatPanel : UIPanel
             {
                 if (!string.IsNullOrEmpty(InputField.text))
                 {
-                    bool isSayHi = status == FriendModel.HelloStatus.打招呼 ? true : false;
+                    bool isSayHi = status == FriendModel.HelloStatus.LessThanLimit ? true : false;
                     StartCoroutine(CreateTextMsg(true, isSayHi));
                 }
             }
@@ -1645,7 +1645,7 @@ public class UI_IMChatPanel : UIPanel
             // 能否聊天返回
             if (x)
             {
-                bool isSayHi = status == FriendModel.HelloStatus.打招呼 ? true : false;
+                bool isSayHi = status == FriendModel.HelloStatus.LessThanLimit ? true : false;
                 CreateVoiceMsg(path, length, size, true, isSayHi);
             }
             else
@@ -1695,7 +1695,7 @@ public class UI_IMChatPanel : UIPanel
             // 能否聊天返回
             if (x)
             {
-                bool isSayHi = status == FriendModel.HelloStatus.打招呼 ? true : false;
+                bool isSayHi = status == FriendModel.HelloStatus.LessThanLimit ? true : false;
                 CreateAnimationMsg(id, showName, showText, setDefault, tagId, true, isSayHi, aType);
             }
             else
@@ -2044,7 +2044,7 @@ public class UI_IMChatPanel : UIPanel
                         // 能否聊天返回
                         if (x)
                         {
-                            bool isSayHi = status == FriendModel.HelloStatus.打招呼 ? true : false;
+                            bool isSayHi = status == FriendModel.HelloStatus.LessThanLimit ? true : false;
                             Singleton<SessionMessageModel>.Instance.SendMessage(MonoSingleton<NetDataLogin>.Instance.CreateChatData(mData.UserInfo.imId, ChatType.Image, compressPath, thumbPath, ww, hh, path, isSayHi), true);
                         }
                         else

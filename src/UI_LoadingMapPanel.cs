@@ -70,7 +70,7 @@ public class UI_LoadingMapPanel : UIPanel, ILoadingMapView
             }
             else
             {
-                if (mData._GameScenes != GameScenes.LoadingScene)
+                if (mData._GameScenes != GameScenes.NoScene)
                 {
                     // The combined-mesh root from a previous map is removed only when a real map
                     // will be rebuilt, not for a plain loading scene.
@@ -125,7 +125,7 @@ public class UI_LoadingMapPanel : UIPanel, ILoadingMapView
         arr.Add(GameResource.ReadyMap);
         // A plain loading scene skips the config resources because it builds no map; it only needs
         // the base and UI bundles.
-        if (mData._GameScenes != GameScenes.LoadingScene)
+        if (mData._GameScenes != GameScenes.NoScene)
         {
             arr.Add(GameResource.AnimConfig);
             arr.Add(GameResource.Config);
@@ -174,7 +174,7 @@ public class UI_LoadingMapPanel : UIPanel, ILoadingMapView
         // Later attempts then download again instead of reusing files that may be corrupt.
         try
         {
-            if (mData._GameScenes == GameScenes.LoadingScene)
+            if (mData._GameScenes == GameScenes.NoScene)
             {
                 SceneLoadingEnd(null);
                 mData._finishLoadBack?.Invoke();

@@ -123,9 +123,9 @@ public class UI_MobileRegisterPannel : UIPanel
                     MonoSingleton<StatisticsManager>.Instance.Report(new StatisticsModel(StatisticsConstant.STATISTICS_ACTION_CLICK, platformStr, "", InputMobile.text, "", GetType().ToString(), "", null), true);
                 }
 
-                // With platform None in bind mode no request is sent, so nothing hides the waiting
+                // With platform Unkown in bind mode no request is sent, so nothing hides the waiting
                 // box.
-                if (_platform != LoginPlatform.None)
+                if (_platform != LoginPlatform.Unkown)
                 {
                     Singleton<UserModelCtrl>.Instance.CheckMobileSendIdentifyCode(InputMobile.text, _platform, OnCheckResponseCallback);
                 }

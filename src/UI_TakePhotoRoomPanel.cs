@@ -762,7 +762,7 @@ public class UI_TakePhotoRoomPanel : UIPanel, IPointerClickHandler
     {
         InputPanel.SetActive(false);
         if (mData?.info == null) return;
-        var type = invite ? ShareRecordData.ShareType.LINK : ShareRecordData.ShareType.FILE;
+        var type = invite ? ShareRecordData.ShareType.Link : ShareRecordData.ShareType.LocalFile;
         var infoModel = new ShareInfoModel
         {
             houseId = mData.roomId,

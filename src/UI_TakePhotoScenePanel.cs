@@ -700,7 +700,7 @@ public class UI_TakePhotoScenePanel : UIPanel, IPointerClickHandler
             return;
         }
 
-        var shareType = invite ? ShareRecordData.ShareType.Invite : ShareRecordData.ShareType.Normal;
+        var shareType = invite ? ShareRecordData.ShareType.Link : ShareRecordData.ShareType.LocalFile;
 
         var shareInfoModel = new ShareInfoModel();
         shareInfoModel.actionId = mData.info.actionId;

@@ -81,7 +81,7 @@ public class UI_TaskItemElement: MonoBehaviour
 			DoButton.Disable();
 			DoButton.image.color = new Color(0f, 0f, 0f, 0.2f);
 			DoText.text = "已完成";
-		} else if (_dailyTaskModel.status == DailyTaskModel.TaskStatus.InComplete) {
+		} else if (_dailyTaskModel.status == DailyTaskModel.TaskStatus.Incomplete) {
 			CommonImage.gameObject.SetActive(true);
 			DoButton.Enable();
 			DoButton.image.color = "5847F5".HexToColor();

@@ -28,7 +28,7 @@ namespace StubServer
             return new JObject
             {
                 ["gId"] = g.id,
-                ["coverUrl"] = "",
+                ["coverUrl"] = Blank,
                 ["baseResourceUrl"] = "",
                 ["dataResourceUrl"] = "",
                 ["mapUrl"] = "",
@@ -62,28 +62,28 @@ namespace StubServer
             {
                 ["list"] = new JArray(Games.Take(3).Select(g => new JObject
                 {
-                    ["coverUrl"] = "", ["id"] = g.id, ["name"] = g.name, ["schema"] = GameScheme(g.id),
+                    ["coverUrl"] = Blank, ["id"] = g.id, ["name"] = g.name, ["schema"] = GameScheme(g.id),
                 })),
             });
 
             Route("api/getHomeCategoryList", r => new JObject
             {
-                ["focusList"] = new JArray(new JObject { ["iconUrl"] = "", ["id"] = 1, ["name"] = "每日任务", ["redirectUrl"] = "zenraro://activity/task/dailyTask" }),
+                ["focusList"] = new JArray(new JObject { ["iconUrl"] = Blank, ["id"] = 1, ["name"] = "每日任务", ["redirectUrl"] = "zenraro://activity/task/dailyTask" }),
                 ["list"] = new JArray(
                     new JObject
                     {
-                        ["categoryId"] = 1, ["iconUrl"] = "", ["name"] = "小游戏", ["schema"] = "zenraro://activity/home/gamelist",
+                        ["categoryId"] = 1, ["iconUrl"] = Blank, ["name"] = "小游戏", ["schema"] = "zenraro://activity/home/gamelist",
                         ["itemList"] = new JArray(Games.Select(g => new JObject
                         {
-                            ["videoUrl"] = "", ["coverUrl"] = "", ["id"] = g.id, ["name"] = g.name, ["schema"] = GameScheme(g.id),
+                            ["videoUrl"] = "", ["coverUrl"] = Blank, ["id"] = g.id, ["name"] = g.name, ["schema"] = GameScheme(g.id),
                         })),
                     },
                     new JObject
                     {
-                        ["categoryId"] = 2, ["iconUrl"] = "", ["name"] = "拍照", ["schema"] = "zenraro://activity/avatar/takeSceneList",
+                        ["categoryId"] = 2, ["iconUrl"] = Blank, ["name"] = "拍照", ["schema"] = "zenraro://activity/avatar/takeSceneList",
                         ["itemList"] = new JArray(Scenes.Select(s => new JObject
                         {
-                            ["videoUrl"] = "", ["coverUrl"] = "", ["id"] = s.id, ["name"] = s.name,
+                            ["videoUrl"] = "", ["coverUrl"] = Blank, ["id"] = s.id, ["name"] = s.name,
                             ["schema"] = "zenraro://activity/avatar/takePhotoScene?sceneId=" + s.id,
                         })),
                     }),
@@ -105,7 +105,7 @@ namespace StubServer
             Route("gameCommon/getEmojiList", r => new JObject
             {
                 ["version"] = 1,
-                ["list"] = new JArray(new[] { "微笑", "大笑", "哭", "生气", "点赞" }.Select((n, i) => new JObject { ["id"] = i + 1, ["url"] = "", ["name"] = n })),
+                ["list"] = new JArray(new[] { "微笑", "大笑", "哭", "生气", "点赞" }.Select((n, i) => new JObject { ["id"] = i + 1, ["url"] = Blank, ["name"] = n })),
             });
 
             Route("gameCommon/fetchUserSegment", r => new JObject { ["gameSegment"] = Segment() });
@@ -114,7 +114,7 @@ namespace StubServer
             {
                 ["list"] = new JArray(Games.Select(g => new JObject
                 {
-                    ["gameSegment"] = Segment(), ["imgUrl"] = "", ["obtain"] = false, ["medalId"] = g.id, ["medalName"] = g.name,
+                    ["gameSegment"] = Segment(), ["imgUrl"] = Blank, ["obtain"] = false, ["medalId"] = g.id, ["medalName"] = g.name,
                 })),
                 ["obtainCount"] = 0,
                 ["sumCount"] = Games.Length,

@@ -146,11 +146,11 @@ namespace StubServer
                 ["updateV"] = "1",
                 ["giftList"] = new JArray(Gifts.Select(g => new JObject
                 {
-                    ["id"] = g.id, ["lastUpdateTime"] = 0, ["coinPrice"] = g.price, ["iconUrl"] = "", ["sourceUrl"] = "", ["name"] = g.name,
+                    ["id"] = g.id, ["lastUpdateTime"] = 0, ["coinPrice"] = g.price, ["iconUrl"] = Blank, ["sourceUrl"] = "", ["name"] = g.name,
                 })),
                 ["gameList"] = new JArray(Games.Where(g => g.id < 8).Select(g => new JObject
                 {
-                    ["id"] = g.id, ["name"] = g.name, ["path"] = GameScheme(g.id), ["gameType"] = 0, ["iconUrl"] = "",
+                    ["id"] = g.id, ["name"] = g.name, ["path"] = GameScheme(g.id), ["gameType"] = 0, ["iconUrl"] = Blank,
                 })),
             });
 
@@ -301,7 +301,7 @@ namespace StubServer
                 {
                     ["list"] = new JArray(Scenes.Where(s => label == 0 || s.type == label).Select(s => new JObject
                     {
-                        ["coverUrl"] = "", ["bgImgUrl"] = "", ["id"] = s.id, ["type"] = s.type, ["iconUrl"] = "", ["roomId"] = 0,
+                        ["coverUrl"] = Blank, ["bgImgUrl"] = Blank, ["id"] = s.id, ["type"] = s.type, ["iconUrl"] = Blank, ["roomId"] = 0,
                     })),
                     ["nextPageRecord"] = "",
                 };
@@ -314,7 +314,7 @@ namespace StubServer
                 {
                     ["list"] = new JArray(State.PhotoRooms.Values.Where(x => x.Owner == me.Id).Select(x => new JObject
                     {
-                        ["countDownSec"] = 0, ["coverUrl"] = "", ["peopleCount"] = x.Members.Count, ["roomId"] = x.RoomId,
+                        ["countDownSec"] = 0, ["coverUrl"] = Blank, ["peopleCount"] = x.Members.Count, ["roomId"] = x.RoomId,
                     })),
                     ["nextPageRecord"] = "",
                 };

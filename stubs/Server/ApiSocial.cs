@@ -42,6 +42,15 @@ namespace StubServer
                     case 2: // apply
                         if (me.Friends.Contains(other.Id)) throw new ApiError(9, "已经是好友");
                         if (other.Blacklist.ContainsKey(me.Id)) throw new ApiError(11, "对方已将你拉黑");
+                        if (other.AppliedTo.Remove(me.Id))
+                        {
+                            // both asked: they are friends at once
+                            me.Friends.Add(other.Id);
+                            other.Friends.Add(me.Id);
+                            PushSystem(me, other, "AUTO_ADD_FRIEND", new JObject { ["userId"] = me.Id });
+                            PushSystem(other, me, "AUTO_ADD_FRIEND", new JObject { ["userId"] = other.Id });
+                            break;
+                        }
                         me.AppliedTo.Add(other.Id);
                         var content = r.Json("msgContent") as JObject ?? new JObject();
                         content["uid"] = me.Id;

@@ -491,6 +491,10 @@ namespace StubServer
             room.Turn = random.Next(room.Players.Count);
             room.FirstUserId = room.Players[room.Turn].User.Id;
             room.Moves.Clear();
+            room.Revealed.Clear();
+            room.RoundMarks.Clear();
+            room.Steps = null;
+            foreach (var p in room.Players) p.Score = 0;
             room.Board = room.GameId == 1 ? JungleBoard() : room.GameId == 3 ? MineMap() : new JArray();
             UpdateRef(room);
             Server.Log($"game: room {room.Id} starts, first {room.FirstUserId}");

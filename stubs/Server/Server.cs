@@ -86,6 +86,9 @@ namespace StubServer
         public int NewGamePort { get; private set; } = -1;
         public int KcpPort { get; private set; } = -1;
         public string HttpUrl => "http://127.0.0.1:" + HttpPort + "/";
+        public const string BlankKey = "static/blank.png";
+        /// <summary>URL of the blank picture used for config covers and icons.</summary>
+        public string Blank => HttpUrl + "files/" + BlankKey;
 
         private HttpListener listener;
         private readonly CancellationTokenSource cts = new CancellationTokenSource();
@@ -107,6 +110,9 @@ namespace StubServer
             var s = new Server(options);
             s.RegisterApi();
             if (options.HttpPort >= 0) s.StartHttp(options.HttpPort == 0 ? FreeTcpPort() : options.HttpPort);
+            // the picture behind every cover and icon URL of the config data: a 1x1 PNG
+            s.State.Files[BlankKey] = new StoredFile { Key = BlankKey, ContentType = "image/png", Data = Convert.FromBase64String(
+                "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg==") };
             if (options.GamePort >= 0)
             {
                 var g = new OldGameServer(s, options.GamePort);
