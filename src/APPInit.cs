@@ -381,7 +381,7 @@ public class APPInit : MonoSingleton<APPInit>
         if (!data.IsNullOrEmpty())
         {
             MsgMgr.SendMessage(UIEventID.AvatarReceiveNativeData);
-            UIAdapter.JumpToPage(UIPageType.UI_AvatarDetectPanel.ToString(),addCallstack:false, uiData:new UI_AvatarDetectPanelData
+            UIAdapter.JumpToPage(UIPageType.UI_AvatarDetectPanel.ToString(),isPush:false, uiData:new UI_AvatarDetectPanelData
             {
                 faceData = data
             });

@@ -93,7 +93,7 @@ public class AdditionalTip : MonoBehaviour
                 textGO.name = i + "";
                 textGO.SetActive(true);
 
-                EventTriggerListener.Get(textGO).onClick = (G) =>
+                EventTriggerListener.Get(textGO).onClick = () =>
                 {
                     callback?.Invoke(int.Parse(textGO.name));
                 };

@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using XLua;
 
@@ -39,12 +40,20 @@ public static class AlertExtension
         }
     }
 
-    public static MonoBehaviour Dialog(this MonoBehaviour mono, float scale = 1f)
+    public static MonoBehaviour Dialog(this MonoBehaviour mono, float scale = 1f, float alphaDuration = 0f)
     {
         mono.transform.SetParent(MsgBoxTrans, false);
         // The last sibling draws above earlier dialogs in the same container.
         mono.AsLastSibling();
         mono.LocalScale(new Vector3(scale, scale, scale));
+        // 渐显: alpha 0 -> 1 over alphaDuration seconds
+        if (alphaDuration > 0f)
+        {
+            var group = mono.GetComponent<CanvasGroup>();
+            if (group == null) group = mono.gameObject.AddComponent<CanvasGroup>();
+            group.alpha = 0f;
+            group.DOFade(1f, alphaDuration);
+        }
         return mono;
     }
 

@@ -365,7 +365,7 @@ public static class AppUtils
 #endif
     }
 
-    void OnDestroy()
+    static void OnDestroy()
     {
         IMCacheModel.Instance.DoLogout();
     }

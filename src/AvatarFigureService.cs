@@ -139,7 +139,7 @@ public class AvatarFigureService : Singleton<AvatarFigureService>
     /// <summary>
     /// Resets both looks regardless of isGame, so the next download check starts over for either.
     /// </summary>
-    public void NeedUpdate(long userId, bool isGame)
+    public void NeedUpdate(long userId, bool isGame = false)
     {
         UpdateFigureDataStatus(userId, ResDownloadState.Initial, true);
         UpdateFigureDataStatus(userId, ResDownloadState.Initial, false);

@@ -43,6 +43,25 @@ public class AvatarPinchSetting
         OppositeBones = new Dictionary<string, List<double>>();
     }
 
+    /// <summary>
+    /// Reads a saved figure: headFigureNum, and materialSetting in the form SettingJson writes.
+    /// </summary>
+    public AvatarPinchSetting(UserFigureVO userFigureVo) : this()
+    {
+        if (userFigureVo == null) return;
+        headFigureNum = userFigureVo.headFigureNum;
+        if (string.IsNullOrEmpty(userFigureVo.materialSetting)) return;
+        JsonData json = JsonMapper.ToObject(userFigureVo.materialSetting);
+        if (json.ContainsKey(UIHeadFigureNum_KEY)) UIHeadFigureNum = (int)json[UIHeadFigureNum_KEY];
+        if (json.ContainsKey(List_KEY))
+        {
+            foreach (var p in JsonMapper.ToObject<List<AvatarPinchData>>(json[List_KEY].ToJson()))
+                Info[p.k] = p;
+        }
+        if (json.ContainsKey(OppositeBones_KEY))
+            OppositeBones = JsonMapper.ToObject<Dictionary<string, List<double>>>(json[OppositeBones_KEY].ToJson());
+    }
+
     public float Alpha(string key)
     {
         if (!Info.ContainsKey(key))

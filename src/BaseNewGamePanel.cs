@@ -6,6 +6,7 @@ using UnityEngine.UI;
 
 public abstract class BaseNewGamePanel : UIPanel,IBaseGameView
 {
+    public enum Status { Inside } //玩家在房间内
     protected PlayBaseGameMsgModel playGameMsgModel = null; //游戏通用协议方法实体
     TimeControler CurTimerResponse = null;
     TimeControler CurUpTimerResponse = null;

@@ -734,7 +734,7 @@ public class ChatModel : Singleton<ChatModel>
     public void SendAnimationMsg(ChatData cData , bool inBlacklist, int setDefaultText, long uid, Action<int, string> callBack)
     {
         var newAInfoVO = GetActionInfoById(((ModelAnimationInfo)cData.CurBaseInfo).CurAnimationId);
-        cData.SendState = inBlacklist ? ChatSendState.SendFail : ChatSendState.Sending;
+        cData.SendState = inBlacklist ? ChatSendState.Faile : ChatSendState.Sending;
 
         var msg = IMHttpMsgFactory.SendAnimationMsg((ChatData)cData, setDefaultText, uid);
         //本地缓存IM
@@ -768,7 +768,7 @@ public class ChatModel : Singleton<ChatModel>
                     
                     // HTTP failures leave the message in the Sending state and skip the callback;
                     // only a server reply changes the state.
-                    var state = statusCode == 0 ? ChatSendState.SendSuccess : ChatSendState.SendFail;
+                    var state = statusCode == 0 ? ChatSendState.Success : ChatSendState.Faile;
                     Singleton<IMCacheModel>.Instance.ChangeMsgState(cData.CurBaseInfo.Uuid, state);
                     if (callBack != null)
                     {
@@ -828,7 +828,7 @@ public class ChatModel : Singleton<ChatModel>
                     bizMsg = json["bizMessage"].ToString();
                 }
                 
-                var state = statusCode == 0 ? ChatSendState.SendSuccess : ChatSendState.SendFail;
+                var state = statusCode == 0 ? ChatSendState.Success : ChatSendState.Faile;
                 Singleton<IMCacheModel>.Instance.ChangeMsgState(cData.CurBaseInfo.Uuid, state);
                 if (callBack != null)
                 {
@@ -863,7 +863,7 @@ public class ChatModel : Singleton<ChatModel>
     /// </summary>
     public void SendIMGiftMsg(ChatData cData, bool inBlacklist,long receiveUserId, Action<int, string> callBack)
     {
-        cData.SendState = inBlacklist ? ChatSendState.SendFail : ChatSendState.Sending;
+        cData.SendState = inBlacklist ? ChatSendState.Faile : ChatSendState.Sending;
         
         var msg = IMHttpMsgFactory.SendIMGiftMsg((ChatData)cData , receiveUserId);
         //本地缓存IM
@@ -892,7 +892,7 @@ public class ChatModel : Singleton<ChatModel>
                     {
                         bizMsg = json["bizMessage"].ToString();
                     }
-                    var state = statusCode == 0 ? ChatSendState.SendSuccess : ChatSendState.SendFail;
+                    var state = statusCode == 0 ? ChatSendState.Success : ChatSendState.Faile;
                     Singleton<IMCacheModel>.Instance.ChangeMsgState(cData.CurBaseInfo.Uuid, state);
                     if (callBack != null)
                     {
@@ -949,7 +949,7 @@ public class ChatModel : Singleton<ChatModel>
                 {
                     bizMsg = json["bizMessage"].ToString();
                 }
-                var state = statusCode == 0 ? ChatSendState.SendSuccess : ChatSendState.SendFail;
+                var state = statusCode == 0 ? ChatSendState.Success : ChatSendState.Faile;
                 Singleton<IMCacheModel>.Instance.ChangeMsgState(cData.CurBaseInfo.Uuid, state);
                 if (callBack != null)
                 {

@@ -26,7 +26,7 @@ public sealed class SyncPlayerConnectStatus : pb::IMessage<SyncPlayerConnectStat
   private static readonly pb::MessageParser<SyncPlayerConnectStatus> _parser = new pb::MessageParser<SyncPlayerConnectStatus>(() => new SyncPlayerConnectStatus());
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  pb::MessageDescriptor pb::IMessage.Descriptor {
+  pbr::MessageDescriptor pb::IMessage.Descriptor {
     get { return Descriptor; }
   }
 
@@ -197,7 +197,7 @@ public sealed class Connect : pb::IMessage<Connect> {
   private static readonly pb::MessageParser<Connect> _parser = new pb::MessageParser<Connect>(() => new Connect());
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  pb::MessageDescriptor pb::IMessage.Descriptor {
+  pbr::MessageDescriptor pb::IMessage.Descriptor {
     get { return Descriptor; }
   }
 

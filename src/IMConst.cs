@@ -329,6 +329,7 @@ public enum PoolNames
     ChatListItem,
     FriendListItem,
     InterestListItem,
+    Test,
 }
 
 public enum PoolObjectType
@@ -345,6 +346,8 @@ public enum PoolObjectType
     Fx_Dead2, //死亡特效
     Fx_Foot,//脚印特效
     Fx_Wing,//翅膀特效
+    Fx_HitBingZhang,
+    Fx_Fen,
 }
 
 public enum RecorderStatus

@@ -270,9 +270,9 @@ public class NGManager : MonoBehaviour
             if (avControl == null) return;
             AvatarResService avatarRes = new AvatarResService();
             avatarRes.SetCharacterCtrl(avControl);
-            avatarRes.SetFace(data.GetFigureVo());
+            avatarRes.SetFace(data.GetFigureVo(true));
             NorrovelDebug.InfoLightblue("UserId : " + playerData.userId + " 开始穿着");
-            avatarRes.SetCloth(data.GetFigureVo(), success =>
+            avatarRes.SetCloth(data.GetFigureVo(true), success =>
                 {
                     avControl.ReleaseCloneLowCache();
                     avControl.RemoveAllDynamicBone();

@@ -200,14 +200,14 @@ public class RuningGameManager : BaseGameManager
             {
                // The local player gets the input-driven control; any gender other than male falls
                // back to the female avatar.
-               model= BaseTemplateManager.GetInstance().ClonePlayerModel(playerData.Gender==(int)CommonMsg.PlayerGender.GenderMale?AvatarGender.AVATAR_MALE:
-                    AvatarGender.AVATAR_FEMALE,"Self").AddComponent<RuningPlayerControl>();
+               model= BaseTemplateManager.GetInstance().ClonePlayerModel(playerData.Gender==(int)CommonMsg.PlayerGender.GenderMale?AvatarGender.Male:
+                    AvatarGender.Female,"Self").AddComponent<RuningPlayerControl>();
             }
             else
             {
                 // Remote players are named by IndexId so each clone is distinct.
-                model= BaseTemplateManager.GetInstance().ClonePlayerModel(playerData.Gender== (int)CommonMsg.PlayerGender.GenderMale ? AvatarGender.AVATAR_MALE:
-                    AvatarGender.AVATAR_FEMALE,"Other"+playerData.IndexId).AddComponent<RuningOtherPlayerControl>();
+                model= BaseTemplateManager.GetInstance().ClonePlayerModel(playerData.Gender== (int)CommonMsg.PlayerGender.GenderMale ? AvatarGender.Male:
+                    AvatarGender.Female,"Other"+playerData.IndexId).AddComponent<RuningOtherPlayerControl>();
             }
             BasePlayerList.Add(model);
         }

@@ -405,8 +405,8 @@ public class SFManager : MonoBehaviour
             if (playControl == null) return;
             AvatarResService avatarResService = new AvatarResService();
             avatarResService.SetCharacterCtrl(playControl);
-            avatarResService.SetFace(data.GetFigureVo());
-            avatarResService.SetCloth(data.GetFigureVo(), b =>
+            avatarResService.SetFace(data.GetFigureVo(true));
+            avatarResService.SetCloth(data.GetFigureVo(true), b =>
             {
                 // After the clothes are applied, the clone cache is freed and dynamic bones are
                 // dropped, matching the templates.

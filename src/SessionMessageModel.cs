@@ -152,7 +152,7 @@ public class SessionMessageModel : Singleton<SessionMessageModel>
         if (nimBaseMsg == null) {
             nimBaseMsg = new NIMTextMessage();
         }
-        chatData.SendState = isSuccess ? ChatSendState.Success : ChatSendState.Failed;
+        chatData.SendState = isSuccess ? ChatSendState.Success : ChatSendState.Faile;
         // Uuid becomes ClientMsgID, and the same Uuid keys the local cache, so a send result can
         // later be matched to its cached entry.
         nimBaseMsg.ReceiverID = chatData.CurBaseInfo.otherId;

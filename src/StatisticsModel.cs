@@ -38,7 +38,7 @@ public class StatisticsModel
         string itemId,//jushi/122
         string subItemId,//core_point/up_pai
         string from,//game_control/cla_wa
-        string target, Dictionary<string, string> ext = null)
+        string target = "", Dictionary<string, string> ext = null)
     {
         this.action = action;
         this.typeId = typeId;

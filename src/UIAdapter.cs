@@ -612,11 +612,14 @@ public class UIAdapter : MonoBehaviour
         return GetUI<T>(null, false);
     }
 
-    public static T GetUI<T>(IUIData data, bool needCreate) where T : UIPanel
+    public static T GetUI<T>(IUIData data, bool needCreate = true, bool isFakeDialog = false) where T : UIPanel
     {
         // The cache key is the type's full name, so it matches only pages that were opened by that
         // same name.
-        return Instance.GetPanel(typeof(T).ToString(), data, needCreate) as T;
+        T panel = Instance.GetPanel(typeof(T).ToString(), data, needCreate) as T;
+        // A fake dialog is a page shown on the message-box layer like a dialog.
+        if (isFakeDialog && panel != null) panel.Dialog();
+        return panel;
     }
 
     public static void Load(string name, Action<string> callback)

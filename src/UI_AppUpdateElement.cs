@@ -161,7 +161,7 @@ public class UI_AppUpdateElement : MonoBehaviour
     private static void StartDownloadApp(string sourceUrl, Action startAction = null, Action<string> finishAction = null, Action<double> progressAction = null)
     {
         startAction?.InvokeSafe();
-        var largeFileDownData = new LargeFileDownData(0, "0", sourceUrl, FileType.Apk, 0, false, null);
+        var largeFileDownData = new global::Avatar.DownloadPlugin.LargeFileDownData(0, "0", sourceUrl, FileType.Apk, 0, false, null);
         largeFileDownData.StartDownload((path,ext) =>
         {
             UnityEngine.Debug.Log("result : "+ path);

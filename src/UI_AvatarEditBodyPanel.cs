@@ -126,7 +126,7 @@ public class UI_AvatarEditBodyPanel : UIPanel
         // baseline for HasOperate and for restoring on back.
         _currentFigureVo = JsonMapper.ToObject<UserFigureVO>(JsonMapper.ToJson(mData.figureVo));
 
-        _avatarResCtrl = new AvatarResService(isHall: true);
+        _avatarResCtrl = new AvatarResService(true);
         
         _genderType = Singleton<BaseModel>.Instance.gender;
         _suitGroupId = Singleton<AvatarModelService>.Instance.SuitGroupId(mData.figureVo);

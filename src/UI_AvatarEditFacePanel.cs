@@ -223,7 +223,7 @@ public class UI_AvatarEditFacePanel : UIPanel
             });
         }
 
-        _scrollView.GetCategorys(mData.itsCategoryId, mData.itsItemId, mData.makeupFlag);
+        _scrollView.GetCategorys((int)mData.itsCategoryId, (int)mData.itsItemId, mData.makeupFlag);
     }
 
     protected override void OnClose()

@@ -161,13 +161,13 @@ public class UI_AvatarFaceItem : MonoBehaviour
 
             StatisticsManager.Instance.Report(new StatisticsModel(
                 action: StatisticsConstant.STATISTICS_ACTION_CLICK,
-                targetType: StatisticsConstant.STATISTICS_TYPE_MAKEUP,
-                params1: "materialClick",
-                target: makeupString,
-                from: BaseModel.Instance.selfInfo.user.needGenFace
+                typeId: StatisticsConstant.STATISTICS_TYPE_MAKEUP,
+                subTypeId: "materialClick",
+                itemId: makeupString,
+                subItemId: BaseModel.Instance.selfInfo.user.needGenFace
                     ? StatisticsConstant.STATISTICS_FROM_NEW_USER
                     : StatisticsConstant.STATISTICS_FROM_USER_CENTER,
-                page: GetType().ToString()
+                from: GetType().ToString()
             ));
         }
 

@@ -1087,7 +1087,7 @@ public class UI_AvatarInfoPanel : UIPanel
                 sharePosition = SharePosition.INFO,
                 infoModel = shareInfo,
                 shareLocalImgPath = filePath,
-                ChannelStartAction = () => { MessageBoxExtension.ShowTip("图片加载中～", showDuration: -1); },
+                ChannelStartAction = () => { MessageBoxExtension.ShowTip("图片加载中～", showTime: -1); },
                 RequestFinishAction = suc => { if (this && suc) MessageBoxExtension.HideTip(this); }
             }, isFakeDialog: true));
         // Alpha is set back to 1 after the share dialog opens.
@@ -1103,7 +1103,7 @@ public class UI_AvatarInfoPanel : UIPanel
     {
         var pageData = new UI_MedalWallPanelData();
         pageData.userId = mData.userId;
-        UIAdapter.JumpToPage(UI_MedalWallPanel.NAME, isNeedBack: false, uiData: pageData);
+        UIAdapter.JumpToPage(UI_MedalWallPanel.NAME, isPush: false, uiData: pageData);
     }
 
     private void FirstGoHallHandle()

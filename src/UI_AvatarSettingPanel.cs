@@ -425,7 +425,7 @@ public class UI_AvatarSettingPanel : UIPanel
     {
         var uiData = new UI_BlackListPanelData();
         uiData.backAction = mData.backAction;
-        UIAdapter.JumpToPage(UI_BlackListPanel.NAME, uiData: uiData, isDisplayImmediately: true);
+        UIAdapter.JumpToPage(UI_BlackListPanel.NAME, uiData: uiData);
     }
     private void OnQRCodeSectionClick()
     {
@@ -435,14 +435,14 @@ public class UI_AvatarSettingPanel : UIPanel
         uiData.nickName = mData.nickName;
         uiData.sprite = Avatar.sprite;
         uiData.planetNo = mData.planetNo;
-        UIAdapter.JumpToPage(UI_QRCodePanel.NAME, uiData: uiData, isDisplayImmediately: true);
+        UIAdapter.JumpToPage(UI_QRCodePanel.NAME, uiData: uiData);
     }
 
     private void OnRecommandSectionClick()
     {
         var uiData = new UI_ChooseChatPanelData();
         uiData.UserInfo = Singleton<FriendModel>.Instance.GetUserDataByImid(mData.imId);
-        UIAdapter.JumpToPage(UI_ChooseChatPanel.NAME, uiData: uiData, isDisplayImmediately: true);
+        UIAdapter.JumpToPage(UI_ChooseChatPanel.NAME, uiData: uiData);
     }
 
     private void OnReportSectionClick()
@@ -459,7 +459,7 @@ public class UI_AvatarSettingPanel : UIPanel
                 {
                     userVo = Singleton<FriendModel>.Instance.GetUserDataById(mData.userId);
                     uiData.reportUserData = userVo;
-                    UIAdapter.JumpToPage(UI_ReportInfoPanel.NAME, uiData: uiData, isDisplayImmediately: false);
+                    UIAdapter.JumpToPage(UI_ReportInfoPanel.NAME, uiData: uiData);
                     return;
                 }
                 else
@@ -472,20 +472,20 @@ public class UI_AvatarSettingPanel : UIPanel
         else
         {
             uiData.reportUserData = userVo;
-            UIAdapter.JumpToPage(UI_ReportInfoPanel.NAME, uiData: uiData, isDisplayImmediately: false);
+            UIAdapter.JumpToPage(UI_ReportInfoPanel.NAME, uiData: uiData);
         }
     }
 
     private void OnServiceSectionClick()
     {
         var uiData = new UI_WebViewPanelData("https://docs.example/doc-server.html");
-        UIAdapter.JumpToPage(UI_WebViewPanel.NAME, uiData: uiData, isDisplayImmediately: false);
+        UIAdapter.JumpToPage(UI_WebViewPanel.NAME, uiData: uiData);
     }
 
     private void OnAboutUsClick()
     {
         var uiData = new UI_WebViewPanelData(ConstData.AboutUrl);
-        UIAdapter.JumpToPage(UI_WebViewPanel.NAME, uiData: uiData, isDisplayImmediately: false);
+        UIAdapter.JumpToPage(UI_WebViewPanel.NAME, uiData: uiData);
     }
 
     private void OnBottomButtonClick()
@@ -507,7 +507,7 @@ public class UI_AvatarSettingPanel : UIPanel
                     {
                         LRUCacheManager.ClearImageCache();
                         UIAdapter.Dispose();
-                        UIAdapter.JumpToPage(UI_LoginPanel.NAME, isDisplayImmediately: true);
+                        UIAdapter.JumpToPage(UI_LoginPanel.NAME);
                         Singleton<UserModelCtrl>.Instance.UpdateStartConfig(null);
                         Singleton<BaseModel>.Instance.selfInfo.jcnuserid = "";
                         Singleton<FriendModel>.Instance.DoLogout();

@@ -221,7 +221,7 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
 
     protected override void InitHeader()
     {
-        UIAdapter.UpdateHeader(PanelCfg, OnBackBtnClick, OnMoreBtnClick, isLandscapeType: true);
+        UIAdapter.UpdateHeader(PanelCfg, OnBackBtnClick, OnMoreBtnClick);
     }
 
     void OnBackClick()

@@ -707,7 +707,7 @@ public class UI_CommonSharePannel : UIPanel, LoadAvatarPic
             height = renderTex.height;
         }
 
-        _recorder = AvatarRecord.Instance.Reg(renderTex, width, height)
+        _recorder = AvatarRecord.Instance.Reg(renderTex, width, height, false)
             .OnProgressHandler((progress) =>
             {
                 ProgressViewUpdate(progress / 2);

@@ -128,7 +128,7 @@ public class UI_GameCommonDialog : UIPanel
 
         // Stops any running count first so a restart does not fire the old finish callback.
         CurTimerResponse.StopCountDown();
-        CurTimerResponse.InitTotalSecond(totalTime, new Action<string>(UpdateCountDown), new Action(CountDownFinish), TimeControlerBase.eTimeFomat.TIME_FOMAT_SECOND);
+        CurTimerResponse.InitTotalSecond(totalTime, new Action<string>(UpdateCountDown), new Action(CountDownFinish), (int)TimeControlerBase.eTimeFomat.TIME_FOMAT_SECOND);
     }
 
     private void OnDestroy()

@@ -654,14 +654,14 @@ public class UI_GameCommonGroupLandscapePanel : UIPanel {
         baseInfo.CurGameId = Singleton<BaseModel>.Instance.gameId;
         baseInfo.CurGroupId = Singleton<BaseModel>.Instance.groupId;
         baseInfo.CurGameType = Singleton<BaseModel>.Instance.gameType;
-        // Blacklisted users still get the invite, but without a notification.
+        // Blacklisted users are not sent the invite; it is only cached and shown locally.
         if (Singleton<FriendModel>.Instance.BlackUserListed.Contains(mData.CurUser.id))
         {
-            Singleton<SessionMessageModel>.Instance.SendMessage(data, notify: false);
+            Singleton<SessionMessageModel>.Instance.SendMessage(data, isSend: false);
         }
         else
         {
-            Singleton<SessionMessageModel>.Instance.SendMessage(data, notify: true);
+            Singleton<SessionMessageModel>.Instance.SendMessage(data, isSend: true);
         }
     }
 

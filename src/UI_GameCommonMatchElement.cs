@@ -22,7 +22,7 @@ public class UI_GameCommonMatchElement : MonoBehaviour
         // The background sprite path is built from the current game id, so each game needs its own
         // asset under this name.
         ImageBg.sprite =ResLoader.Load<Sprite>("UI/Game/PublicOldGame/AB/GameMatch/Game_match_GameId_" + Singleton<BaseModel>.Instance.gameId + "_bg");
-        if (Singleton<BaseModel>.Instance.gameId == (int)GameIdEnum.Gobang )
+        if (Singleton<BaseModel>.Instance.gameId == (int)GameId.Gobang )
         {
             ImageBg.enabled = false;
         }

@@ -21,7 +21,7 @@ public class UI_GameCommonStartElement : MonoBehaviour
         int GameId = Singleton<BaseModel>.Instance.gameId;
         // Gobang hides the background and loads no sprite; every other game needs a sprite named
         // by its id.
-        if (GameId == (int)GameIdEnum.Gobang)
+        if (GameId == (int)global::GameId.Gobang)
         {
            ImageBg.enabled = false;
         }

@@ -376,7 +376,7 @@ public class UI_GameLCommonSharePannel : UIPanel, IPointerClickHandler, LoadAvat
         if (_hasClickSave && !_recording)
         {
             _recording = true;
-            _recorder?.StartRecord(duration);
+            _recorder?.StartRecord(duration, (int)SaveFileType.Video);
         }
     }
 

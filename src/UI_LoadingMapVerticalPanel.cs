@@ -56,7 +56,7 @@ public class UI_LoadingMapVerticalPanel : UIPanel
                 switch (gameResource)
                 {
                     case GameResource.GameUiPublic:
-                        ConstData.SetGameABLocalPath(path);
+                        ConstData.SetGameABLocalPath(path, true);
                         // The second pack starts only after the first has saved its path.
                         LoadWeightsByType(GameResource.GameUI, 0.5f, 0.5f, "");
                         Progress.SetProgressValue(0.5f);

@@ -468,7 +468,7 @@ public class UI_LoginPanel : UIPanel,IUserTermViewable,IMarketLoginClickable{
     {
         switch (termsType)
         {
-            case TermsType.Agreement:
+            case TermsType.User:
                 OnUseTermsButtonClick();
                 break;
             case TermsType.Privacy:

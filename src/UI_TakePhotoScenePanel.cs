@@ -203,7 +203,7 @@ public class UI_TakePhotoScenePanel : UIPanel, IPointerClickHandler
 
                 for (var i = 0; i < data.actionType; i++)
                 {
-                    var _id = mData.userId;
+                    long _id = mData.userId;
                     // Slot 0 always shows mData.userId. Later slots use the partner only when a
                     // partner id above zero is set; otherwise they repeat the user.
                     if ((i != 0) && (mData.photoTogetherUserId > 0))

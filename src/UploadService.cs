@@ -39,7 +39,7 @@ public class UploadService
 
 	UploadInfo _uploadInfo;
 
-    public UploadService(string filePath, UploadMineType mineType, string suffix, string extra)
+    public UploadService(string filePath, UploadMineType mineType, string suffix, string extra = "")
     {
         _filePath = filePath;
         MineType = mineType;

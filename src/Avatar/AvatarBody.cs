@@ -774,7 +774,7 @@ namespace Avatar
                 combineInstances.Add(combine);
             }
 
-            if (resData.ClothesType != AvatarBodyClothesType.None)
+            if (resData.ClothesType != AvatarClothesType.None)
             {
                 // Clothing parts may carry extra bones beyond the standard skeleton; these are
                 // found under the part and added to the shared skeleton so the part's bones can be
@@ -811,7 +811,7 @@ namespace Avatar
             FunctionUtil.Reset(lastBodyPart.Part, _skeleton, resData.Name);
             FunctionUtil.ResetLayer(lastBodyPart.Part, _layer);
 
-            if (resData.ClothesType != AvatarBodyClothesType.None)
+            if (resData.ClothesType != AvatarClothesType.None)
             {
                 var srcFrom = _skeleton.transform.Find(DefaultSkeletonName);
                 var extendNodes = FindExtendNodesRecursion(lastBodyPart, srcFrom);

@@ -1480,14 +1480,14 @@ namespace XLua
         }
 
         // System.Action<Avatar.DownloadPlugin.ResLocalState>
-        public void __Gen_Delegate_Imp99(object p0)
+        public void __Gen_Delegate_Imp99(Avatar.DownloadPlugin.ResLocalState p0)
         {
             lock (luaEnv.luaEnvLock)
             {
                 System.IntPtr L = luaEnv.rawL;
                 int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
                 var translator = luaEnv.translator;
-                translator.PushAny(L, p0);
+                translator.Push(L, p0);
                 PCall(L, 1, 0, err_func);
                 LuaAPI.lua_settop(L, err_func - 1);
             }
@@ -3624,6 +3624,20 @@ namespace XLua
                 translator.PushAny(L, p0);
                 translator.PushAny(L, p1);
                 PCall(L, 2, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        // Avatar.LoadAssetCompleteDelegate
+        public void __Gen_Delegate_Imp240(object p0)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                PCall(L, 1, 0, err_func);
                 LuaAPI.lua_settop(L, err_func - 1);
             }
         }

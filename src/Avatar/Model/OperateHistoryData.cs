@@ -38,7 +38,7 @@ namespace Avatar.Model
         /// Hides base Data with a typed list; both point to the same list.
         /// </summary>
         public List<SliderRevokeData> Data;
-        public SliderOperateHistoryData(OperateHistoryData.OpType type, AvatarPart part, List<SliderRevokeData> data, UI_AvatarCategoryItemData categoryData) : base(type, part, data,categoryData)
+        public SliderOperateHistoryData(OperateHistoryData.OpType type, AvatarPart part, List<SliderRevokeData> data, UI_AvatarCategoryItemData categoryData = null) : base(type, part, data,categoryData)
         {
             // Cast from the base field, so a null argument gives null here too.
             Data = base.Data as List<SliderRevokeData>;
