@@ -66,7 +66,7 @@ public static class AvatarHelper
     /// defaults depend on gender, with gender 0 taking the B variant. Pupil passes null through.
     /// For clothing, a null path restores accessories except those in keepList.
     /// </summary>
-    public static void GeneratePart(AvatarCharacterControl character, AvatarPart part, string path, long id, Action<AvatarCharacterControl> generateCompleteHandler = null, List<AvatarAccessoriesType> keepList = null)
+    public static void GeneratePart(AvatarCharacterControl character, AvatarPart part, string path = null, long id = 0, Action<AvatarCharacterControl> generateCompleteHandler = null, List<AvatarAccessoriesType> keepList = null)
     {
         if(character == null)
             return;
@@ -315,7 +315,7 @@ public static class AvatarHelper
                 character.AdjustEyeSize(value, PartSide.Right);
                 break;
             case AvatarPart.EyeSize:
-                character.AdjustEyeSize(value);
+                character.AdjustEyeSize(value, PartSide.Both);
                 break;
             case AvatarPart.EyeSpacing:
                 character.AdjustEyeMargin(value);
@@ -336,7 +336,7 @@ public static class AvatarHelper
                 character.AdjustEyeOnOff(value, PartSide.Right);
                 break;
             case AvatarPart.EyeOpen:
-                character.AdjustEyeOnOff(value);
+                character.AdjustEyeOnOff(value, PartSide.Both);
                 break;
             case AvatarPart.LEyeAngle:
             case AvatarPart.REyeAngle:

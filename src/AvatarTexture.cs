@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DragonBones;
 using UnityEngine;
 using Avatar;
 using Object = UnityEngine.Object;

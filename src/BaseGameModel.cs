@@ -134,7 +134,7 @@ public abstract class BaseGameModel<T> : Singleton<T> where T : BaseGameModel<T>
                     // sent, so the UI is already in its waiting state when the server replies.
                     MsgMgr.SendMessage(UIEventID.REMATCH_REQUEST);//匹配失败
                     MsgMgr.SendMessage(GameEventID.ResetGame);//重置游戏比分
-                    NetMain.Instance.Send(WSMsgFactory.NetMsg(NewTcpMsgType.REMATCH_REQUEST));
+                    NetMain.Instance.Send(WSMsgFactory.NetMsg(NewTcpMsgType.REMATCH_REQUEST, "{}"));
                 };
                 break;
             case NewTcpMsgType.ROOM_INFO:   //改为通用

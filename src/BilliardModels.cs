@@ -229,6 +229,8 @@ public class VisitorData
     public int role;
 
     public bool lineUp;
+
+    public int speak; // 1: 可连麦
 }
 
 /// <summary>

@@ -736,7 +736,7 @@ public class ChatModel : Singleton<ChatModel>
         var newAInfoVO = GetActionInfoById(((ModelAnimationInfo)cData.CurBaseInfo).CurAnimationId);
         cData.SendState = inBlacklist ? ChatSendState.Faile : ChatSendState.Sending;
 
-        var msg = IMHttpMsgFactory.SendAnimationMsg((ChatData)cData, setDefaultText, uid);
+        var msg = IMHttpMsgFactory.SendAnimationMsg((ChatData)cData, setDefaultText, uid, "");
         //本地缓存IM
         Singleton<IMCacheModel>.Instance.UpdateOrAddSessionMsg(cData.CurBaseInfo.Uuid, cData);
         MsgMgr.SendMessage(UIEventID.IMChange, cData, ChatChangeState.Add);

@@ -26,7 +26,7 @@ public interface IArchiveManager
     void DeleteAll();
     void DeleteKey(string key);
     bool HasKey(string key);
-    void SetThing(string key, JSONObject content, bool isReplace);
+    void SetThing(string key, JSONObject content, bool isReplace = true);
     void SetThing(JSONObject _content);
     void SetThing(string key, string secondKey, JSONObject secondContent);
     JSONObject GetThing(string key = "");

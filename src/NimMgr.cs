@@ -1,7 +1,5 @@
 using Main;
 using Main.Model;
-using Main.UI;
-using Main.UI_Common;
 using NIM;
 using Newtonsoft.Json.Linq;
 using System;

@@ -21,7 +21,7 @@ public class RoomPanelPresenter
 		throw new AccessViolationException("RoomPanelPresenter.GoToMine is hotfix");
 #endif
 
-		_roomDataOperation?.RequestMatchRoom(OnRequestDelegate: (roomId) => {
+		_roomDataOperation?.RequestMatchRoom(requestDelegate: (roomId) => {
 			if (roomId > 0) {
 				MineData.RoomId = roomId;
 			}

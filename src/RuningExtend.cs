@@ -116,7 +116,7 @@ public class RuningExtend : BaseExtend
     public BaseControl CheckAttackRange(BaseControl attackBaseControl)
     {
         // The attack is logged before the check, even when no target is found.
-        Singleton<RecordFrameLog>.Instance.RecordSpecialOrFixedTimeInfo(ChangeType.Attack, attackBaseControl);
+        Singleton<RecordFrameLog>.Instance.RecordSpecialOrFixedTimeInfo(ChangeType.Attack, attackBaseControl, null);
         BaseControl targetBaseControl = null;
         // The start distance is large enough that the first valid runner always becomes the
         // target.

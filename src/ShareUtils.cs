@@ -3,6 +3,7 @@ using System.IO;
 using Avatar;
 using BestHTTP;
 using Core.Tool;
+using static HttpUtils;
 using LitJson;
 using UnityEngine;
 
@@ -124,7 +125,7 @@ public class ShareUtils
 					}
 				}
 
-			}, requestType: HTTPMethods.Post, needToken: true, timeOut: 20);
+			}, methodType: HTTPMethods.Post, seconds: 20);
 		}
 
         /// <summary>
@@ -200,7 +201,7 @@ public class ShareUtils
                         }
                     }
 
-                }, requestType: HTTPMethods.Post, needToken: true, timeOut: 20);
+                }, methodType: HTTPMethods.Post, seconds: 20);
                 return;
             }
 			// Passes a null localFile so the other overload takes the link or QR composition path

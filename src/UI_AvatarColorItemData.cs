@@ -15,6 +15,8 @@ public class UI_AvatarColorItemData
     // 头发材质名称
     public string hairMaterialPath = "";
     public Color HairColor = Color.clear;
+    // 颜色贴图，加载后缓存
+    public Texture texture;
     public UI_AvatarColorItemData(string color ,AvatarPart part, bool isCancelItem = false)
     {
         // Kept in a readonly field, so an item can't later change between cancel and normal.

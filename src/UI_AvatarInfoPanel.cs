@@ -10,6 +10,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
+using Debug = UnityEngine.Debug;
 
 public class UI_AvatarInfoPanel : UIPanel
 {

@@ -8,7 +8,6 @@ using Core.Tool;
 using Avatar;
 using Avatar.Model;
 using Spine.Unity;
-using FastEnum = OneP.FastEnum.FastEnum;
 using Newtonsoft.Json;
 using XLua;
 

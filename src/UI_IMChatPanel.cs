@@ -1675,7 +1675,7 @@ public class UI_IMChatPanel : UIPanel
         // Round-trips the id through a string to get a long.
         long uid = long.Parse(mData.UserInfo.id.ToString());
         // The variable is named isFriend but holds the negation of IsFriend.
-        bool isFriend = !Singleton<FriendModel>.Instance.IsFriend(uid);
+        bool isFriend = !Singleton<FriendModel>.Instance.IsFriend(uid, null);
         ChatData chatData = MonoSingleton<NetDataLogin>.Instance.CreateChatData(mData.UserInfo.imId, ChatType.Gift, id, num, uid, isFriend);
         bool isBLack = Singleton<FriendModel>.Instance.BlackUserListed.Contains(mData.UserInfo.id);
         Singleton<ChatModel>.Instance.SendIMGiftMsg(chatData, isBLack, uid, (x, y) =>

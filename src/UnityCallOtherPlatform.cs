@@ -12,7 +12,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_RegisterNetworkChangeCallback = __Hotfix0_RegisterNetworkChangeCallback;
         if (dlg__Hotfix0_RegisterNetworkChangeCallback != null)
         {
-            dlg__Hotfix0_RegisterNetworkChangeCallback();
+            dlg__Hotfix0_RegisterNetworkChangeCallback.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -29,7 +29,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_UnregisterNetworkChangeCallback = __Hotfix0_UnregisterNetworkChangeCallback;
         if (dlg__Hotfix0_UnregisterNetworkChangeCallback != null)
         {
-            dlg__Hotfix0_UnregisterNetworkChangeCallback();
+            dlg__Hotfix0_UnregisterNetworkChangeCallback.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -44,7 +44,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_reportError = __Hotfix0_reportError;
         if (dlg__Hotfix0_reportError != null)
         {
-            dlg__Hotfix0_reportError(name, error);
+            dlg__Hotfix0_reportError.__Gen_Delegate_Imp0(name, error);
             return;
         }
 
@@ -59,7 +59,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_isAndroid = __Hotfix0_isAndroid;
         if (dlg__Hotfix0_isAndroid != null)
         {
-            return dlg__Hotfix0_isAndroid();
+            return (bool)dlg__Hotfix0_isAndroid.__Gen_Delegate_Imp72();
         }
 
         // The result depends only on Application.platform, so editor and desktop players are
@@ -74,7 +74,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_isIos = __Hotfix0_isIos;
         if (dlg__Hotfix0_isIos != null)
         {
-            return dlg__Hotfix0_isIos();
+            return (bool)dlg__Hotfix0_isIos.__Gen_Delegate_Imp72();
         }
 
         if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -87,7 +87,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_authLogin = __Hotfix0_authLogin;
         if (dlg__Hotfix0_authLogin != null)
         {
-            dlg__Hotfix0_authLogin(platform);
+            dlg__Hotfix0_authLogin.__Gen_Delegate_Imp1355(platform);
             return;
         }
 
@@ -102,7 +102,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_authLogout = __Hotfix0_authLogout;
         if (dlg__Hotfix0_authLogout != null)
         {
-            dlg__Hotfix0_authLogout(type, pannelName);
+            dlg__Hotfix0_authLogout.__Gen_Delegate_Imp1356(type, pannelName);
             return;
         }
 
@@ -117,7 +117,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_shareFileUseNative = __Hotfix0_shareFileUseNative;
         if (dlg__Hotfix0_shareFileUseNative != null)
         {
-            dlg__Hotfix0_shareFileUseNative(filePath, channel);
+            dlg__Hotfix0_shareFileUseNative.__Gen_Delegate_Imp1357(filePath, channel);
             return;
         }
 
@@ -133,7 +133,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_shareLinkUseNative = __Hotfix0_shareLinkUseNative;
         if (dlg__Hotfix0_shareLinkUseNative != null)
         {
-            dlg__Hotfix0_shareLinkUseNative(link, title, thumbContent, isLocal, channel);
+            dlg__Hotfix0_shareLinkUseNative.__Gen_Delegate_Imp1358(link, title, thumbContent, isLocal, channel);
             return;
         }
 
@@ -148,7 +148,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_shareVideo = __Hotfix0_shareVideo;
         if (dlg__Hotfix0_shareVideo != null)
         {
-            dlg__Hotfix0_shareVideo(filePath, channel);
+            dlg__Hotfix0_shareVideo.__Gen_Delegate_Imp1357(filePath, channel);
             return;
         }
 
@@ -164,7 +164,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_shareImage = __Hotfix0_shareImage;
         if (dlg__Hotfix0_shareImage != null)
         {
-            dlg__Hotfix0_shareImage(imageContent, isLocal, title, desc, channel);
+            dlg__Hotfix0_shareImage.__Gen_Delegate_Imp1359(imageContent, isLocal, title, desc, channel);
             return;
         }
 
@@ -180,7 +180,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_shareLink = __Hotfix0_shareLink;
         if (dlg__Hotfix0_shareLink != null)
         {
-            dlg__Hotfix0_shareLink(link, title, desc, thumbContent, isLocal, channel);
+            dlg__Hotfix0_shareLink.__Gen_Delegate_Imp1360(link, title, desc, thumbContent, isLocal, channel);
             return;
         }
 
@@ -204,7 +204,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_startRecord = __Hotfix0_startRecord;
         if (dlg__Hotfix0_startRecord != null)
         {
-            dlg__Hotfix0_startRecord(texturePtr, outputWidth, outputHeight, type, duration, audioPath);
+            dlg__Hotfix0_startRecord.__Gen_Delegate_Imp1361(texturePtr, outputWidth, outputHeight, type, duration, audioPath);
             return;
         }
 
@@ -226,7 +226,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_updateTexture = __Hotfix0_updateTexture;
         if (dlg__Hotfix0_updateTexture != null)
         {
-            dlg__Hotfix0_updateTexture(texturePtr);
+            dlg__Hotfix0_updateTexture.__Gen_Delegate_Imp114(texturePtr);
             return;
         }
 
@@ -241,7 +241,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_stopRecord = __Hotfix0_stopRecord;
         if (dlg__Hotfix0_stopRecord != null)
         {
-            dlg__Hotfix0_stopRecord();
+            dlg__Hotfix0_stopRecord.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -256,7 +256,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_cancelRecord = __Hotfix0_cancelRecord;
         if (dlg__Hotfix0_cancelRecord != null)
         {
-            dlg__Hotfix0_cancelRecord();
+            dlg__Hotfix0_cancelRecord.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -270,7 +270,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_saveFileToAlbum = __Hotfix0_saveFileToAlbum;
         if (dlg__Hotfix0_saveFileToAlbum != null)
         {
-            dlg__Hotfix0_saveFileToAlbum(filePath, type);
+            dlg__Hotfix0_saveFileToAlbum.__Gen_Delegate_Imp47(filePath, type);
             return;
         }
 
@@ -284,7 +284,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_DeleteFile = __Hotfix0_DeleteFile;
         if (dlg__Hotfix0_DeleteFile != null)
         {
-            return dlg__Hotfix0_DeleteFile(filePath);
+            return (bool)dlg__Hotfix0_DeleteFile.__Gen_Delegate_Imp55(filePath);
         }
 
         // On Android the native result is returned as is.
@@ -301,7 +301,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getAppVersionCode = __Hotfix0_getAppVersionCode;
         if (dlg__Hotfix0_getAppVersionCode != null)
         {
-            return dlg__Hotfix0_getAppVersionCode();
+            return (long)dlg__Hotfix0_getAppVersionCode.__Gen_Delegate_Imp1362();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.getAppVersionCode();
@@ -315,7 +315,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_GetMarketName = __Hotfix0_GetMarketName;
         if (dlg__Hotfix0_GetMarketName != null)
         {
-            return dlg__Hotfix0_GetMarketName();
+            return (string)dlg__Hotfix0_GetMarketName.__Gen_Delegate_Imp20();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.getMarketName();
@@ -329,7 +329,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_onNewTokenReceive = __Hotfix0_onNewTokenReceive;
         if (dlg__Hotfix0_onNewTokenReceive != null)
         {
-            dlg__Hotfix0_onNewTokenReceive(token);
+            dlg__Hotfix0_onNewTokenReceive.__Gen_Delegate_Imp6(token);
             return;
         }
 
@@ -343,7 +343,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_joinChannelWithUserAccount = __Hotfix0_joinChannelWithUserAccount;
         if (dlg__Hotfix0_joinChannelWithUserAccount != null)
         {
-            dlg__Hotfix0_joinChannelWithUserAccount(token, gameName, roomId);
+            dlg__Hotfix0_joinChannelWithUserAccount.__Gen_Delegate_Imp37(token, gameName, roomId);
             return;
         }
 
@@ -368,7 +368,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_leaveChannel = __Hotfix0_leaveChannel;
         if (dlg__Hotfix0_leaveChannel != null)
         {
-            dlg__Hotfix0_leaveChannel();
+            dlg__Hotfix0_leaveChannel.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -390,7 +390,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_enableLocalAudio = __Hotfix0_enableLocalAudio;
         if (dlg__Hotfix0_enableLocalAudio != null)
         {
-            dlg__Hotfix0_enableLocalAudio(enable);
+            dlg__Hotfix0_enableLocalAudio.__Gen_Delegate_Imp8(enable);
             return;
         }
     }
@@ -400,7 +400,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_muteAllRemoteAudioStreams = __Hotfix0_muteAllRemoteAudioStreams;
         if (dlg__Hotfix0_muteAllRemoteAudioStreams != null)
         {
-            dlg__Hotfix0_muteAllRemoteAudioStreams(enable);
+            dlg__Hotfix0_muteAllRemoteAudioStreams.__Gen_Delegate_Imp8(enable);
             return;
         }
 
@@ -418,7 +418,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_isKeyboardVisible = __Hotfix0_isKeyboardVisible;
         if (dlg__Hotfix0_isKeyboardVisible != null)
         {
-            return dlg__Hotfix0_isKeyboardVisible();
+            return (bool)dlg__Hotfix0_isKeyboardVisible.__Gen_Delegate_Imp72();
         }
 
         if (isAndroid())
@@ -436,7 +436,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_hasWritePermission = __Hotfix0_hasWritePermission;
         if (dlg__Hotfix0_hasWritePermission != null)
         {
-            return dlg__Hotfix0_hasWritePermission();
+            return (bool)dlg__Hotfix0_hasWritePermission.__Gen_Delegate_Imp72();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.hasWritePermission();
@@ -449,7 +449,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_hasCameraPermission = __Hotfix0_hasCameraPermission;
         if (dlg__Hotfix0_hasCameraPermission != null)
         {
-            return dlg__Hotfix0_hasCameraPermission();
+            return (bool)dlg__Hotfix0_hasCameraPermission.__Gen_Delegate_Imp72();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.hasCameraPermission();
@@ -462,7 +462,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_hasRecordPermission = __Hotfix0_hasRecordPermission;
         if (dlg__Hotfix0_hasRecordPermission != null)
         {
-            return dlg__Hotfix0_hasRecordPermission();
+            return (bool)dlg__Hotfix0_hasRecordPermission.__Gen_Delegate_Imp72();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.hasRecordPermission();
@@ -477,7 +477,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_hasAlbumPermission = __Hotfix0_hasAlbumPermission;
         if (dlg__Hotfix0_hasAlbumPermission != null)
         {
-            return dlg__Hotfix0_hasAlbumPermission();
+            return (bool)dlg__Hotfix0_hasAlbumPermission.__Gen_Delegate_Imp72();
         }
 
         // Album access on Android is judged by the write permission.
@@ -491,7 +491,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_hasNotificationPermission = __Hotfix0_hasNotificationPermission;
         if (dlg__Hotfix0_hasNotificationPermission != null)
         {
-            return dlg__Hotfix0_hasNotificationPermission();
+            return (bool)dlg__Hotfix0_hasNotificationPermission.__Gen_Delegate_Imp72();
         }
 
         // Android always reports true here without asking native code; use CheckNotifPermission
@@ -506,7 +506,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_hasContactsPermission = __Hotfix0_hasContactsPermission;
         if (dlg__Hotfix0_hasContactsPermission != null)
         {
-            return dlg__Hotfix0_hasContactsPermission();
+            return (bool)dlg__Hotfix0_hasContactsPermission.__Gen_Delegate_Imp72();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.hasContactsPermission();
@@ -519,7 +519,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_requestContactsPermission = __Hotfix0_requestContactsPermission;
         if (dlg__Hotfix0_requestContactsPermission != null)
         {
-            dlg__Hotfix0_requestContactsPermission();
+            dlg__Hotfix0_requestContactsPermission.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -533,7 +533,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_requestWritePermission = __Hotfix0_requestWritePermission;
         if (dlg__Hotfix0_requestWritePermission != null)
         {
-            dlg__Hotfix0_requestWritePermission();
+            dlg__Hotfix0_requestWritePermission.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -547,7 +547,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_requestCameraPermission = __Hotfix0_requestCameraPermission;
         if (dlg__Hotfix0_requestCameraPermission != null)
         {
-            dlg__Hotfix0_requestCameraPermission();
+            dlg__Hotfix0_requestCameraPermission.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -561,7 +561,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_requestRecordPermission = __Hotfix0_requestRecordPermission;
         if (dlg__Hotfix0_requestRecordPermission != null)
         {
-            dlg__Hotfix0_requestRecordPermission();
+            dlg__Hotfix0_requestRecordPermission.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -575,7 +575,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_requestAlbumPermission = __Hotfix0_requestAlbumPermission;
         if (dlg__Hotfix0_requestAlbumPermission != null)
         {
-            dlg__Hotfix0_requestAlbumPermission();
+            dlg__Hotfix0_requestAlbumPermission.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -590,7 +590,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_requestNotificationPermission = __Hotfix0_requestNotificationPermission;
         if (dlg__Hotfix0_requestNotificationPermission != null)
         {
-            dlg__Hotfix0_requestNotificationPermission();
+            dlg__Hotfix0_requestNotificationPermission.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -605,7 +605,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_initNative = __Hotfix0_initNative;
         if (dlg__Hotfix0_initNative != null)
         {
-            dlg__Hotfix0_initNative();
+            dlg__Hotfix0_initNative.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -618,7 +618,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_openTakePhoto = __Hotfix0_openTakePhoto;
         if (dlg__Hotfix0_openTakePhoto != null)
         {
-            dlg__Hotfix0_openTakePhoto();
+            dlg__Hotfix0_openTakePhoto.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -635,7 +635,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_openSelectPhotoForInit = __Hotfix0_openSelectPhotoForInit;
         if (dlg__Hotfix0_openSelectPhotoForInit != null)
         {
-            dlg__Hotfix0_openSelectPhotoForInit();
+            dlg__Hotfix0_openSelectPhotoForInit.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -657,7 +657,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_openTakePhotoForSend = __Hotfix0_openTakePhotoForSend;
         if (dlg__Hotfix0_openTakePhotoForSend != null)
         {
-            dlg__Hotfix0_openTakePhotoForSend();
+            dlg__Hotfix0_openTakePhotoForSend.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -671,7 +671,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_openSelectPhotoForSend = __Hotfix0_openSelectPhotoForSend;
         if (dlg__Hotfix0_openSelectPhotoForSend != null)
         {
-            dlg__Hotfix0_openSelectPhotoForSend();
+            dlg__Hotfix0_openSelectPhotoForSend.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -692,7 +692,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_openPreviewPhoto = __Hotfix0_openPreviewPhoto;
         if (dlg__Hotfix0_openPreviewPhoto != null)
         {
-            dlg__Hotfix0_openPreviewPhoto(position, json);
+            dlg__Hotfix0_openPreviewPhoto.__Gen_Delegate_Imp66(position, json);
             return;
         }
 
@@ -709,7 +709,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_selectPhotoForComplaint = __Hotfix0_selectPhotoForComplaint;
         if (dlg__Hotfix0_selectPhotoForComplaint != null)
         {
-            dlg__Hotfix0_selectPhotoForComplaint();
+            dlg__Hotfix0_selectPhotoForComplaint.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -728,7 +728,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getClipboardText = __Hotfix0_getClipboardText;
         if (dlg__Hotfix0_getClipboardText != null)
         {
-            return dlg__Hotfix0_getClipboardText();
+            return (string)dlg__Hotfix0_getClipboardText.__Gen_Delegate_Imp20();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.getClipboardText();
@@ -741,7 +741,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_copyTextToClipboard = __Hotfix0_copyTextToClipboard;
         if (dlg__Hotfix0_copyTextToClipboard != null)
         {
-            dlg__Hotfix0_copyTextToClipboard(text);
+            dlg__Hotfix0_copyTextToClipboard.__Gen_Delegate_Imp6(text);
             return;
         }
 
@@ -755,7 +755,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_clearTextToClipboard = __Hotfix0_clearTextToClipboard;
         if (dlg__Hotfix0_clearTextToClipboard != null)
         {
-            dlg__Hotfix0_clearTextToClipboard();
+            dlg__Hotfix0_clearTextToClipboard.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -769,7 +769,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getUserAgent = __Hotfix0_getUserAgent;
         if (dlg__Hotfix0_getUserAgent != null)
         {
-            return dlg__Hotfix0_getUserAgent();
+            return (string)dlg__Hotfix0_getUserAgent.__Gen_Delegate_Imp20();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.getUserAgent();
@@ -782,7 +782,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getContactsList = __Hotfix0_getContactsList;
         if (dlg__Hotfix0_getContactsList != null)
         {
-            dlg__Hotfix0_getContactsList();
+            dlg__Hotfix0_getContactsList.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -796,7 +796,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getPushScheme = __Hotfix0_getPushScheme;
         if (dlg__Hotfix0_getPushScheme != null)
         {
-            return dlg__Hotfix0_getPushScheme();
+            return (string)dlg__Hotfix0_getPushScheme.__Gen_Delegate_Imp20();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.getPushScheme();
@@ -809,7 +809,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getClientId = __Hotfix0_getClientId;
         if (dlg__Hotfix0_getClientId != null)
         {
-            return dlg__Hotfix0_getClientId();
+            return (string)dlg__Hotfix0_getClientId.__Gen_Delegate_Imp20();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.getClientId();
@@ -822,7 +822,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_sendSTLicFileDownloadUrl = __Hotfix0_sendSTLicFileDownloadUrl;
         if (dlg__Hotfix0_sendSTLicFileDownloadUrl != null)
         {
-            dlg__Hotfix0_sendSTLicFileDownloadUrl(downloadUrl);
+            dlg__Hotfix0_sendSTLicFileDownloadUrl.__Gen_Delegate_Imp6(downloadUrl);
             return;
         }
 
@@ -837,7 +837,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_isWXAppInstalled = __Hotfix0_isWXAppInstalled;
         if (dlg__Hotfix0_isWXAppInstalled != null)
         {
-            return dlg__Hotfix0_isWXAppInstalled();
+            return (bool)dlg__Hotfix0_isWXAppInstalled.__Gen_Delegate_Imp72();
         }
 
         if (isAndroid()) return false;
@@ -850,7 +850,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_realScale = __Hotfix0_realScale;
         if (dlg__Hotfix0_realScale != null)
         {
-            return dlg__Hotfix0_realScale();
+            return (float)dlg__Hotfix0_realScale.__Gen_Delegate_Imp315();
         }
 
         if (isAndroid()) return 1f;
@@ -863,7 +863,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_isIphoneX = __Hotfix0_isIphoneX;
         if (dlg__Hotfix0_isIphoneX != null)
         {
-            return dlg__Hotfix0_isIphoneX();
+            return (bool)dlg__Hotfix0_isIphoneX.__Gen_Delegate_Imp72();
         }
 
         // The PlayerPrefs key forces true on every platform and is checked before the platform
@@ -879,7 +879,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_imPhotoCacheDir = __Hotfix0_imPhotoCacheDir;
         if (dlg__Hotfix0_imPhotoCacheDir != null)
         {
-            return dlg__Hotfix0_imPhotoCacheDir();
+            return (string)dlg__Hotfix0_imPhotoCacheDir.__Gen_Delegate_Imp20();
         }
 
         if (isAndroid()) return "";
@@ -892,7 +892,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getNavigationBarHeight = __Hotfix0_getNavigationBarHeight;
         if (dlg__Hotfix0_getNavigationBarHeight != null)
         {
-            return dlg__Hotfix0_getNavigationBarHeight();
+            return (int)dlg__Hotfix0_getNavigationBarHeight.__Gen_Delegate_Imp314();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.getNavigationBarHeight();
@@ -905,7 +905,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_offsetBottom = __Hotfix0_offsetBottom;
         if (dlg__Hotfix0_offsetBottom != null)
         {
-            return dlg__Hotfix0_offsetBottom();
+            return (int)dlg__Hotfix0_offsetBottom.__Gen_Delegate_Imp314();
         }
 
         if (isAndroid()) return 0;
@@ -918,7 +918,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_hasNotchInDevice = __Hotfix0_hasNotchInDevice;
         if (dlg__Hotfix0_hasNotchInDevice != null)
         {
-            return dlg__Hotfix0_hasNotchInDevice();
+            return (bool)dlg__Hotfix0_hasNotchInDevice.__Gen_Delegate_Imp72();
         }
 
         if (isAndroid())
@@ -932,7 +932,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getBuildTime = __Hotfix0_getBuildTime;
         if (dlg__Hotfix0_getBuildTime != null)
         {
-            return dlg__Hotfix0_getBuildTime();
+            return (string)dlg__Hotfix0_getBuildTime.__Gen_Delegate_Imp20();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.getBuildTime();
@@ -947,7 +947,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_CreateNativeCodeView = __Hotfix0_CreateNativeCodeView;
         if (dlg__Hotfix0_CreateNativeCodeView != null)
         {
-            dlg__Hotfix0_CreateNativeCodeView(rectX, rectY, rectWidth, rectHeight, fontSize);
+            dlg__Hotfix0_CreateNativeCodeView.__Gen_Delegate_Imp1363(rectX, rectY, rectWidth, rectHeight, fontSize);
             return;
         }
 
@@ -960,7 +960,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_DestroyInputCode = __Hotfix0_DestroyInputCode;
         if (dlg__Hotfix0_DestroyInputCode != null)
         {
-            dlg__Hotfix0_DestroyInputCode();
+            dlg__Hotfix0_DestroyInputCode.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -973,7 +973,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_SetInputCodeVisible = __Hotfix0_SetInputCodeVisible;
         if (dlg__Hotfix0_SetInputCodeVisible != null)
         {
-            dlg__Hotfix0_SetInputCodeVisible(isVisible);
+            dlg__Hotfix0_SetInputCodeVisible.__Gen_Delegate_Imp8(isVisible);
             return;
         }
 
@@ -986,7 +986,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_AgressPolicy = __Hotfix0_AgressPolicy;
         if (dlg__Hotfix0_AgressPolicy != null)
         {
-            dlg__Hotfix0_AgressPolicy(isAgress);
+            dlg__Hotfix0_AgressPolicy.__Gen_Delegate_Imp8(isAgress);
             return;
         }
 
@@ -1005,7 +1005,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_RequestPushPermissions = __Hotfix0_RequestPushPermissions;
         if (dlg__Hotfix0_RequestPushPermissions != null)
         {
-            dlg__Hotfix0_RequestPushPermissions();
+            dlg__Hotfix0_RequestPushPermissions.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -1025,7 +1025,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_RegisterVelocityTracker = __Hotfix0_RegisterVelocityTracker;
         if (dlg__Hotfix0_RegisterVelocityTracker != null)
         {
-            dlg__Hotfix0_RegisterVelocityTracker();
+            dlg__Hotfix0_RegisterVelocityTracker.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -1038,7 +1038,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_QueryIp = __Hotfix0_QueryIp;
         if (dlg__Hotfix0_QueryIp != null)
         {
-            return dlg__Hotfix0_QueryIp(host);
+            return (string)dlg__Hotfix0_QueryIp.__Gen_Delegate_Imp105(host);
         }
 
         // A null host throws at the Contains call below, unless a script patch is installed.
@@ -1059,7 +1059,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_WeakEyelidTexture = __Hotfix0_WeakEyelidTexture;
         if (dlg__Hotfix0_WeakEyelidTexture != null)
         {
-            return dlg__Hotfix0_WeakEyelidTexture(user_texture, model_texture, mask, dst, width, height);
+            return (byte[])dlg__Hotfix0_WeakEyelidTexture.__Gen_Delegate_Imp1364(user_texture, model_texture, mask, dst, width, height);
         }
 
         if (isAndroid())
@@ -1075,7 +1075,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_ShowNativeToast = __Hotfix0_ShowNativeToast;
         if (dlg__Hotfix0_ShowNativeToast != null)
         {
-            dlg__Hotfix0_ShowNativeToast(msg);
+            dlg__Hotfix0_ShowNativeToast.__Gen_Delegate_Imp6(msg);
             return;
         }
 
@@ -1088,7 +1088,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_OpenAppStore = __Hotfix0_OpenAppStore;
         if (dlg__Hotfix0_OpenAppStore != null)
         {
-            dlg__Hotfix0_OpenAppStore(appStoreUrl);
+            dlg__Hotfix0_OpenAppStore.__Gen_Delegate_Imp6(appStoreUrl);
             return;
         }
 
@@ -1108,7 +1108,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_InstallApkPackage = __Hotfix0_InstallApkPackage;
         if (dlg__Hotfix0_InstallApkPackage != null)
         {
-            dlg__Hotfix0_InstallApkPackage(filePath);
+            dlg__Hotfix0_InstallApkPackage.__Gen_Delegate_Imp6(filePath);
             return;
         }
 
@@ -1121,7 +1121,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_SetFullScreen = __Hotfix0_SetFullScreen;
         if (dlg__Hotfix0_SetFullScreen != null)
         {
-            dlg__Hotfix0_SetFullScreen(SetFullScreen);
+            dlg__Hotfix0_SetFullScreen.__Gen_Delegate_Imp8(SetFullScreen);
             return;
         }
 
@@ -1136,7 +1136,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_CheckNotifPermission = __Hotfix0_CheckNotifPermission;
         if (dlg__Hotfix0_CheckNotifPermission != null)
         {
-            return dlg__Hotfix0_CheckNotifPermission();
+            return (bool)dlg__Hotfix0_CheckNotifPermission.__Gen_Delegate_Imp72();
         }
 
         if (isAndroid()) return Singleton<JavaMethodUtils>.Instance.CheckNotifPermission();
@@ -1149,7 +1149,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_OpenNotifySetting = __Hotfix0_OpenNotifySetting;
         if (dlg__Hotfix0_OpenNotifySetting != null)
         {
-            dlg__Hotfix0_OpenNotifySetting();
+            dlg__Hotfix0_OpenNotifySetting.__Gen_Delegate_Imp3();
             return;
         }
 
@@ -1170,7 +1170,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_ResetIconNumber = __Hotfix0_ResetIconNumber;
         if (dlg__Hotfix0_ResetIconNumber != null)
         {
-            dlg__Hotfix0_ResetIconNumber(num);
+            dlg__Hotfix0_ResetIconNumber.__Gen_Delegate_Imp4(num);
             return;
         }
 
@@ -1183,7 +1183,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_HideNavigation = __Hotfix0_HideNavigation;
         if (dlg__Hotfix0_HideNavigation != null)
         {
-            dlg__Hotfix0_HideNavigation(hide);
+            dlg__Hotfix0_HideNavigation.__Gen_Delegate_Imp8(hide);
             return;
         }
 
@@ -1197,7 +1197,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_NativeLog = __Hotfix0_NativeLog;
         if (dlg__Hotfix0_NativeLog != null)
         {
-            dlg__Hotfix0_NativeLog(message, pre);
+            dlg__Hotfix0_NativeLog.__Gen_Delegate_Imp0(message, pre);
             return;
         }
 
@@ -1219,7 +1219,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_JudgeDeviceLevel = __Hotfix0_JudgeDeviceLevel;
         if (dlg__Hotfix0_JudgeDeviceLevel != null)
         {
-            return dlg__Hotfix0_JudgeDeviceLevel();
+            return (DeviceLevel)dlg__Hotfix0_JudgeDeviceLevel.__Gen_Delegate_Imp1365();
         }
 
         // The device level is computed once per process and cached; later calls return the cached
@@ -1254,7 +1254,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_GetMaxMemory = __Hotfix0_GetMaxMemory;
         if (dlg__Hotfix0_GetMaxMemory != null)
         {
-            return dlg__Hotfix0_GetMaxMemory();
+            return (long)dlg__Hotfix0_GetMaxMemory.__Gen_Delegate_Imp1362();
         }
 
         if (isAndroid())
@@ -1278,7 +1278,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_ThrowNullPointException = __Hotfix0_ThrowNullPointException;
         if (dlg__Hotfix0_ThrowNullPointException != null)
         {
-            dlg__Hotfix0_ThrowNullPointException(this, error);
+            dlg__Hotfix0_ThrowNullPointException.__Gen_Delegate_Imp0(this, error);
             return;
         }
 
@@ -1295,7 +1295,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_UseDisplayCutoutMode = __Hotfix0_UseDisplayCutoutMode;
         if (dlg__Hotfix0_UseDisplayCutoutMode != null)
         {
-            dlg__Hotfix0_UseDisplayCutoutMode(use);
+            dlg__Hotfix0_UseDisplayCutoutMode.__Gen_Delegate_Imp8(use);
             return;
         }
 
@@ -1310,7 +1310,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_SendDetectLibParams = __Hotfix0_SendDetectLibParams;
         if (dlg__Hotfix0_SendDetectLibParams != null)
         {
-            dlg__Hotfix0_SendDetectLibParams(detectLibParams);
+            dlg__Hotfix0_SendDetectLibParams.__Gen_Delegate_Imp6(detectLibParams);
             return;
         }
 
@@ -1323,7 +1323,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getCurrentProcessMemory = __Hotfix0_getCurrentProcessMemory;
         if (dlg__Hotfix0_getCurrentProcessMemory != null)
         {
-            return dlg__Hotfix0_getCurrentProcessMemory();
+            return (float)dlg__Hotfix0_getCurrentProcessMemory.__Gen_Delegate_Imp315();
         }
 
         // Returns 0 on every platform without a patch, so callers cannot tell a real zero from an
@@ -1346,7 +1346,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getTotalMemory = __Hotfix0_getTotalMemory;
         if (dlg__Hotfix0_getTotalMemory != null)
         {
-            return dlg__Hotfix0_getTotalMemory();
+            return (float)dlg__Hotfix0_getTotalMemory.__Gen_Delegate_Imp315();
         }
 
         if (isAndroid())
@@ -1367,7 +1367,7 @@ public class UnityCallOtherPlatform
         XLua.DelegateBridge dlg__Hotfix0_getAvailMemory = __Hotfix0_getAvailMemory;
         if (dlg__Hotfix0_getAvailMemory != null)
         {
-            return dlg__Hotfix0_getAvailMemory();
+            return (float)dlg__Hotfix0_getAvailMemory.__Gen_Delegate_Imp315();
         }
 
         if (isAndroid())
@@ -1476,7 +1476,7 @@ public class UnityCallOtherPlatform
     public UnityCallOtherPlatform() {
     XLua.DelegateBridge dlg = _c__Hotfix0_ctor;
         if (dlg != null) {
-        dlg(this);
+        dlg.__Gen_Delegate_Imp6(this);
             return;
         }
     }

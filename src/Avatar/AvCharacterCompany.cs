@@ -591,7 +591,7 @@ namespace Avatar
                         {
                             control.PlayAction(dir, loop, actionClipAction, extra);
                         }
-                    }, imperfect: false, depthFirst: true, layer: AvatarLayer.PostProcessing);
+                    }, replaceLast: false, ifInvoke: true, layer: AvatarLayer.PostProcessing);
 
                 },
                 true);
@@ -674,7 +674,7 @@ namespace Avatar
                             else
                                 InternalDoubleDance(false, secondData, firstData, charList, @delegate, notMy);
                             
-                        }, imperfect:false, depthFirst: false, layer:AvatarLayer.PostProcessing);
+                        }, replaceLast: false, ifInvoke: false, layer:AvatarLayer.PostProcessing);
                     }
                     else
                     {
@@ -864,7 +864,7 @@ namespace Avatar
                         {
                             action(humanoidList);
                         }
-                    }, imperfect: false, depthFirst: false, layer: AvatarLayer.PostProcessing);
+                    }, replaceLast: false, ifInvoke: false, layer: AvatarLayer.PostProcessing);
                 });
             }
         }

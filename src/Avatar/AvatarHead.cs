@@ -359,7 +359,7 @@ namespace Avatar
             {
                 return;
             }
-            material.SetTextureWithGc("_EyeBrowTex", texture, resPath);
+            material.SetTextureWithGc("_EyeBrowTex", texture);
         }
 
         /// <summary>
@@ -413,7 +413,7 @@ namespace Avatar
                 return;
             }
 
-            material.SetTextureWithGc("_ModifyFacesTex", texture, resPath);
+            material.SetTextureWithGc("_ModifyFacesTex", texture);
         }
 
         /// <summary>
@@ -437,8 +437,8 @@ namespace Avatar
             {
                 return;
             }
-            leftMat.SetTextureWithGc("_ButyLenseTex", leftTex, resPath);
-            rightMat.SetTextureWithGc("_ButyLenseTex", rightTex, resPath);
+            leftMat.SetTextureWithGc("_ButyLenseTex", leftTex);
+            rightMat.SetTextureWithGc("_ButyLenseTex", rightTex);
         }
 
         /// <summary>

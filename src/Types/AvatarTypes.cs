@@ -329,3 +329,12 @@ public enum AvatarTagType
 public class AvatarAnimationVO
 {
 }
+
+/// <summary>
+/// 素材来源。MaterialIdData.keyType 是 AvatarPart，本地素材在 AvatarPart 里没有自己的值，
+/// AvatarPartKey 也不会给出 Local，所以现在每个素材都走下载。
+/// </summary>
+public static class MaterialType
+{
+    public const AvatarPart Local = (AvatarPart) (-1);
+}

@@ -79,7 +79,7 @@ namespace HotFix
 }
 
 /// <summary>
-/// 新游戏房间状态（RoomInfo.status）：准备中、游戏开始
+/// 新游戏房间状态（RoomInfo.status，同 RoomState.GameReady、GameStart）：准备中、游戏开始
 /// </summary>
 public enum NewGameState
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using LiteDB;
-using NIM;
 using UnityEngine;
 
 /// <summary>
@@ -341,9 +340,9 @@ public class IMCacheModel : Singleton<IMCacheModel>
     /// <summary>
     /// 云信发送结果（在子线程回调）：记下状态，再回到主线程通知界面
     /// </summary>
-    public void UpdateSendMessageResult(string msgId, MessageArcEventArgs args)
+    public void UpdateSendMessageResult(string msgId, NIM.MessageArcEventArgs args)
     {
-        var success = args != null && args.ArcInfo != null && args.ArcInfo.Response == ResponseCode.kNIMResSuccess;
+        var success = args != null && args.ArcInfo != null && args.ArcInfo.Response == NIM.ResponseCode.kNIMResSuccess;
         var state = success ? ChatSendState.Success : ChatSendState.Faile;
         ChatData chatData = null;
         lock (_lock)

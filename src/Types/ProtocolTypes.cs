@@ -52,16 +52,16 @@ public static class RoomApi
 }
 
 /// <summary>
-/// 房间状态（RoomInfo.status）：游戏中、已结束
+/// 房间状态（RoomInfo.status，接着 RoomState 的 1 初始化、2 准备、3 开始、4 进行中）：进行中、已结束
 /// </summary>
 public enum RoomStatusEntity
 {
-    RUNNING = 3,
-    FINISHED = 4
+    RUNNING = 4,
+    FINISHED = 5
 }
 
 /// <summary>
-/// 房间状态（RoomInfo.status）：等待、准备，这两种进准备场景
+/// 房间状态（RoomInfo.status，同 RoomState.GameInit、GameReady）：等待、准备，这两种进准备场景
 /// </summary>
 public enum RoomStatus
 {

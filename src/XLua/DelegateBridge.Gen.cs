@@ -6564,5 +6564,243 @@ namespace XLua
                 return __gen_ret;
             }
         }
-    }
+
+        public void __Gen_Delegate_Imp1355(global::LoginPlatform p0)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.Push(L, p0);
+                PCall(L, 1, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        public void __Gen_Delegate_Imp1356(global::LoginPlatform p0, object p1)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.Push(L, p0);
+                translator.PushAny(L, p1);
+                PCall(L, 2, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        public void __Gen_Delegate_Imp1357(object p0, global::ShareChannel p1)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                translator.Push(L, p1);
+                PCall(L, 2, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        public void __Gen_Delegate_Imp1358(object p0, object p1, object p2, bool p3, global::ShareChannel p4)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                translator.PushAny(L, p1);
+                translator.PushAny(L, p2);
+                LuaAPI.lua_pushboolean(L, p3);
+                translator.Push(L, p4);
+                PCall(L, 5, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        public void __Gen_Delegate_Imp1359(object p0, bool p1, object p2, object p3, global::ShareChannel p4)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                LuaAPI.lua_pushboolean(L, p1);
+                translator.PushAny(L, p2);
+                translator.PushAny(L, p3);
+                translator.Push(L, p4);
+                PCall(L, 5, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        public void __Gen_Delegate_Imp1360(object p0, object p1, object p2, object p3, bool p4, global::ShareChannel p5)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                translator.PushAny(L, p1);
+                translator.PushAny(L, p2);
+                translator.PushAny(L, p3);
+                LuaAPI.lua_pushboolean(L, p4);
+                translator.Push(L, p5);
+                PCall(L, 6, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        public void __Gen_Delegate_Imp1361(System.IntPtr p0, int p1, int p2, int p3, int p4, object p5)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.Push(L, p0);
+                LuaAPI.xlua_pushinteger(L, p1);
+                LuaAPI.xlua_pushinteger(L, p2);
+                LuaAPI.xlua_pushinteger(L, p3);
+                LuaAPI.xlua_pushinteger(L, p4);
+                translator.PushAny(L, p5);
+                PCall(L, 6, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        public long __Gen_Delegate_Imp1362()
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                PCall(L, 0, 1, err_func);
+                long __gen_ret = LuaAPI.lua_toint64(L, err_func + 1);
+                LuaAPI.lua_settop(L, err_func - 1);
+                return __gen_ret;
+            }
+        }
+
+        public void __Gen_Delegate_Imp1363(float p0, float p1, float p2, float p3, float p4)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                LuaAPI.lua_pushnumber(L, p0);
+                LuaAPI.lua_pushnumber(L, p1);
+                LuaAPI.lua_pushnumber(L, p2);
+                LuaAPI.lua_pushnumber(L, p3);
+                LuaAPI.lua_pushnumber(L, p4);
+                PCall(L, 5, 0, err_func);
+                LuaAPI.lua_settop(L, err_func - 1);
+            }
+        }
+
+        public byte[] __Gen_Delegate_Imp1364(object p0, object p1, object p2, object p3, int p4, int p5)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                translator.PushAny(L, p1);
+                translator.PushAny(L, p2);
+                translator.PushAny(L, p3);
+                LuaAPI.xlua_pushinteger(L, p4);
+                LuaAPI.xlua_pushinteger(L, p5);
+                PCall(L, 6, 1, err_func);
+                byte[] __gen_ret = (byte[])translator.GetObject(L, err_func + 1, typeof(byte[]));
+                LuaAPI.lua_settop(L, err_func - 1);
+                return __gen_ret;
+            }
+        }
+
+        public global::DeviceLevel __Gen_Delegate_Imp1365()
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                PCall(L, 0, 1, err_func);
+                global::DeviceLevel __gen_ret;
+                translator.Get(L, err_func + 1, out __gen_ret);
+                LuaAPI.lua_settop(L, err_func - 1);
+                return __gen_ret;
+            }
+        }
+    
+
+        public NonConvexMeshCollider.Box __Gen_Delegate_Imp329(object p0)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                PCall(L, 1, 1, err_func);
+                NonConvexMeshCollider.Box __gen_ret = (NonConvexMeshCollider.Box)translator.GetObject(L, err_func + 1, typeof(NonConvexMeshCollider.Box));
+                LuaAPI.lua_settop(L, err_func - 1);
+                return __gen_ret;
+            }
+        }
+
+        public bool __Gen_Delegate_Imp394(Avatar.AvatarAccessoriesType p0)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.Push(L, p0);
+                PCall(L, 1, 1, err_func);
+                bool __gen_ret = LuaAPI.lua_toboolean(L, err_func + 1);
+                LuaAPI.lua_settop(L, err_func - 1);
+                return __gen_ret;
+            }
+        }
+
+        public NonConvexMeshCollider.Vector3Int __Gen_Delegate_Imp405(object p0)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                PCall(L, 1, 1, err_func);
+                NonConvexMeshCollider.Vector3Int __gen_ret = (NonConvexMeshCollider.Vector3Int)translator.GetObject(L, err_func + 1, typeof(NonConvexMeshCollider.Vector3Int));
+                LuaAPI.lua_settop(L, err_func - 1);
+                return __gen_ret;
+            }
+        }
+
+        public int __Gen_Delegate_Imp406(object p0)
+        {
+            lock (luaEnv.luaEnvLock)
+            {
+                System.IntPtr L = luaEnv.rawL;
+                int err_func = LuaAPI.pcall_prepare(L, errorFuncRef, luaReference);
+                var translator = luaEnv.translator;
+                translator.PushAny(L, p0);
+                PCall(L, 1, 1, err_func);
+                int __gen_ret = LuaAPI.xlua_tointeger(L, err_func + 1);
+                LuaAPI.lua_settop(L, err_func - 1);
+                return __gen_ret;
+            }
+        }
+}
 }

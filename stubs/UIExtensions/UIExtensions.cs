@@ -1,4 +1,4 @@
-// Stand-in for the UI extension components src uses under UnityEngine.UI (HorizontalScrollSnap, ScrollRectNested, CircleImage); written from the callers in src/.
+// Stand-in for the UI extension components src uses under UnityEngine.UI (HorizontalScrollSnap, ScrollRectNested); written from the callers in src/.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -97,10 +97,5 @@ namespace UnityEngine.UI
             routeToParent = false;
             OnEndDragHandler?.Invoke();
         }
-    }
-
-    /// <summary>An Image drawn as a circle; holds sprite and color as an Image does.</summary>
-    public class CircleImage : Image
-    {
     }
 }

@@ -416,7 +416,7 @@ namespace Avatar.DownloadPlugin
         /// </summary>
         public void StartPreload()
         {
-            _resDownloadControl.StartPreLoading();
+            _resDownloadControl.StartPreLoading(null);
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace Avatar.DownloadPlugin
         {
             // Texture download is fire and forget here: no callback, so the result is not logged.
             var downData = new AssetDownloadData(20190000,"1","https://ss2.bdstatic.com/70cFvnSh_Q1YnxGkpoWK1HF6hhy/it/u=1958049139,4685527&fm=26&gp=0.jpg","Texture",AssetType.Texture);
-            AssetDownloadManager.Instance.DownTexture(downData);
+            AssetDownloadManager.Instance.DownTexture(downData, null);
         }
         public void OnClickCheckFilesButton()
         {

@@ -4,7 +4,6 @@ using UnityEngine;
 using Game2.Common;
 using Game2.NetCore.Interface;
 using Google.Protobuf;
-using Game2.MonoSingleton;
 
 namespace Game2.NetCore
 {

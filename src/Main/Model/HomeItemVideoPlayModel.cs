@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Core.Tool;
-using Main.Data.Message;
 using UnityEngine.Video;
 
 namespace Main.Model

@@ -42,8 +42,9 @@ namespace Avatar.DownloadPlugin.Dispatch
                 _downQueues = queueDownList;
             }
 
-            // A null list still replaces the stored list and returns null with no task added.
-            _downQueues = queueDownList;
+            // A null list (StartPreload after StopPreload) starts again what is left of the stored
+            // list; with nothing stored it returns null and adds no task.
+            queueDownList = queueDownList ?? _downQueues;
 
             if (queueDownList == null)
             {

@@ -36,7 +36,7 @@ namespace Avatar.DownloadPlugin.Utils
         {
             // Entry names are decoded as UTF-8; this sets a process-wide default, so it affects
             // every later zip use too.
-            ZipConstants.DefaultCodePage = Encoding.UTF8.CodePage;
+            ZipStrings.CodePage = Encoding.UTF8.CodePage;
             var ret = false;
             try
             {
