@@ -52,7 +52,7 @@ public class SocketThread : MonoBehaviour
         allSockets.Clear();
         if (thread != null)
         {
-            thread.Abort();
+            thread.Join();
             thread = null;
         }
     }

@@ -28,6 +28,8 @@ public abstract class UIPanel : MonoBehaviour, IPanel
 
     private bool mIsShow = true;
 
+    private bool mIsDestroyed;
+
     /// <summary>
     /// 加载界面预制体并实例化，返回它身上的界面组件
     /// </summary>
@@ -97,6 +99,11 @@ public abstract class UIPanel : MonoBehaviour, IPanel
     /// </summary>
     public void Close(bool destroy = true)
     {
+        // UIAdapter.Dispose 先关页面栈里的界面、再关缓存里的界面，同一个界面会被关两次
+        if (mIsDestroyed)
+        {
+            return;
+        }
         if (PanelInfo != null)
         {
             PanelInfo.UIData = mUIData;
@@ -105,6 +112,7 @@ public abstract class UIPanel : MonoBehaviour, IPanel
         OnClose();
         if (destroy)
         {
+            mIsDestroyed = true;
             ClearUIComponents();
             Destroy(gameObject);
             if (PanelInfo != null)

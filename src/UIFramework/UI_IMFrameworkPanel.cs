@@ -60,11 +60,6 @@ public class UI_IMFrameworkPanel : UIPanel
 
     private UI_IMFrameworkPanelData.IM_FW_Page mCurrentPage = UI_IMFrameworkPanelData.IM_FW_Page.None;
 
-    /// <summary>
-    /// 入场动画是否已结束
-    /// </summary>
-    private bool mShowAnimationComplete;
-
     #region UIPanel
 
     protected override void InitUI(IUIData uiData = null)
@@ -99,8 +94,9 @@ public class UI_IMFrameworkPanel : UIPanel
         ShowPage(mData.defaultPage);
         UpdateUnreadNumber();
         UnityCallOtherPlatform.HideNavigation(true);
-        // 大厅已经打开（登出时 UI_LoginPanel 置回 false）
+        // 大厅已经打开（登出时 UI_LoginPanel 置回 false），记下这个用户到过大厅
         Singleton<BaseModel>.Instance.hasInitHome = true;
+        Singleton<HomeHallModel>.Instance.ArrivedHall();
     }
 
     /// <summary>
@@ -313,24 +309,13 @@ public class UI_IMFrameworkPanel : UIPanel
     }
 
     /// <summary>
-    /// 入场动画结束（没有动画时打开者直接调用）：大厅可以操作，记下已经到过大厅
+    /// 入场动画结束（没有动画时打开者直接调用）：大厅可以操作
     /// </summary>
     public void OnShowAnimationComplete()
     {
-        mShowAnimationComplete = true;
         canvasGroup.alpha = 1;
         canvasGroup.blocksRaycasts = true;
         mData.animType = HallAnimationType.None;
-        Singleton<HomeHallModel>.Instance.ArrivedHall();
-        Singleton<BaseModel>.Instance.hasInitHome = true;
-    }
-
-    /// <summary>
-    /// 入场动画是否已结束
-    /// </summary>
-    public bool IsShowAnimationComplete
-    {
-        get { return mShowAnimationComplete; }
     }
 
     #endregion

@@ -10,7 +10,7 @@ namespace StubServer
     {
         // the material catalogue: no asset bundles exist here, so it has no items; groups are
         // priced so that buying moves coins
-        private static readonly (long id, string name, int coin)[] MaterialGroups = { };
+        private static readonly (long id, string name, int coin)[] MaterialGroups = { (101, "休闲套装", 300), (102, "星空礼服", 5000) };
 
         private string StoreImage(Req r, string fileField, string base64Field, string name)
         {

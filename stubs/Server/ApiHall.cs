@@ -87,7 +87,7 @@ namespace StubServer
                             ["schema"] = "zenraro://activity/avatar/takePhotoScene?sceneId=" + s.id,
                         })),
                     }),
-                ["nextCollarTime"] = r.User?.NextLotteryTime ?? 0,
+                ["nextCollarTime"] = Math.Max(0, ((r.User?.NextLotteryTime ?? 0) - State.Now) / 1000),   // seconds to the next draw
             });
 
             Route("gameCommon/fetchGameList", r => new JObject { ["list"] = new JArray(Games.Select(g => GameData(g.id))) });

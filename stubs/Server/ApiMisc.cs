@@ -223,7 +223,7 @@ namespace StubServer
                 me.NextLotteryTime = new DateTimeOffset(DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeMilliseconds();
                 return new JObject
                 {
-                    ["title"] = "恭喜获得", ["desc"] = prize + "金币", ["nextCollarTime"] = me.NextLotteryTime, ["prizeCount"] = prize,
+                    ["title"] = "恭喜获得", ["desc"] = prize + "金币", ["nextCollarTime"] = (me.NextLotteryTime - State.Now) / 1000, ["prizeCount"] = prize,
                     ["prizeId"] = "coin", ["prizeType"] = 1,
                 };
             });

@@ -40,7 +40,7 @@ namespace StubServer
                 switch ((int)r.Long("type"))
                 {
                     case 2: // apply
-                        if (me.Friends.Contains(other.Id)) throw new ApiError(9, "已经是好友");
+                        if (me.Friends.Contains(other.Id)) throw new ApiError(20001, "已经是好友");   // UI_AddFriendPanel reads 20001
                         if (other.Blacklist.ContainsKey(me.Id)) throw new ApiError(11, "对方已将你拉黑");
                         if (other.AppliedTo.Remove(me.Id))
                         {

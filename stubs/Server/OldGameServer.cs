@@ -324,7 +324,7 @@ namespace StubServer
         {
             var pieces = new List<(int color, int animal)>();
             for (int c = 0; c < 2; c++)
-                for (int a = 1; a <= 8; a++) pieces.Add((c, a));
+                for (int a = 0; a < 8; a++) pieces.Add((c, a));   // AnimalType: Mouse 0 .. Elephant 7
             pieces = pieces.OrderBy(_ => random.Next()).ToList();
             var board = new JArray();
             for (int r = 0; r < 4; r++)

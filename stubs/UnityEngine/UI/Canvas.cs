@@ -61,6 +61,7 @@ namespace UnityEngine
         public bool ignoreParentGroups;
     }
 
+    [Serializable]
     public class RectOffset
     {
         public int left;
