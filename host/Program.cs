@@ -1,10 +1,9 @@
-// The start: points the app at the server stand-in, builds the boot scene the code expects by name, runs frames and takes typed commands.
+// The start: points the app at the server stand-in, builds the boot scene (Boot.cs), runs frames and takes typed commands.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -12,10 +11,7 @@ using UnityEngine.UI;
 
 static class Program
 {
-    // The app's classes are taken by name, so the host builds while some of them are still out of the build.
-    static readonly Assembly Game = Assembly.Load("Game");
     static readonly BlockingCollection<string> Commands = new BlockingCollection<string>();
-    static Transform uiRoot;
 
     static void Main(string[] args)
     {
@@ -30,18 +26,16 @@ static class Program
 
         // AppConfig.SetAppConfig keeps these when USE_CUSTOM is set.
         string server = opt["server"];
-        var config = new Dictionary<string, object>
-        {
-            ["USE_CUSTOM"] = true, ["HTTP_SERVER_URL"] = "http://" + server + ":" + opt["http"] + "/",
-            ["GameIp"] = server, ["GameSocketUrl"] = server, ["GamePort"] = int.Parse(opt["game"]),
-            ["NewGameIp"] = server, ["NewGameHost"] = server, ["NewGamePort"] = int.Parse(opt["newgame"]),
-            ["Game2Ip"] = server, ["Game2UrlHost"] = server, ["Game2Port"] = int.Parse(opt["kcp"]),
-        };
-        var appConfig = T("AppConfig");
-        if (appConfig == null) Console.Error.WriteLine("host: class AppConfig is not in the build");
-        else foreach (var kv in config) appConfig.GetField(kv.Key).SetValue(null, kv.Value);
+        AppConfig.USE_CUSTOM = true;
+        AppConfig.HTTP_SERVER_URL = "http://" + server + ":" + opt["http"] + "/";
+        AppConfig.GameIp = AppConfig.GameSocketUrl = server;
+        AppConfig.NewGameIp = AppConfig.NewGameHost = server;
+        AppConfig.Game2Ip = AppConfig.Game2UrlHost = server;
+        AppConfig.GamePort = int.Parse(opt["game"]);
+        AppConfig.NewGamePort = int.Parse(opt["newgame"]);
+        AppConfig.Game2Port = int.Parse(opt["kcp"]);
 
-        BuildBootScene();
+        Boot.Build();
 
         new Thread(() =>
         {
@@ -86,7 +80,7 @@ static class Program
         switch (cmd)
         {
             case "tree":
-                Print(uiRoot, uiRoot.name);
+                Print(UIAdapter.Instance.transform, UIAdapter.Instance.name);
                 return "ok";
             case "back":
                 StandIn.PressKey(KeyCode.Escape);
@@ -128,96 +122,4 @@ static class Program
         Console.WriteLine(line);
         for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), path + "/" + t.GetChild(i).name);
     }
-
-    // The boot scene: roots are built inactive and switched on in scene order, so each Awake finds what it looks up.
-    static void BuildBootScene()
-    {
-        var initObj = Root("InitObj", "APPInit");
-
-        var ui = Root("UIRoot", "UIAdapter");
-        uiRoot = ui.transform;
-        var canvas = ui.AddComponent<Canvas>();
-        var camera = Child(ui, "UICamera").AddComponent<Camera>();
-        camera.gameObject.tag = "MainCamera";
-        var fixedRoot = Child(ui, "FixedRoot");
-        var interactive = Child(fixedRoot, "Interactive");
-        var headers = Child(fixedRoot, "Headers");
-        var adapter = T("UIAdapter") is Type adapterType ? ui.GetComponent(adapterType) : null;
-        if (adapter != null)
-        {
-            var prefabs = new GameObject[7];
-            prefabs[2] = Resources.Load<GameObject>("Prefab/Header/CommonHeader");
-            prefabs[4] = Resources.Load<GameObject>("Prefab/Header/AlertHeader");
-            prefabs[5] = Resources.Load<GameObject>("Prefab/Header/CommonHeader");
-            prefabs[6] = Resources.Load<GameObject>("Prefab/Header/CommonHeader");
-            Set(adapter, "headerPrefabs", prefabs);
-            Set(adapter, "InteractiveTrans", interactive.transform);
-            Set(adapter, "FixedTrans", headers.transform);
-            Set(adapter, "fUICamera", camera);
-            Set(adapter, "fCanvas", canvas);
-        }
-
-        var msgBox = Child(ui, "MsgBox");
-        Child(msgBox, "AlertContainer");
-        Child(msgBox, "TopContainer");
-        Child(msgBox, "Waiting").SetActive(false);
-        var avatarLoading = Child(msgBox, "AvatarLoading");
-        Child(Child(avatarLoading, "AvatarLoadingTip"), "Text").AddComponent<Text>();
-        avatarLoading.SetActive(false);
-        Child(msgBox, "WaitingTips").SetActive(false);
-        var tooltip = Child(msgBox, "Tooltip");
-        tooltip.AddComponent<CanvasGroup>();
-        var tipText = Child(tooltip, "Text");
-        tipText.AddComponent<Text>();
-        tipText.AddComponent<LayoutElement>();
-        tooltip.SetActive(false);
-        FromPrefab(msgBox, "Prefab/MsgBox/AdditionalTip", "AddtionalTip");
-        FromPrefab(msgBox, "Prefab/MsgBox/SocketTips", "SocketTips");
-        Add(msgBox, "MsgBox");
-
-        var createGame = Root("CreateGame", "CreateGame");
-        var netDetector = Root("NetDetector", "NetDetector");
-        var exceptionHandler = Root("ExceptionHandler", "ExceptionHandler");
-        var eventSystem = Root("EventSystem");
-        eventSystem.AddComponent<EventSystem>();
-
-        // These three outlive the boot scene like the UI root (UIAdapter keeps itself) and InitObj (DontDestoryOnLoad).
-        foreach (var go in new[] { netDetector, exceptionHandler, eventSystem }) UnityEngine.Object.DontDestroyOnLoad(go);
-        foreach (var go in new[] { initObj, ui, createGame, netDetector, exceptionHandler, eventSystem }) go.SetActive(true);
-    }
-
-    static GameObject Root(string name, string component = null)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        if (component != null) Add(go, component);
-        return go;
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        var go = new GameObject(name);
-        go.AddComponent<RectTransform>();
-        go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    static void FromPrefab(GameObject parent, string path, string name)
-    {
-        var go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), parent.transform);
-        go.name = name;
-        go.SetActive(false);
-    }
-
-    static void Add(GameObject go, string component)
-    {
-        var type = T(component);
-        if (type == null) Console.Error.WriteLine("host: class " + component + " is not in the build; " + go.name + " goes without it");
-        else go.AddComponent(type);
-    }
-
-    static Type T(string name) => Game.GetType(name);
-
-    static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 }

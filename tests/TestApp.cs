@@ -30,6 +30,7 @@ public sealed class TestApp : IDisposable
             }
         }
         StandIn.DataFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        URLMap.Clear();
         Server = StubServer.Server.Start(new StubServer.ServerOptions { Verbose = false });
         AppConfig.USE_CUSTOM = true;
         AppConfig.HTTP_SERVER_URL = Server.HttpUrl;

@@ -92,7 +92,14 @@ public class IMCacheModel : Singleton<IMCacheModel>
 
     private static ChatData FromJson(string json)
     {
-        return ChatData.jsonToObject(Newtonsoft.Json.Linq.JToken.Parse(json));
+        var item = Newtonsoft.Json.Linq.JToken.Parse(json);
+        var chatData = ChatData.jsonToObject(item);
+        // jsonToObject 只读带内容的类型；"成为好友"(First) 等只有基本信息的消息按 BaseInfo 读回
+        if (chatData.CurBaseInfo == null && item["CurBaseInfo"] is Newtonsoft.Json.Linq.JObject info)
+        {
+            chatData.CurBaseInfo = LitJson.JsonMapper.ToObject<BaseInfo>(info.ToString());
+        }
+        return chatData;
     }
 
     private static string FriendIdOf(ChatData chatData)

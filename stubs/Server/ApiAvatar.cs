@@ -53,7 +53,7 @@ namespace StubServer
                 if (half != "") { fig["halfBodyImg"] = half; fig["headBodyImg"] = half; }
                 fig["lastUpdateTime"] = State.Now;
                 me.Figure = fig;
-                me.FigureUpdateV = State.Now;
+                me.FigureUpdateV = fig.Value<long>("lastUpdateTime");   // the client sends the figure's lastUpdateTime as updateV
                 me.HasFigure = true;
                 me.NewUser = false;
                 Say($"user {me.Id} saved a figure");
