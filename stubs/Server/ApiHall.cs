@@ -98,7 +98,10 @@ namespace StubServer
             {
                 ["gamingMS"] = 120000, ["frameMS"] = 55, ["max"] = 5, ["min"] = 2, ["mapId"] = 1, ["preMapId"] = 1,
                 ["index"] = (int)(r.Long("roomId") % 100000), ["frameLog"] = false, ["initGoldNums"] = 25,
-                ["goldNums"] = new JArray(), ["goldPositions"] = new JArray(), ["playerPositions"] = new JArray(), ["playerRotations"] = new JArray(),
+                // the client picks spawn slots and coins by index modulo these lists: they must not be empty
+                ["goldNums"] = new JArray(1, 2, 5), ["goldPositions"] = new JArray(Enumerable.Range(0, 25).Select(i => new JArray(i % 5 * 3f, 0f, i / 5 * 3f))),
+                ["playerPositions"] = new JArray(Enumerable.Range(0, 5).Select(i => new JArray(i * 2f, 0f, 0f))),
+                ["playerRotations"] = new JArray(Enumerable.Range(0, 5).Select(i => new JArray(0f, 0f, 0f))),
                 ["preMapConfigJsonUrl"] = "", ["mapConfigJsonUrl"] = "", ["animationConfigUrl"] = "",
             });
 

@@ -251,7 +251,8 @@ namespace StubServer
             UpdateRef(room);
             lock (server.State) server.State.LastRoom[p.User.Id] = room.Ref;
             server.Log($"kcp: user {p.User.Id} in room {room.Id} (game {room.GameId}, {room.Peers.Count}/{room.Max})");
-            Send(p, ROOM_INFO, RoomMsg(room));
+            // the joiner gets LOAD_INFO (it loads the game config, then applies the room); ROOM_INFO
+            // before that would reach a client that has no config yet
             ToRoom(room, JOIN_ROOM, PlayerMsg(p), p);
             Send(p, LOAD_INFO, RoomMsg(room));
         }
