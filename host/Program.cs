@@ -91,12 +91,12 @@ static class Program
             case "click":
                 return PointerInput.Click(Find(path)) ? "ok" : "error: nothing at " + path + " takes a click";
             case "type":
-                var input = Find(path).GetComponent<InputField>() ?? throw new Exception("no InputField at " + path);
+                var input = Get<InputField>(Find(path).transform) ?? throw new Exception("no InputField at " + path);
                 input.text = parts.Length > 2 ? parts[2] : "";
                 input.onEndEdit.Invoke(input.text);
                 return "ok";
             case "toggle":
-                var toggle = Find(path).GetComponent<Toggle>() ?? throw new Exception("no Toggle at " + path);
+                var toggle = Get<Toggle>(Find(path).transform) ?? throw new Exception("no Toggle at " + path);
                 toggle.isOn = !toggle.isOn;
                 return "ok";
         }
@@ -105,20 +105,23 @@ static class Program
 
     static GameObject Find(string path) => GameObject.Find(path) ?? throw new Exception("no active object " + path);
 
+    // What the object has (TryGetComponent: the blank-prefab rule adds nothing for it).
+    static T Get<T>(Transform t) where T : Component => t.TryGetComponent(out T c) ? c : null;
+
     // Each active, shown object (a hidden panel has CanvasGroup alpha 0) with its path and what it holds.
     static void Print(Transform t, string path)
     {
         if (!t.gameObject.activeInHierarchy) return;
-        var group = t.GetComponent<CanvasGroup>();
+        var group = Get<CanvasGroup>(t);
         if (group != null && group.alpha == 0) return;
         string line = path;
-        var text = t.GetComponent<Text>();
+        var text = Get<Text>(t);
         if (text != null) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
-        var input = t.GetComponent<InputField>();
+        var input = Get<InputField>(t);
         if (input != null) line += " [input] \"" + input.text + "\"";
-        var toggle = t.GetComponent<Toggle>();
+        var toggle = Get<Toggle>(t);
         if (toggle != null) line += " [toggle " + (toggle.isOn ? "on" : "off") + "]";
-        if (t.GetComponent<Button>() != null) line += " [button]";
+        if (Get<Button>(t) != null) line += " [button]";
         Console.WriteLine(line);
         for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), path + "/" + t.GetChild(i).name);
     }

@@ -627,7 +627,7 @@ public static class Util
 
     public static long ConvertDateTimeInt(DateTime time)
     {
-        var start = TimeZoneInfo.ConvertTime(time, TimeZoneInfo.Local);
+        var start = TimeZoneInfo.ConvertTime(new System.DateTime(1970, 1, 1, 8, 0, 0), TimeZoneInfo.Local);
         return (time.Ticks - start.Ticks) / 10000;
     }
 

@@ -94,6 +94,7 @@ namespace UnityEngine
             var go = new GameObject(src.name, true);
             created.Add(go);
             go.m_ActiveSelf = src.m_ActiveSelf;
+            go.m_Blank = src.m_Blank;
             go.tag = src.tag;
             go.layer = src.layer;
             go.hideFlags = src.hideFlags;

@@ -96,7 +96,7 @@ namespace UnityEngine
             {
                 if (go.name != first) continue;
                 if (fromRoot && go.transform.m_Parent != null) continue;
-                var t = rest.Length == 0 ? go.transform : go.transform.Find(rest);
+                var t = rest.Length == 0 ? go.transform : go.transform.Find(rest, false);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
@@ -133,9 +133,9 @@ namespace UnityEngine
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && go.GetComponent(req) == null && !req.IsAbstract) AddComponent(go, req);
-            if (type.IsDefined(typeof(DisallowMultipleComponent), true) && go.GetComponent(type) != null)
-                return go.GetComponent(type);
+                    if (req != null && go.FindComponent(req) == null && !req.IsAbstract) AddComponent(go, req);
+            if (type.IsDefined(typeof(DisallowMultipleComponent), true) && go.FindComponent(type) != null)
+                return go.FindComponent(type);
             var c = (Component)Activator.CreateInstance(type, true);
             AttachComponent(go, c);
             if (c is MonoBehaviour mb && !go.m_IsAsset) Reconcile(mb);

@@ -16,6 +16,7 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         internal bool m_IsAsset;            // a prefab template (Resources/AssetBundle) or a clone being built: not in the scene
         internal bool m_DontDestroyOnLoad;
+        internal bool m_Blank;              // made by the blank-prefab rule (see Blank in Resources.cs)
         internal int m_SceneHandle;
         string m_Tag = "Untagged";
 
@@ -97,6 +98,13 @@ namespace UnityEngine
 
         public Component GetComponent(Type type)
         {
+            var c = FindComponent(type);
+            return c == null && m_Blank && !m_Destroyed && Blank.Adds(type) ? Engine.AddComponent(this, type) : c;
+        }
+
+        // The plain lookup, without the blank-prefab rule: for the engine's own searches.
+        internal Component FindComponent(Type type)
+        {
             foreach (var c in m_Components)
                 if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
             return null;
@@ -111,7 +119,7 @@ namespace UnityEngine
 
         public bool TryGetComponent<T>(out T component)
         {
-            component = GetComponent<T>();
+            component = (T)(object)FindComponent(typeof(T));
             return component != null;
         }
 
@@ -152,7 +160,7 @@ namespace UnityEngine
         static Component FindInChildren(GameObject go, Type type, bool includeInactive)
         {
             if (!includeInactive && !go.m_ActiveSelf) return null;
-            var c = go.GetComponent(type);
+            var c = go.FindComponent(type);
             if (c != null) return c;
             foreach (var child in go.transform.m_Children.ToArray())
             {
@@ -208,7 +216,7 @@ namespace UnityEngine
             for (var t = transform; t != null; t = t.m_Parent)
             {
                 if (!includeInactive && !t.gameObject.activeInHierarchy && !t.gameObject.m_IsAsset) continue;
-                var c = t.gameObject.GetComponent(type);
+                var c = t.gameObject.FindComponent(type);
                 if (c != null) return c;
             }
             return null;

@@ -99,7 +99,10 @@ namespace UnityEngine
             return false;
         }
 
-        public Transform Find(string n)
+        public Transform Find(string n) => Find(n, true);
+
+        // make: on a blank object a missing part of the path becomes a blank child (see Blank in Resources.cs).
+        internal Transform Find(string n, bool make)
         {
             if (n == null) return null;
             Transform cur = this;
@@ -110,6 +113,7 @@ namespace UnityEngine
                 Transform found = null;
                 foreach (var c in cur.m_Children)
                     if (!c.m_Destroyed && c.gameObject.name == part) { found = c; break; }
+                if (found == null && make && cur.gameObject.m_Blank) found = Blank.Child(cur, part);
                 if (found == null) return null;
                 cur = found;
             }

@@ -43,7 +43,7 @@ namespace UnityEngine
                 Canvas root = this;
                 for (var t = transform.parent; t != null; t = t.parent)
                 {
-                    var c = t.GetComponent<Canvas>();
+                    var c = t.gameObject.FindComponent(typeof(Canvas)) as Canvas;
                     if (c != null) root = c;
                 }
                 return root;

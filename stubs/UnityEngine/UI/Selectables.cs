@@ -56,7 +56,7 @@ namespace UnityEngine.UI
             if (!m_Interactable) return false;
             for (var t = transform; t != null; t = t.parent)
             {
-                var g = t.GetComponent<CanvasGroup>();
+                var g = t.gameObject.FindComponent(typeof(CanvasGroup)) as CanvasGroup;
                 if (g != null)
                 {
                     if (!g.interactable) return false;
