@@ -241,7 +241,7 @@ public class APPInit : MonoSingleton<APPInit>
 
     public static string FetchGameScheme(string gameId, string roomId, string groupId, string gameType)
     {
-        var gameSchema = "jcnyoyo://activity/game?";
+        var gameSchema = "zenraro://activity/game?";
         return gameSchema + "roomId=" + roomId + "&groupId=" + groupId + "&gId=" + gameId + "&gameType=" + gameType;
     }
 

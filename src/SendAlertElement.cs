@@ -83,7 +83,7 @@ public class SendAlertElement : MonoBehaviour
 				{
 					// For any other refusal the card is still sent, with the second flag false and
 					// no greeting mark.
-					Singleton<SessionMessageModel>.Instance.SendMessage(MonoSingleton<NetDataLogin>.Instance.CreateChatData(sendTo.imId, ChatType.VisitingCard, voInfo.imId), false, false);
+					Singleton<SessionMessageModel>.Instance.SendMessage(MonoSingleton<NetDataLogin>.Instance.CreateChatData(sendTo.imId, ChatType.VisitingCard, voInfo.imId, false), false, false);
 				}
 			}
 			// The callback runs and the dialog closes whatever the outcome.

@@ -16,7 +16,5 @@ namespace CodeStage.AdvancedFPSCounter.CountersData
 {
     public class MemoryCounterData
     {
-        /// <summary>The device level label the app shows beside the memory counter.</summary>
-        public static string _avatarLevel;
     }
 }

@@ -11,27 +11,16 @@ namespace BestHTTP.Extensions
 
 namespace BestHTTP.JSON
 {
-    internal static class NamespaceMarker
-    {
-    }
 }
 
 namespace BestHTTP.Streaming
 {
-    internal static class NamespaceMarker
-    {
-    }
 }
 
 namespace BestHTTP.Forms
 {
     public class HTTPFieldData
     {
-        public string Name;
-        public string FileName;
-        public string MimeType;
-        public string Text;
-        public byte[] Binary;
     }
 }
 
@@ -83,12 +72,6 @@ namespace BestHTTP.ServerSentEvents
 {
     public enum States
     {
-        Initial,
-        Connecting,
-        Open,
-        Retrying,
-        Closing,
-        Closed
     }
 
     public class EventSource
@@ -120,13 +103,6 @@ namespace BestHTTP.SignalR
 {
     public enum ConnectionStates
     {
-        Initial,
-        Authenticating,
-        Negotiating,
-        Connecting,
-        Connected,
-        Reconnecting,
-        Closed
     }
 
     public class Connection
@@ -154,12 +130,6 @@ namespace BestHTTP.SignalR.Transports
 {
     public enum TransportStates
     {
-        Initial,
-        Connecting,
-        Reconnecting,
-        Started,
-        Closing,
-        Closed
     }
 
     public class TransportBase
@@ -201,12 +171,6 @@ namespace BestHTTP.SignalRCore
 {
     public enum TransportStates
     {
-        Initial,
-        Connecting,
-        Connected,
-        Closing,
-        Failed,
-        Closed
     }
 
     public class HubConnection

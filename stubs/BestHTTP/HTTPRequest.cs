@@ -15,13 +15,7 @@ namespace BestHTTP
     {
         Get,
         Head,
-        Post,
-        Put,
-        Delete,
-        Patch,
-        Merge,
-        Options
-    }
+        Post    }
 
     /// <summary>Request states; everything below Finished means still under way.</summary>
     public enum HTTPRequestStates

@@ -32,18 +32,6 @@ namespace DG.Tweening
             return TweenManager.Make(getter, setter, endValue, duration, TweenManager.Lerp, TweenManager.Round);
         }
 
-        public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
-        {
-            return TweenManager.Make(getter, setter, endValue, duration, TweenManager.Lerp, null);
-        }
-
-        public static Sequence Sequence()
-        {
-            var s = new Sequence();
-            TweenManager.Add(s);
-            return s;
-        }
-
         /// <summary>Kills the tweens whose target or id is targetOrId; returns how many.</summary>
         public static int Kill(object targetOrId, bool complete = false)
         {
@@ -65,12 +53,6 @@ namespace DG.Tweening
                 t.playing = false;
             }
             return n;
-        }
-
-        /// <summary>Drops every tween without calling back.</summary>
-        public static void Clear(bool destroy = false)
-        {
-            TweenManager.Clear();
         }
     }
 }
@@ -95,11 +77,6 @@ namespace DG.Tweening.Core
             }
         }
 
-        internal static void Detach(Tween t)
-        {
-            tweens.Remove(t);
-        }
-
         internal static Tweener Make<T>(DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp, Func<T, T> snap)
         {
             var t = new TweenerCore<T> { getter = getter, setter = setter, endValue = endValue, duration = duration, lerp = lerp, snap = snap };
@@ -116,16 +93,6 @@ namespace DG.Tweening.Core
                 if (t.active && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) found.Add(t);
             }
             return found;
-        }
-
-        internal static void Clear()
-        {
-            foreach (var t in tweens)
-            {
-                t.active = false;
-                t.playing = false;
-            }
-            tweens.Clear();
         }
 
         internal static void Update(UpdateType type, float deltaTime, float unscaledDeltaTime)
@@ -152,11 +119,6 @@ namespace DG.Tweening.Core
         internal static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
-
-        internal static Color Lerp(Color a, Color b, float t)
-        {
-            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         }
 
         internal static Vector2 Round(Vector2 v)

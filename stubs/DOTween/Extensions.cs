@@ -17,64 +17,15 @@ namespace DG.Tweening
             t.loopType = loopType;
             return t;
         }
-
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.isIndependentUpdate = isIndependentUpdate; return t; }
-
-        public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate = false) where T : Tween
-        {
-            t.updateType = updateType;
-            t.isIndependentUpdate = isIndependentUpdate;
-            return t;
-        }
-
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { t.onStepComplete = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-
-        public static Sequence Append(this Sequence s, Tween t) { s.Add(s.duration, t); return s; }
-        public static Sequence Join(this Sequence s, Tween t) { s.Add(s.lastInsertTime, t); return s; }
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t) { s.Add(atPosition, t); return s; }
-        public static Sequence AppendInterval(this Sequence s, float interval) { s.duration += interval; return s; }
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback) { s.Add(s.duration, new SequenceCallback(callback)); return s; }
-
-        public static Sequence Prepend(this Sequence s, Tween t)
-        {
-            if (t == null) return s;
-            s.Shift(t.delay + t.FullDuration);
-            s.Add(0, t);
-            return s;
-        }
     }
 
     public static class TweenExtensions
     {
         public static void Kill(this Tween t, bool complete = false) { t?.Kill(complete); }
-        public static void Complete(this Tween t) { t?.Complete(); }
         public static T Pause<T>(this T t) where T : Tween { if (t != null && t.active) t.playing = false; return t; }
         public static T Play<T>(this T t) where T : Tween { if (t != null && t.active) t.playing = true; return t; }
-        public static bool IsActive(this Tween t) { return t != null && t.active; }
-        public static bool IsPlaying(this Tween t) { return t != null && t.active && t.playing; }
-
-        public static void Restart(this Tween t, bool includeDelay = true)
-        {
-            if (t == null || !t.active) return;
-            t.ResetToStart();
-            if (!includeDelay) t.elapsedDelay = t.delay;
-            t.playing = true;
-        }
-
-        public static void Rewind(this Tween t, bool includeDelay = true)
-        {
-            if (t == null || !t.active) return;
-            t.ResetToStart();
-            if (!includeDelay) t.elapsedDelay = t.delay;
-            t.playing = false;
-        }
     }
 
     /// <summary>The DO* shortcuts: each tweens one value of the component and has it as target.</summary>

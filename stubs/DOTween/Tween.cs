@@ -12,15 +12,13 @@ namespace DG.Tweening
         Unset, Linear,
         InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
         InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo,
-        InCirc, OutCirc, InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack,
-        InBounce, OutBounce, InOutBounce
-    }
+        InCirc, OutCirc    }
 
     public enum LoopType { Restart, Yoyo, Incremental }
 
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
-    public enum UpdateType { Normal, Late, Fixed, Manual }
+    public enum UpdateType { Normal, Late, Fixed}
 
     /// <summary>A tween: time, delay, loops, ease and callbacks. Driven by TweenManager each frame.</summary>
     public abstract class Tween
@@ -166,28 +164,6 @@ namespace DG.Tweening
     public sealed class Sequence : Tween
     {
         internal readonly List<KeyValuePair<float, Tween>> items = new List<KeyValuePair<float, Tween>>();
-        internal float lastInsertTime;
-
-        internal void Add(float at, Tween t)
-        {
-            if (t == null) return;
-            TweenManager.Detach(t);
-            t.parent = this;
-            at += t.delay;
-            t.delay = 0;
-            t.elapsedDelay = 0;
-            items.Add(new KeyValuePair<float, Tween>(at, t));
-            items.Sort((a, b) => a.Key.CompareTo(b.Key));
-            duration = Math.Max(duration, at + t.FullDuration);
-            lastInsertTime = at;
-        }
-
-        internal void Shift(float by)
-        {
-            for (int i = 0; i < items.Count; i++)
-                items[i] = new KeyValuePair<float, Tween>(items[i].Key + by, items[i].Value);
-            duration += by;
-        }
 
         internal override void Apply(int loopIndex, float t)
         {
@@ -203,17 +179,6 @@ namespace DG.Tweening
                     child.ResetToStart();
             }
         }
-    }
-
-    /// <summary>A callback placed in a Sequence: fires when the sequence reaches its time.</summary>
-    internal sealed class SequenceCallback : Tween
-    {
-        internal SequenceCallback(TweenCallback callback)
-        {
-            onComplete = callback;
-        }
-
-        internal override void Apply(int loopIndex, float t) { }
     }
 }
 

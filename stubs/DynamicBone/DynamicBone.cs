@@ -4,19 +4,13 @@ using UnityEngine;
 
 public class DynamicBone : MonoBehaviour
 {
-    public Transform m_Root;
-    public float m_Damping = 0.1f;
-    public float m_Elasticity = 0.1f;
-    public float m_Stiffness = 0.1f;
-    public float m_Radius;
     public List<DynamicBoneColliderBase> m_Colliders = new List<DynamicBoneColliderBase>();
-    public List<Transform> m_Exclusions = new List<Transform>();
 }
 
 public class DynamicBoneColliderBase : MonoBehaviour
 {
     public enum Direction { X, Y, Z }
-    public enum Bound { Outside, Inside }
+    public enum Bound { Outside}
 
     public Direction m_Direction = Direction.Y;
     public Vector3 m_Center = Vector3.zero;
@@ -30,6 +24,4 @@ public class DynamicBoneColliderBase : MonoBehaviour
 
 public class DynamicBoneCollider : DynamicBoneColliderBase
 {
-    public float m_Radius = 0.5f;
-    public float m_Height;
 }

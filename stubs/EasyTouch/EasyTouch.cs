@@ -7,7 +7,7 @@ namespace HedgehogTeam.EasyTouch
 {
     public class EasyTouch : MonoBehaviour
     {
-        public enum SwipeDirection { None, Left, Right, Up, Down, UpLeft, UpRight, DownLeft, DownRight, Other, All }
+        public enum SwipeDirection { None, Left, Right}
 
         public delegate void TouchCancelHandler(Gesture gesture);
         public delegate void Cancel2FingersHandler(Gesture gesture);
@@ -53,32 +53,16 @@ namespace HedgehogTeam.EasyTouch
     /// <summary>A camera EasyTouch picks through.</summary>
     public class ECamera
     {
-        public Camera camera;
-        public bool guiCamera;
-
-        public ECamera(Camera cam, bool gui)
-        {
-            camera = cam;
-            guiCamera = gui;
-        }
     }
 
     /// <summary>One touch gesture, as filled in by whoever feeds it.</summary>
     public class Gesture
     {
-        public int fingerIndex;
-        public int touchCount = 1;
         public Vector2 startPosition;
         public Vector2 position;
         public Vector2 deltaPosition;
-        public float actionTime;
-        public float deltaTime;
         public EasyTouch.SwipeDirection swipe;
-        public float swipeLength;
-        public Vector2 swipeVector;
         public float deltaPinch;
-        public float twistAngle;
-        public GameObject pickedObject;
         public bool isOverGui;
         public GameObject pickedUIElement;
     }
@@ -92,11 +76,6 @@ namespace HedgehogTeam.EasyTouch
         public string quickActionName;
         public float sensibility = 1f;
         public OnSwipeAction onSwipeAction = new OnSwipeAction();
-
-        public void Swipe(Gesture gesture)
-        {
-            if (isActiveAndEnabled) onSwipeAction.Invoke(gesture);
-        }
     }
 
     /// <summary>Raises onPinchAction for each pinch fed through Pinch while enabled.</summary>
@@ -104,13 +83,6 @@ namespace HedgehogTeam.EasyTouch
     {
         [Serializable]
         public class OnPinchAction : UnityEvent<Gesture> { }
-
-        public string quickActionName;
         public OnPinchAction onPinchAction = new OnPinchAction();
-
-        public void Pinch(Gesture gesture)
-        {
-            if (isActiveAndEnabled) onPinchAction.Invoke(gesture);
-        }
     }
 }

@@ -71,7 +71,6 @@ public abstract class ETCBase : MonoBehaviour
     public bool visible = true;
     public bool useFixedUpdate;
     public bool enableKeySimulation;
-    public bool isUnregisterAtDisable;
 
     protected virtual void Awake()
     {
@@ -99,16 +98,6 @@ public abstract class ETCAxisControl : ETCBase
 
     Vector2? input;
     bool moving;
-
-    public void Move(Vector2 value)
-    {
-        if (activated) input = value;
-    }
-
-    public void Release()
-    {
-        input = null;
-    }
 
     void Update()
     {
@@ -151,8 +140,8 @@ public abstract class ETCAxisControl : ETCBase
 public class ETCJoystick : ETCAxisControl
 {
     public enum JoystickType { Dynamic, Static }
-    public enum JoystickArea { UserDefined, FullScreen, Left, Right, Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight }
-    public enum RadiusBase { Width, Height, UserDefined }
+    public enum JoystickArea { UserDefined, FullScreen, Left}
+    public enum RadiusBase { Width}
 
     public JoystickType joystickType = JoystickType.Static;
     public JoystickArea joystickArea = JoystickArea.FullScreen;
@@ -170,18 +159,6 @@ public class ETCTouchPad : ETCAxisControl
 /// <summary>A button: Press raises onDown then onUp.</summary>
 public class ETCButton : ETCBase
 {
-    [Serializable] public class OnDownHandler : UnityEvent { }
-    [Serializable] public class OnUpHandler : UnityEvent { }
-
-    public OnDownHandler onDown = new OnDownHandler();
-    public OnUpHandler onUp = new OnUpHandler();
-
-    public void Press()
-    {
-        if (!activated) return;
-        onDown.Invoke();
-        onUp.Invoke();
-    }
 }
 
 /// <summary>The registry of live controls, looked up by their object's name.</summary>

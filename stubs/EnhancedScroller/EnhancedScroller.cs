@@ -25,8 +25,6 @@ namespace EnhancedUI.EnhancedScroller
         public int cellIndex;
         public int dataIndex;
         public bool active;
-
-        public virtual void RefreshCellView() { }
     }
 
     /// <summary>
@@ -98,19 +96,6 @@ namespace EnhancedUI.EnhancedScroller
             }
             ScrollSize = offset;
             ScrollPosition = scrollPositionFactor * ScrollSize;
-        }
-
-        public void RefreshActiveCellViews()
-        {
-            foreach (var c in cells)
-            {
-                if (c != null) c.RefreshCellView();
-            }
-        }
-
-        public EnhancedScrollerCellView GetCellViewAtDataIndex(int dataIndex)
-        {
-            return cells.Find(c => c != null && c.dataIndex == dataIndex);
         }
 
         public float GetScrollPositionForDataIndex(int dataIndex)

@@ -5,9 +5,9 @@ using UnityEngine.UI;
 
 namespace SickscoreGames.HUDNavigationSystem
 {
-    public enum _RotationReference { Camera, Controller }
-    public enum _UpdateMode { Update, LateUpdate, FixedUpdate }
-    public enum NavigationElementType { Radar, CompassBar, Indicator, Minimap }
+    public enum _RotationReference { Camera}
+    public enum _UpdateMode { Update}
+    public enum NavigationElementType { }
 
     public class HUDNavigationSystem : MonoBehaviour
     {
@@ -27,7 +27,6 @@ namespace SickscoreGames.HUDNavigationSystem
     {
         public Image OnscreenIcon;
         public Image OffscreenIcon;
-        public Text OnscreenDistanceText;
         public Text OffscreenDistanceText;
         public Transform[] CustomTransforms = new Transform[0];
     }

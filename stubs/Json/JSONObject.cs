@@ -15,9 +15,7 @@ public class JSONObject
         NUMBER,
         OBJECT,
         ARRAY,
-        BOOL,
-        BAKED
-    }
+        BOOL    }
 
     public delegate void AddJSONContents(JSONObject self);
 

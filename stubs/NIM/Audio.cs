@@ -8,7 +8,6 @@ namespace NIMAudio
 {
     public enum NIMAudioType
     {
-        kNIMAudioAAC = 0,
         kNIMAudioAMR = 1
     }
 

@@ -51,7 +51,6 @@ namespace NIM
 
     public class NIMKickoutOtherDeviceInfo
     {
-        public List<string> DeviceIDs { get; set; } = new List<string>();
     }
 
     public class NIMKickOtherResult
@@ -62,7 +61,6 @@ namespace NIM
 
     public class LoginResultEventArgs : EventArgs
     {
-        public NIMLoginResult Result { get; set; }
     }
 
     /// <summary>Login, logout and login state; the IM service is the server stand-in (see StandInServer).</summary>
@@ -318,9 +316,7 @@ namespace NIM.Team
 {
     public enum NIMTeamType
     {
-        kNIMTeamTypeNormal = 0,
-        kNIMTeamTypeAdvanced = 1
-    }
+        kNIMTeamTypeNormal = 0    }
 
     public class NIMTeamInfo
     {
@@ -352,7 +348,6 @@ namespace NIM.Team
 
     public class NIMTeamEventArgs : EventArgs
     {
-        public NIMTeamEventData Data { get; set; }
     }
 
     public delegate void TeamChangedNotificationDelegate(NIMTeamEventData data);

@@ -96,7 +96,6 @@ namespace NIM.Friend
 {
     public class NIMFriendProfileChangedArgs : EventArgs
     {
-        public string Json { get; set; }
     }
 
     public class Delegate
@@ -150,8 +149,6 @@ namespace NIM.Session
 {
     public class SessionChangedEventArgs : EventArgs
     {
-        public ResponseCode ResCode { get; set; }
-        public string Json { get; set; }
     }
 
     public delegate void QueryRecentHandler(int unreadCount, string sessionsJson);
@@ -219,17 +216,14 @@ namespace NIM.User
 {
     public class UserNameCardChangedArgs : EventArgs
     {
-        public string Json { get; set; }
     }
 
     public class UserRelationshipChangedArgs : EventArgs
     {
-        public string Json { get; set; }
     }
 
     public class UserRelationshipSyncArgs : EventArgs
     {
-        public string Json { get; set; }
     }
 
     public delegate void GetUserNameCardResultDelegate(string cardsJson);

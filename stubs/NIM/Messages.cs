@@ -7,10 +7,8 @@ namespace NIM
     public enum ResponseCode
     {
         kNIMResSuccess = 200,
-        kNIMResUidPassError = 302,
         kNIMResTimeoutError = 408,
         kNIMResParameterError = 414,
-        kNIMResServerError = 500,
         kNIMResTeamInviteSuccess = 810
     }
 
@@ -89,8 +87,6 @@ namespace NIM
     public class NIMVideoAttachment : NIMMessageAttachment
     {
         public int Duration { get; set; }
-        public int Width { get; set; }
-        public int Height { get; set; }
     }
 
     public class NIMImageMessage : NIMBaseMessage
@@ -179,14 +175,5 @@ namespace NimUtility
     /// <summary>Base of the SDK's JSON objects: Newtonsoft.Json with the JsonProperty names.</summary>
     public class NimJsonObject<T> where T : NimJsonObject<T>
     {
-        public string Serialize()
-        {
-            return JsonConvert.SerializeObject(this);
-        }
-
-        public static T Deserialize(string json)
-        {
-            return JsonConvert.DeserializeObject<T>(json);
-        }
     }
 }

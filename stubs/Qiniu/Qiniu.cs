@@ -73,13 +73,7 @@ namespace Qiniu.Storage
 
     public enum ChunkUnit
     {
-        U128K = 1,
-        U256K = 2,
-        U512K = 4,
-        U1024K = 8,
-        U2048K = 16,
-        U4096K = 32
-    }
+        U256K = 2    }
 
     public enum UploadControllerAction
     {

@@ -118,7 +118,7 @@ namespace StubServer
                     ["jcnuserid"] = r.Session.Id,
                     ["latestDownUrl"] = "",
                     ["user"] = u == null ? null : UserModel(u),
-                    ["verUpdate"] = new JObject { ["describe"] = "", ["downUrl"] = "", ["newVersion"] = 0.0, ["title"] = "", ["updateType"] = 0 },
+                    ["verUpdate"] = Options.VerUpdate?.DeepClone() ?? new JObject { ["describe"] = "", ["downUrl"] = "", ["newVersion"] = 0.0, ["title"] = "", ["updateType"] = 0 },
                     ["k0"] = "",
                     ["statisticsReportIntervalTimeSS"] = 60,
                     ["statisticsReportItemNum"] = 20,

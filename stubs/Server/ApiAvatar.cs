@@ -86,11 +86,30 @@ namespace StubServer
                 return new JObject { ["list"] = new JArray(), ["beautifyImgUrl"] = url ?? "" };
             });
 
-            Route("api/listRecommendHeadFigure", r => new JObject { ["list"] = new JArray() });
+            // the face editor's lists: a few categories and items without asset files
+            Route("api/listRecommendHeadFigure", r => new JObject
+            {
+                ["list"] = new JArray(new JObject { ["id"] = 1, ["coverUrl"] = Blank, ["gender"] = r.User?.Gender ?? 1 }),
+            });
 
-            Route("api/listHeadCategorysV2", r => new JObject { ["showRecommend"] = 0, ["list"] = new JArray() });
+            Route("api/listHeadCategorysV2", r => new JObject
+            {
+                ["showRecommend"] = 1,
+                ["list"] = new JArray(new[] { (1, "脸型", "face"), (2, "眼睛", "eye"), (3, "嘴巴", "mouth") }.Select(c => new JObject
+                {
+                    ["id"] = c.Item1, ["name"] = c.Item2, ["key"] = c.Item3, ["cateType"] = 1, ["weight"] = c.Item1,
+                    ["selectedIconUrl"] = Blank, ["unselectedIconUrl"] = Blank, ["colorList"] = new JArray(),
+                })),
+            });
 
-            Route("api/listHeadMaterial", r => new JObject { ["list"] = new JArray(), ["slideList"] = new JArray() });
+            Route("api/listHeadMaterial", r => new JObject
+            {
+                ["list"] = new JArray(Enumerable.Range(1, 2).Select(i => new JObject
+                {
+                    ["id"] = r.Long("categoryId") * 100 + i, ["categoryId"] = r.Long("categoryId"), ["name"] = "款式" + i, ["coverUrl"] = Blank,
+                })),
+                ["slideList"] = new JArray(),
+            });
 
             Route("api/listMaterialGroup", r => new JObject
             {

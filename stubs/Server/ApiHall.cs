@@ -108,7 +108,8 @@ namespace StubServer
             Route("gameCommon/getEmojiList", r => new JObject
             {
                 ["version"] = 1,
-                ["list"] = new JArray(new[] { "微笑", "大笑", "哭", "生气", "点赞" }.Select((n, i) => new JObject { ["id"] = i + 1, ["url"] = Blank, ["name"] = n })),
+                // a client that has version 1 gets an empty list: it keeps what it has
+                ["list"] = r.Long("version") == 1 ? new JArray() : new JArray(new[] { "微笑", "大笑", "哭", "生气", "点赞" }.Select((n, i) => new JObject { ["id"] = i + 1, ["url"] = Blank, ["name"] = n })),
             });
 
             Route("gameCommon/fetchUserSegment", r => new JObject { ["gameSegment"] = Segment() });
@@ -141,9 +142,10 @@ namespace StubServer
                 {
                     var o = (JObject)item.DeepClone();
                     long id = o.Value<long?>("groupId") is long g && g > 0 ? g : o.Value<long?>("roomId") ?? 0;
-                    int status = 2;
+                    // as the chat card reads it: 0 open, 1 full, 2 started, any other (-1) closed
+                    int status = -1;
                     if (State.GameRooms.TryGetValue(id, out var room) && !room.Closed)
-                        status = room.Playing || room.Players >= room.Max ? 1 : 0;
+                        status = room.Playing ? 2 : room.Players >= room.Max ? 1 : 0;
                     o["status"] = status;
                     list.Add(o);
                 }

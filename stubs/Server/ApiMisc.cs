@@ -26,8 +26,10 @@ namespace StubServer
             if (a.id == 0) throw new ApiError(12, "动作不存在");
             return new JObject
             {
-                ["id"] = a.id, ["lastUpdateTime"] = 0, ["resourceUrl"] = "", ["zipSize"] = 0, ["applyGender"] = 0, ["oppositeGender"] = 0,
+                ["id"] = a.id, ["lastUpdateTime"] = 0, ["zipSize"] = 0, ["applyGender"] = 0, ["oppositeGender"] = 0,
                 ["unlockLevel"] = 0, ["locked"] = false, ["showName"] = a.name, ["showText"] = a.name, ["actionType"] = a.type,
+                // an action's asset is whatever file is kept as action/<id>.zip
+                ["resourceUrl"] = State.Files.ContainsKey($"action/{a.id}.zip") ? HttpUrl + $"files/action/{a.id}.zip" : "",
             };
         }
 
@@ -146,7 +148,9 @@ namespace StubServer
                 ["updateV"] = "1",
                 ["giftList"] = new JArray(Gifts.Select(g => new JObject
                 {
-                    ["id"] = g.id, ["lastUpdateTime"] = 0, ["coinPrice"] = g.price, ["iconUrl"] = Blank, ["sourceUrl"] = "", ["name"] = g.name,
+                    ["id"] = g.id, ["lastUpdateTime"] = 0, ["coinPrice"] = g.price, ["iconUrl"] = Blank, ["name"] = g.name,
+                    // a gift's asset is whatever file is kept as gift/<id>.zip
+                    ["sourceUrl"] = State.Files.ContainsKey($"gift/{g.id}.zip") ? HttpUrl + $"files/gift/{g.id}.zip" : "",
                 })),
                 ["gameList"] = new JArray(Games.Where(g => g.id < 8).Select(g => new JObject
                 {

@@ -790,6 +790,8 @@ namespace StubServer
                     if (room == null) break;
                     var relayed = (JObject)body.DeepClone();
                     relayed["userId"] = c.User.Id;
+                    // a shot is sent as vectorX/vectorY and heard as x/y
+                    if (type == "DISS_BALL") { relayed["x"] = body["vectorX"]; relayed["y"] = body["vectorY"]; }
                     if (type.EndsWith("_REQUEST")) ToRoom(room, type.Substring(0, type.Length - 8), relayed);
                     else ToRoom(room, type + "_BROADCAST", relayed, me);
                     if (type == "DISS_BALL_RESULT" && room.Status == 3 && room.Players[room.Turn % room.Players.Count].Conn == c)

@@ -23,6 +23,8 @@ namespace StubServer
         public bool NeedGenFace = true;
         // print each request/reply to the console
         public bool Verbose = true;
+        // the start config's verUpdate {describe, downUrl, newVersion, title, updateType 0 none / 1 optional / 2 forced}; null: no update
+        public Newtonsoft.Json.Linq.JObject VerUpdate;
     }
 
     /// <summary>A business error: answered as {bizStatus, bizMessage, data:null}.</summary>
@@ -169,7 +171,7 @@ namespace StubServer
         private void StartHttp(int port)
         {
             listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add("http://*:" + port + "/");
             listener.Start();
             HttpPort = port;
             Task.Run(AcceptLoop);

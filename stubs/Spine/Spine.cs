@@ -26,32 +26,12 @@ namespace Spine
     public class EventData
     {
         public string Name { get; }
-        public int Int { get; set; }
-        public float Float { get; set; }
-        public string String { get; set; }
-
-        public EventData(string name)
-        {
-            Name = name;
-        }
     }
 
     public class Event
     {
         public EventData Data { get; }
         public float Time { get; }
-        public int Int { get; set; }
-        public float Float { get; set; }
-        public string String { get; set; }
-
-        public Event(float time, EventData data)
-        {
-            Time = time;
-            Data = data;
-            Int = data.Int;
-            Float = data.Float;
-            String = data.String;
-        }
 
         public override string ToString() => Data.Name;
     }
@@ -60,16 +40,8 @@ namespace Spine
     public class SkeletonData
     {
         public List<Animation> Animations { get; } = new List<Animation>();
-        public List<Skin> Skins { get; } = new List<Skin>();
 
         public Animation FindAnimation(string name) => Animations.Find(a => a.Name == name);
-        public Skin FindSkin(string name) => Skins.Find(s => s.Name == name);
-    }
-
-    public class Skin
-    {
-        public string Name { get; }
-        public Skin(string name) { Name = name; }
     }
 
     public class SlotData
@@ -97,7 +69,6 @@ namespace Spine
         readonly Dictionary<string, Slot> slots = new Dictionary<string, Slot>();
 
         public SkeletonData Data { get; }
-        public Skin Skin { get; private set; }
 
         public Skeleton(SkeletonData data)
         {
@@ -119,21 +90,6 @@ namespace Spine
         {
             FindSlot(slotName).Attachment = attachmentName == null ? null : new Attachment(attachmentName);
         }
-
-        public void SetSkin(string skinName)
-        {
-            Skin = skinName == null ? null : (Data.FindSkin(skinName) ?? new Skin(skinName));
-        }
-
-        public void SetSkin(Skin newSkin)
-        {
-            Skin = newSkin;
-        }
-
-        public void SetSlotsToSetupPose()
-        {
-            foreach (var slot in slots.Values) slot.Attachment = null;
-        }
     }
 
     /// <summary>One animation playing on a track.</summary>
@@ -146,7 +102,6 @@ namespace Spine
         public float TrackTime { get; set; }
         public float TimeScale { get; set; } = 1f;
         public TrackEntry Next { get; internal set; }
-        public bool IsComplete => !Loop && TrackTime >= Animation.Duration;
 
         public event AnimationState.TrackEntryDelegate Start, Interrupt, End, Dispose, Complete;
         public event AnimationState.TrackEntryEventDelegate Event;
@@ -191,11 +146,6 @@ namespace Spine
             return Data.FindAnimation(animationName) ?? new Animation(animationName, Animation.DefaultDuration);
         }
 
-        public TrackEntry GetCurrent(int trackIndex)
-        {
-            return trackIndex < tracks.Count ? tracks[trackIndex] : null;
-        }
-
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             return SetAnimation(trackIndex, Find(animationName), loop);
@@ -214,31 +164,6 @@ namespace Spine
             }
             Begin(entry);
             return entry;
-        }
-
-        public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
-        {
-            var last = GetCurrent(trackIndex);
-            if (last == null) return SetAnimation(trackIndex, animationName, loop);
-            while (last.Next != null) last = last.Next;
-            var entry = new TrackEntry { Animation = Find(animationName), TrackIndex = trackIndex, Loop = loop };
-            // A delay of 0 or less queues the entry after the end of the previous one.
-            entry.Delay = delay <= 0 ? Math.Max(0, last.Animation.Duration + delay) : delay;
-            last.Next = entry;
-            return entry;
-        }
-
-        public void ClearTrack(int trackIndex)
-        {
-            var current = GetCurrent(trackIndex);
-            if (current == null) return;
-            tracks[trackIndex] = null;
-            EndEntry(current);
-        }
-
-        public void ClearTracks()
-        {
-            for (int i = 0; i < tracks.Count; i++) ClearTrack(i);
         }
 
         /// <summary>Advances every track by delta seconds and raises the events that fall in that time.</summary>
@@ -346,8 +271,6 @@ namespace Spine.Unity
 
         Spine.AnimationState state;
         Skeleton skeleton;
-
-        public SkeletonDataAsset SkeletonDataAsset => skeletonDataAsset;
 
         SkeletonData Data => skeletonDataAsset != null ? skeletonDataAsset.GetSkeletonData() : null;
 

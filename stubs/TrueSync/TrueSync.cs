@@ -12,21 +12,13 @@ namespace TrueSync
         const int FRACTIONAL_PLACES = 32;
         const long ONE = 1L << FRACTIONAL_PLACES;
 
-        public static readonly FP Zero = new FP(0L);
-        public static readonly FP One = new FP(ONE);
-
         FP(long rawValue)
         {
             _serializedValue = rawValue;
         }
 
-        public long RawValue => _serializedValue;
-
-        public static FP FromRaw(long rawValue) => new FP(rawValue);
-
         public static FP operator +(FP a, FP b) => new FP(a._serializedValue + b._serializedValue);
         public static FP operator -(FP a, FP b) => new FP(a._serializedValue - b._serializedValue);
-        public static FP operator -(FP a) => new FP(-a._serializedValue);
         public static FP operator *(FP a, FP b) => new FP((long)(((Int128)a._serializedValue * b._serializedValue) >> FRACTIONAL_PLACES));
 
         public static FP operator /(FP a, FP b)
@@ -35,30 +27,21 @@ namespace TrueSync
             return new FP((long)(((Int128)a._serializedValue << FRACTIONAL_PLACES) / b._serializedValue));
         }
 
-        public static FP operator %(FP a, FP b) => new FP(a._serializedValue % b._serializedValue);
-
         public static bool operator ==(FP a, FP b) => a._serializedValue == b._serializedValue;
         public static bool operator !=(FP a, FP b) => a._serializedValue != b._serializedValue;
         public static bool operator <(FP a, FP b) => a._serializedValue < b._serializedValue;
         public static bool operator >(FP a, FP b) => a._serializedValue > b._serializedValue;
-        public static bool operator <=(FP a, FP b) => a._serializedValue <= b._serializedValue;
-        public static bool operator >=(FP a, FP b) => a._serializedValue >= b._serializedValue;
 
         public static implicit operator FP(int value) => new FP((long)value << FRACTIONAL_PLACES);
-        public static implicit operator FP(long value) => new FP(value << FRACTIONAL_PLACES);
         public static implicit operator FP(float value) => new FP((long)Math.Round((double)value * ONE));
-        public static explicit operator FP(double value) => new FP((long)Math.Round(value * ONE));
 
         public static explicit operator float(FP value) => (float)((double)value._serializedValue / ONE);
-        public static explicit operator double(FP value) => (double)value._serializedValue / ONE;
         // Whole part, the fraction dropped toward zero.
         public static explicit operator long(FP value) => value._serializedValue >= 0 ? value._serializedValue >> FRACTIONAL_PLACES : -(-value._serializedValue >> FRACTIONAL_PLACES);
         public static explicit operator int(FP value) => (int)(long)value;
 
         public float AsFloat() => (float)this;
-        public double AsDouble() => (double)this;
         public int AsInt() => (int)this;
-        public long AsLong() => (long)this;
 
         public static FP Clamp(FP value, FP min, FP max) => value < min ? min : value > max ? max : value;
 
@@ -112,10 +95,7 @@ namespace TrueSync
 
         public static TSVector operator +(TSVector a, TSVector b) => new TSVector(a.x + b.x, a.y + b.y, a.z + b.z);
         public static TSVector operator -(TSVector a, TSVector b) => new TSVector(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static TSVector operator -(TSVector a) => new TSVector(-a.x, -a.y, -a.z);
         public static TSVector operator *(TSVector a, FP s) => new TSVector(a.x * s, a.y * s, a.z * s);
-        public static TSVector operator *(FP s, TSVector a) => a * s;
-        public static TSVector operator /(TSVector a, FP s) => new TSVector(a.x / s, a.y / s, a.z / s);
         public static bool operator ==(TSVector a, TSVector b) => a.x == b.x && a.y == b.y && a.z == b.z;
         public static bool operator !=(TSVector a, TSVector b) => !(a == b);
 

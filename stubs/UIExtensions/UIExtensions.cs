@@ -61,41 +61,5 @@ namespace UnityEngine.UI
         }
 
         public void SnapToNext() => MoveToIndex(CurrentIndex + 1);
-
-        public void SnapToPrev() => MoveToIndex(CurrentIndex - 1);
-    }
-
-    /// <summary>A ScrollRect inside another: drags across its own direction go to parentScrollRect.</summary>
-    public class ScrollRectNested : ScrollRect
-    {
-        public ScrollRect parentScrollRect;
-        public event Action OnBeginDragHandler;
-        public event Action OnEndDragHandler;
-
-        bool routeToParent;
-
-        public override void OnBeginDrag(PointerEventData eventData)
-        {
-            var d = eventData.delta;
-            routeToParent = parentScrollRect != null &&
-                            (!horizontal && Mathf.Abs(d.x) > Mathf.Abs(d.y) || !vertical && Mathf.Abs(d.y) > Mathf.Abs(d.x));
-            if (routeToParent) parentScrollRect.OnBeginDrag(eventData);
-            else base.OnBeginDrag(eventData);
-            OnBeginDragHandler?.Invoke();
-        }
-
-        public override void OnDrag(PointerEventData eventData)
-        {
-            if (routeToParent) parentScrollRect.OnDrag(eventData);
-            else base.OnDrag(eventData);
-        }
-
-        public override void OnEndDrag(PointerEventData eventData)
-        {
-            if (routeToParent) parentScrollRect.OnEndDrag(eventData);
-            else base.OnEndDrag(eventData);
-            routeToParent = false;
-            OnEndDragHandler?.Invoke();
-        }
     }
 }

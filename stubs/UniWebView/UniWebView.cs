@@ -30,19 +30,12 @@ public class UniWebView : MonoBehaviour
 
     /// <summary>Every url passed to Load, in order.</summary>
     public List<string> LoadedUrls { get; } = new List<string>();
-    public string Url => history.Count > 0 ? history[history.Count - 1] : null;
     public bool IsShowing { get; private set; }
     public bool CanGoBack => history.Count > 1;
 
     public void Load(string url, bool skipEncoding = false, string readAccessURL = null)
     {
         LoadedUrls.Add(url);
-        pending.Enqueue(url);
-    }
-
-    /// <summary>A link tapped in the page: a scheme message or a new page.</summary>
-    public void Navigate(string url)
-    {
         pending.Enqueue(url);
     }
 
@@ -78,18 +71,6 @@ public class UniWebView : MonoBehaviour
         OnPageFinished?.Invoke(this, 200, url);
     }
 
-    /// <summary>The user's back or close key: back through the pages, then asks OnShouldClose and closes when it says yes.</summary>
-    public void PressBack()
-    {
-        if (CanGoBack)
-        {
-            GoBack();
-            return;
-        }
-        bool close = OnShouldClose == null || OnShouldClose(this);
-        if (close) Destroy(this);
-    }
-
     // The edge is the app's own UniWebViewTransitionEdge enum (src/UniWebViewEnums.cs), hence the type parameter.
     public bool Show<TEdge>(bool fade, TEdge edge, float duration = 0.4f, Action completionHandler = null) where TEdge : struct, Enum
     {
@@ -101,19 +82,6 @@ public class UniWebView : MonoBehaviour
     public bool Show(bool fade = false)
     {
         IsShowing = true;
-        return true;
-    }
-
-    public bool Hide<TEdge>(bool fade, TEdge edge, float duration = 0.4f, Action completionHandler = null) where TEdge : struct, Enum
-    {
-        Hide(fade);
-        completionHandler?.Invoke();
-        return true;
-    }
-
-    public bool Hide(bool fade = false)
-    {
-        IsShowing = false;
         return true;
     }
 
@@ -173,7 +141,4 @@ public struct UniWebViewMessage
 /// <summary>The result of a native call.</summary>
 public class UniWebViewNativeResultPayload
 {
-    public string identifier;
-    public string resultCode;
-    public string data;
 }

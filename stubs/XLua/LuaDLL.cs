@@ -24,19 +24,9 @@ namespace XLua.LuaDLL
             return errFunc;
         }
 
-        public static int lua_gettop(IntPtr L)
-        {
-            return S(L).GetTop();
-        }
-
         public static void lua_settop(IntPtr L, int newTop)
         {
             S(L).SetTop(newTop);
-        }
-
-        public static void lua_pushnil(IntPtr L)
-        {
-            S(L).PushNil();
         }
 
         public static void lua_pushboolean(IntPtr L, bool value)
@@ -54,32 +44,9 @@ namespace XLua.LuaDLL
             S(L).PushInteger(value);
         }
 
-        public static void xlua_pushuint(IntPtr L, uint value)
-        {
-            S(L).PushInteger(value);
-        }
-
         public static void lua_pushint64(IntPtr L, long value)
         {
             S(L).PushInteger(value);
-        }
-
-        public static void lua_pushuint64(IntPtr L, ulong value)
-        {
-            S(L).PushInteger((long)value);
-        }
-
-        // null goes to Lua as nil
-        public static void lua_pushstring(IntPtr L, string value)
-        {
-            if (value == null)
-            {
-                S(L).PushNil();
-            }
-            else
-            {
-                S(L).PushString(value);
-            }
         }
 
         public static bool lua_toboolean(IntPtr L, int index)
@@ -97,19 +64,9 @@ namespace XLua.LuaDLL
             return (int)ToInt64(S(L), index);
         }
 
-        public static uint xlua_touint(IntPtr L, int index)
-        {
-            return (uint)ToInt64(S(L), index);
-        }
-
         public static long lua_toint64(IntPtr L, int index)
         {
             return ToInt64(S(L), index);
-        }
-
-        public static ulong lua_touint64(IntPtr L, int index)
-        {
-            return (ulong)ToInt64(S(L), index);
         }
 
         // a string or a number as a string, anything else null

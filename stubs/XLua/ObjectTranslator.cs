@@ -85,17 +85,7 @@ namespace XLua
             PushAny(L, v);
         }
 
-        public void PushUnityEngineVector4<T>(IntPtr L, T v)
-        {
-            PushAny(L, v);
-        }
-
         public void PushUnityEngineColor<T>(IntPtr L, T v)
-        {
-            PushAny(L, v);
-        }
-
-        public void PushUnityEngineQuaternion<T>(IntPtr L, T v)
         {
             PushAny(L, v);
         }

@@ -12,32 +12,17 @@ namespace UnityEngine
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17
-    }
+        LinuxPlayer = 13    }
 
     public enum NetworkReachability
     {
         NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
         ReachableViaLocalAreaNetwork = 2
     }
 
     public enum UserAuthorization
     {
-        WebCam = 1,
-        Microphone = 2
-    }
-
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
-        Hungarian = 18
-    }
+        WebCam = 1    }
 
     public static class Application
     {
@@ -53,22 +38,7 @@ namespace UnityEngine
 
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isMobilePlatform => false;
-        public static bool isConsolePlatform => false;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static bool isFocused => true;
-        public static bool isBatchMode => true;
         public static string version => "1.0.0";
-        public static string unityVersion => "2018.4.0f1";
-        public static string identifier => "com.example.socialapp";
-        public static string productName => "SocialApp";
-        public static string companyName => "Example";
-        public static string buildGUID => "00000000000000000000000000000000";
-        public static string cloudProjectId => "";
-        public static string absoluteURL => "";
-        public static bool genuine => true;
-        public static bool genuineCheckAvailable => false;
-        public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; } = true;
@@ -77,7 +47,6 @@ namespace UnityEngine
         public static string temporaryCachePath => Dir("cache");
         public static string dataPath => Dir("data");
         public static string streamingAssetsPath => Dir(Path.Combine("data", "StreamingAssets"));
-        public static string consoleLogPath => "";
 
         static string Dir(string sub)
         {
@@ -109,9 +78,6 @@ namespace UnityEngine
 
         public static bool HasUserAuthorization(UserAuthorization mode) => false;
 
-        public static bool CanStreamedLevelBeLoaded(string levelName) => true;
-        public static bool CanStreamedLevelBeLoaded(int levelIndex) => true;
-
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             try { logMessageReceivedThreaded?.Invoke(condition, stackTrace, type); }
@@ -125,12 +91,6 @@ namespace UnityEngine
             }
             else
                 StandIn.Post(() => logMessageReceived?.Invoke(condition, stackTrace, type));
-        }
-
-        internal static void RaiseFocus(bool focus)
-        {
-            try { focusChanged?.Invoke(focus); }
-            catch (Exception e) { Debug.LogException(e); }
         }
 
         internal static void Reset()

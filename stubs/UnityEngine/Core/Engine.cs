@@ -57,12 +57,6 @@ namespace UnityEngine
             return list;
         }
 
-        internal static int RootIndex(Transform t)
-        {
-            int i = Roots().IndexOf(t.gameObject);
-            return i < 0 ? 0 : i;
-        }
-
         internal static List<Object> FindObjects(Type type, bool firstOnly)
         {
             var result = new List<Object>();

@@ -50,12 +50,6 @@ namespace UnityEngine
             set => m_Tag = value;
         }
 
-        public bool CompareTag(string tag) => m_Tag == tag;
-
-        public UnityEngine.SceneManagement.Scene scene => new UnityEngine.SceneManagement.Scene(m_SceneHandle);
-
-        public bool isStatic { get; set; }
-
         // ---- active state ----
         public bool activeSelf => m_ActiveSelf;
 
@@ -83,12 +77,6 @@ namespace UnityEngine
             Engine.RefreshState(this);
         }
 
-        [Obsolete]
-        public void SetActiveRecursively(bool state)
-        {
-            foreach (var t in transform.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(state);
-        }
-
         // ---- components ----
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -107,13 +95,6 @@ namespace UnityEngine
         {
             foreach (var c in m_Components)
                 if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
-        public Component GetComponent(string type)
-        {
-            foreach (var c in m_Components)
-                if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
             return null;
         }
 
@@ -137,24 +118,15 @@ namespace UnityEngine
                 if (!c.m_Destroyed && c is T t) results.Add(t);
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            var list = new List<Component>();
-            foreach (var c in m_Components)
-                if (!c.m_Destroyed && type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
 
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy && !m_IsAsset) return null;
-            return FindInChildren(this, type, includeInactive);
+            var c = FindInChildren(this, type, includeInactive);
+            return c == null && m_Blank && !m_Destroyed && Blank.Adds(type) ? Engine.AddComponent(this, type) : c;
         }
 
         static Component FindInChildren(GameObject go, Type type, bool includeInactive)
@@ -179,21 +151,11 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
-
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
         {
             results.Clear();
             if (!includeInactive && !activeInHierarchy && !m_IsAsset) return;
             CollectInChildren(this, includeInactive, results);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            var list = new List<Component>();
-            foreach (var c in GetComponentsInChildren<Component>(includeInactive))
-                if (type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
         }
 
         static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> results)
@@ -209,8 +171,6 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>(bool includeInactive) => (T)(object)GetComponentInParent(typeof(T), includeInactive);
 
-        public Component GetComponentInParent(Type type) => GetComponentInParent(type, false);
-
         public Component GetComponentInParent(Type type, bool includeInactive)
         {
             for (var t = transform; t != null; t = t.m_Parent)
@@ -221,23 +181,7 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (var t = transform; t != null; t = t.m_Parent)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy && !t.gameObject.m_IsAsset) continue;
-                foreach (var c in t.gameObject.m_Components)
-                    if (!c.m_Destroyed && c is T x) list.Add(x);
-            }
-            return list.ToArray();
-        }
-
-        // ---- messages ----
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -245,46 +189,7 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            for (var t = transform; t != null; t = t.m_Parent)
-                any |= Messages.Send(t.gameObject, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool any = false;
-            foreach (var t in GetComponentsInChildren<Transform>(false))
-                any |= Messages.Send(t.gameObject, methodName, parameter);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
         // ---- find ----
         public static GameObject Find(string name) => Engine.FindGameObject(name);
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in Engine.SceneObjects())
-                if (go.activeInHierarchy && go.m_Tag == tag) return go;
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (var go in Engine.SceneObjects())
-                if (go.activeInHierarchy && go.m_Tag == tag) list.Add(go);
-            return list.ToArray();
-        }
     }
 }

@@ -6,10 +6,6 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : Exception
-    {
-        public PlayerPrefsException(string error) : base(error) { }
-    }
 
     public static class PlayerPrefs
     {
@@ -52,7 +48,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
 
         public static int GetInt(string key) => GetInt(key, 0);
@@ -60,13 +55,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue)
         {
             lock (s_Lock) return Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        }
-
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            lock (s_Lock) return Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         }
 
         public static string GetString(string key) => GetString(key, "");
@@ -79,23 +67,6 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             lock (s_Lock) return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            lock (s_Lock)
-            {
-                if (Values.Remove(key)) Write();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock)
-            {
-                Values.Clear();
-                Write();
-            }
         }
 
         public static void Save()

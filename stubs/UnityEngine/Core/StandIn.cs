@@ -51,13 +51,6 @@ namespace UnityEngine
         /// <summary>Input.GetKeyDown(key) (and GetKey) is true during the next frame, GetKeyUp the frame after.</summary>
         public static void PressKey(KeyCode key) => Input.Press(key);
 
-        public static void SendApplicationPause(bool paused)
-        {
-            Engine.SendToAll("OnApplicationPause", paused);
-            Engine.SendToAll("OnApplicationFocus", !paused);
-            Application.RaiseFocus(!paused);
-        }
-
         public static void Quit() => Application.Quit();
 
         /// <summary>Destroys every object and clears scenes, time, queues, caches (tests call it between tests).</summary>

@@ -9,23 +9,12 @@ namespace UnityEngine
         internal static float s_FixedTime;
 
         public static float time => s_InFixedStep ? s_FixedTime : s_Time;
-        public static float timeSinceLevelLoad => s_Time;
-        public static float unscaledTime => s_UnscaledTime;
-        public static float realtimeSinceStartup => s_Realtime;
-        public static double realtimeSinceStartupAsDouble => s_Realtime;
-        public static double timeAsDouble => time;
         public static float deltaTime => s_InFixedStep ? fixedDeltaTime : s_DeltaTime;
         public static float unscaledDeltaTime => s_UnscaledDeltaTime;
-        public static float smoothDeltaTime => s_DeltaTime;
         public static float fixedTime => s_FixedTime;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount => s_FrameCount;
-        public static int renderedFrameCount => s_FrameCount;
-        public static bool inFixedTimeStep => s_InFixedStep;
-        public static int captureFramerate { get; set; }
 
         internal static void BeginFrame(float dt)
         {

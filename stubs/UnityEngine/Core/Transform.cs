@@ -38,6 +38,9 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
+            // on a blank object the missing children up to index are made (see Blank in Resources.cs)
+            if (index >= m_Children.Count && gameObject.m_Blank)
+                while (m_Children.Count <= index) Blank.Child(this, "Child" + m_Children.Count);
             if (index < 0 || index >= m_Children.Count) throw new UnityException("Transform child out of bounds");
             return m_Children[index];
         }
@@ -69,13 +72,6 @@ namespace UnityEngine
         }
 
         static float Div(float a, float b) => b == 0f ? a : a / b;
-
-        public void DetachChildren()
-        {
-            foreach (var c in m_Children.ToArray()) c.SetParent(null, true);
-        }
-
-        public int GetSiblingIndex() => m_Parent != null ? m_Parent.m_Children.IndexOf(this) : Engine.RootIndex(this);
 
         public void SetSiblingIndex(int index)
         {
@@ -119,9 +115,6 @@ namespace UnityEngine
             }
             return cur;
         }
-
-        [Obsolete]
-        public Transform FindChild(string n) => Find(n);
 
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
@@ -208,22 +201,12 @@ namespace UnityEngine
             }
         }
 
-        public Matrix4x4 worldToLocalMatrix => Matrix4x4.Inverse(localToWorldMatrix);
-
-        public void SetPositionAndRotation(Vector3 pos, Quaternion rot)
-        {
-            position = pos;
-            rotation = rot;
-        }
-
         // ---- conversions ----
         public Vector3 TransformPoint(Vector3 p)
         {
             var v = localPosition + m_LocalRotation * Vector3.Scale(m_LocalScale, p);
             return m_Parent != null ? m_Parent.TransformPoint(v) : v;
         }
-
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
@@ -232,25 +215,7 @@ namespace UnityEngine
             return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
-
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 InverseTransformDirection(float x, float y, float z) => InverseTransformDirection(new Vector3(x, y, z));
-
-        public Vector3 TransformVector(Vector3 v)
-        {
-            var r = m_LocalRotation * Vector3.Scale(m_LocalScale, v);
-            return m_Parent != null ? m_Parent.TransformVector(r) : r;
-        }
-
-        public Vector3 InverseTransformVector(Vector3 v)
-        {
-            var r = m_Parent != null ? m_Parent.InverseTransformVector(v) : v;
-            r = Quaternion.Inverse(m_LocalRotation) * r;
-            return new Vector3(Div(r.x, m_LocalScale.x), Div(r.y, m_LocalScale.y), Div(r.z, m_LocalScale.z));
-        }
 
         // ---- movement ----
         public void Translate(Vector3 translation) => Translate(translation, Space.Self);
@@ -259,15 +224,6 @@ namespace UnityEngine
         {
             if (relativeTo == Space.World) position += translation;
             else position += TransformDirection(translation);
-        }
-
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-        public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-
-        public void Translate(Vector3 translation, Transform relativeTo)
-        {
-            if (relativeTo != null) position += relativeTo.TransformDirection(translation);
-            else position += translation;
         }
 
         public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
@@ -279,16 +235,6 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
 
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-        public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
-        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            if (relativeTo == Space.Self) localRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
-            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             var q = Quaternion.AngleAxis(angle, axis);
@@ -297,7 +243,6 @@ namespace UnityEngine
         }
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)

@@ -20,14 +20,8 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { }
         public T Call<T>(string methodName, params object[] args) => Default<T>(methodName);
-        public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) => Default<T>(methodName);
         public T Get<T>(string fieldName) => Default<T>(fieldName);
-        public void Set<T>(string fieldName, T val) { }
         public T GetStatic<T>(string fieldName) => Default<T>(fieldName);
-        public void SetStatic<T>(string fieldName, T val) { }
-        public IntPtr GetRawObject() => IntPtr.Zero;
-        public IntPtr GetRawClass() => IntPtr.Zero;
         public void Dispose() { }
     }
 
@@ -36,28 +30,9 @@ namespace UnityEngine
         public AndroidJavaClass(string className) : base(className) { }
     }
 
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterfaceName;
-        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
-        public virtual AndroidJavaObject Invoke(string methodName, object[] args) => null;
-        public virtual AndroidJavaObject Invoke(string methodName, AndroidJavaObject[] javaArgs) => null;
-    }
-
-    public delegate void AndroidJavaRunnable();
-
     public static class AndroidJNI
     {
         public static int AttachCurrentThread() => 0;
         public static int DetachCurrentThread() => 0;
-        public static IntPtr FindClass(string name) => IntPtr.Zero;
-        public static int GetVersion() => 0;
-        public static IntPtr ExceptionOccurred() => IntPtr.Zero;
-        public static void ExceptionClear() { }
-    }
-
-    public static class AndroidJNIHelper
-    {
-        public static bool debug;
     }
 }

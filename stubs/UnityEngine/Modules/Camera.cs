@@ -3,7 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
@@ -13,11 +12,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public bool allowHDR;
-        public bool allowMSAA;
-        public float depth;
-        public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public RenderTexture targetTexture;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
@@ -33,33 +27,12 @@ namespace UnityEngine
                 return null;
             }
         }
-        public static Camera current => main;
-        public static Camera[] allCameras => FindObjectsOfType<Camera>();
-        public static int allCamerasCount => allCameras.Length;
 
         public int pixelWidth => (int)(targetTexture != null ? targetTexture.width : Screen.width * rect.width);
         public int pixelHeight => (int)(targetTexture != null ? targetTexture.height : Screen.height * rect.height);
-        public Rect pixelRect => new Rect(0, 0, pixelWidth, pixelHeight);
         public float aspect => pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight;
 
         public void Render() { }
-        public void ResetAspect() { }
-
-        // camera looks along +z of its transform, screen (0,0) bottom-left
-        public Matrix4x4 worldToCameraMatrix
-        {
-            get
-            {
-                var w2l = Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
-                return Matrix4x4.Scale(new Vector3(1, 1, -1)) * w2l;
-            }
-        }
-        public Matrix4x4 projectionMatrix
-        {
-            get => orthographic
-                ? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane)
-                : Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
-        }
 
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
@@ -98,21 +71,5 @@ namespace UnityEngine
         }
         public Vector3 ScreenToWorldPoint(Vector3 position)
             => ViewportToWorldPoint(new Vector3(position.x / Math.Max(1, pixelWidth), position.y / Math.Max(1, pixelHeight), position.z));
-        public Vector3 ScreenToViewportPoint(Vector3 position)
-            => new Vector3(position.x / Math.Max(1, pixelWidth), position.y / Math.Max(1, pixelHeight), position.z);
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-            => new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z);
-
-        public Ray ViewportPointToRay(Vector3 v)
-        {
-            Vector3 far = ViewportToWorldPoint(new Vector3(v.x, v.y, orthographic ? farClipPlane : 1f));
-            if (orthographic)
-            {
-                Vector3 near = ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane));
-                return new Ray(near, far - near);
-            }
-            return new Ray(transform.position, far - transform.position);
-        }
-        public Ray ScreenPointToRay(Vector3 p) => ViewportPointToRay(ScreenToViewportPoint(p));
     }
 }

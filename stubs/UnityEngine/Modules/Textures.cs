@@ -8,17 +8,11 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, R16 = 9, DXT1 = 10, DXT5 = 12,
-        RGBA4444 = 13, BGRA32 = 14, RHalf = 15, RGHalf = 16, RGBAHalf = 17, RFloat = 18, RGFloat = 19, RGBAFloat = 20,
-        PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34, ETC2_RGB = 45,
-        ETC2_RGBA1 = 46, ETC2_RGBA8 = 47, ASTC_RGB_4x4 = 48, ASTC_RGB_5x5 = 49, ASTC_RGB_6x6 = 50, ASTC_RGB_8x8 = 51,
-        ASTC_RGB_10x10 = 52, ASTC_RGB_12x12 = 53, ASTC_RGBA_4x4 = 54, ASTC_RGBA_5x5 = 55, ASTC_RGBA_6x6 = 56,
-        ASTC_RGBA_8x8 = 57, ASTC_RGBA_10x10 = 58, ASTC_RGBA_12x12 = 59,
-    }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7, DefaultHDR = 9 }
-    public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
+RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34, ETC2_RGB = 45, ETC2_RGBA8 = 47, ASTC_RGB_4x4 = 48, ASTC_RGB_5x5 = 49, ASTC_RGB_6x6 = 50, ASTC_RGB_8x8 = 51, ASTC_RGBA_4x4 = 54, ASTC_RGBA_5x5 = 55, ASTC_RGBA_6x6 = 56,
+        ASTC_RGBA_8x8 = 57,     }
+    public enum RenderTextureFormat { ARGB32 = 0, Default = 7}
+    public enum RenderTextureReadWrite { Linear = 1}
     public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
 
     public class Texture : Object
     {
@@ -26,10 +20,6 @@ namespace UnityEngine
         public virtual int width { get => m_Width; set => m_Width = value; }
         public virtual int height { get => m_Height; set => m_Height = value; }
         public FilterMode filterMode = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
-        public int anisoLevel = 1;
-        public float mipMapBias;
-        public Vector2 texelSize => new Vector2(width == 0 ? 0 : 1f / width, height == 0 ? 0 : 1f / height);
         public IntPtr GetNativeTexturePtr() => IntPtr.Zero;
     }
 
@@ -40,8 +30,6 @@ namespace UnityEngine
         byte[] m_Raw;
         public TextureFormat format { get; private set; }
         public bool isReadable => true;
-        public int mipmapCount => 1;
-        public bool alphaIsTransparency;
 
         // a blank texture, as Resources.Load hands out for a missing asset
         Texture2D() : this(2, 2) { }
@@ -54,9 +42,6 @@ namespace UnityEngine
             format = textureFormat;
         }
 
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.Fill(new Color32(255, 255, 255, 255)); return t; } }
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.Fill(new Color32(0, 0, 0, 255)); return t; } }
-
         Color32[] Pixels
         {
             get
@@ -66,8 +51,6 @@ namespace UnityEngine
                 return m_Pixels;
             }
         }
-
-        void Fill(Color32 c) { var p = Pixels; for (int i = 0; i < p.Length; i++) p[i] = c; }
         void Touch() { m_Encoded = null; }
 
         public Color GetPixel(int x, int y)
@@ -94,7 +77,6 @@ namespace UnityEngine
             Touch();
         }
         public Color[] GetPixels() => GetPixels(0, 0, m_Width, m_Height);
-        public Color[] GetPixels(int miplevel) => GetPixels();
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
             var r = new Color[blockWidth * blockHeight];
@@ -104,9 +86,7 @@ namespace UnityEngine
             return r;
         }
         public Color32[] GetPixels32() => (Color32[])Pixels.Clone();
-        public Color32[] GetPixels32(int miplevel) => GetPixels32();
         public void SetPixels(Color[] colors) => SetPixels(0, 0, m_Width, m_Height, colors);
-        public void SetPixels(Color[] colors, int miplevel) => SetPixels(colors);
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
             var p = Pixels;
@@ -119,14 +99,12 @@ namespace UnityEngine
                 }
             Touch();
         }
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors, int miplevel) => SetPixels(x, y, blockWidth, blockHeight, colors);
         public void SetPixels32(Color32[] colors)
         {
             var p = Pixels;
             Array.Copy(colors, p, Math.Min(colors.Length, p.Length));
             Touch();
         }
-        public void SetPixels32(Color32[] colors, int miplevel) => SetPixels32(colors);
         public void SetPixels32(int x, int y, int blockWidth, int blockHeight, Color32[] colors)
         {
             var p = Pixels;
@@ -142,8 +120,6 @@ namespace UnityEngine
 
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-        public void Compress(bool highQuality) { }
 
         public bool Resize(int width, int height)
         {
@@ -153,12 +129,6 @@ namespace UnityEngine
             Touch();
             return true;
         }
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            this.format = format;
-            return Resize(width, height);
-        }
-        public bool Reinitialize(int width, int height) => Resize(width, height);
 
         // nothing is rendered: the pixels read from the screen or a render texture stay as they are
         public void ReadPixels(Rect source, int destX, int destY) { }
@@ -176,15 +146,6 @@ namespace UnityEngine
             else if (format == TextureFormat.RGB24 && data.Length >= p.Length * 3)
                 for (int i = 0; i < p.Length; i++) p[i] = new Color32(data[i * 3], data[i * 3 + 1], data[i * 3 + 2], 255);
             Touch();
-        }
-        public void LoadRawTextureData(IntPtr data, int size) { }
-        public byte[] GetRawTextureData()
-        {
-            if (m_Raw != null) return m_Raw;
-            var p = Pixels;
-            var r = new byte[p.Length * 4];
-            for (int i = 0; i < p.Length; i++) { r[i * 4] = p[i].r; r[i * 4 + 1] = p[i].g; r[i * 4 + 2] = p[i].b; r[i * 4 + 3] = p[i].a; }
-            return r;
         }
 
         public bool LoadImage(byte[] data) => LoadImage(data, false);
@@ -229,16 +190,11 @@ namespace UnityEngine
             }
             return rects;
         }
-        public Rect[] PackTextures(Texture2D[] textures, int padding) => PackTextures(textures, padding, 2048);
     }
 
     public static class ImageConversion
     {
         public static bool LoadImage(this Texture2D tex, byte[] data) => tex.LoadImage(data);
-        public static bool LoadImage(this Texture2D tex, byte[] data, bool markNonReadable) => tex.LoadImage(data, markNonReadable);
-        public static byte[] EncodeToPNG(this Texture2D tex) => tex.EncodeToPNG();
-        public static byte[] EncodeToJPG(this Texture2D tex) => tex.EncodeToJPG();
-        public static byte[] EncodeToJPG(this Texture2D tex, int quality) => tex.EncodeToJPG(quality);
 
         internal static bool IsPng(byte[] d) => d.Length >= 8 && d[0] == 0x89 && d[1] == 0x50 && d[2] == 0x4E && d[3] == 0x47;
 
@@ -342,8 +298,6 @@ namespace UnityEngine
         public static RenderTexture active { get; set; }
         public int depth;
         public RenderTextureFormat format;
-        public bool useMipMap, autoGenerateMips = true, antiAliasing_set;
-        public int antiAliasing = 1;
         bool created;
 
         RenderTexture() : this(256, 256, 0) { }
@@ -355,18 +309,11 @@ namespace UnityEngine
             this.depth = depth;
             this.format = format;
         }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) : this(width, height, depth, format) { }
-
-        public bool Create() { created = true; return true; }
         public void Release() { created = false; }
-        public bool IsCreated() => created;
-        public void DiscardContents() { }
 
         public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) => new RenderTexture(width, height, depthBuffer);
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) => new RenderTexture(width, height, depthBuffer, format);
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format, RenderTextureReadWrite readWrite) => new RenderTexture(width, height, depthBuffer, format);
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format, RenderTextureReadWrite readWrite, int antiAliasing) => new RenderTexture(width, height, depthBuffer, format);
         public static void ReleaseTemporary(RenderTexture temp) { temp?.Release(); }
     }
 
@@ -374,13 +321,11 @@ namespace UnityEngine
     {
         CustomRenderTexture() : base(256, 256, 0) { }
         public CustomRenderTexture(int width, int height) : base(width, height, 0) { }
-        public CustomRenderTexture(int width, int height, RenderTextureFormat format) : base(width, height, 0, format) { }
     }
 
     public struct WebCamDevice
     {
         public string name { get; internal set; }
-        public bool isFrontFacing { get; internal set; }
     }
 
     // no camera here: devices is empty and a texture made anyway stays blank
@@ -391,8 +336,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public int videoRotationAngle => 0;
         public bool videoVerticallyMirrored => false;
-        public bool didUpdateThisFrame => false;
-        public float requestedFPS;
         public int requestedWidth, requestedHeight;
 
         public WebCamTexture() { }
@@ -404,51 +347,22 @@ namespace UnityEngine
             m_Width = requestedWidth;
             m_Height = requestedHeight;
         }
-        public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS) : this(deviceName, requestedWidth, requestedHeight) { this.requestedFPS = requestedFPS; }
         public void Play() { isPlaying = true; }
-        public void Pause() { isPlaying = false; }
         public void Stop() { isPlaying = false; }
-        public Color[] GetPixels() => new Color[Math.Max(0, width * height)];
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) => new Color[Math.Max(0, blockWidth * blockHeight)];
-        public Color32[] GetPixels32() => new Color32[Math.Max(0, width * height)];
-        public Color32[] GetPixels32(Color32[] colors) => colors ?? GetPixels32();
     }
 
-    public enum SpriteMeshType { FullRect = 0, Tight = 1 }
+    public enum SpriteMeshType { Tight = 1 }
 
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Rect textureRect => rect;
-        public Vector2 textureRectOffset => Vector2.zero;
         public float pixelsPerUnit { get; private set; } = 100f;
         public Vector2 pivot { get; private set; }   // in pixels, from the rect's bottom-left
         public Vector4 border { get; private set; }
-        public bool packed => false;
-        public Texture2D associatedAlphaSplitTexture => null;
-        public Vector2[] uv
-        {
-            get
-            {
-                float w = texture != null && texture.width > 0 ? texture.width : 1, h = texture != null && texture.height > 0 ? texture.height : 1;
-                return new[] { new Vector2(rect.xMin / w, rect.yMax / h), new Vector2(rect.xMax / w, rect.yMax / h), new Vector2(rect.xMin / w, rect.yMin / h), new Vector2(rect.xMax / w, rect.yMin / h) };
-            }
-        }
-        public Bounds bounds
-        {
-            get
-            {
-                Vector2 size = rect.size / pixelsPerUnit;
-                Vector2 center = (rect.size * 0.5f - pivot) / pixelsPerUnit;
-                return new Bounds(center, new Vector3(size.x, size.y, 0.2f));
-            }
-        }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight, Vector4.zero);
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) => Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero);
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude) => Create(texture, rect, pivot, pixelsPerUnit, extrude, SpriteMeshType.Tight, Vector4.zero);
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) => Create(texture, rect, pivot, pixelsPerUnit, extrude, meshType, Vector4.zero);
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)
         {
             return new Sprite
@@ -465,37 +379,16 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        public static RenderTexture activeColorBuffer => RenderTexture.active;
         public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
         public static void Blit(Texture source, RenderTexture dest, Vector2 scale, Vector2 offset) { }
-        public static void Blit(Texture source, Material mat) { }
         public static void DrawTexture(Rect screenRect, Texture texture) { }
-        public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
         public static void SetRenderTarget(RenderTexture rt) { RenderTexture.active = rt; }
-        public static void CopyTexture(Texture src, Texture dst)
-        {
-            if (src is Texture2D s && dst is Texture2D d && s.width == d.width && s.height == d.height) d.SetPixels32(s.GetPixels32());
-        }
     }
 
     public static class GL
     {
-        public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1, LINE_STRIP = 2;
         public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { }
-        public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor, float depth) { }
-        public static void LoadPixelMatrix() { }
         public static void LoadPixelMatrix(float left, float right, float bottom, float top) { }
-        public static void LoadOrtho() { }
-        public static void PushMatrix() { }
-        public static void PopMatrix() { }
-        public static void Begin(int mode) { }
-        public static void End() { }
-        public static void Vertex3(float x, float y, float z) { }
-        public static void Color(Color c) { }
-        public static void TexCoord2(float x, float y) { }
-        public static void Flush() { }
-        public static void IssuePluginEvent(IntPtr callback, int eventID) { }
     }
 }

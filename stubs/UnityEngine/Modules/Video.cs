@@ -5,59 +5,36 @@ using System.IO;
 namespace UnityEngine.Video
 {
     public enum VideoSource { VideoClip = 0, Url = 1 }
-    public enum VideoRenderMode { CameraFarPlane = 0, CameraNearPlane = 1, RenderTexture = 2, MaterialOverride = 3, APIOnly = 4 }
-    public enum VideoAspectRatio { NoScaling = 0, FitVertically = 1, FitHorizontally = 2, FitInside = 3, FitOutside = 4, Stretch = 5 }
-    public enum VideoAudioOutputMode { None = 0, AudioSource = 1, Direct = 2, APIOnly = 3 }
-    public enum VideoTimeSource { AudioDSPTimeSource = 0, GameTimeSource = 1 }
-    public enum VideoTimeReference { Freerun = 0, InternalTime = 1, ExternalTime = 2 }
+    public enum VideoRenderMode { RenderTexture = 2, MaterialOverride = 3}
+    public enum VideoAspectRatio { FitHorizontally = 2}
+    public enum VideoAudioOutputMode { None = 0}
 
     public sealed class VideoClip : Object
     {
-        public string originalPath { get; internal set; } = "";
-        public ulong frameCount => (ulong)(length * frameRate);
-        public double frameRate { get; internal set; } = 30.0;
         public double length { get; internal set; } = 10.0;
-        public uint width { get; internal set; } = 1280;
-        public uint height { get; internal set; } = 720;
-        public ushort audioTrackCount => 0;
     }
 
     public sealed class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
         public delegate void ErrorEventHandler(VideoPlayer source, string message);
-        public delegate void FrameReadyEventHandler(VideoPlayer source, long frameIdx);
-        public delegate void TimeEventHandler(VideoPlayer source, double seconds);
 
         public event EventHandler prepareCompleted;
         public event EventHandler started;
         public event EventHandler loopPointReached;
-        public event EventHandler seekCompleted;
         public event ErrorEventHandler errorReceived;
-        public event FrameReadyEventHandler frameReady;
-        public event EventHandler frameDropped;
-        public event TimeEventHandler clockResyncOccurred;
 
         public VideoSource source;
         public string url = "";
         public VideoClip clip;
         public VideoRenderMode renderMode = VideoRenderMode.MaterialOverride;
         public RenderTexture targetTexture;
-        public Camera targetCamera;
-        public float targetCameraAlpha = 1f;
-        public Renderer targetMaterialRenderer;
-        public string targetMaterialProperty = "_MainTex";
         public VideoAspectRatio aspectRatio = VideoAspectRatio.FitHorizontally;
         public VideoAudioOutputMode audioOutputMode;
-        public VideoTimeSource timeSource = VideoTimeSource.GameTimeSource;
-        public VideoTimeReference timeReference;
-        public bool playOnAwake = true;
         public bool isLooping;
         public bool skipOnDrop = true;
         public bool waitForFirstFrame = true;
-        public bool sendFrameReadyEvents;
         public float playbackSpeed = 1f;
-        public ushort controlledAudioTrackCount;
 
         bool prepared, preparing, playing, paused;
         string preparedUrl;
@@ -66,20 +43,7 @@ namespace UnityEngine.Video
         bool ticking;
 
         public bool isPrepared => prepared;
-        public bool isPlaying => playing && !paused;
         public bool isPaused => paused || (prepared && !playing);
-        public bool canSetTime => true;
-        public bool canSetPlaybackSpeed => true;
-        public bool canStep => true;
-        public double length => prepared ? m_Length : 0.0;
-        public ulong frameCount => (ulong)(length * frameRate);
-        public float frameRate => clip != null ? (float)clip.frameRate : 30f;
-        public long frame { get => (long)(m_Time * frameRate); set => time = value / (double)frameRate; }
-        public double time { get => m_Time; set => m_Time = Math.Max(0.0, value); }
-        public uint width => clip != null ? clip.width : (targetTexture != null ? (uint)targetTexture.width : 0u);
-        public uint height => clip != null ? clip.height : (targetTexture != null ? (uint)targetTexture.height : 0u);
-        public Texture texture => targetTexture;
-        public double clockTime => m_Time;
 
         public void Prepare()
         {
@@ -155,11 +119,6 @@ namespace UnityEngine.Video
             prepared = false;
             m_Time = 0.0;
         }
-        public void StepForward() { m_Time += 1.0 / frameRate; }
-        public void SetDirectAudioMute(ushort trackIndex, bool mute) { }
-        public void SetDirectAudioVolume(ushort trackIndex, float volume) { }
-        public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
-        public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
 
         void EnsureTicking()
         {

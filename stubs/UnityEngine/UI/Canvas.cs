@@ -3,15 +3,14 @@ using System;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
-    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
+    public enum TextAnchor { UpperLeft = 0}
 
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+    public enum FontStyle { Normal = 0}
 
-    public enum HorizontalWrapMode { Wrap = 0, Overflow = 1 }
+    public enum HorizontalWrapMode { Wrap = 0}
 
-    public enum VerticalWrapMode { Truncate = 0, Overflow = 1 }
+    public enum VerticalWrapMode { Truncate = 0}
 
     public interface ICanvasRaycastFilter
     {
@@ -21,34 +20,9 @@ namespace UnityEngine
     // Nothing is drawn: a canvas keeps its settings.
     public sealed class Canvas : Behaviour
     {
-        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera;
-        public int sortingOrder;
-        public bool overrideSorting;
-        public string sortingLayerName = "Default";
-        public float planeDistance = 100f;
         public float referencePixelsPerUnit = 100f;
         public float scaleFactor = 1f;
-        public bool pixelPerfect;
-
-        public bool isRootCanvas
-        {
-            get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; }
-        }
-
-        public Canvas rootCanvas
-        {
-            get
-            {
-                Canvas root = this;
-                for (var t = transform.parent; t != null; t = t.parent)
-                {
-                    var c = t.gameObject.FindComponent(typeof(Canvas)) as Canvas;
-                    if (c != null) root = c;
-                }
-                return root;
-            }
-        }
 
         public static void ForceUpdateCanvases() { }
     }
@@ -78,15 +52,11 @@ namespace UnityEngine
             this.top = top;
             this.bottom = bottom;
         }
-
-        public int horizontal { get { return left + right; } }
-        public int vertical { get { return top + bottom; } }
     }
 
     public struct TextGenerationSettings
     {
         public Font font;
-        public Color color;
         public int fontSize;
         public float lineSpacing;
         public bool richText;
@@ -97,7 +67,6 @@ namespace UnityEngine
         public HorizontalWrapMode horizontalOverflow;
         public VerticalWrapMode verticalOverflow;
         public Vector2 generationExtents;
-        public Vector2 pivot;
     }
 
     // No glyphs are laid out: sizes are a plain estimate from the font size, a full-width
@@ -193,11 +162,6 @@ namespace UnityEngine
             Vector2 local;
             if (!ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local)) return false;
             return rect.rect.Contains(local);
-        }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
-        {
-            return RectangleContainsScreenPoint(rect, screenPoint, null);
         }
     }
 }

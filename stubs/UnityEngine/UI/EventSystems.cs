@@ -47,11 +47,6 @@ namespace UnityEngine.EventSystems
 
         GameObject m_Selected;
 
-        public GameObject currentSelectedGameObject
-        {
-            get { return m_Selected; }
-        }
-
         protected override void OnEnable()
         {
             s_Current = this;
@@ -92,42 +87,22 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         readonly EventSystem m_EventSystem;
-        bool m_Used;
 
         public BaseEventData(EventSystem eventSystem)
         {
             m_EventSystem = eventSystem;
-        }
-
-        public bool used { get { return m_Used; } }
-        public void Use() { m_Used = true; }
-        public void Reset() { m_Used = false; }
-
-        public GameObject selectedObject
-        {
-            get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
-            set { if (m_EventSystem != null) m_EventSystem.SetSelectedGameObject(value); }
         }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject;
-        public float distance;
-        public int depth;
-        public int sortingLayer;
-        public int sortingOrder;
-        public Vector3 worldPosition;
-        public Vector3 worldNormal;
         public Vector2 screenPosition;
-
-        public bool isValid { get { return gameObject != null; } }
-        public void Clear() { this = default(RaycastResult); }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum InputButton { Left = 0}
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
@@ -139,18 +114,14 @@ namespace UnityEngine.EventSystems
         public GameObject pointerDrag;
         public RaycastResult pointerCurrentRaycast;
         public RaycastResult pointerPressRaycast;
-        public int pointerId;
         public Vector2 position;
         public Vector2 delta;
         public Vector2 pressPosition;
         public Vector2 scrollDelta;
-        public float clickTime;
         public int clickCount;
         public bool eligibleForClick;
         public bool useDragThreshold = true;
-        public bool dragging;
         public InputButton button;
-        public Camera enterEventCamera;
         public Camera pressEventCamera;
     }
 
@@ -188,17 +159,8 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag { get; } = (h, d) => h.OnInitializePotentialDrag(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IDropHandler> dropHandler { get; } = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IScrollHandler> scrollHandler { get; } = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler { get; } = (h, d) => h.OnUpdateSelected(d);
         public static EventFunction<ISelectHandler> selectHandler { get; } = (h, d) => h.OnSelect(d);
         public static EventFunction<IDeselectHandler> deselectHandler { get; } = (h, d) => h.OnDeselect(d);
-        public static EventFunction<ISubmitHandler> submitHandler { get; } = (h, d) => h.OnSubmit(d);
-        public static EventFunction<ICancelHandler> cancelHandler { get; } = (h, d) => h.OnCancel(d);
 
         // The active and enabled components of target that implement T.
         static List<T> Handlers<T>(GameObject target) where T : IEventSystemHandler
@@ -272,7 +234,6 @@ namespace UnityEngine.EventSystems
         UpdateSelected = 8,
         Select = 9,
         Deselect = 10,
-        Move = 11,
         InitializePotentialDrag = 12,
         BeginDrag = 13,
         EndDrag = 14,
@@ -297,12 +258,6 @@ namespace UnityEngine.EventSystems
         }
 
         List<Entry> m_Delegates;
-
-        public List<Entry> triggers
-        {
-            get { return m_Delegates ?? (m_Delegates = new List<Entry>()); }
-            set { m_Delegates = value; }
-        }
 
         void Run(EventTriggerType id, BaseEventData eventData)
         {

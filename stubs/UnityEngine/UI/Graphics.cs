@@ -11,18 +11,11 @@ namespace UnityEngine.UI
 
         [SerializeField] protected Material m_Material;
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] bool m_RaycastTarget = true;
 
         public virtual Color color
         {
             get { return m_Color; }
             set { m_Color = value; }
-        }
-
-        public virtual bool raycastTarget
-        {
-            get { return m_RaycastTarget; }
-            set { m_RaycastTarget = value; }
         }
 
         public RectTransform rectTransform
@@ -47,9 +40,6 @@ namespace UnityEngine.UI
         }
 
         public virtual void SetAllDirty() { }
-        public virtual void SetLayoutDirty() { }
-        public virtual void SetVerticesDirty() { }
-        public virtual void SetMaterialDirty() { }
 
         public virtual void SetNativeSize() { }
 
@@ -61,13 +51,6 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        [SerializeField] bool m_Maskable = true;
-
-        public bool maskable
-        {
-            get { return m_Maskable; }
-            set { m_Maskable = value; }
-        }
     }
 
     public class Text : MaskableGraphic, ILayoutElement
@@ -82,8 +65,6 @@ namespace UnityEngine.UI
         [SerializeField] bool m_BestFit;
         [SerializeField] HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
         [SerializeField] VerticalWrapMode m_VerticalOverflow = VerticalWrapMode.Truncate;
-
-        TextGenerator m_TextCache;
         TextGenerator m_TextCacheForLayout;
 
         public virtual string text
@@ -91,21 +72,9 @@ namespace UnityEngine.UI
             get { return m_Text; }
             set { m_Text = value ?? ""; }
         }
-
-        public Font font { get { return m_Font; } set { m_Font = value; } }
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
-        public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; } }
-        public TextAnchor alignment { get { return m_Alignment; } set { m_Alignment = value; } }
         public float lineSpacing { get { return m_LineSpacing; } set { m_LineSpacing = value; } }
         public bool supportRichText { get { return m_RichText; } set { m_RichText = value; } }
-        public bool resizeTextForBestFit { get { return m_BestFit; } set { m_BestFit = value; } }
-        public HorizontalWrapMode horizontalOverflow { get { return m_HorizontalOverflow; } set { m_HorizontalOverflow = value; } }
-        public VerticalWrapMode verticalOverflow { get { return m_VerticalOverflow; } set { m_VerticalOverflow = value; } }
-
-        public TextGenerator cachedTextGenerator
-        {
-            get { return m_TextCache ?? (m_TextCache = new TextGenerator()); }
-        }
 
         public TextGenerator cachedTextGeneratorForLayout
         {
@@ -158,16 +127,14 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
-        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
+        public enum Type { Simple = 0, Filled = 3 }
+        public enum FillMethod { Horizontal = 0, Radial360 = 4 }
 
         [SerializeField] Sprite m_Sprite;
         [NonSerialized] Sprite m_OverrideSprite;
         [SerializeField] Type m_Type = Type.Simple;
-        [SerializeField] bool m_PreserveAspect;
         [SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
         [SerializeField] float m_FillAmount = 1f;
-        [SerializeField] bool m_FillClockwise = true;
         [SerializeField] int m_FillOrigin;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
@@ -179,10 +146,8 @@ namespace UnityEngine.UI
         }
 
         public Type type { get { return m_Type; } set { m_Type = value; } }
-        public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; } }
         public FillMethod fillMethod { get { return m_FillMethod; } set { m_FillMethod = value; } }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-        public bool fillClockwise { get { return m_FillClockwise; } set { m_FillClockwise = value; } }
         public int fillOrigin { get { return m_FillOrigin; } set { m_FillOrigin = value; } }
 
         public override Texture mainTexture
@@ -244,8 +209,6 @@ namespace UnityEngine.UI
     // No mesh is built; the helper only carries the calls.
     public class VertexHelper : IDisposable
     {
-        public int currentVertCount { get { return 0; } }
-        public int currentIndexCount { get { return 0; } }
         public void Clear() { }
         public void Dispose() { }
     }
@@ -257,10 +220,6 @@ namespace UnityEngine.UI
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
     {
-        protected Graphic graphic
-        {
-            get { return GetComponent<Graphic>(); }
-        }
 
         public abstract void ModifyMesh(VertexHelper vh);
     }
@@ -268,12 +227,8 @@ namespace UnityEngine.UI
     public class Shadow : BaseMeshEffect
     {
         [SerializeField] Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
-        [SerializeField] Vector2 m_EffectDistance = new Vector2(1f, -1f);
-        [SerializeField] bool m_UseGraphicAlpha = true;
 
         public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
-        public Vector2 effectDistance { get { return m_EffectDistance; } set { m_EffectDistance = value; } }
-        public bool useGraphicAlpha { get { return m_UseGraphicAlpha; } set { m_UseGraphicAlpha = value; } }
 
         public override void ModifyMesh(VertexHelper vh) { }
     }

@@ -8,11 +8,9 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler,
         ISelectHandler, IDeselectHandler
     {
-        public enum Transition { None = 0, ColorTint = 1, SpriteSwap = 2, Animation = 3 }
 
         [SerializeField] bool m_Interactable = true;
         [SerializeField] Graphic m_TargetGraphic;
-        [SerializeField] Transition m_Transition = Transition.ColorTint;
 
         public bool interactable
         {
@@ -24,12 +22,6 @@ namespace UnityEngine.UI
         {
             get { return m_TargetGraphic; }
             set { m_TargetGraphic = value; }
-        }
-
-        public Transition transition
-        {
-            get { return m_Transition; }
-            set { m_Transition = value; }
         }
 
         // The editor points targetGraphic at the Image beside the control; a control made without
@@ -129,11 +121,6 @@ namespace UnityEngine.UI
             set { Set(value, true); }
         }
 
-        public void SetIsOnWithoutNotify(bool value)
-        {
-            Set(value, false);
-        }
-
         // Listeners hear only a real change.
         void Set(bool value, bool sendCallback)
         {
@@ -201,12 +188,6 @@ namespace UnityEngine.UI
             set { Set(value); }
         }
 
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0 : Mathf.InverseLerp(m_MinValue, m_MaxValue, value); }
-            set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-        }
-
         float ClampValue(float input)
         {
             float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
@@ -239,8 +220,8 @@ namespace UnityEngine.UI
         [Serializable]
         public class OnChangeEvent : UnityEvent<string> { }
 
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
+        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password}
+        public enum LineType { SingleLine}
 
         [SerializeField] protected Text m_TextComponent;
         [SerializeField] protected Graphic m_Placeholder;
@@ -248,19 +229,11 @@ namespace UnityEngine.UI
         [SerializeField] int m_CharacterLimit;
         [SerializeField] ContentType m_ContentType = ContentType.Standard;
         [SerializeField] LineType m_LineType = LineType.SingleLine;
-        [SerializeField] bool m_ReadOnly;
         [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
         bool m_Focused;
-
-        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
-        public ContentType contentType { get { return m_ContentType; } set { m_ContentType = value; } }
-        public LineType lineType { get { return m_LineType; } set { m_LineType = value; } }
-        public bool readOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; } }
-        public bool isFocused { get { return m_Focused; } }
-        public bool multiLine { get { return m_LineType != LineType.SingleLine; } }
 
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
@@ -279,11 +252,6 @@ namespace UnityEngine.UI
         {
             get { return m_Text; }
             set { SetText(value, true); }
-        }
-
-        public void SetTextWithoutNotify(string input)
-        {
-            SetText(input, false);
         }
 
         // Cut to characterLimit (and to one line for a single-line field); listeners hear only a change.
@@ -363,7 +331,7 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
     {
-        public enum MovementType { Unrestricted, Elastic, Clamped }
+        public enum MovementType { Unrestricted, Elastic}
 
         [Serializable]
         public class ScrollRectEvent : UnityEvent<Vector2> { }
@@ -387,10 +355,7 @@ namespace UnityEngine.UI
         public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
         public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
         public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
-        public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
-        public bool inertia { get { return m_Inertia; } set { m_Inertia = value; } }
         public float decelerationRate { get { return m_DecelerationRate; } set { m_DecelerationRate = value; } }
-        public float scrollSensitivity { get { return m_ScrollSensitivity; } set { m_ScrollSensitivity = value; } }
         public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
         public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
@@ -456,11 +421,6 @@ namespace UnityEngine.UI
         {
             get { return GetNormalized(1); }
             set { SetNormalized(value, 1); }
-        }
-
-        public void StopMovement()
-        {
-            m_Velocity = Vector2.zero;
         }
 
         // Inertia slows the content down after a drag; a moved content tells onValueChanged once a frame.

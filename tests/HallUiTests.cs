@@ -1,0 +1,55 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class HallUiTests
+{
+    static UIPanel Page => UIAdapter.Instance.CurrentPage;
+
+    // A first start, the privacy page agreed and an account login: with no avatar to make, the
+    // login leads to the hall, built from blank prefabs; its message tab opens the chat/friends element
+    // and the hall tab brings the hall element back.
+    [Fact]
+    public void LoginLeadsToTheHallAndItsChatTabOpensTheFriendsElement()
+    {
+        using var app = new TestApp();
+        app.Server.Options.NeedGenFace = false;
+        typeof(CreateGame).GetField("IsFirstRun", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+        Boot.Build();
+        app.RunUntil(() => UIAdapter.Instance != null && Page is UI_CommentUserPrivacyPanel);
+        Assert.True(PointerInput.Click(((UI_CommentUserPrivacyPanel)Page).agressButton1.gameObject));
+        app.RunUntil(() => Page is UI_LoginPanel);
+
+        var element = ((UI_LoginPanel)Page).LoginAccountElement;
+        element.accountTextField.text = "hall1";
+        element.accountTextField.onEndEdit.Invoke("hall1");
+        element.passwordTextField.text = "secret";
+        element.passwordTextField.onEndEdit.Invoke("secret");
+        Assert.True(PointerInput.Click(element.loginButton.gameObject));
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        var hall = (UI_IMFrameworkPanel)Page;
+        Assert.True(hall.gameObject.activeInHierarchy);
+
+        var hallElement = hall.Content.GetComponentInChildren<UI_HomeHallElement>();
+        Assert.NotNull(hallElement);
+        Assert.True(hall.HallToggle.isOn);
+
+        // the message tab: the chat/friends element with its chat list, in place of the hall element
+        Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
+        var friends = hall.Content.GetComponentInChildren<UI_ChatFriendsElement>();
+        Assert.NotNull(friends);
+        Assert.False(hall.HallToggle.isOn);
+        for (int i = 0; i < 30; i++) StandIn.RunFrame(1f / 60f);
+        Assert.True(friends.gameObject.activeInHierarchy);
+        Assert.True(friends.ChatPanel.gameObject.activeInHierarchy);
+        Assert.False(friends.FriendsPanel.gameObject.activeInHierarchy);
+        Assert.False(hallElement.gameObject.activeInHierarchy);
+        Assert.Equal(UI_IMFrameworkPanelData.IM_FW_Page.Chat, ((UI_IMFrameworkPanelData)hall.PageData(false)).defaultPage);
+
+        // back on the hall tab
+        Assert.True(PointerInput.Click(hall.HallToggle.gameObject));
+        Assert.True(hallElement.gameObject.activeInHierarchy);
+        Assert.False(friends.gameObject.activeInHierarchy);
+    }
+}
