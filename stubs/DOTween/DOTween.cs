@@ -32,7 +32,7 @@ namespace DG.Tweening
             return TweenManager.Make(getter, setter, endValue, duration, TweenManager.Lerp, TweenManager.Round);
         }
 
-        /// <summary>Kills the tweens whose target or id is targetOrId; returns how many.</summary>
+        /// <summary>Kills the tweens whose target is targetOrId; returns how many.</summary>
         public static int Kill(object targetOrId, bool complete = false)
         {
             int n = 0;
@@ -90,23 +90,23 @@ namespace DG.Tweening.Core
             if (targetOrId == null) return found;
             foreach (var t in tweens)
             {
-                if (t.active && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) found.Add(t);
+                if (t.active && Equals(t.target, targetOrId)) found.Add(t);
             }
             return found;
         }
 
-        internal static void Update(UpdateType type, float deltaTime, float unscaledDeltaTime)
+        internal static void Update(float deltaTime)
         {
             foreach (var t in tweens.ToArray())
             {
-                if (!t.active || !t.playing || t.updateType != type || t.parent != null) continue;
+                if (!t.active || !t.playing) continue;
                 // A tween whose target object was destroyed is dropped without callbacks.
                 if (t.target is UnityEngine.Object o && o == null)
                 {
                     t.active = false;
                     continue;
                 }
-                t.Advance(t.isIndependentUpdate ? unscaledDeltaTime : deltaTime);
+                t.Advance(deltaTime);
             }
             tweens.RemoveAll(t => !t.active);
         }
@@ -137,17 +137,7 @@ namespace DG.Tweening.Core
     {
         void Update()
         {
-            TweenManager.Update(UpdateType.Normal, Time.deltaTime * DOTween.timeScale, Time.unscaledDeltaTime * DOTween.timeScale);
-        }
-
-        void LateUpdate()
-        {
-            TweenManager.Update(UpdateType.Late, Time.deltaTime * DOTween.timeScale, Time.unscaledDeltaTime * DOTween.timeScale);
-        }
-
-        void FixedUpdate()
-        {
-            TweenManager.Update(UpdateType.Fixed, Time.fixedDeltaTime * DOTween.timeScale, Time.fixedDeltaTime * DOTween.timeScale);
+            TweenManager.Update(Time.deltaTime * DOTween.timeScale);
         }
     }
 }

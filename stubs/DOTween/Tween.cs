@@ -1,4 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): tweens, tweeners, sequences and their ease curves; written from the callers in src/.
+// Stand-in for DOTween (DG.Tweening): tweens, tweeners and their ease curves; written from the callers in src/.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -18,30 +18,21 @@ namespace DG.Tweening
 
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
-    public enum UpdateType { Normal, Late, Fixed}
-
     /// <summary>A tween: time, delay, loops, ease and callbacks. Driven by TweenManager each frame.</summary>
     public abstract class Tween
     {
-        public object id;
         public object target;
         public float timeScale = 1f;
-        public TweenCallback onStart, onUpdate, onStepComplete, onComplete, onKill;
+        public TweenCallback onUpdate, onComplete;
 
         internal float duration, delay;
         internal int loops = 1;
         internal LoopType loopType = LoopType.Restart;
         internal Ease ease = DOTween.defaultEaseType;
-        internal UpdateType updateType = UpdateType.Normal;
-        internal bool isIndependentUpdate;
         internal bool autoKill = DOTween.defaultAutoKill;
         internal bool active = true, playing = true, started, complete;
         internal float elapsedDelay, position;
         internal int completedLoops;
-        internal Sequence parent;
-
-        /// <summary>Length of all loops (one loop when infinite).</summary>
-        internal float FullDuration => loops < 0 ? duration : duration * loops;
 
         /// <summary>Captures the start values when the tween first runs.</summary>
         internal virtual void Startup() { }
@@ -69,8 +60,6 @@ namespace DG.Tweening
             {
                 started = true;
                 Startup();
-                Call(onStart);
-                if (!active) return;
             }
             float total = loops < 0 ? float.PositiveInfinity : duration * loops;
             if (p < 0) p = 0;
@@ -102,27 +91,16 @@ namespace DG.Tweening
             Apply(loopIndex, t);
             if (!active) return;
             Call(onUpdate);
-            for (int i = prevLoops; i < completedLoops && active; i++) Call(onStepComplete);
             if (done && !complete && active)
             {
                 complete = true;
                 Call(onComplete);
-                if (autoKill && parent == null) Kill();
+                if (autoKill) Kill();
             }
             else if (!done)
             {
                 complete = false;
             }
-        }
-
-        /// <summary>Back to the start without callbacks.</summary>
-        internal void ResetToStart()
-        {
-            if (started) Apply(0, 0f);
-            position = 0;
-            elapsedDelay = 0;
-            completedLoops = 0;
-            complete = false;
         }
 
         internal void Kill(bool complete = false)
@@ -132,7 +110,6 @@ namespace DG.Tweening
             if (!active) return;
             active = false;
             playing = false;
-            Call(onKill);
         }
 
         internal void Complete()
@@ -158,27 +135,6 @@ namespace DG.Tweening
 
     public abstract class Tweener : Tween
     {
-    }
-
-    /// <summary>One loop of a Sequence plays its children at their insert times.</summary>
-    public sealed class Sequence : Tween
-    {
-        internal readonly List<KeyValuePair<float, Tween>> items = new List<KeyValuePair<float, Tween>>();
-
-        internal override void Apply(int loopIndex, float t)
-        {
-            float local = t * duration;
-            if (loopType == LoopType.Yoyo && loopIndex % 2 == 1) local = duration - local;
-            foreach (var item in items.ToArray())
-            {
-                if (!active) return;
-                Tween child = item.Value;
-                if (local >= item.Key)
-                    child.GotoPosition(Math.Min(local - item.Key, child.FullDuration));
-                else if (child.started)
-                    child.ResetToStart();
-            }
-        }
     }
 }
 

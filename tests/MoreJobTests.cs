@@ -1,0 +1,620 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class MoreJobTests
+{
+    static UIPanel Page => UIAdapter.Instance.CurrentPage;
+
+    // ------------------------------------------------------------------ the app as the user starts it
+
+    /// <summary>A first start: the privacy page agreed, the loading page, then the login page.</summary>
+    static UI_LoginPanel ToLoginPage(TestApp app)
+    {
+        typeof(CreateGame).GetField("IsFirstRun", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+        Boot.Build();
+        app.RunUntil(() => UIAdapter.Instance != null && Page is UI_CommentUserPrivacyPanel);
+        Assert.True(PointerInput.Click(((UI_CommentUserPrivacyPanel)Page).agressButton1.gameObject));
+        app.RunUntil(() => Page is UI_LoginPanel);
+        return (UI_LoginPanel)Page;
+    }
+
+    static void LoginOnPage(UI_LoginPanel page, string sign)
+    {
+        var element = page.LoginAccountElement;
+        element.accountTextField.text = sign;
+        element.accountTextField.onEndEdit.Invoke(sign);
+        element.passwordTextField.text = "secret";
+        element.passwordTextField.onEndEdit.Invoke("secret");
+        Assert.True(PointerInput.Click(element.loginButton.gameObject));
+    }
+
+    /// <summary>An account with no avatar to make logs in on the login page and reaches the hall (IM logged in too).</summary>
+    static UI_IMFrameworkPanel ToHall(TestApp app, string sign)
+    {
+        app.Server.Options.NeedGenFace = false;
+        LoginOnPage(ToLoginPage(app), sign);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        app.RunUntil(() => MonoSingleton<NimMgr>.Instance.IsLogin);
+        return (UI_IMFrameworkPanel)Page;
+    }
+
+    static StubServer.User UserOf(TestApp app, string sign)
+    {
+        lock (app.Server.State) return app.Server.State.Users.Single(u => u.UserSign == sign);
+    }
+
+    /// <summary>An account with a figure already saved (LoginSuccess then goes on to the IM login).</summary>
+    static StubServer.User MakeUser(TestApp app, string sign)
+    {
+        lock (app.Server.State)
+        {
+            var u = app.Server.State.NewUser();
+            u.UserSign = sign;
+            u.Password = "secret";
+            u.HasFigure = true;
+            u.NewUser = false;
+            return u;
+        }
+    }
+
+    /// <summary>Without the UI, as UI_LoginPanel does it: start config, account login, start config from the user; then LoginSuccess (IM login) if asked.</summary>
+    static void Login(TestApp app, StubServer.User u, bool im = true)
+    {
+        new GameObject("InitObj").AddComponent<MonoThreadAction>();
+        URLMap.Clear();
+        int started = -1;
+        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
+        app.RunUntil(() => started != -1);
+        Assert.Equal(0, started);
+
+        BaseUserModel user = null;
+        bool? ok = null;
+        Singleton<UserModelCtrl>.Instance.AccountLogin(u.UserSign, u.Password, (m, success) => { user = m; ok = success; });
+        app.RunUntil(() => ok != null);
+        Assert.True(ok);
+        Singleton<UserModelCtrl>.Instance.UpdateStartConfig(user);
+        if (!im) return;
+        string done = null;
+        Singleton<UserModelCtrl>.Instance.LoginSuccess(x => done = x);
+        app.RunUntil(() => done != null);
+        Assert.Equal("true", done);
+    }
+
+    /// <summary>The other account on the IM relay, straight with HttpClient.</summary>
+    sealed class Peer
+    {
+        static readonly HttpClient Client = new HttpClient();
+        readonly string url;
+        public readonly string Account;
+        readonly string session;
+
+        public Peer(TestApp app, StubServer.User u)
+        {
+            url = app.Server.HttpUrl.TrimEnd('/') + "/";
+            Account = u.ImId;
+            var content = new StringContent(new JObject { ["account"] = u.ImId, ["token"] = u.ImToken }.ToString(), Encoding.UTF8, "application/json");
+            session = (string)JObject.Parse(Client.PostAsync(url + "im/login", content).Result.Content.ReadAsStringAsync().Result)["session"];
+        }
+
+        public JArray Poll()
+        {
+            var text = Client.GetStringAsync(url + "im/poll?account=" + Account + "&session=" + session).Result;
+            return (JArray)JObject.Parse(text)["events"];
+        }
+    }
+
+    static JObject PollFor(TestApp app, Peer peer, Func<JObject, bool> match)
+    {
+        JObject found = null;
+        app.RunUntil(() => (found = peer.Poll().OfType<JObject>().FirstOrDefault(match)) != null);
+        return found;
+    }
+
+    static void RunFor(TestApp app, double seconds)
+    {
+        var until = DateTime.Now.AddSeconds(seconds);
+        app.RunUntil(() => DateTime.Now > until);
+    }
+
+    static UserVO FetchUser(TestApp app, string imId)
+    {
+        bool? ok = null;
+        Singleton<FriendModel>.Instance.FetchUserInfo(imId, x => ok = x);
+        app.RunUntil(() => ok != null);
+        Assert.True(ok);
+        return Singleton<FriendModel>.Instance.GetUserDataByImid(imId);
+    }
+
+    // ------------------------------------------------------------------ A10 app update
+
+    static JObject Update(int type, string url = "https://cdn.example/app/latest.apk") => new JObject
+    {
+        ["describe"] = "修复问题", ["downUrl"] = url, ["newVersion"] = 2.0, ["title"] = "发现新版本", ["updateType"] = type,
+    };
+
+    [Fact]
+    public void ForcedUpdateShowsTheUpdateDialogWithoutCloseAndDownloadsThePackage()
+    {
+        using var app = new TestApp();
+        var apk = Enumerable.Range(0, 50000).Select(i => (byte)i).ToArray();
+        app.Server.Options.VerUpdate = Update(2, app.Server.StoreFile("app/latest.apk", "application/vnd.android.package-archive", apk));
+        ToLoginPage(app);   // the start config of the loading page carries verUpdate
+
+        MonoSingleton<NotificationCenter>.Instance.HandleNotice();
+
+        var dialog = Assert.Single(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
+        Assert.Equal("发现新版本", dialog.TitleText.text);
+        Assert.Equal("修复问题", dialog.DescText.text);
+        Assert.False(dialog.CloseButton.gameObject.activeSelf);
+
+        // off the phone the package is downloaded from downUrl; then the button offers to install it
+        dialog.DownloadButton.onClick.Invoke();
+        app.RunUntil(() => dialog.Text.text == "开始安装");
+        Assert.True(dialog.DownloadButton.gameObject.activeSelf);
+        Assert.False(dialog.ProgressView.gameObject.activeSelf);
+        var dir = PlayerPrefs.GetString("PlanetApkFilePath");
+        Assert.Equal(apk, System.IO.File.ReadAllBytes(Assert.Single(System.IO.Directory.GetFiles(dir))));
+
+        // a later optional update removes the downloaded package
+        MonoSingleton<NotificationCenter>.Instance.UpdateVerUpdateModel(new VerUpdate { updateType = VerUpdate.UpdateType.Unforced });
+        MonoSingleton<NotificationCenter>.Instance.HandleNotice();
+        Assert.False(System.IO.Directory.Exists(dir));
+    }
+
+    [Fact]
+    public void OptionalOrNoUpdateShowsNoDialogAndAForcedOneShowsOnce()
+    {
+        using var app = new TestApp();
+        app.Server.Options.VerUpdate = Update(1);
+        ToLoginPage(app);
+        var center = MonoSingleton<NotificationCenter>.Instance;
+        center.HandleNotice();
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
+        center.UpdateVerUpdateModel(null);
+        center.HandleNotice();
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
+
+        app.Server.Options.VerUpdate = Update(2);
+        int started = -1;
+        Singleton<UserModelCtrl>.Instance.StartConfig(x => started = x);
+        app.RunUntil(() => started == 0);
+        center.HandleNotice();
+        center.HandleNotice();
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
+    }
+
+    // ------------------------------------------------------------------ A11 blocked user
+
+    [Fact]
+    public void BlockedAccountGetsTheDialogOnTheLoginPageAndNoImLogin()
+    {
+        using var app = new TestApp();
+        var me = MakeUser(app, "black1");
+        me.Status = -1;
+        LoginOnPage(ToLoginPage(app), "black1");
+
+        app.RunUntil(() => Page is UI_AppCommonDialog);
+        Assert.True(Singleton<UserModelCtrl>.Instance.IsBlack());
+        RunFor(app, 0.5);
+        Assert.False(MonoSingleton<NimMgr>.Instance.IsLogin);
+    }
+
+    // ------------------------------------------------------------------ B5 rejoin the last room on resume
+
+    static void Resume()
+    {
+        var init = UnityEngine.Object.FindObjectOfType<APPInit>();
+        typeof(APPInit).GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(init, new object[] { false });
+    }
+
+    [Fact]
+    public void ResumeRejoinsTheLastGameRoom()
+    {
+        using var app = new TestApp();
+        ToHall(app, "back1");
+        var me = UserOf(app, "back1");
+        lock (app.Server.State) app.Server.State.LastRoom[me.Id] = new StubServer.GameRoomRef { GameId = 2, RoomId = 4321, RoomType = 1 };
+
+        Resume();
+
+        app.RunUntil(() => Page is UI_CommonReadyPanel);
+        var model = Singleton<BaseModel>.Instance;
+        Assert.Equal(2, model.gameId);
+        Assert.Equal(4321, model.roomId);
+        Assert.True(model.isLastRoomOrGroup);
+    }
+
+    [Fact]
+    public void ResumeWithoutALastRoomStaysInTheHall()
+    {
+        using var app = new TestApp();
+        var hall = ToHall(app, "back1");
+
+        Resume();
+
+        RunFor(app, 0.5);
+        Assert.Same(hall, Page);
+        Assert.False(Singleton<BaseModel>.Instance.isLastRoomOrGroup);
+    }
+
+    // ------------------------------------------------------------------ the scheme table
+
+    static (string panel, IUIData data) Resolve(TestApp app, string scheme)
+    {
+        (string, IUIData)? got = null;
+        new SchemeConfig().GetUiDataByScheme(scheme, (p, d) => got = (p, d));
+        app.RunUntil(() => got != null, 5);
+        return got.Value;
+    }
+
+    static T Data<T>(TestApp app, string scheme, string panel) where T : class, IUIData
+    {
+        var (p, d) = Resolve(app, scheme);
+        Assert.Equal(panel, p);
+        return Assert.IsType<T>(d);
+    }
+
+    [Fact]
+    public void SchemeTableGivesEachPathItsPanelAndData()
+    {
+        using var app = new TestApp();
+        var friend = MakeUser(app, "friend1");
+        Login(app, MakeUser(app, "me1"), im: false);
+        const string z = "zenraro://activity";
+
+        Assert.Equal(UI_IMFrameworkPanelData.IM_FW_Page.Hall, Data<UI_IMFrameworkPanelData>(app, z + "/home", "UI_IMFrameworkPanel").defaultPage);
+        Assert.Equal(UI_IMFrameworkPanelData.IM_FW_Page.Chat, Data<UI_IMFrameworkPanelData>(app, z + "/im/messageList", "UI_IMFrameworkPanel").defaultPage);
+        Assert.Equal(UI_IMFrameworkPanelData.IM_FW_Page.FriendList, Data<UI_IMFrameworkPanelData>(app, z + "/im/friendsList", "UI_IMFrameworkPanel").defaultPage);
+
+        var ready = Data<UI_CommonReadyPanelData>(app, z + "/game?gId=2&roomId=77&groupId=88&gameType=1", "UI_CommonReadyPanel");
+        Assert.Equal(GameId.Gobang, ready.CurGameType);
+        Assert.True(ready.isEnterFromScheme);
+        var model = Singleton<BaseModel>.Instance;
+        Assert.Equal((2, 77L, 88L, 1), (model.gameId, model.roomId, model.groupId, model.gameType));
+        Assert.Equal(GameId.SnowballFight, Data<UI_CommonReadyPanelData>(app, z + "/game?gId=9", "UI_CommonReadyLandscapePanel").CurGameType);
+
+        Data<UI_RecommendFriendsPanelData>(app, z + "/im/friends/recommend", "UI_RecommendFriendsPanel");
+        Data<UI_PhoneBookPanelData>(app, z + "/im/friends/phone", "UI_PhoneBookPanel");
+        Assert.Equal(friend.ImId, Data<UI_IMChatPanelData>(app, z + "/im/friends/chat?friendId=" + friend.ImId, "UI_IMChatPanel").imid);
+        Assert.Equal(friend.Id, Data<UI_AddFriendPanelData>(app, z + "/im/friends/addFriend?friendId=" + friend.ImId, "UI_AddFriendPanel").userVo.id);
+        Data<UI_NewFriendPanelData>(app, z + "/im/friends/newFriend", "UI_NewFriendPanel");
+        Data<UI_ImportantNoticePanelData>(app, z + "/im/importantNotice", "UI_ImportantNoticePanel");
+
+        var info = Data<UI_AvatarInfoPanelData>(app, z + "/avatar/info?id=" + friend.Id + "&showTip=1", "UI_AvatarInfoPanel");
+        Assert.Equal((friend.Id, 1, true), (info.userId, info.showTip, info.forceUpdate));
+        var face = Data<UI_AvatarEditFacePanelData>(app, z + "/avatar/info/pinchFace?itsCategoryId=3&itsItemId=5&makeupFlag=1", "UI_AvatarEditFacePanel");
+        Assert.Equal((3L, 5L, true, true), (face.itsCategoryId, face.itsItemId, face.makeupFlag, face.fromSchema));
+        var body = Data<UI_AvatarEditBodyPanelData>(app, z + "/avatar/info/reloading?itsItemId=6", "UI_AvatarEditBodyPanel");
+        Assert.Equal((6L, true), (body.itsItemId, body.fromSchema));
+
+        Assert.Equal(4, Data<UI_TakePhotoSceneListPanelData>(app, z + "/avatar/takeSceneList?itsCategoryId=4", "UI_TakePhotoSceneListPanel").itsCategoryId);
+        var scene = Data<UI_TakePhotoScenePanelData>(app, z + "/avatar/takePhotoScene?sceneId=12&userId=" + friend.Id + "&type=1", "UI_TakePhotoScenePanel");
+        Assert.Equal((12L, friend.Id, (TakePhotoType)1), (scene.id, scene.userId, scene.type));
+        var room = Data<UI_TakePhotoRoomPanelData>(app, z + "/avatar/takePhotoRoom?sceneId=12&roomId=0&userId=" + friend.Id + "&iconUrl=x", "UI_TakePhotoRoomPanel");
+        Assert.Equal((12L, RoomState.Create), (room.id, room.state));
+        var joined = Data<UI_TakePhotoRoomPanelData>(app, z + "/avatar/takePhotoRoom?sceneId=12&roomId=9&userId=" + friend.Id + "&iconUrl=x", "UI_TakePhotoRoomPanel");
+        Assert.Equal((9L, RoomState.Join), (joined.roomId, joined.state));
+
+        Assert.Equal(8, Data<UI_HomeCategoryListPanelData>(app, z + "/home/gamelist?itsItemId=8", "UI_HomeCategoryListPanel").itsItemId);
+        Data<UI_CommonDailyTaskPanelData>(app, z + "/task/dailyTask", "UI_CommonDailyTaskPanel");
+        Assert.Equal("https://docs.example/a.html", Data<UI_WebViewPanelData>(app, "https://docs.example/a.html", "UI_WebViewPanel").Uri);
+    }
+
+    [Fact]
+    public void SchemesOutsideTheTableGoToTheHallOrNowhere()
+    {
+        using var app = new TestApp();
+        Assert.Equal(UI_IMFrameworkPanelData.IM_FW_Page.Hall, Data<UI_IMFrameworkPanelData>(app, "zenraro://activity/no/such/page", "UI_IMFrameworkPanel").defaultPage);
+
+        // another scheme name (the old game links), a card link without its id and no link at all give no page
+        var calls = 0;
+        foreach (var s in new[] { "jcnyoyo://activity/game?roomId=1&groupId=0&gId=2&gameType=1", "zenraro://activity/avatar/info", "not a link", "ftp://example/x" })
+        {
+            new SchemeConfig().GetUiDataByScheme(s, (p, d) => calls++);
+        }
+        Assert.Equal(0, calls);
+        Assert.False(SchemeConfig.IsGameScheme("jcnyoyo://activity/game?gId=2"));
+        Assert.True(SchemeConfig.IsGameScheme(APPInit.FetchGameScheme("2", "1", "0", "1")));
+    }
+
+    // ------------------------------------------------------------------ V8 my QR code, scanned back
+
+    [Fact]
+    public void MyQrCodeScansBackToMyAccount()
+    {
+        using var app = new TestApp();
+        ToHall(app, "qr1");
+        var me = UserOf(app, "qr1");
+        var user = Singleton<BaseModel>.Instance.selfInfo.user;
+        // as the hall's menu "my QR code" does
+        UIAdapter.JumpToPage(UI_QRCodePanel.NAME, true, new UI_QRCodePanelData
+        {
+            imId = user.imId, userId = Singleton<BaseModel>.Instance.userId, nickName = user.nickName, planetNo = user.planetNo,
+        });
+        var panel = Assert.IsType<UI_QRCodePanel>(Page);
+        var texture = Assert.IsType<Texture2D>(panel.QRCode.texture);
+
+        // the scanner's reader over the pixels, then the user it names, as UI_WebCamPanel does
+        var reader = new ZXing.BarcodeReader();
+        reader.Options.PossibleFormats = new List<ZXing.BarcodeFormat> { ZXing.BarcodeFormat.QR_CODE };
+        var result = reader.Decode(texture.GetPixels32(), texture.width, texture.height);
+        Assert.NotNull(result);
+        Assert.Equal(me.ImId, result.Text);
+        Assert.Equal(me.Id, FetchUser(app, result.Text).id);
+        Assert.Equal(me.PlanetNo.ToString(), panel.IDText.text);
+    }
+
+    // ------------------------------------------------------------------ F9 a business card to a chat
+
+    [Fact]
+    public void BusinessCardIsSentToTheChosenUser()
+    {
+        using var app = new TestApp();
+        var me = MakeUser(app, "card1");
+        var to = MakeUser(app, "card2");
+        var shown = MakeUser(app, "card3");
+        var peer = new Peer(app, to);
+        Login(app, me);
+        var toVo = FetchUser(app, to.ImId);
+        var shownVo = FetchUser(app, shown.ImId);
+
+        // UI_ChooseFriendPanel's dialog: the card of shown, sent to to
+        bool sent = false;
+        var alert = SendAlertElement.Create(shownVo, toVo, () => sent = true);
+        alert.SendBtn.onClick.Invoke();
+        app.RunUntil(() => sent);
+
+        var e = PollFor(app, peer, x => (string)x["type"] == "custom");
+        Assert.Equal(me.ImId, (string)e["from"]);
+        Assert.Equal("VisitingCard", (string)JObject.Parse((string)e["serverExt"])["ChatType"]);
+        Assert.Equal(shown.ImId, (string)e["body"]["content"]["CurFriendIMId"]);
+        var cached = Assert.Single(Singleton<SessionMessageModel>.Instance.GetMessageListWithFriendId(to.ImId));
+        Assert.Equal(shown.ImId, ((VisitingCardInfo)cached.CurBaseInfo).CurFriendIMId);
+    }
+
+    [Fact]
+    public void BusinessCardToSomeoneWhoBlockedMeStaysLocalAndFailed()
+    {
+        using var app = new TestApp();
+        var me = MakeUser(app, "card1");
+        var to = MakeUser(app, "card2");
+        var shown = MakeUser(app, "card3");
+        var peer = new Peer(app, to);
+        Login(app, me);
+        lock (app.Server.State)
+        {
+            to.Blacklist[me.Id] = StubServer.State.Now;
+            app.Server.PushSystem(to, me, "TO_BLACKLIST", new JObject { ["userId"] = to.Id });
+        }
+        app.RunUntil(() => Singleton<FriendModel>.Instance.BlackUserListed.Contains(to.Id));
+        var toVo = FetchUser(app, to.ImId);
+        var shownVo = FetchUser(app, shown.ImId);
+
+        bool sent = false;
+        SendAlertElement.Create(shownVo, toVo, () => sent = true).SendBtn.onClick.Invoke();
+        app.RunUntil(() => sent);
+
+        var card = Assert.Single(Singleton<IMCacheModel>.Instance.GetSessionMsgList(to.ImId));
+        Assert.Equal(ChatType.VisitingCard, card.CurType);
+        Assert.Equal(ChatSendState.Faile, Singleton<IMCacheModel>.Instance.GetMsgSendState(card));
+        RunFor(app, 0.5);
+        Assert.Empty(peer.Poll());
+    }
+
+    // ------------------------------------------------------------------ C7 a game invitation card
+
+    [Fact]
+    public void GameInvitationFromChatReachesTheFriendAsAGameCard()
+    {
+        using var app = new TestApp();
+        var friend = MakeUser(app, "inv2");
+        var peer = new Peer(app, friend);
+        var hall = ToHall(app, "inv1");
+        var friendVo = FetchUser(app, friend.ImId);
+
+        // the chat's game tab: the game's icon for this friend; no last room, so the ready page opens
+        var icon = UI_IMGameIconElement.Create(hall.transform, new GameConfigData { id = (long)GameId.Gobang, name = "五子棋" }, friendVo, null);
+        icon.IconBtn.onClick.Invoke();
+        app.RunUntil(() => Page is UI_CommonReadyPanel);
+        // play with friends: the friend room is made on the game server, and the friend gets its card
+        ((UI_CommonReadyPanel)Page).FriendBtn.onClick.Invoke();
+        app.RunUntil(() => Page is UI_GameCommonGroupPanel);
+
+        var e = PollFor(app, peer, x => (string)x["type"] == "custom");
+        Assert.Equal("Game", (string)JObject.Parse((string)e["serverExt"])["ChatType"]);
+        Assert.Equal((int)GameId.Gobang, (int)e["body"]["content"]["CurGameId"]);
+        var groupId = (long)e["body"]["content"]["CurGroupId"];
+        Assert.True(groupId > 0);
+        Assert.Equal(Singleton<BaseModel>.Instance.groupId, groupId);
+        lock (app.Server.State) Assert.True(app.Server.State.GameRooms.ContainsKey(groupId));
+    }
+
+    // ------------------------------------------------------------------ C9 opening a game card in chat
+
+    static UI_IMChatElement GameCard(TestApp app, StubServer.User from, long roomId)
+    {
+        var chat = MonoSingleton<NetDataLogin>.Instance.CreateChatData(from.ImId, ChatType.Game);
+        var game = (GameInfo)chat.CurBaseInfo;
+        game.CurGameId = (int)GameId.Gobang;
+        game.CurRoomId = roomId;
+        game.CurGameType = 2;
+        chat.CurBaseInfo.imId = from.ImId;
+        var element = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/IM/UI_IMChatElement"), Page.transform).GetComponent<UI_IMChatElement>();
+        element.Init(new ChatItemInfo(chat), FetchUser(app, from.ImId));
+        return element;
+    }
+
+    [Fact]
+    public void OpeningAGameCardInChatJoinsItsRoom()
+    {
+        using var app = new TestApp();
+        var friend = MakeUser(app, "host1");
+        ToHall(app, "guest1");
+        lock (app.Server.State) app.Server.State.GameRooms[6006] = new StubServer.GameRoomRef { GameId = 2, RoomId = 6006, Players = 1 };
+
+        GameCard(app, friend, 6006).GameBgBtn.onClick.Invoke();
+
+        app.RunUntil(() => Page is UI_CommonReadyPanel);
+        Assert.Equal(6006, Singleton<BaseModel>.Instance.roomId);
+        Assert.Equal((int)GameId.Gobang, Singleton<BaseModel>.Instance.gameId);
+    }
+
+    [Fact]
+    public void GameCardOfAClosedRoomIsMarkedOver()
+    {
+        using var app = new TestApp();
+        var friend = MakeUser(app, "host1");
+        var hall = ToHall(app, "guest1");
+
+        var card = GameCard(app, friend, 6007);
+        card.GameBgBtn.onClick.Invoke();
+
+        var info = (GameInfo)card.ChatItem.CurChatData.CurBaseInfo;
+        app.RunUntil(() => info.CurState == GameState.Over);
+        Assert.Same(hall, Page);
+    }
+
+    // ------------------------------------------------------------------ B8 the web page panel
+
+    [Fact]
+    public void TermsOnTheLoginPageOpenInTheWebView()
+    {
+        using var app = new TestApp();
+        var login = ToLoginPage(app);
+
+        Assert.True(PointerInput.Click(login.UseITermsButton.gameObject));
+
+        var panel = Assert.IsType<UI_WebViewPanel>(Page);
+        var view = panel.GetComponent<UniWebView>();
+        Assert.StartsWith("https://docs.example/doc-server.html?v=", Assert.Single(view.LoadedUrls));
+        Assert.True(view.IsShowing);
+
+        // a link of the app's own scheme in the page closes the web page and jumps by it
+        view.Load("zenraro://activity/home/gamelist?itsItemId=3");
+        app.RunUntil(() => Page is UI_HomeCategoryListPanel);
+        Assert.Null(panel.GetComponent<UniWebView>());
+    }
+
+    static void HeaderBack(UIPanel panel) =>
+        panel.GetType().GetMethod("OnBackBtnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, null);
+
+    [Fact]
+    public void WebViewBackGoesBackThroughItsPagesBeforeLeaving()
+    {
+        using var app = new TestApp();
+        var login = ToLoginPage(app);
+        Assert.True(PointerInput.Click(login.UseIProtocolButton.gameObject));
+        var panel = Assert.IsType<UI_WebViewPanel>(Page);
+        var view = panel.GetComponent<UniWebView>();
+        view.Load("https://docs.example/doc-more.html");
+        app.RunUntil(() => view.CanGoBack);
+
+        HeaderBack(panel);
+        Assert.Same(panel, Page);
+        Assert.False(view.CanGoBack);
+
+        HeaderBack(panel);
+        Assert.Same(login, Page);
+    }
+
+    // ------------------------------------------------------------------ R2 the old task list
+
+    [Fact]
+    public void OldTaskListListsTasksAndPaysTheCompletedOnes()
+    {
+        using var app = new TestApp();
+        var me = MakeUser(app, "task1");
+        Login(app, me, im: false);
+        var tasks = Singleton<TaskModel>.Instance;
+
+        TaskList list = null;
+        tasks.fetchUserTask(x => list = x);
+        app.RunUntil(() => list != null);
+        Assert.NotEmpty(list.list);
+        var first = list.list[0];
+
+        var statuses = new List<TaskStatus>();
+        MsgMgr.EventListenerDelegate onDone = m => statuses.Add((TaskStatus)m.Params[0]);
+        MsgMgr.AddListener(UIEventID.TaskCompleted, onDone);
+        tasks.fetchCompletedUserTask();
+        app.RunUntil(() => statuses.Count == 1);
+        Assert.Equal(TaskStatus.Empty, statuses[0]);
+
+        lock (app.Server.State) me.TaskDone[first.taskId] = 100;
+        tasks.fetchCompletedUserTask();
+        app.RunUntil(() => statuses.Count == 2);
+        Assert.Equal(TaskStatus.Completed, statuses[1]);
+        MsgMgr.RemoveListener(UIEventID.TaskCompleted, onDone);
+
+        TaskCompletedValue paid = null;
+        tasks.updateCompletedUserTask(first.taskId, x => paid = x);
+        app.RunUntil(() => paid != null);
+        Assert.True(paid.coin > 0);
+    }
+
+    // ------------------------------------------------------------------ R3 the task-done toast
+
+    [Fact]
+    public void TaskDoneNoticeFromTheServerShowsAToastOverTheHall()
+    {
+        using var app = new TestApp();
+        var hall = ToHall(app, "toast1");
+        var me = UserOf(app, "toast1");
+        lock (app.Server.State)
+        {
+            app.Server.PushSystem(me, me, "SYS_NOTICE_TOP_BAR", new JObject
+            {
+                ["noticeId"] = "n1", ["bizType"] = "userCoinTaskFinished", ["schemaUrl"] = "zenraro://activity/task/dailyTask",
+                ["showStrategy"] = "newest", ["showPriority"] = 1, ["showDurationMs"] = 3000, ["showIntervalMs"] = 1000, ["showDelayMs"] = 0,
+                ["sendTimestamp"] = StubServer.State.Now, ["expireTimestamp"] = StubServer.State.Now + 60000,
+                ["iconUrl"] = "", ["iconLocation"] = "", ["title"] = "任务完成", ["content"] = "完成每日任务 +10 金币",
+            });
+        }
+
+        // NotificationCenter's poll shows it over the hall
+        app.RunUntil(() => hall.GetComponentInChildren<UI_TaskDoneNotificationElement>() != null, 8);
+        var toast = hall.GetComponentInChildren<UI_TaskDoneNotificationElement>();
+        Assert.Equal("完成每日任务 +10 金币", toast.ContentText.text);
+        Assert.Null(Singleton<IMCacheModel>.Instance.FetchTopBarNotification());
+
+        // a tap on it goes where its link says
+        Assert.True(PointerInput.Click(toast.gameObject));
+        app.RunUntil(() => Page is UI_CommonDailyTaskPanel);
+    }
+
+    static TopBarNotification Notice(string id, int priority, long expireIn) => new TopBarNotification
+    {
+        noticeId = id, type = "SYS_NOTICE_TOP_BAR", bizType = "userCoinTaskFinished", showPriority = priority, showDurationMs = 3000,
+        sendTimestamp = StubServer.State.Now, expireTimestamp = StubServer.State.Now + expireIn, content = id,
+        allowShowScenes = new List<string>(), notAllowShowScenes = new List<string>(),
+    };
+
+    [Fact]
+    public void TopBarNoticesGoByPriorityOnlyOverTheHallAndExpiredOnesAreDropped()
+    {
+        using var app = new TestApp();
+        var hall = ToHall(app, "toast1");
+        var cache = Singleton<IMCacheModel>.Instance;
+        var center = MonoSingleton<NotificationCenter>.Instance;
+
+        cache.InsertNotification(Notice("expired", 9, -1000));
+        cache.InsertNotification(Notice("low", 1, 60000));
+        cache.InsertNotification(Notice("high", 3, 60000));
+        Assert.True(center.HandlerTopBarNotification());
+        Assert.Equal("high", hall.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
+        Assert.Equal("low", cache.FetchTopBarNotification().noticeId);
+
+        // over another page nothing is shown and the notice waits
+        UIAdapter.JumpToPage("UI_CommonDailyTaskPanel", true, new UI_CommonDailyTaskPanelData());
+        Assert.False(center.HandlerTopBarNotification());
+        Assert.Equal("low", cache.FetchTopBarNotification().noticeId);
+    }
+}
