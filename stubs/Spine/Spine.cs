@@ -98,30 +98,17 @@ namespace Spine
         public Animation Animation { get; internal set; }
         public int TrackIndex { get; internal set; }
         public bool Loop { get; set; }
-        public float Delay { get; set; }
         public float TrackTime { get; set; }
         public float TimeScale { get; set; } = 1f;
-        public TrackEntry Next { get; internal set; }
 
-        public event AnimationState.TrackEntryDelegate Start, Interrupt, End, Dispose, Complete;
-        public event AnimationState.TrackEntryEventDelegate Event;
-
-        internal bool started, ended;
         internal int completions;
-
-        internal void OnStart() => Start?.Invoke(this);
-        internal void OnInterrupt() => Interrupt?.Invoke(this);
-        internal void OnEnd() => End?.Invoke(this);
-        internal void OnDispose() => Dispose?.Invoke(this);
-        internal void OnComplete() => Complete?.Invoke(this);
-        internal void OnEvent(Spine.Event e) => Event?.Invoke(this, e);
 
         public override string ToString() => Animation == null ? "<none>" : Animation.Name;
     }
 
     /// <summary>
-    /// Tracks of animations advanced by Update(delta): Start when an entry begins, Event at its event times,
-    /// Complete at the end of each loop, End (and Dispose) when it is replaced, cleared or ends without loop.
+    /// Tracks of animations advanced by Update(delta): Event at its event times,
+    /// Complete at the end of each loop; an entry that ends without loop leaves its track.
     /// </summary>
     public class AnimationState
     {
@@ -133,7 +120,7 @@ namespace Spine
         public SkeletonData Data { get; }
         public float TimeScale { get; set; } = 1f;
 
-        public event TrackEntryDelegate Start, Interrupt, End, Dispose, Complete;
+        public event TrackEntryDelegate Complete;
         public event TrackEntryEventDelegate Event;
 
         public AnimationState(SkeletonData data)
@@ -154,15 +141,8 @@ namespace Spine
         public TrackEntry SetAnimation(int trackIndex, Animation animation, bool loop)
         {
             while (tracks.Count <= trackIndex) tracks.Add(null);
-            var current = tracks[trackIndex];
             var entry = new TrackEntry { Animation = animation, TrackIndex = trackIndex, Loop = loop };
             tracks[trackIndex] = entry;
-            if (current != null)
-            {
-                Raise(current, e => e.OnInterrupt(), Interrupt);
-                EndEntry(current);
-            }
-            Begin(entry);
             return entry;
         }
 
@@ -189,7 +169,7 @@ namespace Spine
                     {
                         float at = k * duration + ev.Time;
                         if (at > before && at <= after || before == 0 && at == 0 && after > 0)
-                            Raise(entry, e => e.OnEvent(ev), ev);
+                            Event?.Invoke(entry, ev);
                     }
                 }
 
@@ -198,52 +178,10 @@ namespace Spine
                 while (entry.completions < completions && tracks[i] == entry)
                 {
                     entry.completions++;
-                    Raise(entry, e => e.OnComplete(), Complete);
+                    Complete?.Invoke(entry);
                 }
-                if (tracks[i] != entry) continue;
-
-                var next = entry.Next;
-                if (next != null && entry.TrackTime >= next.Delay)
-                {
-                    float over = entry.TrackTime - next.Delay;
-                    tracks[i] = next;
-                    EndEntry(entry);
-                    next.TrackTime = 0;
-                    Begin(next);
-                    next.TrackTime = over;
-                }
-                else if (next == null && !entry.Loop && entry.completions > 0)
-                {
-                    tracks[i] = null;
-                    EndEntry(entry);
-                }
+                if (tracks[i] == entry && !entry.Loop && entry.completions > 0) tracks[i] = null;
             }
-        }
-
-        void Begin(TrackEntry entry)
-        {
-            entry.started = true;
-            Raise(entry, e => e.OnStart(), Start);
-        }
-
-        void EndEntry(TrackEntry entry)
-        {
-            if (entry.ended) return;
-            entry.ended = true;
-            Raise(entry, e => e.OnEnd(), End);
-            Raise(entry, e => e.OnDispose(), Dispose);
-        }
-
-        void Raise(TrackEntry entry, Action<TrackEntry> onEntry, TrackEntryDelegate onState)
-        {
-            onEntry(entry);
-            onState?.Invoke(entry);
-        }
-
-        void Raise(TrackEntry entry, Action<TrackEntry> onEntry, Event ev)
-        {
-            onEntry(entry);
-            Event?.Invoke(entry, ev);
         }
     }
 }

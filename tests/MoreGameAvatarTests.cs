@@ -1,0 +1,626 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net.Sockets;
+using System.Text;
+using LitJson;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Avatar.DownloadPlugin;
+using Xunit;
+
+public class MoreGameAvatarTests
+{
+    // ------------------------------------------------------------ helpers
+
+    /// <summary>Start config and account login as the login panel does; returns the user id.</summary>
+    private static long Login(TestApp app, string name)
+    {
+        int started = -1;
+        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
+        app.RunUntil(() => started != -1);
+        bool? ok = null;
+        Singleton<UserModelCtrl>.Instance.AccountLogin(name, "secret", (u, success) =>
+        {
+            ok = success;
+            Singleton<UserModelCtrl>.Instance.UpdateStartConfig(u);
+        });
+        app.RunUntil(() => ok != null);
+        Assert.True(ok);
+        return Singleton<BaseModel>.Instance.userId;
+    }
+
+    /// <summary>A second player on the server stand-in: a user with a session of its own.</summary>
+    private static (long id, string session) OtherPlayer(TestApp app)
+    {
+        lock (app.Server.State)
+        {
+            var u = app.Server.State.NewUser();
+            var s = app.Server.State.NewSession();
+            s.User = u;
+            return (u.Id, s.Id);
+        }
+    }
+
+    /// <summary>A zip holding one file, as an asset is served.</summary>
+    private static byte[] Zip(string name, byte[] content)
+    {
+        using var ms = new MemoryStream();
+        using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+        {
+            using var s = zip.CreateEntry(name).Open();
+            s.Write(content, 0, content.Length);
+        }
+        return ms.ToArray();
+    }
+
+    /// <summary>A raw socket player; frames are a 4-byte big-endian length and the payload.</summary>
+    private sealed class RawSocket : IDisposable
+    {
+        private readonly TcpClient client;
+        private readonly NetworkStream stream;
+
+        public RawSocket(int port)
+        {
+            client = new TcpClient("127.0.0.1", port);
+            client.ReceiveTimeout = 5000;
+            stream = client.GetStream();
+        }
+
+        public void Write(byte[] payload)
+        {
+            var frame = new byte[4 + payload.Length];
+            frame[0] = (byte)(payload.Length >> 24);
+            frame[1] = (byte)(payload.Length >> 16);
+            frame[2] = (byte)(payload.Length >> 8);
+            frame[3] = (byte)payload.Length;
+            Array.Copy(payload, 0, frame, 4, payload.Length);
+            stream.Write(frame, 0, frame.Length);
+        }
+
+        public byte[] Read()
+        {
+            var head = ReadExact(4);
+            return ReadExact((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]);
+        }
+
+        private byte[] ReadExact(int n)
+        {
+            var buf = new byte[n];
+            for (int got = 0; got < n;)
+            {
+                int r = stream.Read(buf, got, n - got);
+                if (r <= 0) throw new Exception("connection closed");
+                got += r;
+            }
+            return buf;
+        }
+
+        public void Dispose() => client.Close();
+    }
+
+    /// <summary>Old room server (games below 8): JSON {type, data, extend}.</summary>
+    private static void SendOld(RawSocket s, string session, string type, object data, int gId, long roomId)
+    {
+        s.Write(Encoding.UTF8.GetBytes(new JObject
+        {
+            ["type"] = type,
+            ["data"] = JToken.FromObject(data),
+            ["extend"] = new JObject { ["gId"] = gId, ["roomId"] = roomId, ["jcnuserid"] = session },
+        }.ToString(Newtonsoft.Json.Formatting.None)));
+    }
+
+    private static JObject ExpectOld(RawSocket s, string type)
+    {
+        while (true)
+        {
+            var msg = JObject.Parse(Encoding.UTF8.GetString(s.Read()));
+            if (msg.Value<string>("type") == type) return msg;
+        }
+    }
+
+    /// <summary>New game server (games 8 and up): [int32 type][int16 headLen][head JSON][int32 bodyLen][body JSON].</summary>
+    private static void SendNew(RawSocket s, int type, object head, object body)
+    {
+        var h = Encoding.UTF8.GetBytes(JObject.FromObject(head).ToString(Newtonsoft.Json.Formatting.None));
+        var b = Encoding.UTF8.GetBytes(JObject.FromObject(body).ToString(Newtonsoft.Json.Formatting.None));
+        var p = new byte[4 + 2 + h.Length + 4 + b.Length];
+        p[0] = (byte)(type >> 24); p[1] = (byte)(type >> 16); p[2] = (byte)(type >> 8); p[3] = (byte)type;
+        p[4] = (byte)(h.Length >> 8); p[5] = (byte)h.Length;
+        Array.Copy(h, 0, p, 6, h.Length);
+        int o = 6 + h.Length;
+        p[o] = (byte)(b.Length >> 24); p[o + 1] = (byte)(b.Length >> 16); p[o + 2] = (byte)(b.Length >> 8); p[o + 3] = (byte)b.Length;
+        Array.Copy(b, 0, p, o + 4, b.Length);
+        s.Write(p);
+    }
+
+    private static (JObject head, JObject body) ExpectNew(RawSocket s, int type)
+    {
+        while (true)
+        {
+            var d = s.Read();
+            int t = (d[0] << 24) | (d[1] << 16) | (d[2] << 8) | d[3];
+            int hl = (d[4] << 8) | d[5];
+            int bl = (d[6 + hl] << 24) | (d[7 + hl] << 16) | (d[8 + hl] << 8) | d[9 + hl];
+            if (t == type)
+                return (JObject.Parse(Encoding.UTF8.GetString(d, 6, hl)), JObject.Parse(Encoding.UTF8.GetString(d, 10 + hl, bl)));
+        }
+    }
+
+    /// <summary>What the panels pass to the model's data observable: a view that is never destroyed here.</summary>
+    private sealed class View : IViewState
+    {
+        private readonly ViewStateReceiver receiver = new ViewStateReceiver();
+        public ViewStateReceiver GetStateReceiver() => receiver;
+    }
+
+    // ------------------------------------------------------------ A6 new-user face photo
+
+    [Fact]
+    public void FacePhotoIsUploadedAndItsResultFetched()
+    {
+        using var app = new TestApp();
+        long me = Login(app, "face1");
+        var photo = Path.Combine(Path.GetTempPath(), "face-" + Guid.NewGuid().ToString("N") + ".png");
+        var bytes = new Texture2D(4, 4).EncodeToPNG();
+        File.WriteAllBytes(photo, bytes);
+        try
+        {
+            // UI_AvatarDetectPanel.UploadPhoto: the photo goes up as the multipart part photoFileBytes
+            AvatarUploadRespV3 sent = null;
+            string error = null;
+            Singleton<UserModelCtrl>.Instance.UploadFacePhotoWithBytes(1, photo, AvatarModelService.TestUploadFaceData(), (r, e) => { sent = r; error = e; });
+            app.RunUntil(() => sent != null || error != null);
+            Assert.Equal("", error);
+            Assert.True(sent.timestamp > 0);
+
+            // UI_Avatar2D3DTransAnimElement asks for the result with that timestamp: the picture comes back
+            AvatarUploadResp result = null;
+            Singleton<UserModelCtrl>.Instance.FetchUploadFacePhotoResult(sent.timestamp, (r, e) => { result = r; error = e; });
+            app.RunUntil(() => result != null || error != "");
+            Assert.NotNull(result);
+            using var http = new System.Net.Http.HttpClient();
+            Assert.Equal(bytes, http.GetByteArrayAsync(result.beautifyImgUrl).Result);
+        }
+        finally
+        {
+            File.Delete(photo);
+        }
+    }
+
+    [Fact]
+    public void FacePhotoUploadWithoutAPictureTellsTheServersMessage()
+    {
+        using var app = new TestApp();
+        Login(app, "face2");
+        var empty = Path.Combine(Path.GetTempPath(), "none-" + Guid.NewGuid().ToString("N") + ".png");
+
+        AvatarUploadRespV3 sent = null;
+        string error = null;
+        Singleton<UserModelCtrl>.Instance.UploadFacePhotoWithBytes(1, empty, "", (r, e) => { sent = r; error = e; });
+        app.RunUntil(() => error != null);
+        Assert.Null(sent);
+        Assert.Equal("没有收到照片", error);
+    }
+
+    // ------------------------------------------------------------ V2 face editor lists
+
+    [Fact]
+    public void FaceEditorListsCategoriesTheirItemsAndRecommendedFaces()
+    {
+        using var app = new TestApp();
+        Login(app, "pinch1");
+        var service = Singleton<AvatarModelService>.Instance;
+
+        List<HeadCategoryData> categories = null;
+        bool showRecommend = false;
+        service.GetHeadCtegoryList(GenderType.Girl, 0, (list, red, msg) => { categories = list; showRecommend = red; });
+        app.RunUntil(() => categories != null);
+        Assert.True(showRecommend);
+        Assert.Equal(new[] { "face", "eye", "mouth" }, categories.ConvertAll(c => c.key));
+        Assert.Equal(AvatarPart.Eye, categories[1].keyType);
+        // the list is kept on the device for the gender
+        Assert.Contains("\"eye\"", PlayerPrefs.GetString($"{BaseModel.Instance.gender}_categorys"));
+
+        HeadMaterialData items = null;
+        long categoryId = -1;
+        service.GetHeadMaterialByCategory(categories[1], GenderType.Girl, 0, (d, id, type, msg) => { items = d; categoryId = id; });
+        app.RunUntil(() => items != null);
+        Assert.Equal(2, categoryId);
+        Assert.Equal(new long[] { 201, 202 }, items.list.ConvertAll(i => i.id));
+
+        // the same category again is answered from memory at once
+        HeadMaterialData again = null;
+        service.GetHeadMaterialByCategory(categories[1], GenderType.Girl, 0, (d, id, type, msg) => again = d);
+        Assert.Same(items, again);
+
+        List<AvatarRecommendHeadFigure> faces = null;
+        service.GetRecommendHeadFigureList(list => faces = list);
+        app.RunUntil(() => faces != null);
+        Assert.Single(faces);
+    }
+
+    [Fact]
+    public void FaceCategoriesComeFromTheDeviceWhenTheServerCannotBeReached()
+    {
+        using var app = new TestApp();
+        Login(app, "pinch2");
+        List<HeadCategoryData> categories = null;
+        Singleton<AvatarModelService>.Instance.GetHeadCtegoryList(GenderType.Girl, 0, (list, red, msg) => categories = list);
+        app.RunUntil(() => categories != null);
+
+        // the next start: a new service reads the kept list; the server is out of reach
+        Singleton<AvatarModelService>.instance = null;
+        AppConfig.HTTP_SERVER_URL = "http://127.0.0.1:1/";
+        List<HeadCategoryData> offline = null;
+        bool showRecommend = true;
+        Singleton<AvatarModelService>.Instance.GetHeadCtegoryList(GenderType.Girl, 0, (list, red, msg) => { offline = list; showRecommend = red; });
+        app.RunUntil(() => offline != null);
+        Assert.False(showRecommend);
+        Assert.Equal(new[] { "face", "eye", "mouth" }, offline.ConvertAll(c => c.key));
+    }
+
+    // ------------------------------------------------------------ V7 / P4 sharing
+
+    [Fact]
+    public void ShareIsRecordedAndTheHomePageCardIsSavedAsAPicture()
+    {
+        using var app = new TestApp();
+        long me = Login(app, "share1");
+
+        // a game invite: the share is recorded, then shared as a link (the native call does nothing off Android)
+        bool? ok = null;
+        var info = new ShareInfoModel { gId = (int)GameId.Gobang, roomId = 12, gameType = 2, shareContent = "来下棋" };
+        ShareUtils.GetShareInfo(null, SharePosition.GAME, PlatformType.WeChat, info, "", false, r => ok = r);
+        app.RunUntil(() => ok != null);
+        Assert.True(ok);
+        JObject record;
+        lock (app.Server.State) record = Assert.Single(app.Server.State.Shares.Values);
+        Assert.Equal("game", (string)record["source"]);
+        Assert.Equal(me, (long)record["shareUserId"]);
+        Assert.Equal((int)PlatformType.WeChat, (int)record["toChannel"]);
+        Assert.Equal(12, (long)record["data"]["roomId"]);
+
+        // the home page card: the server composes the picture, the app keeps it to share
+        var png = new Texture2D(8, 6).EncodeToPNG();
+        lock (app.Server.State)
+        {
+            var u = app.Server.State.ById((int)me);
+            u.Figure["fullBodyImg"] = app.Server.StoreFile("card/full.png", "image/png", png);
+        }
+        ok = null;
+        ShareUtils.GetShareInfo(null, SharePosition.INFO, PlatformType.WeChat, new ShareInfoModel { userId = me }, "", false, r => ok = r);
+        app.RunUntil(() => ok != null);
+        Assert.True(ok);
+        var saved = new Texture2D(1, 1);
+        Assert.True(saved.LoadImage(File.ReadAllBytes(Application.persistentDataPath + "/InfoCapture.png")));
+        Assert.Equal(8, saved.width);
+        Assert.Equal(6, saved.height);
+    }
+
+    [Fact]
+    public void ShareTheServerRefusesShowsItsMessageAndSharesNothing()
+    {
+        using var app = new TestApp();
+        Login(app, "share2");
+        var tip = MsgBoxUp();
+        // the session has ended on the server (logged in elsewhere): the share can't be recorded
+        lock (app.Server.State) app.Server.State.Sessions[BaseModel.Instance.norrovelUserId].User = null;
+        bool? ok = null;
+        ShareUtils.GetShareInfo(null, SharePosition.GAME, PlatformType.QQ, new ShareInfoModel { gId = 2 }, "", false, r => ok = r);
+        app.RunUntil(() => ok != null);
+        Assert.False(ok);
+        Assert.Equal("请先登录", tip.text);
+        lock (app.Server.State) Assert.Empty(app.Server.State.Shares);
+    }
+
+    /// <summary>The message layer as the boot scene holds it (built as host/Program.cs does), so tips can be shown and read.</summary>
+    private static UnityEngine.UI.Text MsgBoxUp()
+    {
+        var box = new GameObject("MsgBox");
+        box.SetActive(false);
+        GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.AddComponent<RectTransform>();
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+        Child(box, "Waiting").SetActive(false);
+        var avatarLoading = Child(box, "AvatarLoading");
+        Child(Child(avatarLoading, "AvatarLoadingTip"), "Text").AddComponent<UnityEngine.UI.Text>();
+        Child(box, "WaitingTips").SetActive(false);
+        var tooltip = Child(box, "Tooltip");
+        tooltip.AddComponent<CanvasGroup>();
+        var tip = Child(tooltip, "Text");
+        var text = tip.AddComponent<UnityEngine.UI.Text>();
+        tip.AddComponent<UnityEngine.UI.LayoutElement>();
+        foreach (var (path, name) in new[] { ("Prefab/MsgBox/AdditionalTip", "AddtionalTip"), ("Prefab/MsgBox/SocketTips", "SocketTips") })
+        {
+            var go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), box.transform);
+            go.name = name;
+            go.SetActive(false);
+        }
+        box.AddComponent<MsgBox>();
+        box.SetActive(true);
+        return text;
+    }
+
+    // ------------------------------------------------------------ asset downloads of gifts and actions
+
+    [Fact]
+    public void GiftAndActionAssetsAreDownloadedOnceThenFoundOnTheDevice()
+    {
+        using var app = new TestApp();
+        Login(app, "assets1");
+        app.Server.StoreFile("gift/2.zip", "application/zip", Zip("gift.bytes", new byte[] { 1, 2, 3 }));
+        app.Server.StoreFile("action/1.zip", "application/zip", Zip("action.bytes", new byte[] { 4, 5 }));
+        bool? cfg = null;
+        Singleton<ChatModel>.Instance.FetchGiftAndGameCfg(r => cfg = r);
+        app.RunUntil(() => cfg != null);
+        Assert.True(cfg);
+
+        // UI_IMGiftIconElement / PlayGiftLogic: check and download the gift's asset
+        string path = null, extra = null;
+        var states = new List<ResLocalState>();
+        bool done = false;
+        2L.CheckAndDownGift("gift-2", (p, e) => { path = p; extra = e; done = true; }, s => states.Add(s));
+        app.RunUntil(() => done);
+        Assert.Equal("gift-2", extra);
+        Assert.NotNull(path);
+        Assert.Equal(ResLocalState.Waiting, states[0]);
+        Assert.Contains(Directory.GetFiles(path, "*", SearchOption.AllDirectories), f => f.EndsWith("gift.bytes"));
+
+        // the second time it is on the device
+        ResLocalState state = ResLocalState.Remote;
+        bool checkedIt = false;
+        2L.CheckGift(s => { state = s; checkedIt = true; });
+        app.RunUntil(() => checkedIt);
+        Assert.Equal(ResLocalState.Local, state);
+
+        // an action: its info is fetched first, then its asset
+        done = false;
+        path = null;
+        DownLoadDataExtend.CheckAndDownAnim(1, "act-1", (p, e) => { path = p; done = true; });
+        app.RunUntil(() => done);
+        Assert.NotNull(path);
+        Assert.Contains(Directory.GetFiles(path, "*", SearchOption.AllDirectories), f => f.EndsWith("action.bytes"));
+
+        // a gift the list does not hold is answered at once with no path
+        done = false;
+        path = "x";
+        99L.CheckAndDownGift("gift-99", (p, e) => { path = p; done = true; });
+        Assert.True(done);
+        Assert.Null(path);
+    }
+
+    [Fact]
+    public void GiftDownloadAnswersEveryWaiterAndAMissingFileGivesNoPath()
+    {
+        using var app = new TestApp();
+        Login(app, "assets2");
+        app.Server.StoreFile("gift/1.zip", "application/zip", Zip("a.bytes", new byte[] { 1 }));
+        app.Server.StoreFile("gift/3.zip", "application/zip", Zip("b.bytes", new byte[] { 2 }));
+        bool? cfg = null;
+        Singleton<ChatModel>.Instance.FetchGiftAndGameCfg(r => cfg = r);
+        app.RunUntil(() => cfg != null);
+
+        // two views ask for the same gift at once: one download, both are answered
+        var answers = new Dictionary<string, string>();
+        1L.CheckAndDownGift("first", (p, e) => answers[e] = p);
+        1L.CheckAndDownGift("second", (p, e) => answers[e] = p);
+        app.RunUntil(() => answers.Count == 2);
+        Assert.NotNull(answers["first"]);
+        Assert.Equal(answers["first"], answers["second"]);
+
+        // the asset is gone from the server: the waiter gets no path and the state says so
+        lock (app.Server.State) app.Server.State.Files.Remove("gift/3.zip");
+        string path = "x";
+        bool done = false;
+        var states = new List<ResLocalState>();
+        3L.CheckAndDownGift("third", (p, e) => { path = p; done = true; }, s => states.Add(s));
+        app.RunUntil(() => done);
+        Assert.Null(path);
+        Assert.Equal(ResLocalState.Remote, states[states.Count - 1]);
+    }
+
+    // ------------------------------------------------------------ G4 billiards
+
+    [Fact]
+    public void BilliardsAimAndShotAreRelayedBetweenThePlayers()
+    {
+        using var app = new TestApp();
+        long me = Login(app, "pool1");
+        var (otherId, otherSession) = OtherPlayer(app);
+        var aims = new List<SyncRotationBroadcastRes>();
+        var shots = new List<DissBallBroadcastRes>();
+        bool started = false;
+        MsgMgr.EventListenerDelegate onAim = m => aims.Add((SyncRotationBroadcastRes)m.Params[0]);
+        MsgMgr.EventListenerDelegate onShot = m => shots.Add((DissBallBroadcastRes)m.Params[0]);
+        MsgMgr.EventListenerDelegate onStart = m => started = true;
+        MsgMgr.AddListener(UIEventID.SetOtherPlayerDir, onAim);
+        MsgMgr.AddListener(UIEventID.SetOtherPlayerShoot, onShot);
+        MsgMgr.AddListener(UIEventID.GameStart, onStart);
+        try
+        {
+            using var other = new RawSocket(app.Server.GamePort);
+            SendOld(other, otherSession, "MATCH_ROOM_REQUEST", new { }, 6, 0);
+            long roomId = ExpectOld(other, "ROOM_INFO")["data"].Value<long>("roomId");
+
+            BaseModel.Instance.gameId = (int)GameId.Billiard;
+            BaseModel.Instance.roomId = roomId;
+            MonoSingleton<NetMain>.Instance.Hand(() => MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg("JOIN_ROOM_REQUEST",
+                JsonMapper.ToJson(new JoinRoomReq { userId = me, roomId = (int)roomId }))), e => throw new Exception(e));
+            app.RunUntil(() => started && Singleton<BilliardModel>.Instance.GetRound() == 1);
+
+            // BilliardPlayerControl while aiming: SYNC_ROTATION reaches the other player
+            MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg("SYNC_ROTATION", JsonMapper.ToJson(new SyncRotationReq { x = 0.25, y = -0.5 })));
+            var aim = ExpectOld(other, "SYNC_ROTATION_BROADCAST")["data"];
+            Assert.Equal(0.25, aim.Value<double>("x"));
+            Assert.Equal(me, aim.Value<long>("userId"));
+
+            // the other player aims and shoots: the app hears both for the current round
+            SendOld(other, otherSession, "SYNC_ROTATION", new { x = 0.1, y = 0.2 }, 6, roomId);
+            SendOld(other, otherSession, "DISS_BALL", new { round = 1, vectorX = 0.6, vectorY = -0.8, power = 0.5 }, 6, roomId);
+            app.RunUntil(() => aims.Count > 0 && shots.Count > 0);
+            Assert.Equal(otherId, aims[0].userId);
+            Assert.Equal(0.2, aims[0].y);
+            Assert.Equal(otherId, shots[0].userId);
+            Assert.Equal(0.6, shots[0].x);
+            Assert.Equal(-0.8, shots[0].y);
+            Assert.Equal(0.5, shots[0].power);
+
+            // a shot of another round is dropped
+            SendOld(other, otherSession, "DISS_BALL", new { round = 5, vectorX = 1.0, vectorY = 0.0, power = 1.0 }, 6, roomId);
+            SendOld(other, otherSession, "SYNC_ROTATION", new { x = 0.9, y = 0.9 }, 6, roomId);
+            app.RunUntil(() => aims.Count > 1);
+            Assert.Single(shots);
+        }
+        finally
+        {
+            MsgMgr.RemoveListener(UIEventID.SetOtherPlayerDir, onAim);
+            MsgMgr.RemoveListener(UIEventID.SetOtherPlayerShoot, onShot);
+            MsgMgr.RemoveListener(UIEventID.GameStart, onStart);
+        }
+    }
+
+    // ------------------------------------------------------------ G7 snowball fight
+
+    [Fact]
+    public void SnowballFightMatchesOverKcpAndRelaysActionsOverTheGameSocket()
+    {
+        using var app = new TestApp();
+        long me = Login(app, "snow1");
+        var (otherId, otherSession) = OtherPlayer(app);
+        BaseModel.Instance.gameId = (int)GameId.SnowballFight;
+        BaseModel.Instance.roomId = 0;
+        BaseModel.Instance.gameType = 1;
+
+        // UI_CommonReadyLandscapePanel for game 9: CONNECT and MATCH_ROOM_REQUEST go through ModelHandle (KCP)
+        var handle = ModelHandle.GetInstance();
+        try
+        {
+            int status = 0;
+            var rooms = new List<RoomInfo>();
+            var view = new View();
+            handle.GetDataObservable().AddObserver(view, new Subscriber<StatusRes>((t, s) => status = t));
+            handle.GetDataObservable().AddObserver(view, new Subscriber<RoomInfo>((t, r) => { lock (rooms) rooms.Add(r); }));
+            app.RunUntil(() => handle.SendData(NewGameNetCode.CONNECT, new Connect { Token = BaseModel.Instance.norrovelUserId, ConnectType = ConnectType.C1 }));
+            app.RunUntil(() => status == 2);
+            handle.SendData(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
+            app.RunUntil(() => { lock (rooms) return rooms.Count > 0; });
+            Assert.True(BaseModel.Instance.roomId > 0);
+            Assert.Equal(BaseModel.Instance.roomId, rooms[0].Id);
+        }
+        finally
+        {
+            handle.GetDataObservable().Clear();
+            handle.ClearAndQuit();
+        }
+
+        // in the game the SF_* messages go over the new game socket: both players in one room there
+        var moves = new List<SFPlayerActionChangeRes>();
+        MsgMgr.EventListenerDelegate onMove = m => moves.Add((SFPlayerActionChangeRes)m.Params[0]);
+        MsgMgr.AddListener(GameEventID.SnowballFightOtherPlayerMove, onMove);
+        var connected = new List<object>();
+        MsgMgr.EventListenerDelegate onConnect = m => connected.Add(m);
+        MsgMgr.AddListener(UIEventID.CONNECT_SUCCESS, onConnect);
+        try
+        {
+            BaseModel.Instance.roomId = 0;
+            MonoSingleton<NetMain>.Instance.Hand(() => MonoSingleton<NetMain>.Instance.Send(new BaseMsg(NewTcpMsgType.CONNECT, BaseModel.Instance.gameId, "",
+                "{\"token\":\"" + BaseModel.Instance.norrovelUserId + "\",\"v\":\"" + BaseModel.Instance.version + "\",\"gid\":\"" + BaseModel.Instance.gameId + "\"}")),
+                e => throw new Exception(e));
+            app.RunUntil(() => connected.Count > 0);
+            MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg(NewTcpMsgType.MATCH_ROOM_REQUEST, "{}"));
+            app.RunUntil(() => BaseModel.Instance.roomId > 0);
+            long roomId = BaseModel.Instance.roomId;
+
+            using var other = new RawSocket(app.Server.NewGamePort);
+            SendNew(other, (int)NewTcpMsgType.CONNECT, new { gid = 9 }, new { token = otherSession });
+            ExpectNew(other, (int)NewTcpMsgType.CONNECT_SUCCESS);
+            SendNew(other, (int)NewTcpMsgType.JOIN_ROOM_REQUEST, new { gid = 9, roomId }, new { roomId });
+            ExpectNew(other, (int)NewTcpMsgType.ROOM_INFO);
+
+            // the other player runs: SFModel hands the move to the game
+            SendNew(other, (int)NewTcpMsgType.SF_PLAYER_ACTION_CHANGE_REQUEST, new { gid = 9, roomId },
+                new { actionCode = (int)ActionType.Run, userId = otherId, position = new[] { 1f, 0f, 2f }, moveDirection = new[] { 0f, 0f, 1f } });
+            app.RunUntil(() => moves.Count > 0);
+            Assert.Equal(otherId, moves[0].userId);
+            Assert.Equal(2f, moves[0].position[2]);
+
+            // SFPlayerControl: the app's own action change reaches the other player
+            var req = new SFPlayerActionChangeReq { actionCode = (int)ActionType.Attack, userId = me, position = new List<float> { 3f, 0f, 4f } };
+            MonoSingleton<NetMain>.Instance.Send(new BaseMsg(NewTcpMsgType.SF_PLAYER_ACTION_CHANGE_REQUEST, BaseModel.Instance.gameId,
+                "{\"roomId\":" + roomId + "}", JsonMapper.ToJson(req)));
+            var (_, body) = ExpectNew(other, (int)NewTcpMsgType.SF_PLAYER_ACTION_CHANGE);
+            while (body.Value<long>("userId") != me) (_, body) = ExpectNew(other, (int)NewTcpMsgType.SF_PLAYER_ACTION_CHANGE);
+            Assert.Equal((int)ActionType.Attack, body.Value<int>("actionCode"));
+            Assert.Equal(4f, body["position"][2].Value<float>());
+        }
+        finally
+        {
+            MsgMgr.RemoveListener(GameEventID.SnowballFightOtherPlayerMove, onMove);
+            MsgMgr.RemoveListener(UIEventID.CONNECT_SUCCESS, onConnect);
+        }
+    }
+
+    [Fact]
+    public void SnowballActionsReachTheGameByKindAndAFreezeRaisesNothing()
+    {
+        using var app = new TestApp();
+        BaseModel.Instance.gameId = (int)GameId.SnowballFight;
+        BaseModel.Instance.roomId = 31;
+        var got = new List<(string ev, int code)>();
+        var ids = new Dictionary<string, GameEventID>
+        {
+            ["move"] = GameEventID.SnowballFightOtherPlayerMove, ["stop"] = GameEventID.SnowballFightOtherPlayerStopMove,
+            ["attack"] = GameEventID.SnowballFightOtherPlayerAttack, ["aim"] = GameEventID.SnowballFightOtherPlayerReadyAttack,
+        };
+        var listeners = new List<(GameEventID, MsgMgr.EventListenerDelegate)>();
+        foreach (var kv in ids)
+        {
+            MsgMgr.EventListenerDelegate d = m => got.Add((kv.Key, ((SFPlayerActionChangeRes)m.Params[0]).actionCode));
+            MsgMgr.AddListener(kv.Value, d);
+            listeners.Add((kv.Value, d));
+        }
+        try
+        {
+            void Action(ActionType a, long room = 31) => Singleton<HandOutGate>.Instance.CallbackHandle(new BaseMsg(NewTcpMsgType.SF_PLAYER_ACTION_CHANGE,
+                "{\"roomId\":" + room + ",\"gid\":9}", "{\"userId\":5,\"actionCode\":" + (int)a + "}"));
+            Action(ActionType.Icebound);
+            Action(ActionType.ReadyLeft);
+            Action(ActionType.Idle);
+            Action(ActionType.ReadyIdle);
+            Action(ActionType.Attack);
+            Action(ActionType.Run, 32);   // another room
+            Assert.Equal(new[] { ("move", (int)ActionType.ReadyLeft), ("stop", (int)ActionType.Idle), ("aim", (int)ActionType.ReadyIdle), ("attack", (int)ActionType.Attack) }, got);
+        }
+        finally
+        {
+            foreach (var (id, d) in listeners) MsgMgr.RemoveListener(id, d);
+        }
+    }
+
+    // ------------------------------------------------------------ in-game emoji
+
+    [Fact]
+    public void InGameEmojiListIsKeptWhenTheServerHasNothingNewer()
+    {
+        using var app = new TestApp();
+        Login(app, "emoji1");
+        EmojiModelData got = null;
+        Singleton<EmojiControl>.Instance.FetchGiftListData(d => got = d);
+        app.RunUntil(() => got != null);
+        Assert.Equal(5, got.list.Count);
+        Assert.Equal(1, got.version);
+
+        // the version held is sent; an empty answer keeps the list
+        EmojiModelData again = null;
+        Singleton<EmojiControl>.Instance.FetchGiftListData(d => again = d);
+        app.RunUntil(() => again != null);
+        Assert.Same(got, again);
+        Assert.Equal("微笑", again.list[0].name);
+    }
+}
