@@ -1,94 +1,16 @@
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 public class ChatTests
 {
-    /// <summary>An account with a figure already saved (so LoginSuccess goes on to AccountInit and the IM login).</summary>
-    private static StubServer.User MakeUser(TestApp app, string sign)
-    {
-        lock (app.Server.State)
-        {
-            var u = app.Server.State.NewUser();
-            u.UserSign = sign;
-            u.Password = "secret";
-            u.HasFigure = true;
-            u.NewUser = false;
-            return u;
-        }
-    }
-
-    /// <summary>As UI_LoginPanel does it: start config, account login, start config from the user, LoginSuccess (IM login).</summary>
-    private static void Login(TestApp app, StubServer.User u)
-    {
-        // the boot scene's InitObj carries MonoThreadAction (APPInit requires it): SDK callbacks reach the main thread through it
-        new UnityEngine.GameObject("InitObj").AddComponent<MonoThreadAction>();
-        // the user's folder paths are kept from the last login until a logout clears them: start each test's user afresh
-        URLMap.Clear();
-        int started = -1;
-        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
-        app.RunUntil(() => started != -1);
-        Assert.Equal(0, started);
-
-        BaseUserModel user = null;
-        bool? ok = null;
-        Singleton<UserModelCtrl>.Instance.AccountLogin(u.UserSign, u.Password, (m, success) => { user = m; ok = success; });
-        app.RunUntil(() => ok != null);
-        Assert.True(ok);
-
-        Singleton<UserModelCtrl>.Instance.UpdateStartConfig(user);
-        string done = null;
-        Singleton<UserModelCtrl>.Instance.LoginSuccess(x => done = x);
-        app.RunUntil(() => done != null);
-        Assert.Equal("true", done);
-    }
-
-    /// <summary>The other account, talking to the IM relay straight with HttpClient.</summary>
-    private sealed class Peer
-    {
-        private static readonly HttpClient Client = new HttpClient();
-        private readonly string url;
-        public readonly string Account;
-        public readonly string Session;
-
-        public Peer(TestApp app, StubServer.User u)
-        {
-            url = app.Server.HttpUrl.TrimEnd('/') + "/";
-            Account = u.ImId;
-            Session = (string)Post("im/login", new JObject { ["account"] = u.ImId, ["token"] = u.ImToken })["session"];
-        }
-
-        public JObject Post(string path, JObject body)
-        {
-            var content = new StringContent(body.ToString(), Encoding.UTF8, "application/json");
-            var text = Client.PostAsync(url + path, content).Result.Content.ReadAsStringAsync().Result;
-            return JObject.Parse(text);
-        }
-
-        public JArray Poll()
-        {
-            var text = Client.GetStringAsync(url + "im/poll?account=" + Account + "&session=" + Session).Result;
-            return (JArray)JObject.Parse(text)["events"];
-        }
-
-        public JObject SendText(string to, string text)
-        {
-            return Post("im/send", new JObject
-            {
-                ["from"] = Account, ["to"] = to, ["sessionType"] = "p2p", ["type"] = "text",
-                ["clientMsgId"] = System.Guid.NewGuid().ToString("N"), ["body"] = new JObject { ["text"] = text },
-            });
-        }
-    }
-
     [Fact]
     public void LoginSuccessLogsIntoImWithTheLoginReplysAccount()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        app.LogIn(me.UserSign, im: true);
 
         Assert.True(MonoSingleton<NimMgr>.Instance.IsLogin);
         Assert.True(MonoSingleton<NimMgr>.Instance.CheckoutLoginState());
@@ -103,26 +25,18 @@ public class ChatTests
         return MonoSingleton<NetDataLogin>.Instance.CreateChatData(to, ChatType.Text, text, false);
     }
 
-    /// <summary>Polls the relay as the peer until an event matches.</summary>
-    private static JObject PollFor(TestApp app, Peer peer, System.Func<JObject, bool> match)
-    {
-        JObject found = null;
-        app.RunUntil(() => (found = peer.Poll().OfType<JObject>().FirstOrDefault(match)) != null);
-        return found;
-    }
-
     [Fact]
     public void TextSentToAFriendReachesTheRelayForTheReceiver()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var friend = new Peer(app, MakeUser(app, "chat2"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var friend = new ImPeer(app, app.MakeUser("chat2"));
+        app.LogIn(me.UserSign, im: true);
 
         var chat = Text(friend.Account, "你好");
         Singleton<SessionMessageModel>.Instance.SendMessage(chat);
 
-        var e = PollFor(app, friend, x => (string)x["clientMsgId"] == chat.CurBaseInfo.Uuid);
+        var e = app.PollFor(friend, x => (string)x["clientMsgId"] == chat.CurBaseInfo.Uuid);
         Assert.Equal(me.ImId, (string)e["from"]);
         Assert.Equal("text", (string)e["type"]);
         Assert.Equal("你好", (string)e["body"]["text"]);
@@ -138,9 +52,9 @@ public class ChatTests
     public void TextFromAFriendArrivesInTheLocalCacheAsUnread()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var friend = new Peer(app, MakeUser(app, "chat2"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var friend = new ImPeer(app, app.MakeUser("chat2"));
+        app.LogIn(me.UserSign, im: true);
 
         Assert.Equal(200, (int)friend.SendText(me.ImId, "在吗")["code"]);
         var cache = Singleton<IMCacheModel>.Instance;
@@ -158,10 +72,10 @@ public class ChatTests
     public void ConversationListHasOneEntryAFriendNewestFirst()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var a = new Peer(app, MakeUser(app, "chat2"));
-        var b = new Peer(app, MakeUser(app, "chat3"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var a = new ImPeer(app, app.MakeUser("chat2"));
+        var b = new ImPeer(app, app.MakeUser("chat3"));
+        app.LogIn(me.UserSign, im: true);
         var cache = Singleton<IMCacheModel>.Instance;
 
         a.SendText(me.ImId, "a1");
@@ -183,10 +97,10 @@ public class ChatTests
     public void ClearingOneChatRemovesItsMessagesSessionAndUnreadOnly()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var a = new Peer(app, MakeUser(app, "chat2"));
-        var b = new Peer(app, MakeUser(app, "chat3"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var a = new ImPeer(app, app.MakeUser("chat2"));
+        var b = new ImPeer(app, app.MakeUser("chat3"));
+        app.LogIn(me.UserSign, im: true);
         var cache = Singleton<IMCacheModel>.Instance;
         a.SendText(me.ImId, "a1");
         b.SendText(me.ImId, "b1");
@@ -204,9 +118,9 @@ public class ChatTests
     public void VoiceCaptureIsUploadedAndSentAsAudio()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var friend = new Peer(app, MakeUser(app, "chat2"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var friend = new ImPeer(app, app.MakeUser("chat2"));
+        app.LogIn(me.UserSign, im: true);
 
         // as VoiceLogic and UI_IMChatPanel.SendVoiceMsg do: capture, then send path, whole seconds and size
         ChatData chat = null;
@@ -221,7 +135,7 @@ public class ChatTests
         NIMAudio.AudioAPI.StopCapture();
         app.RunUntil(() => chat != null);
 
-        var e = PollFor(app, friend, x => (string)x["clientMsgId"] == chat.CurBaseInfo.Uuid);
+        var e = app.PollFor(friend, x => (string)x["clientMsgId"] == chat.CurBaseInfo.Uuid);
         Assert.Equal("audio", (string)e["type"]);
         Assert.Equal(1, (int)e["body"]["duration"]);
         Assert.Equal("amr", (string)e["body"]["ext"]);
@@ -234,10 +148,10 @@ public class ChatTests
     public void GiftIsPaidForAndSentToTheFriend()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var other = MakeUser(app, "chat2");
-        var friend = new Peer(app, other);
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var other = app.MakeUser("chat2");
+        var friend = new ImPeer(app, other);
+        app.LogIn(me.UserSign, im: true);
 
         var chat = MonoSingleton<NetDataLogin>.Instance.CreateChatData(friend.Account, ChatType.Gift, 2, 3, (long)other.Id, false);
         int? status = null;
@@ -247,7 +161,7 @@ public class ChatTests
         Assert.Equal(0, status);
         Assert.Equal(970, Singleton<BaseModel>.Instance.selfInfo.user.userDetailInfo.coinNum);
         Assert.Equal(ChatSendState.Success, Singleton<IMCacheModel>.Instance.GetMsgSendState(chat));
-        var e = PollFor(app, friend, x => (string)x["type"] == "custom");
+        var e = app.PollFor(friend, x => (string)x["type"] == "custom");
         Assert.Equal(me.ImId, (string)e["from"]);
         Assert.Equal("Gift", (string)JObject.Parse((string)e["serverExt"])["ChatType"]);
         Assert.Equal(2, (int)e["body"]["content"]["CurGiftId"]);
@@ -258,10 +172,10 @@ public class ChatTests
     public void ActionIsSentToTheFriend()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var other = MakeUser(app, "chat2");
-        var friend = new Peer(app, other);
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var other = app.MakeUser("chat2");
+        var friend = new ImPeer(app, other);
+        app.LogIn(me.UserSign, im: true);
         bool? fetched = null;
         Singleton<ChatModel>.Instance.FetchAnimationCfg(1, "", ok => fetched = ok);
         app.RunUntil(() => fetched != null);
@@ -274,7 +188,7 @@ public class ChatTests
 
         Assert.Equal(0, status);
         Assert.Equal(ChatSendState.Success, Singleton<IMCacheModel>.Instance.GetMsgSendState(chat));
-        var e = PollFor(app, friend, x => (string)x["clientMsgId"] == chat.CurBaseInfo.Uuid);
+        var e = app.PollFor(friend, x => (string)x["clientMsgId"] == chat.CurBaseInfo.Uuid);
         Assert.Equal("ModelAnimation", (string)JObject.Parse((string)e["serverExt"])["ChatType"]);
         Assert.Equal(1, (int)e["body"]["content"]["CurAnimationId"]);
         Assert.Equal("嗨", (string)e["body"]["content"]["CurAnimationText"]);
@@ -284,12 +198,12 @@ public class ChatTests
     public void LoginElsewhereKicksTheAppOut()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        app.LogIn(me.UserSign, im: true);
         bool kicked = false;
         MonoSingleton<NimMgr>.Instance.KickOtherClientsCallback += () => kicked = true;
 
-        new Peer(app, me);   // the same account logs in on another device
+        new ImPeer(app, me);   // the same account logs in on another device
 
         // the app logs the account out at the server (what follows is the login page, which needs the UI root)
         app.RunUntil(() => { lock (app.Server.State) return kicked && !app.Server.State.Sessions.Values.Any(x => x.User == me); });
@@ -300,9 +214,9 @@ public class ChatTests
     public void TextIsMarkedFailedWhenTheRelayCannotBeReached()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var other = MakeUser(app, "chat2");
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var other = app.MakeUser("chat2");
+        app.LogIn(me.UserSign, im: true);
         bool failedEvent = false;
         MsgMgr.EventListenerDelegate onFailed = m => failedEvent = true;
         MsgMgr.AddListener(UIEventID.IMChatSendFailed, onFailed);
@@ -320,10 +234,10 @@ public class ChatTests
     public void WhenTheFriendBlocksMeMessagesAndGiftsStayLocalAndFailed()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var other = MakeUser(app, "chat2");
-        var friend = new Peer(app, other);
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var other = app.MakeUser("chat2");
+        var friend = new ImPeer(app, other);
+        app.LogIn(me.UserSign, im: true);
         lock (app.Server.State)
         {
             // what api/toBlacklist does for the friend: the block and its push
@@ -360,10 +274,10 @@ public class ChatTests
     public void MessagesFromAUserIBlockedAreDropped()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var blocked = new Peer(app, MakeUser(app, "chat2"));
-        var other = new Peer(app, MakeUser(app, "chat3"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var blocked = new ImPeer(app, app.MakeUser("chat2"));
+        var other = new ImPeer(app, app.MakeUser("chat3"));
+        app.LogIn(me.UserSign, im: true);
         bool? ok = null;
         Singleton<FriendModel>.Instance.OptBlackUser(0, app.Server.State.ByImId(blocked.Account).Id, x => ok = x);
         app.RunUntil(() => ok != null);
@@ -383,10 +297,10 @@ public class ChatTests
     public void GiftBeyondTheCoinsIsRefusedAndMarkedFailed()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var other = MakeUser(app, "chat2");
-        var friend = new Peer(app, other);
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var other = app.MakeUser("chat2");
+        var friend = new ImPeer(app, other);
+        app.LogIn(me.UserSign, im: true);
 
         var chat = MonoSingleton<NetDataLogin>.Instance.CreateChatData(friend.Account, ChatType.Gift, 3, 11, (long)other.Id, false);
         int? status = null;
@@ -405,9 +319,9 @@ public class ChatTests
     public void ASayHiFromAStrangerIsASayHiChatButMineIsNot()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var stranger = new Peer(app, MakeUser(app, "chat2"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var stranger = new ImPeer(app, app.MakeUser("chat2"));
+        app.LogIn(me.UserSign, im: true);
 
         stranger.Post("im/send", new JObject
         {
@@ -423,7 +337,7 @@ public class ChatTests
         var mine = MonoSingleton<NetDataLogin>.Instance.CreateChatData(stranger.Account, ChatType.Text, "你好", true);
         Singleton<SessionMessageModel>.Instance.SendMessage(mine);
         Assert.False(mine.IsSayHiChat());
-        var e = PollFor(app, stranger, x => (string)x["clientMsgId"] == mine.CurBaseInfo.Uuid);
+        var e = app.PollFor(stranger, x => (string)x["clientMsgId"] == mine.CurBaseInfo.Uuid);
         Assert.Equal("True", (string)JObject.Parse((string)e["serverExt"])["IsSayHi"]);
     }
 
@@ -431,9 +345,9 @@ public class ChatTests
     public void ImportantNoticePushShowsInTheConversationListUnread()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var friend = new Peer(app, MakeUser(app, "chat2"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var friend = new ImPeer(app, app.MakeUser("chat2"));
+        app.LogIn(me.UserSign, im: true);
         friend.SendText(me.ImId, "hi");
         var cache = Singleton<IMCacheModel>.Instance;
         app.RunUntil(() => cache.NewMsgNumber(friend.Account) == 1);
@@ -460,8 +374,8 @@ public class ChatTests
     public void TopBarNoticesShowByPriorityOnceDueAndExpiredOnesAreDropped()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        app.LogIn(me.UserSign, im: true);
         long now = StubServer.State.Now;
         void Push(string id, int priority, long delay, long expire)
         {
@@ -490,9 +404,9 @@ public class ChatTests
     public void GiftAndActionFromAFriendArriveAsTheirTypes()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var other = MakeUser(app, "chat2");
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var other = app.MakeUser("chat2");
+        app.LogIn(me.UserSign, im: true);
 
         // what gift/sendGift and api/sendAction deliver when the friend's app sends them (their bodies as the app writes them)
         var gift = new GiftInfo { CurGiftId = 2, CurGiftNum = 3, CurTargetUserId = me.Id, imId = other.ImId, otherId = me.ImId, Uuid = "g1" };
@@ -522,9 +436,9 @@ public class ChatTests
     public void VoiceFromAFriendIsDownloadedAndPlays()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "chat1");
-        var friend = new Peer(app, MakeUser(app, "chat2"));
-        Login(app, me);
+        var me = app.MakeUser("chat1");
+        var friend = new ImPeer(app, app.MakeUser("chat2"));
+        app.LogIn(me.UserSign, im: true);
 
         var clip = new byte[6 + 10];   // "#!AMR\n" and 10 frames: 200 ms
         System.Text.Encoding.ASCII.GetBytes("#!AMR\n").CopyTo(clip, 0);

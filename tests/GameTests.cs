@@ -12,35 +12,6 @@ public class GameTests
 {
     // ------------------------------------------------------------ helpers
 
-    /// <summary>Logs the app in as the program does and returns its user id.</summary>
-    private static long Login(TestApp app, string name)
-    {
-        int started = -1;
-        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
-        app.RunUntil(() => started != -1);
-        bool? ok = null;
-        Singleton<UserModelCtrl>.Instance.AccountLogin(name, "secret", (u, success) =>
-        {
-            ok = success;
-            Singleton<UserModelCtrl>.Instance.UpdateStartConfig(u);
-        });
-        app.RunUntil(() => ok != null);
-        Assert.True(ok);
-        return Singleton<BaseModel>.Instance.userId;
-    }
-
-    /// <summary>A second player on the server stand-in: a user with a session of its own.</summary>
-    private static (long id, string session) OtherPlayer(TestApp app)
-    {
-        lock (app.Server.State)
-        {
-            var u = app.Server.State.NewUser();
-            var s = app.Server.State.NewSession();
-            s.User = u;
-            return (u.Id, s.Id);
-        }
-    }
-
     /// <summary>Records the MsgMgr events of the given ids until disposed.</summary>
     private sealed class Events : IDisposable
     {
@@ -144,8 +115,8 @@ public class GameTests
     public void GobangJoinsAFriendsRoomAndTheMovesAreRelayedBothWays()
     {
         using var app = new TestApp();
-        long me = Login(app, "gobang1");
-        var (otherId, otherSession) = OtherPlayer(app);
+        long me = app.LogIn("gobang1").id;
+        var (otherId, otherSession) = app.OtherPlayer();
         using var events = new Events(UIEventID.CreateGame, UIEventID.GameStart, UIEventID.RoundStart, UIEventID.RoundResult);
 
         // the friend has opened a gobang room
@@ -202,8 +173,8 @@ public class GameTests
     public void JungleQuickMatchSeatsTwoPlayersAndAFlipComesBackInClientOrder()
     {
         using var app = new TestApp();
-        long me = Login(app, "jungle1");
-        var (otherId, otherSession) = OtherPlayer(app);
+        long me = app.LogIn("jungle1").id;
+        var (otherId, otherSession) = app.OtherPlayer();
         using var events = new Events(UIEventID.CreateGame, UIEventID.GameStart, UIEventID.JungleRoundStepStart, UIEventID.JungleRoundStepResult);
 
         // quick match as UI_CommonReadyPanel: no room id yet, so MATCH_ROOM_REQUEST
@@ -252,7 +223,7 @@ public class GameTests
     public void RunningGameConnectsMatchesARoomAndGetsItsMoveBroadcast()
     {
         using var app = new TestApp();
-        long me = Login(app, "runner1");
+        long me = app.LogIn("runner1").id;
         using var events = new Events(UIEventID.CONNECT_SUCCESS, UIEventID.CreateGame);
         var moves = new List<NewGameMoveBeginRes>();
         MsgMgr.EventListenerDelegate onMove = m => moves.Add((NewGameMoveBeginRes)m.Params[0]);
@@ -303,7 +274,7 @@ public class GameTests
     public void FrameClientConnectsMatchesARoomAndReceivesFrames()
     {
         using var app = new TestApp();
-        Login(app, "frames1");
+        app.LogIn("frames1");
         BaseModel.Instance.gameId = (int)GameId.Running;
         BaseModel.Instance.roomId = 0;
         BaseModel.Instance.gameType = 1;
@@ -327,7 +298,7 @@ public class GameTests
             Assert.Equal(RoomState.GameInit, (RoomState)rooms[0].room.Status);
 
             // a second player matches into the room; both finish loading as GameMananger.EnterScene does
-            var (_, otherSession) = OtherPlayer(app);
+            var (_, otherSession) = app.OtherPlayer();
             using var other = new System.Net.Sockets.UdpClient();
             other.Connect("127.0.0.1", app.Server.KcpPort);
             void Put(NewGameNetCode type, Google.Protobuf.IMessage body)
@@ -368,7 +339,7 @@ public class GameTests
     public void MinesweeperMatchesARoomOverHttpAndJoinsItOnTheGameSocket()
     {
         using var app = new TestApp();
-        Login(app, "mine1");
+        app.LogIn("mine1");
         using var events = new Events(UIEventID.CreateGame);
         MineData.RoomId = 0;
 
@@ -423,7 +394,7 @@ public class GameTests
     public void JungleCapturesFollowTheAnimalRanksWithTheRatBeatingTheElephant()
     {
         using var app = new TestApp();
-        long me = Login(app, "beast1");
+        long me = app.LogIn("beast1").id;
 
         // the board the element holds: map cells Image{r}{c}, pieces beastGrid{r}{c}/GameObject/{bg,beast,animalType/title}
         var map = new GameObject("map").AddComponent<Image>();

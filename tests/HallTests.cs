@@ -6,55 +6,6 @@ using Xunit;
 
 public class HallTests
 {
-    /// <summary>Start config and account login as the login panel does; the returned user becomes selfInfo.user.</summary>
-    private static BaseUserModel LogIn(TestApp app, string account)
-    {
-        int started = -1;
-        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
-        app.RunUntil(() => started != -1);
-        Assert.Equal(0, started);
-
-        BaseUserModel user = null;
-        bool? ok = null;
-        Singleton<UserModelCtrl>.Instance.AccountLogin(account, "secret", (u, success) => { user = u; ok = success; });
-        app.RunUntil(() => ok != null);
-        Assert.True(ok);
-        Singleton<UserModelCtrl>.Instance.UpdateStartConfig(user);
-        return user;
-    }
-
-    /// <summary>The message layer as the boot scene holds it (built as host/Program.cs does), so tips can be shown and read.</summary>
-    private static UnityEngine.UI.Text MsgBoxUp()
-    {
-        var box = new UnityEngine.GameObject("MsgBox");
-        box.SetActive(false);
-        UnityEngine.GameObject Child(UnityEngine.GameObject parent, string name)
-        {
-            var go = new UnityEngine.GameObject(name);
-            go.AddComponent<UnityEngine.RectTransform>();
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-        Child(box, "Waiting").SetActive(false);
-        var avatarLoading = Child(box, "AvatarLoading");
-        Child(Child(avatarLoading, "AvatarLoadingTip"), "Text").AddComponent<UnityEngine.UI.Text>();
-        Child(box, "WaitingTips").SetActive(false);
-        var tooltip = Child(box, "Tooltip");
-        tooltip.AddComponent<UnityEngine.CanvasGroup>();
-        var tip = Child(tooltip, "Text");
-        var text = tip.AddComponent<UnityEngine.UI.Text>();
-        tip.AddComponent<UnityEngine.UI.LayoutElement>();
-        foreach (var (path, name) in new[] { ("Prefab/MsgBox/AdditionalTip", "AddtionalTip"), ("Prefab/MsgBox/SocketTips", "SocketTips") })
-        {
-            var go = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>(path), box.transform);
-            go.name = name;
-            go.SetActive(false);
-        }
-        box.AddComponent<MsgBox>();
-        box.SetActive(true);
-        return text;
-    }
-
     private static long Coins(TestApp app)
     {
         DetailUserModel detail = null;
@@ -119,7 +70,7 @@ public class HallTests
     public void AccountLogoutEndsTheSession()
     {
         using var app = new TestApp();
-        LogIn(app, "leaver");
+        app.LogIn("leaver");
         Assert.True(Coins(app) > 0);
 
         bool? ok = null;
@@ -139,7 +90,7 @@ public class HallTests
     public void HomeShowsBannersAndCategories()
     {
         using var app = new TestApp();
-        LogIn(app, "viewer");
+        app.LogIn("viewer");
 
         List<BannerNoticeModel> banners = null;
         HomeHallModel.Instance.FetchNotices(list => banners = list);
@@ -159,7 +110,7 @@ public class HallTests
     public void GameListIsKeptForLookUpById()
     {
         using var app = new TestApp();
-        LogIn(app, "gamer");
+        app.LogIn("gamer");
 
         GameListData games = null;
         HomeHallModel.Instance.FetchGameListData(0, g => games = g);
@@ -182,8 +133,8 @@ public class HallTests
     public void DailyLotteryGivesCoinsOncePerDay()
     {
         using var app = new TestApp();
-        var tip = MsgBoxUp();
-        LogIn(app, "lucky");
+        var tip = app.MsgBoxUp();
+        app.LogIn("lucky");
         long before = Coins(app);
         HomeModel home = null;
         HomeHallModel.Instance.FetchHomeContentList(0, 0, m => home = m);
@@ -215,7 +166,7 @@ public class HallTests
     public void HomePageOfAUserAndAnUnknownUser()
     {
         using var app = new TestApp();
-        var me = LogIn(app, "homeowner");
+        var me = app.LogIn("homeowner");
 
         AvatarHomeData home = null;
         Singleton<AvatarModelService>.Instance.GetAvatarHomeInfo(me.id, 0, (h, msg) => home = h);
@@ -234,7 +185,7 @@ public class HallTests
     public void BuyingAnOutfitTakesCoinsAndTooFewCoinsAreRefused()
     {
         using var app = new TestApp();
-        LogIn(app, "shopper");
+        app.LogIn("shopper");
         long before = Coins(app);
 
         List<UI_AvatarClothItemData> groups = null;
@@ -262,7 +213,7 @@ public class HallTests
     public void SavingAFigureUploadsBothPictures()
     {
         using var app = new TestApp();
-        var me = LogIn(app, "dresser");
+        var me = app.LogIn("dresser");
         var full = Path.GetTempFileName();
         var half = Path.GetTempFileName();
         File.WriteAllBytes(full, new byte[] { 1, 2, 3, 4 });
@@ -296,7 +247,7 @@ public class HallTests
     public void NicknameIsChangedAndAnEmptyOneRefused()
     {
         using var app = new TestApp();
-        var me = LogIn(app, "renamer");
+        var me = app.LogIn("renamer");
 
         bool? ok = null;
         Singleton<UserModelCtrl>.Instance.AccountFullInfo("小星星", (success, msg, code) => ok = success);
@@ -319,7 +270,7 @@ public class HallTests
     public void MedalWallListsTheMedals()
     {
         using var app = new TestApp();
-        var me = LogIn(app, "medalist");
+        var me = app.LogIn("medalist");
 
         MedalWallData wall = null;
         Singleton<MedalControl>.Instance.FetchMedalListData(me.id, w => wall = w);
@@ -332,7 +283,7 @@ public class HallTests
     public void DailyTaskIsDoneAfterItsEventAndPaysCoins()
     {
         using var app = new TestApp();
-        LogIn(app, "worker");
+        app.LogIn("worker");
 
         UserTaskModel tasks = null;
         Singleton<TaskModel>.Instance.FetchCoinTaskData(t => tasks = t);
@@ -360,7 +311,7 @@ public class HallTests
     public void PhotoSceneListByLabelAndMyRooms()
     {
         using var app = new TestApp();
-        LogIn(app, "photographer");
+        app.LogIn("photographer");
 
         TakePhotoLabelList labels = null;
         TakePhotoControl.Instance.FetchTakePhotoLabelList(l => labels = l);
@@ -387,8 +338,8 @@ public class HallTests
     public void PhotoRoomIsCreatedJoinedAndShown()
     {
         using var app = new TestApp();
-        var tip = MsgBoxUp();
-        var owner = LogIn(app, "host1");
+        var tip = app.MsgBoxUp();
+        var owner = app.LogIn("host1");
 
         long roomId = 0;
         TakePhotoControl.Instance.CreateRoom(2, id => roomId = id);
@@ -400,7 +351,7 @@ public class HallTests
         Assert.True(described);
 
         // another account on the device joins
-        var guest = LogIn(app, "guest1");
+        var guest = app.LogIn("guest1");
         bool joined = false;
         TakePhotoControl.Instance.JoinRoom(roomId, () => joined = true);
         app.RunUntil(() => joined);
@@ -423,7 +374,7 @@ public class HallTests
         long single = 0;
         TakePhotoControl.Instance.CreateRoom(1, id => single = id);
         app.RunUntil(() => single != 0);
-        LogIn(app, "host1");
+        app.LogIn("host1");
         joined = false;
         TakePhotoControl.Instance.JoinRoom(single, () => joined = true);
         app.RunUntil(() => tip.text == "加入房间失败");
@@ -440,7 +391,7 @@ public class HallTests
     public void StatsAreReportedAtOnceAndInBatches()
     {
         using var app = new TestApp();
-        LogIn(app, "counter");
+        app.LogIn("counter");
         var stats = MonoSingleton<StatisticsManager>.Instance;
 
         stats.Report(new StatisticsModel("click", "ui", "hall", "banner", "1", "hall"), true);
@@ -463,9 +414,7 @@ public class HallTests
     public void UploadedFileIsServedBack()
     {
         using var app = new TestApp();
-        LogIn(app, "uploader");
-        // the boot object's MonoThreadAction (APPInit requires it) brings the upload's callbacks to the main thread
-        new UnityEngine.GameObject("InitObj").AddComponent<MonoThreadAction>();
+        app.LogIn("uploader");   // its InitObj's MonoThreadAction brings the upload's callbacks to the main thread
         var path = Path.GetTempFileName();
         var bytes = new byte[] { 9, 8, 7, 6, 5 };
         File.WriteAllBytes(path, bytes);
@@ -524,7 +473,7 @@ public class HallTests
     public void AccountRegRefusesATakenName()
     {
         using var app = new TestApp();
-        LogIn(app, "taken");
+        app.LogIn("taken");
 
         BaseUserModel user = new BaseUserModel();
         bool done = false;
@@ -537,7 +486,7 @@ public class HallTests
     public void GameInfoIsFetchedOnceThenServedFromTheList()
     {
         using var app = new TestApp();
-        LogIn(app, "gamer2");
+        app.LogIn("gamer2");
         Assert.Null(HomeHallModel.Instance.GetGameDataById(GameId.Gobang));
 
         HomeGameData game = null;

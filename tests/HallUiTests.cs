@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -15,18 +14,8 @@ public class HallUiTests
     {
         using var app = new TestApp();
         app.Server.Options.NeedGenFace = false;
-        typeof(CreateGame).GetField("IsFirstRun", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-        Boot.Build();
-        app.RunUntil(() => UIAdapter.Instance != null && Page is UI_CommentUserPrivacyPanel);
-        Assert.True(PointerInput.Click(((UI_CommentUserPrivacyPanel)Page).agressButton1.gameObject));
-        app.RunUntil(() => Page is UI_LoginPanel);
-
-        var element = ((UI_LoginPanel)Page).LoginAccountElement;
-        element.accountTextField.text = "hall1";
-        element.accountTextField.onEndEdit.Invoke("hall1");
-        element.passwordTextField.text = "secret";
-        element.passwordTextField.onEndEdit.Invoke("secret");
-        Assert.True(PointerInput.Click(element.loginButton.gameObject));
+        app.ToLoginPage();
+        app.LoginOnPage("hall1");
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
         var hall = (UI_IMFrameworkPanel)Page;
         Assert.True(hall.gameObject.activeInHierarchy);

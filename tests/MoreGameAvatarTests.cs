@@ -14,35 +14,6 @@ public class MoreGameAvatarTests
 {
     // ------------------------------------------------------------ helpers
 
-    /// <summary>Start config and account login as the login panel does; returns the user id.</summary>
-    private static long Login(TestApp app, string name)
-    {
-        int started = -1;
-        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
-        app.RunUntil(() => started != -1);
-        bool? ok = null;
-        Singleton<UserModelCtrl>.Instance.AccountLogin(name, "secret", (u, success) =>
-        {
-            ok = success;
-            Singleton<UserModelCtrl>.Instance.UpdateStartConfig(u);
-        });
-        app.RunUntil(() => ok != null);
-        Assert.True(ok);
-        return Singleton<BaseModel>.Instance.userId;
-    }
-
-    /// <summary>A second player on the server stand-in: a user with a session of its own.</summary>
-    private static (long id, string session) OtherPlayer(TestApp app)
-    {
-        lock (app.Server.State)
-        {
-            var u = app.Server.State.NewUser();
-            var s = app.Server.State.NewSession();
-            s.User = u;
-            return (u.Id, s.Id);
-        }
-    }
-
     /// <summary>A zip holding one file, as an asset is served.</summary>
     private static byte[] Zip(string name, byte[] content)
     {
@@ -161,7 +132,7 @@ public class MoreGameAvatarTests
     public void FacePhotoIsUploadedAndItsResultFetched()
     {
         using var app = new TestApp();
-        long me = Login(app, "face1");
+        long me = app.LogIn("face1").id;
         var photo = Path.Combine(Path.GetTempPath(), "face-" + Guid.NewGuid().ToString("N") + ".png");
         var bytes = new Texture2D(4, 4).EncodeToPNG();
         File.WriteAllBytes(photo, bytes);
@@ -193,7 +164,7 @@ public class MoreGameAvatarTests
     public void FacePhotoUploadWithoutAPictureTellsTheServersMessage()
     {
         using var app = new TestApp();
-        Login(app, "face2");
+        app.LogIn("face2");
         var empty = Path.Combine(Path.GetTempPath(), "none-" + Guid.NewGuid().ToString("N") + ".png");
 
         AvatarUploadRespV3 sent = null;
@@ -210,7 +181,7 @@ public class MoreGameAvatarTests
     public void FaceEditorListsCategoriesTheirItemsAndRecommendedFaces()
     {
         using var app = new TestApp();
-        Login(app, "pinch1");
+        app.LogIn("pinch1");
         var service = Singleton<AvatarModelService>.Instance;
 
         List<HeadCategoryData> categories = null;
@@ -245,7 +216,7 @@ public class MoreGameAvatarTests
     public void FaceCategoriesComeFromTheDeviceWhenTheServerCannotBeReached()
     {
         using var app = new TestApp();
-        Login(app, "pinch2");
+        app.LogIn("pinch2");
         List<HeadCategoryData> categories = null;
         Singleton<AvatarModelService>.Instance.GetHeadCtegoryList(GenderType.Girl, 0, (list, red, msg) => categories = list);
         app.RunUntil(() => categories != null);
@@ -267,7 +238,7 @@ public class MoreGameAvatarTests
     public void ShareIsRecordedAndTheHomePageCardIsSavedAsAPicture()
     {
         using var app = new TestApp();
-        long me = Login(app, "share1");
+        long me = app.LogIn("share1").id;
 
         // a game invite: the share is recorded, then shared as a link (the native call does nothing off Android)
         bool? ok = null;
@@ -303,8 +274,8 @@ public class MoreGameAvatarTests
     public void ShareTheServerRefusesShowsItsMessageAndSharesNothing()
     {
         using var app = new TestApp();
-        Login(app, "share2");
-        var tip = MsgBoxUp();
+        app.LogIn("share2");
+        var tip = app.MsgBoxUp();
         // the session has ended on the server (logged in elsewhere): the share can't be recorded
         lock (app.Server.State) app.Server.State.Sessions[BaseModel.Instance.norrovelUserId].User = null;
         bool? ok = null;
@@ -315,45 +286,13 @@ public class MoreGameAvatarTests
         lock (app.Server.State) Assert.Empty(app.Server.State.Shares);
     }
 
-    /// <summary>The message layer as the boot scene holds it (built as host/Program.cs does), so tips can be shown and read.</summary>
-    private static UnityEngine.UI.Text MsgBoxUp()
-    {
-        var box = new GameObject("MsgBox");
-        box.SetActive(false);
-        GameObject Child(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.AddComponent<RectTransform>();
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-        Child(box, "Waiting").SetActive(false);
-        var avatarLoading = Child(box, "AvatarLoading");
-        Child(Child(avatarLoading, "AvatarLoadingTip"), "Text").AddComponent<UnityEngine.UI.Text>();
-        Child(box, "WaitingTips").SetActive(false);
-        var tooltip = Child(box, "Tooltip");
-        tooltip.AddComponent<CanvasGroup>();
-        var tip = Child(tooltip, "Text");
-        var text = tip.AddComponent<UnityEngine.UI.Text>();
-        tip.AddComponent<UnityEngine.UI.LayoutElement>();
-        foreach (var (path, name) in new[] { ("Prefab/MsgBox/AdditionalTip", "AddtionalTip"), ("Prefab/MsgBox/SocketTips", "SocketTips") })
-        {
-            var go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), box.transform);
-            go.name = name;
-            go.SetActive(false);
-        }
-        box.AddComponent<MsgBox>();
-        box.SetActive(true);
-        return text;
-    }
-
     // ------------------------------------------------------------ asset downloads of gifts and actions
 
     [Fact]
     public void GiftAndActionAssetsAreDownloadedOnceThenFoundOnTheDevice()
     {
         using var app = new TestApp();
-        Login(app, "assets1");
+        app.LogIn("assets1");
         app.Server.StoreFile("gift/2.zip", "application/zip", Zip("gift.bytes", new byte[] { 1, 2, 3 }));
         app.Server.StoreFile("action/1.zip", "application/zip", Zip("action.bytes", new byte[] { 4, 5 }));
         bool? cfg = null;
@@ -399,7 +338,7 @@ public class MoreGameAvatarTests
     public void GiftDownloadAnswersEveryWaiterAndAMissingFileGivesNoPath()
     {
         using var app = new TestApp();
-        Login(app, "assets2");
+        app.LogIn("assets2");
         app.Server.StoreFile("gift/1.zip", "application/zip", Zip("a.bytes", new byte[] { 1 }));
         app.Server.StoreFile("gift/3.zip", "application/zip", Zip("b.bytes", new byte[] { 2 }));
         bool? cfg = null;
@@ -431,8 +370,8 @@ public class MoreGameAvatarTests
     public void BilliardsAimAndShotAreRelayedBetweenThePlayers()
     {
         using var app = new TestApp();
-        long me = Login(app, "pool1");
-        var (otherId, otherSession) = OtherPlayer(app);
+        long me = app.LogIn("pool1").id;
+        var (otherId, otherSession) = app.OtherPlayer();
         var aims = new List<SyncRotationBroadcastRes>();
         var shots = new List<DissBallBroadcastRes>();
         bool started = false;
@@ -491,8 +430,8 @@ public class MoreGameAvatarTests
     public void SnowballFightMatchesOverKcpAndRelaysActionsOverTheGameSocket()
     {
         using var app = new TestApp();
-        long me = Login(app, "snow1");
-        var (otherId, otherSession) = OtherPlayer(app);
+        long me = app.LogIn("snow1").id;
+        var (otherId, otherSession) = app.OtherPlayer();
         BaseModel.Instance.gameId = (int)GameId.SnowballFight;
         BaseModel.Instance.roomId = 0;
         BaseModel.Instance.gameType = 1;
@@ -609,7 +548,7 @@ public class MoreGameAvatarTests
     public void InGameEmojiListIsKeptWhenTheServerHasNothingNewer()
     {
         using var app = new TestApp();
-        Login(app, "emoji1");
+        app.LogIn("emoji1");
         EmojiModelData got = null;
         Singleton<EmojiControl>.Instance.FetchGiftListData(d => got = d);
         app.RunUntil(() => got != null);

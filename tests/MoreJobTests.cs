@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using System.Reflection;
-using System.Text;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -15,32 +13,12 @@ public class MoreJobTests
 
     // ------------------------------------------------------------------ the app as the user starts it
 
-    /// <summary>A first start: the privacy page agreed, the loading page, then the login page.</summary>
-    static UI_LoginPanel ToLoginPage(TestApp app)
-    {
-        typeof(CreateGame).GetField("IsFirstRun", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-        Boot.Build();
-        app.RunUntil(() => UIAdapter.Instance != null && Page is UI_CommentUserPrivacyPanel);
-        Assert.True(PointerInput.Click(((UI_CommentUserPrivacyPanel)Page).agressButton1.gameObject));
-        app.RunUntil(() => Page is UI_LoginPanel);
-        return (UI_LoginPanel)Page;
-    }
-
-    static void LoginOnPage(UI_LoginPanel page, string sign)
-    {
-        var element = page.LoginAccountElement;
-        element.accountTextField.text = sign;
-        element.accountTextField.onEndEdit.Invoke(sign);
-        element.passwordTextField.text = "secret";
-        element.passwordTextField.onEndEdit.Invoke("secret");
-        Assert.True(PointerInput.Click(element.loginButton.gameObject));
-    }
-
     /// <summary>An account with no avatar to make logs in on the login page and reaches the hall (IM logged in too).</summary>
     static UI_IMFrameworkPanel ToHall(TestApp app, string sign)
     {
         app.Server.Options.NeedGenFace = false;
-        LoginOnPage(ToLoginPage(app), sign);
+        app.ToLoginPage();
+        app.LoginOnPage(sign);
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
         app.RunUntil(() => MonoSingleton<NimMgr>.Instance.IsLogin);
         return (UI_IMFrameworkPanel)Page;
@@ -49,73 +27,6 @@ public class MoreJobTests
     static StubServer.User UserOf(TestApp app, string sign)
     {
         lock (app.Server.State) return app.Server.State.Users.Single(u => u.UserSign == sign);
-    }
-
-    /// <summary>An account with a figure already saved (LoginSuccess then goes on to the IM login).</summary>
-    static StubServer.User MakeUser(TestApp app, string sign)
-    {
-        lock (app.Server.State)
-        {
-            var u = app.Server.State.NewUser();
-            u.UserSign = sign;
-            u.Password = "secret";
-            u.HasFigure = true;
-            u.NewUser = false;
-            return u;
-        }
-    }
-
-    /// <summary>Without the UI, as UI_LoginPanel does it: start config, account login, start config from the user; then LoginSuccess (IM login) if asked.</summary>
-    static void Login(TestApp app, StubServer.User u, bool im = true)
-    {
-        new GameObject("InitObj").AddComponent<MonoThreadAction>();
-        URLMap.Clear();
-        int started = -1;
-        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
-        app.RunUntil(() => started != -1);
-        Assert.Equal(0, started);
-
-        BaseUserModel user = null;
-        bool? ok = null;
-        Singleton<UserModelCtrl>.Instance.AccountLogin(u.UserSign, u.Password, (m, success) => { user = m; ok = success; });
-        app.RunUntil(() => ok != null);
-        Assert.True(ok);
-        Singleton<UserModelCtrl>.Instance.UpdateStartConfig(user);
-        if (!im) return;
-        string done = null;
-        Singleton<UserModelCtrl>.Instance.LoginSuccess(x => done = x);
-        app.RunUntil(() => done != null);
-        Assert.Equal("true", done);
-    }
-
-    /// <summary>The other account on the IM relay, straight with HttpClient.</summary>
-    sealed class Peer
-    {
-        static readonly HttpClient Client = new HttpClient();
-        readonly string url;
-        public readonly string Account;
-        readonly string session;
-
-        public Peer(TestApp app, StubServer.User u)
-        {
-            url = app.Server.HttpUrl.TrimEnd('/') + "/";
-            Account = u.ImId;
-            var content = new StringContent(new JObject { ["account"] = u.ImId, ["token"] = u.ImToken }.ToString(), Encoding.UTF8, "application/json");
-            session = (string)JObject.Parse(Client.PostAsync(url + "im/login", content).Result.Content.ReadAsStringAsync().Result)["session"];
-        }
-
-        public JArray Poll()
-        {
-            var text = Client.GetStringAsync(url + "im/poll?account=" + Account + "&session=" + session).Result;
-            return (JArray)JObject.Parse(text)["events"];
-        }
-    }
-
-    static JObject PollFor(TestApp app, Peer peer, Func<JObject, bool> match)
-    {
-        JObject found = null;
-        app.RunUntil(() => (found = peer.Poll().OfType<JObject>().FirstOrDefault(match)) != null);
-        return found;
     }
 
     static void RunFor(TestApp app, double seconds)
@@ -146,7 +57,7 @@ public class MoreJobTests
         using var app = new TestApp();
         var apk = Enumerable.Range(0, 50000).Select(i => (byte)i).ToArray();
         app.Server.Options.VerUpdate = Update(2, app.Server.StoreFile("app/latest.apk", "application/vnd.android.package-archive", apk));
-        ToLoginPage(app);   // the start config of the loading page carries verUpdate
+        app.ToLoginPage();   // the start config of the loading page carries verUpdate
 
         MonoSingleton<NotificationCenter>.Instance.HandleNotice();
 
@@ -174,7 +85,7 @@ public class MoreJobTests
     {
         using var app = new TestApp();
         app.Server.Options.VerUpdate = Update(1);
-        ToLoginPage(app);
+        app.ToLoginPage();
         var center = MonoSingleton<NotificationCenter>.Instance;
         center.HandleNotice();
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
@@ -197,9 +108,10 @@ public class MoreJobTests
     public void BlockedAccountGetsTheDialogOnTheLoginPageAndNoImLogin()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "black1");
+        var me = app.MakeUser("black1");
         me.Status = -1;
-        LoginOnPage(ToLoginPage(app), "black1");
+        app.ToLoginPage();
+        app.LoginOnPage("black1");
 
         app.RunUntil(() => Page is UI_AppCommonDialog);
         Assert.True(Singleton<UserModelCtrl>.Instance.IsBlack());
@@ -266,8 +178,8 @@ public class MoreJobTests
     public void SchemeTableGivesEachPathItsPanelAndData()
     {
         using var app = new TestApp();
-        var friend = MakeUser(app, "friend1");
-        Login(app, MakeUser(app, "me1"), im: false);
+        var friend = app.MakeUser("friend1");
+        app.LogIn(app.MakeUser("me1").UserSign);
         const string z = "zenraro://activity";
 
         Assert.Equal(UI_IMFrameworkPanelData.IM_FW_Page.Hall, Data<UI_IMFrameworkPanelData>(app, z + "/home", "UI_IMFrameworkPanel").defaultPage);
@@ -358,11 +270,11 @@ public class MoreJobTests
     public void BusinessCardIsSentToTheChosenUser()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "card1");
-        var to = MakeUser(app, "card2");
-        var shown = MakeUser(app, "card3");
-        var peer = new Peer(app, to);
-        Login(app, me);
+        var me = app.MakeUser("card1");
+        var to = app.MakeUser("card2");
+        var shown = app.MakeUser("card3");
+        var peer = new ImPeer(app, to);
+        app.LogIn(me.UserSign, im: true);
         var toVo = FetchUser(app, to.ImId);
         var shownVo = FetchUser(app, shown.ImId);
 
@@ -372,7 +284,7 @@ public class MoreJobTests
         alert.SendBtn.onClick.Invoke();
         app.RunUntil(() => sent);
 
-        var e = PollFor(app, peer, x => (string)x["type"] == "custom");
+        var e = app.PollFor(peer, x => (string)x["type"] == "custom");
         Assert.Equal(me.ImId, (string)e["from"]);
         Assert.Equal("VisitingCard", (string)JObject.Parse((string)e["serverExt"])["ChatType"]);
         Assert.Equal(shown.ImId, (string)e["body"]["content"]["CurFriendIMId"]);
@@ -384,11 +296,11 @@ public class MoreJobTests
     public void BusinessCardToSomeoneWhoBlockedMeStaysLocalAndFailed()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "card1");
-        var to = MakeUser(app, "card2");
-        var shown = MakeUser(app, "card3");
-        var peer = new Peer(app, to);
-        Login(app, me);
+        var me = app.MakeUser("card1");
+        var to = app.MakeUser("card2");
+        var shown = app.MakeUser("card3");
+        var peer = new ImPeer(app, to);
+        app.LogIn(me.UserSign, im: true);
         lock (app.Server.State)
         {
             to.Blacklist[me.Id] = StubServer.State.Now;
@@ -415,8 +327,8 @@ public class MoreJobTests
     public void GameInvitationFromChatReachesTheFriendAsAGameCard()
     {
         using var app = new TestApp();
-        var friend = MakeUser(app, "inv2");
-        var peer = new Peer(app, friend);
+        var friend = app.MakeUser("inv2");
+        var peer = new ImPeer(app, friend);
         var hall = ToHall(app, "inv1");
         var friendVo = FetchUser(app, friend.ImId);
 
@@ -428,7 +340,7 @@ public class MoreJobTests
         ((UI_CommonReadyPanel)Page).FriendBtn.onClick.Invoke();
         app.RunUntil(() => Page is UI_GameCommonGroupPanel);
 
-        var e = PollFor(app, peer, x => (string)x["type"] == "custom");
+        var e = app.PollFor(peer, x => (string)x["type"] == "custom");
         Assert.Equal("Game", (string)JObject.Parse((string)e["serverExt"])["ChatType"]);
         Assert.Equal((int)GameId.Gobang, (int)e["body"]["content"]["CurGameId"]);
         var groupId = (long)e["body"]["content"]["CurGroupId"];
@@ -456,7 +368,7 @@ public class MoreJobTests
     public void OpeningAGameCardInChatJoinsItsRoom()
     {
         using var app = new TestApp();
-        var friend = MakeUser(app, "host1");
+        var friend = app.MakeUser("host1");
         ToHall(app, "guest1");
         lock (app.Server.State) app.Server.State.GameRooms[6006] = new StubServer.GameRoomRef { GameId = 2, RoomId = 6006, Players = 1 };
 
@@ -471,7 +383,7 @@ public class MoreJobTests
     public void GameCardOfAClosedRoomIsMarkedOver()
     {
         using var app = new TestApp();
-        var friend = MakeUser(app, "host1");
+        var friend = app.MakeUser("host1");
         var hall = ToHall(app, "guest1");
 
         var card = GameCard(app, friend, 6007);
@@ -488,7 +400,7 @@ public class MoreJobTests
     public void TermsOnTheLoginPageOpenInTheWebView()
     {
         using var app = new TestApp();
-        var login = ToLoginPage(app);
+        var login = app.ToLoginPage();
 
         Assert.True(PointerInput.Click(login.UseITermsButton.gameObject));
 
@@ -510,7 +422,7 @@ public class MoreJobTests
     public void WebViewBackGoesBackThroughItsPagesBeforeLeaving()
     {
         using var app = new TestApp();
-        var login = ToLoginPage(app);
+        var login = app.ToLoginPage();
         Assert.True(PointerInput.Click(login.UseIProtocolButton.gameObject));
         var panel = Assert.IsType<UI_WebViewPanel>(Page);
         var view = panel.GetComponent<UniWebView>();
@@ -531,8 +443,8 @@ public class MoreJobTests
     public void OldTaskListListsTasksAndPaysTheCompletedOnes()
     {
         using var app = new TestApp();
-        var me = MakeUser(app, "task1");
-        Login(app, me, im: false);
+        var me = app.MakeUser("task1");
+        app.LogIn(me.UserSign);
         var tasks = Singleton<TaskModel>.Instance;
 
         TaskList list = null;

@@ -70,32 +70,12 @@ public class SocialTests
         public void Dispose() => NIM.ClientAPI.Cleanup();
     }
 
-    /// <summary>Logs the app in as the login page does: start config, account login, then LoginSuccess (IM login).</summary>
+    /// <summary>Logs the app in as the login page does, with the IM login (an account with no avatar to make).</summary>
     private static ImLogin LoginApp(TestApp app, string sign)
     {
-        // the first scene's APPInit object carries MonoThreadAction, which runs the IM callbacks
-        new UnityEngine.GameObject("APPInit").AddComponent<MonoThreadAction>();
         app.Server.Options.NeedGenFace = false;
-        // the cache folders were built for the last test's user (logout clears them)
-        URLMap.Clear();
-        int started = -1;
-        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
-        app.RunUntil(() => started != -1);
-        Assert.Equal(0, started);
-
-        BaseUserModel user = null;
-        bool? ok = null;
-        Singleton<UserModelCtrl>.Instance.AccountLogin(sign, "secret", (u, success) => { user = u; ok = success; });
-        app.RunUntil(() => ok != null);
-        Assert.True(ok);
-        Singleton<UserModelCtrl>.Instance.UpdateStartConfig(user);
-
-        var im = new ImLogin();
-        string done = null;
-        Singleton<UserModelCtrl>.Instance.LoginSuccess(x => done = x);
-        app.RunUntil(() => done != null);
-        Assert.Equal("true", done);
-        return im;
+        app.LogIn(sign, im: true);
+        return new ImLogin();
     }
 
     /// <summary>FriendModel.OptFriends with the body the panels build (UI_AddFriendPanel, UI_NewFriendElement, UI_FriendSettingPanel).</summary>

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -11,11 +10,7 @@ public class StartTests
     // A first start: the boot scene shows the privacy page; agreeing leads to the loading page, then the login page.
     static void StartAndAgree(TestApp app)
     {
-        // CreateGame loads once per process (a static flag); each test is a new start.
-        typeof(CreateGame).GetField("IsFirstRun", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-        Boot.Build();
-        app.RunUntil(() => UIAdapter.Instance != null && Page is UI_CommentUserPrivacyPanel);
-        var privacy = (UI_CommentUserPrivacyPanel)Page;
+        var privacy = app.FirstStart();
         Assert.True(privacy.gameObject.activeInHierarchy);
         Assert.Same(UIAdapter.Instance.Interactive, privacy.transform.parent);
 
@@ -37,14 +32,8 @@ public class StartTests
     {
         using var app = new TestApp();
         StartAndAgree(app);
-        var element = ((UI_LoginPanel)Page).LoginAccountElement;
-        Assert.True(element.gameObject.activeInHierarchy);
-
-        element.accountTextField.text = "starter1";
-        element.accountTextField.onEndEdit.Invoke("starter1");
-        element.passwordTextField.text = "secret";
-        element.passwordTextField.onEndEdit.Invoke("secret");
-        Assert.True(PointerInput.Click(element.loginButton.gameObject));
+        Assert.True(((UI_LoginPanel)Page).LoginAccountElement.gameObject.activeInHierarchy);
+        app.LoginOnPage("starter1");
 
         app.RunUntil(() => Page is UI_GenderPanel);
         var user = app.Server.State.Users.Single(u => u.UserSign == "starter1");

@@ -2,8 +2,13 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 // The engine stand-in and the app's singletons are process-wide: tests run one at a time.
@@ -52,9 +57,167 @@ public sealed class TestApp : IDisposable
         }
     }
 
+    /// <summary>As UI_LoginPanel does it: start config, account login, start config from the user; then LoginSuccess (IM login) if asked.</summary>
+    public BaseUserModel LogIn(string account, bool im = false)
+    {
+        // the boot scene's InitObj carries MonoThreadAction (APPInit requires it): SDK callbacks reach the main thread through it
+        new GameObject("InitObj").AddComponent<MonoThreadAction>();
+        int started = -1;
+        Singleton<UserModelCtrl>.Instance.StartConfig(code => started = code);
+        RunUntil(() => started != -1);
+        Assert.Equal(0, started);
+
+        BaseUserModel user = null;
+        bool? ok = null;
+        Singleton<UserModelCtrl>.Instance.AccountLogin(account, "secret", (u, success) => { user = u; ok = success; });
+        RunUntil(() => ok != null);
+        Assert.True(ok);
+        Singleton<UserModelCtrl>.Instance.UpdateStartConfig(user);
+        if (im)
+        {
+            string done = null;
+            Singleton<UserModelCtrl>.Instance.LoginSuccess(x => done = x);
+            RunUntil(() => done != null);
+            Assert.Equal("true", done);
+        }
+        return user;
+    }
+
+    /// <summary>An account with a figure already saved (LoginSuccess then goes on to the IM login).</summary>
+    public StubServer.User MakeUser(string sign)
+    {
+        lock (Server.State)
+        {
+            var u = Server.State.NewUser();
+            u.UserSign = sign;
+            u.Password = "secret";
+            u.HasFigure = true;
+            u.NewUser = false;
+            return u;
+        }
+    }
+
+    /// <summary>A second player on the server stand-in: a user with a session of its own.</summary>
+    public (long id, string session) OtherPlayer()
+    {
+        lock (Server.State)
+        {
+            var u = Server.State.NewUser();
+            var s = Server.State.NewSession();
+            s.User = u;
+            return (u.Id, s.Id);
+        }
+    }
+
+    /// <summary>Polls the IM relay as the peer until an event matches.</summary>
+    public JObject PollFor(ImPeer peer, Func<JObject, bool> match)
+    {
+        JObject found = null;
+        RunUntil(() => (found = peer.Poll().OfType<JObject>().FirstOrDefault(match)) != null);
+        return found;
+    }
+
+    /// <summary>A first start as the boot scene makes it (CreateGame loads once per process: each test is a new start); returns the privacy page.</summary>
+    public UI_CommentUserPrivacyPanel FirstStart()
+    {
+        typeof(CreateGame).GetField("IsFirstRun", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+        Boot.Build();
+        RunUntil(() => UIAdapter.Instance != null && UIAdapter.Instance.CurrentPage is UI_CommentUserPrivacyPanel);
+        return (UI_CommentUserPrivacyPanel)UIAdapter.Instance.CurrentPage;
+    }
+
+    /// <summary>A first start with the privacy page agreed: the loading page, then the login page.</summary>
+    public UI_LoginPanel ToLoginPage()
+    {
+        Assert.True(PointerInput.Click(FirstStart().agressButton1.gameObject));
+        RunUntil(() => UIAdapter.Instance.CurrentPage is UI_LoginPanel);
+        return (UI_LoginPanel)UIAdapter.Instance.CurrentPage;
+    }
+
+    /// <summary>Types the account and password into the login page shown and taps login.</summary>
+    public void LoginOnPage(string sign)
+    {
+        var element = ((UI_LoginPanel)UIAdapter.Instance.CurrentPage).LoginAccountElement;
+        element.accountTextField.text = sign;
+        element.accountTextField.onEndEdit.Invoke(sign);
+        element.passwordTextField.text = "secret";
+        element.passwordTextField.onEndEdit.Invoke("secret");
+        Assert.True(PointerInput.Click(element.loginButton.gameObject));
+    }
+
+    /// <summary>The message layer as the boot scene holds it (built as host/Program.cs does), so tips can be shown and read.</summary>
+    public UnityEngine.UI.Text MsgBoxUp()
+    {
+        var box = new GameObject("MsgBox");
+        box.SetActive(false);
+        GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.AddComponent<RectTransform>();
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+        Child(box, "Waiting").SetActive(false);
+        var avatarLoading = Child(box, "AvatarLoading");
+        Child(Child(avatarLoading, "AvatarLoadingTip"), "Text").AddComponent<UnityEngine.UI.Text>();
+        Child(box, "WaitingTips").SetActive(false);
+        var tooltip = Child(box, "Tooltip");
+        tooltip.AddComponent<CanvasGroup>();
+        var tip = Child(tooltip, "Text");
+        var text = tip.AddComponent<UnityEngine.UI.Text>();
+        tip.AddComponent<UnityEngine.UI.LayoutElement>();
+        foreach (var (path, name) in new[] { ("Prefab/MsgBox/AdditionalTip", "AddtionalTip"), ("Prefab/MsgBox/SocketTips", "SocketTips") })
+        {
+            var go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), box.transform);
+            go.name = name;
+            go.SetActive(false);
+        }
+        box.AddComponent<MsgBox>();
+        box.SetActive(true);
+        return text;
+    }
+
     public void Dispose()
     {
         StandIn.Reset();
         Server.Dispose();
+    }
+}
+
+/// <summary>Another account on the IM relay, talking to it straight with HttpClient.</summary>
+public sealed class ImPeer
+{
+    private static readonly HttpClient Client = new HttpClient();
+    private readonly string url;
+    public readonly string Account;
+    public readonly string Session;
+
+    public ImPeer(TestApp app, StubServer.User u)
+    {
+        url = app.Server.HttpUrl.TrimEnd('/') + "/";
+        Account = u.ImId;
+        Session = (string)Post("im/login", new JObject { ["account"] = u.ImId, ["token"] = u.ImToken })["session"];
+    }
+
+    public JObject Post(string path, JObject body)
+    {
+        var content = new StringContent(body.ToString(), Encoding.UTF8, "application/json");
+        var text = Client.PostAsync(url + path, content).Result.Content.ReadAsStringAsync().Result;
+        return JObject.Parse(text);
+    }
+
+    public JArray Poll()
+    {
+        var text = Client.GetStringAsync(url + "im/poll?account=" + Account + "&session=" + Session).Result;
+        return (JArray)JObject.Parse(text)["events"];
+    }
+
+    public JObject SendText(string to, string text)
+    {
+        return Post("im/send", new JObject
+        {
+            ["from"] = Account, ["to"] = to, ["sessionType"] = "p2p", ["type"] = "text",
+            ["clientMsgId"] = Guid.NewGuid().ToString("N"), ["body"] = new JObject { ["text"] = text },
+        });
     }
 }

@@ -9,14 +9,6 @@ namespace BestHTTP.Extensions
     }
 }
 
-namespace BestHTTP.JSON
-{
-}
-
-namespace BestHTTP.Streaming
-{
-}
-
 namespace BestHTTP.Forms
 {
     public class HTTPFieldData

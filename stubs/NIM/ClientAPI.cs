@@ -79,7 +79,6 @@ namespace NIM
         public delegate void DndConfigureDelegate(ResponseCode code, string json);
 
         private static NIMLoginState state = NIMLoginState.kNIMLoginStateUnLogin;
-        private static LoginResultDelegate autoReloginCb;
         private static KickoutResultHandler kickoutCb;
         private static KickOtherClientResultHandler kickOtherCb;
 
@@ -98,7 +97,6 @@ namespace NIM
 
         public static void RegAutoReloginCb(LoginResultDelegate handler, string json = null)
         {
-            autoReloginCb = handler;
         }
 
         public static void RegKickoutCb(KickoutResultHandler handler)

@@ -171,7 +171,7 @@ namespace StubServer
         private void StartHttp(int port)
         {
             listener = new HttpListener();
-            listener.Prefixes.Add("http://*:" + port + "/");
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             HttpPort = port;
             Task.Run(AcceptLoop);

@@ -1,4 +1,4 @@
-// Stand-in for the UI extension components src uses under UnityEngine.UI (HorizontalScrollSnap, ScrollRectNested); written from the callers in src/.
+// Stand-in for the UI extension components src uses under UnityEngine.UI (HorizontalScrollSnap); written from the callers in src/.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;

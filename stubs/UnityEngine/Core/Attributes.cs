@@ -34,8 +34,6 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
 
@@ -73,8 +71,4 @@ namespace UnityEngine.Serialization
         public string oldName { get; }
         public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
     }
-}
-
-namespace UnityEngine.Scripting
-{
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-
         static readonly object s_Lock = new object();
         [ThreadStatic] static bool t_InHandler;   // a log written by a log handler is not handed on again
 

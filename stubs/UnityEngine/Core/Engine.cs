@@ -126,8 +126,10 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && go.FindComponent(req) == null && !req.IsAbstract) AddComponent(go, req);
+            {
+                var req = rc.m_Type0;
+                if (req != null && go.FindComponent(req) == null && !req.IsAbstract) AddComponent(go, req);
+            }
             if (type.IsDefined(typeof(DisallowMultipleComponent), true) && go.FindComponent(type) != null)
                 return go.FindComponent(type);
             var c = (Component)Activator.CreateInstance(type, true);

@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
-
     public static class PlayerPrefs
     {
         static readonly object s_Lock = new object();

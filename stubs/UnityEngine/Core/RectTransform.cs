@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
-
         internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         internal Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         internal Vector2 m_Pivot = new Vector2(0.5f, 0.5f);

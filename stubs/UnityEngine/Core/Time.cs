@@ -3,8 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_Time, s_UnscaledTime, s_Realtime, s_DeltaTime, s_UnscaledDeltaTime;
-        static int s_FrameCount;
+        static float s_Time, s_DeltaTime, s_UnscaledDeltaTime;
         internal static bool s_InFixedStep;
         internal static float s_FixedTime;
 
@@ -26,15 +25,11 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             s_Time += s_DeltaTime;
-            s_UnscaledTime += s_UnscaledDeltaTime;
-            s_Realtime += s_UnscaledDeltaTime;
-            s_FrameCount++;
         }
 
         internal static void Reset()
         {
-            s_Time = s_UnscaledTime = s_Realtime = s_DeltaTime = s_UnscaledDeltaTime = 0f;
-            s_FrameCount = 0;
+            s_Time = s_DeltaTime = s_UnscaledDeltaTime = 0f;
             s_InFixedStep = false;
             s_FixedTime = 0f;
             fixedDeltaTime = 0.02f;

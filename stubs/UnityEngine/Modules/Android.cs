@@ -5,9 +5,7 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        internal readonly string className;
-
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
         internal AndroidJavaObject() { }
 
         static T Default<T>(string name)

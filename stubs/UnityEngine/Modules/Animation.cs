@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Animator, Animation, clips and their events: the state played and the parameters set are remembered; time runs with the game clock; no posing): written from the callers in src/.
+// Stand-in for UnityEngine (Animator, clips and their events: the state played and the parameters set are remembered; time runs with the game clock; no posing): written from the callers in src/.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -84,16 +84,13 @@ namespace UnityEngine
 
     public class AnimatorOverrideController : RuntimeAnimatorController
     {
-
         public AnimatorOverrideController() { }
     }
 
     public struct AnimatorStateInfo
     {
         internal string m_Name;
-        internal int m_Layer;
-        internal float m_Time, m_Length, m_Speed;
-        internal bool m_Loop;
+        internal float m_Time;
 
         public int shortNameHash => Animator.StringToHash(m_Name ?? "");
         public float normalizedTime => m_Time;
@@ -103,7 +100,6 @@ namespace UnityEngine
     public struct AnimatorClipInfo
     {
         internal AnimationClip m_Clip;
-        internal float m_Weight;
         public AnimationClip clip => m_Clip;
     }
 
@@ -187,16 +183,11 @@ namespace UnityEngine
             Sync();
             var l = GetLayer(layerIndex);
             string state = l.state ?? DefaultState();
-            var clip = FindClip(state);
             float len = ClipLength(state);
             return new AnimatorStateInfo
             {
                 m_Name = state,
-                m_Layer = layerIndex,
-                m_Length = len,
                 m_Time = len > 0f ? l.time / len : 0f,
-                m_Speed = speed,
-                m_Loop = clip != null && (clip.isLooping || clip.wrapMode == WrapMode.Loop),
             };
         }
 
@@ -204,7 +195,7 @@ namespace UnityEngine
         {
             var l = GetLayer(layerIndex);
             var clip = FindClip(l.state ?? DefaultState());
-            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { m_Clip = clip, m_Weight = 1f } };
+            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { m_Clip = clip } };
         }
 
         // moves the states on by deltaTime (the game clock also moves them)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (audio: sources keep their state, isPlaying follows Play/Pause/Stop and the clip's length; no sound): written from the callers in src/.
+// Stand-in for UnityEngine (audio: clips hold their samples, sources keep their clip and settings; no sound): written from the callers in src/.
 using System;
 using System.Collections.Generic;
 
@@ -30,18 +30,13 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         AudioClip m_Clip;
-        float playStartedAt = -1f, pausedAt = -1f, timeAtStart;
         public bool loop;
         public bool mute;
 
         public AudioClip clip { get => m_Clip; set { if (m_Clip != value) Stop(); m_Clip = value; } }
 
-        public void Play() { timeAtStart = 0f; playStartedAt = Time.time; pausedAt = -1f; }
+        public void Play() { }
         public void PlayOneShot(AudioClip clip) { }
-        public void Stop() { playStartedAt = -1f; pausedAt = -1f; timeAtStart = 0f; }
+        public void Stop() { }
     }
-}
-
-namespace UnityEngine.Audio
-{
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Color, Color32, ColorUtility, Gradient): written from the callers in src/.
+// Stand-in for UnityEngine (Color, Color32, ColorUtility): written from the callers in src/.
 using System;
 using System.Globalization;
 

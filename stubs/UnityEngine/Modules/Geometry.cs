@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Rect, RectInt, Bounds, Ray, Plane, LayerMask, AnimationCurve, Keyframe): written from the callers in src/.
+// Stand-in for UnityEngine (Rect, Bounds, Ray, Plane, LayerMask): written from the callers in src/.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -69,7 +69,6 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-
         // built-in layers; any other name gets the next free user layer (8..31) the first time it is asked for
         static readonly List<string> names = new List<string>
         {

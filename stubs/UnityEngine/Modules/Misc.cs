@@ -1,10 +1,9 @@
-// Stand-in for UnityEngine (IMGUI, Gizmos, Handheld, Caching, Cursor, Ping, TouchScreenKeyboard, Profiling and the small modules src names: plain, nothing is drawn): written from the callers in src/.
+// Stand-in for UnityEngine (IMGUI, Gizmos, TouchScreenKeyboard, Profiling and the small modules src names: plain, nothing is drawn): written from the callers in src/.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-
     public class GUIStyle
     {
         public GUIStyle() { }
@@ -68,28 +67,4 @@ namespace UnityEngine.Experimental.UIElements
     public class Scroller : VisualElement
     {
     }
-}
-
-namespace UnityEngine.U2D
-{
-}
-
-namespace UnityEngine.Playables
-{
-}
-
-namespace UnityEngine.Timeline
-{
-}
-
-namespace UnityEngine.XR.WSA
-{
-}
-
-namespace UnityEngine.SocialPlatforms
-{
-}
-
-namespace UnityEngine.SocialPlatforms.Impl
-{
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
         public float angularDrag = 0.05f;
         public bool isKinematic;
         public RigidbodyInterpolation interpolation;
-        bool sleeping;
 
         // no simulation: a force changes the velocity it would give in one fixed step
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
@@ -38,7 +37,6 @@ namespace UnityEngine
                 case ForceMode.Impulse: velocity += force / m; break;
                 case ForceMode.VelocityChange: velocity += force; break;
             }
-            sleeping = false;
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (renderers, materials, shaders, meshes, lights, lines, particles, text meshes, fonts: values are kept, nothing is drawn): written from the callers in src/.
+// Stand-in for UnityEngine (renderers, materials, shaders, meshes, lights, lines, particles, fonts: values are kept, nothing is drawn): written from the callers in src/.
 using System;
 using System.Collections.Generic;
 
@@ -258,7 +258,6 @@ namespace UnityEngine
 
     public class Font : Object
     {
-
         public Font() { }
     }
 
@@ -271,7 +270,6 @@ namespace UnityEngine
         internal bool m_Loop = true;
         internal ParticleSystemStopAction m_StopAction;
         internal bool m_Emitting = true;
-        bool playing, paused;
 
         public struct MainModule
         {
@@ -290,14 +288,8 @@ namespace UnityEngine
 
         public MainModule main => new MainModule(this);
         public EmissionModule emission => new EmissionModule(this);
-
-        ParticleSystem[] Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) => Stop(withChildren, ParticleSystemStopBehavior.StopEmitting);
-        public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) { foreach (var p in Systems(withChildren)) { p.playing = false; p.paused = false; } }
+        public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) { }
     }
-}
-
-namespace UnityEngine.Rendering
-{
 }

@@ -27,7 +27,6 @@ RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4
     {
         Color32[] m_Pixels;
         byte[] m_Encoded;   // the bytes given to LoadImage, handed back by EncodeToPNG/JPG while the pixels are untouched
-        byte[] m_Raw;
         public TextureFormat format { get; private set; }
         public bool isReadable => true;
 
@@ -136,7 +135,6 @@ RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4
 
         public void LoadRawTextureData(byte[] data)
         {
-            m_Raw = data;
             if (data == null) return;
             var p = Pixels;
             if (format == TextureFormat.RGBA32 && data.Length >= p.Length * 4)
@@ -298,7 +296,6 @@ RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4
         public static RenderTexture active { get; set; }
         public int depth;
         public RenderTextureFormat format;
-        bool created;
 
         RenderTexture() : this(256, 256, 0) { }
         public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
@@ -309,7 +306,7 @@ RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4
             this.depth = depth;
             this.format = format;
         }
-        public void Release() { created = false; }
+        public void Release() { }
 
         public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) => new RenderTexture(width, height, depthBuffer, format);

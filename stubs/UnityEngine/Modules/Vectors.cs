@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (vector math: Vector2/3/4, Vector2Int/3Int): written from the callers in src/.
+// Stand-in for UnityEngine (vector math: Vector2/3/4, Vector2Int): written from the callers in src/.
 using System;
 using System.Globalization;
 

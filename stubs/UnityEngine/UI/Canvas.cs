@@ -3,7 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-
     public enum TextAnchor { UpperLeft = 0}
 
     public enum FontStyle { Normal = 0}

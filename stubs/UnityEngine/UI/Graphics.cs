@@ -220,7 +220,6 @@ namespace UnityEngine.UI
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
     {
-
         public abstract void ModifyMesh(VertexHelper vh);
     }
 
