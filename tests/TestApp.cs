@@ -34,6 +34,8 @@ public sealed class TestApp : IDisposable
                 b.GetField("instance").SetValue(null, null);
             }
         }
+        // MsgMgr's listeners are process-wide too: a panel the last test left open must not hear this test's events.
+        ((System.Collections.IDictionary)typeof(MsgMgr).GetField("mListeners", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         StandIn.DataFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         URLMap.Clear();
         Server = StubServer.Server.Start(new StubServer.ServerOptions { Verbose = false });

@@ -12,13 +12,11 @@ namespace NIM
 {
     /// <summary>
     /// Talks to the server stand-in: POST im/login, im/logout, im/send, im/upload, im/team/*, and
-    /// GET im/poll for queued messages, system messages and kick-outs. Base URL: ServerUrl if set,
-    /// else the app's AppConfig.HTTP_SERVER_URL.
+    /// GET im/poll for queued messages, system messages and kick-outs. Base URL: the app's
+    /// AppConfig.HTTP_SERVER_URL.
     /// </summary>
     public static class StandInServer
     {
-        public static string ServerUrl;
-
         /// <summary>Pause between two polls.</summary>
         private const int PollMilliseconds = 200;
 
@@ -29,21 +27,18 @@ namespace NIM
         internal static string DataDir = "";
         private static int pollGeneration;
 
-        internal static string BaseUrl
+        public static string BaseUrl
         {
             get
             {
-                var url = ServerUrl;
-                if (string.IsNullOrEmpty(url))
+                string url = null;
+                foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
                 {
-                    foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+                    var setting = asm.GetType("AppConfig")?.GetField("HTTP_SERVER_URL");
+                    if (setting != null)
                     {
-                        var setting = asm.GetType("AppConfig")?.GetField("HTTP_SERVER_URL");
-                        if (setting != null)
-                        {
-                            url = setting.GetValue(null) as string;
-                            break;
-                        }
+                        url = setting.GetValue(null) as string;
+                        break;
                     }
                 }
                 return (url ?? "").TrimEnd('/') + "/";

@@ -1,4 +1,4 @@
-// Stand-in for the Qiniu cloud storage SDK (Qiniu.Storage, Qiniu.Util, Qiniu.Http): written from the callers in src/; uploads go to the server stand-in.
+// Stand-in for the Qiniu cloud storage SDK (Qiniu.Storage, Qiniu.Util, Qiniu.Http): written from the callers in src/; uploads go to the server stand-in (at the base URL the NIM stand-in takes from AppConfig).
 using System;
 using System.IO;
 using System.Net.Http;
@@ -10,36 +10,6 @@ namespace Qiniu.Http
     {
         public int Code { get; set; }
         public string Text { get; set; }
-    }
-}
-
-namespace Qiniu.Common
-{
-    /// <summary>Where uploads go: ServerUrl if set, else the app's AppConfig.HTTP_SERVER_URL.</summary>
-    public static class StandInServer
-    {
-        public static string ServerUrl;
-
-        public static string BaseUrl
-        {
-            get
-            {
-                var url = ServerUrl;
-                if (string.IsNullOrEmpty(url))
-                {
-                    foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-                    {
-                        var setting = asm.GetType("AppConfig")?.GetField("HTTP_SERVER_URL");
-                        if (setting != null)
-                        {
-                            url = setting.GetValue(null) as string;
-                            break;
-                        }
-                    }
-                }
-                return (url ?? "").TrimEnd('/') + "/";
-            }
-        }
     }
 }
 
@@ -148,7 +118,7 @@ namespace Qiniu.Storage
                         form.Add(new StringContent(token ?? ""), "token");
                         form.Add(new StringContent(key ?? ""), "key");
                         form.Add(new ByteArrayContent(data), "file", Path.GetFileName(localFile));
-                        using (var response = Client.PostAsync(Qiniu.Common.StandInServer.BaseUrl + "upload", form).GetAwaiter().GetResult())
+                        using (var response = Client.PostAsync(NIM.StandInServer.BaseUrl + "upload", form).GetAwaiter().GetResult())
                         {
                             result = new HttpResult { Code = (int)response.StatusCode, Text = response.Content.ReadAsStringAsync().GetAwaiter().GetResult() };
                         }
