@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net.Sockets;
 using System.Text;
 using LitJson;
 using Newtonsoft.Json.Linq;
@@ -47,66 +46,6 @@ public class GameTests
         {
             foreach (var (id, d) in added) MsgMgr.RemoveListener(id, d);
         }
-    }
-
-    /// <summary>A player of the old room server speaking its framing: 4-byte big-endian length, JSON {type, data, extend}.</summary>
-    private sealed class RawPlayer : IDisposable
-    {
-        private readonly TcpClient client;
-        private readonly NetworkStream stream;
-        private readonly string session;
-
-        public RawPlayer(int port, string session)
-        {
-            this.session = session;
-            client = new TcpClient("127.0.0.1", port);
-            client.ReceiveTimeout = 5000;
-            stream = client.GetStream();
-        }
-
-        public void Send(string type, object data, int gId, long roomId)
-        {
-            var text = new JObject
-            {
-                ["type"] = type,
-                ["data"] = JToken.FromObject(data),
-                ["extend"] = new JObject { ["gId"] = gId, ["roomId"] = roomId, ["jcnuserid"] = session },
-            }.ToString(Newtonsoft.Json.Formatting.None);
-            var body = Encoding.UTF8.GetBytes(text);
-            var frame = new byte[4 + body.Length];
-            frame[0] = (byte)(body.Length >> 24);
-            frame[1] = (byte)(body.Length >> 16);
-            frame[2] = (byte)(body.Length >> 8);
-            frame[3] = (byte)body.Length;
-            Array.Copy(body, 0, frame, 4, body.Length);
-            stream.Write(frame, 0, frame.Length);
-        }
-
-        /// <summary>Reads messages until one of the type comes (others are skipped).</summary>
-        public JObject Expect(string type)
-        {
-            while (true)
-            {
-                var head = ReadExact(4);
-                int len = (head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3];
-                var msg = JObject.Parse(Encoding.UTF8.GetString(ReadExact(len)));
-                if (msg.Value<string>("type") == type) return msg;
-            }
-        }
-
-        private byte[] ReadExact(int n)
-        {
-            var buf = new byte[n];
-            for (int got = 0; got < n;)
-            {
-                int r = stream.Read(buf, got, n - got);
-                if (r <= 0) throw new Exception("connection closed");
-                got += r;
-            }
-            return buf;
-        }
-
-        public void Dispose() => client.Close();
     }
 
     // ------------------------------------------------------------ TCP game socket, games below 8
@@ -262,13 +201,6 @@ public class GameTests
     }
 
     // ------------------------------------------------------------ KCP / UDP frame client
-
-    /// <summary>What the panels pass to the model's data observable: a view that is never destroyed here.</summary>
-    private sealed class View : IViewState
-    {
-        private readonly ViewStateReceiver receiver = new ViewStateReceiver();
-        public ViewStateReceiver GetStateReceiver() => receiver;
-    }
 
     [Fact]
     public void FrameClientConnectsMatchesARoomAndReceivesFrames()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
-using System.Net.Sockets;
 using System.Text;
 using LitJson;
 using Newtonsoft.Json.Linq;
@@ -26,73 +25,8 @@ public class MoreGameAvatarTests
         return ms.ToArray();
     }
 
-    /// <summary>A raw socket player; frames are a 4-byte big-endian length and the payload.</summary>
-    private sealed class RawSocket : IDisposable
-    {
-        private readonly TcpClient client;
-        private readonly NetworkStream stream;
-
-        public RawSocket(int port)
-        {
-            client = new TcpClient("127.0.0.1", port);
-            client.ReceiveTimeout = 5000;
-            stream = client.GetStream();
-        }
-
-        public void Write(byte[] payload)
-        {
-            var frame = new byte[4 + payload.Length];
-            frame[0] = (byte)(payload.Length >> 24);
-            frame[1] = (byte)(payload.Length >> 16);
-            frame[2] = (byte)(payload.Length >> 8);
-            frame[3] = (byte)payload.Length;
-            Array.Copy(payload, 0, frame, 4, payload.Length);
-            stream.Write(frame, 0, frame.Length);
-        }
-
-        public byte[] Read()
-        {
-            var head = ReadExact(4);
-            return ReadExact((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]);
-        }
-
-        private byte[] ReadExact(int n)
-        {
-            var buf = new byte[n];
-            for (int got = 0; got < n;)
-            {
-                int r = stream.Read(buf, got, n - got);
-                if (r <= 0) throw new Exception("connection closed");
-                got += r;
-            }
-            return buf;
-        }
-
-        public void Dispose() => client.Close();
-    }
-
-    /// <summary>Old room server (games below 8): JSON {type, data, extend}.</summary>
-    private static void SendOld(RawSocket s, string session, string type, object data, int gId, long roomId)
-    {
-        s.Write(Encoding.UTF8.GetBytes(new JObject
-        {
-            ["type"] = type,
-            ["data"] = JToken.FromObject(data),
-            ["extend"] = new JObject { ["gId"] = gId, ["roomId"] = roomId, ["jcnuserid"] = session },
-        }.ToString(Newtonsoft.Json.Formatting.None)));
-    }
-
-    private static JObject ExpectOld(RawSocket s, string type)
-    {
-        while (true)
-        {
-            var msg = JObject.Parse(Encoding.UTF8.GetString(s.Read()));
-            if (msg.Value<string>("type") == type) return msg;
-        }
-    }
-
     /// <summary>New game server (games 8 and up): [int32 type][int16 headLen][head JSON][int32 bodyLen][body JSON].</summary>
-    private static void SendNew(RawSocket s, int type, object head, object body)
+    private static void SendNew(RawPlayer s, int type, object head, object body)
     {
         var h = Encoding.UTF8.GetBytes(JObject.FromObject(head).ToString(Newtonsoft.Json.Formatting.None));
         var b = Encoding.UTF8.GetBytes(JObject.FromObject(body).ToString(Newtonsoft.Json.Formatting.None));
@@ -106,7 +40,7 @@ public class MoreGameAvatarTests
         s.Write(p);
     }
 
-    private static (JObject head, JObject body) ExpectNew(RawSocket s, int type)
+    private static (JObject head, JObject body) ExpectNew(RawPlayer s, int type)
     {
         while (true)
         {
@@ -117,13 +51,6 @@ public class MoreGameAvatarTests
             if (t == type)
                 return (JObject.Parse(Encoding.UTF8.GetString(d, 6, hl)), JObject.Parse(Encoding.UTF8.GetString(d, 10 + hl, bl)));
         }
-    }
-
-    /// <summary>What the panels pass to the model's data observable: a view that is never destroyed here.</summary>
-    private sealed class View : IViewState
-    {
-        private readonly ViewStateReceiver receiver = new ViewStateReceiver();
-        public ViewStateReceiver GetStateReceiver() => receiver;
     }
 
     // ------------------------------------------------------------ A6 new-user face photo
@@ -383,9 +310,9 @@ public class MoreGameAvatarTests
         MsgMgr.AddListener(UIEventID.GameStart, onStart);
         try
         {
-            using var other = new RawSocket(app.Server.GamePort);
-            SendOld(other, otherSession, "MATCH_ROOM_REQUEST", new { }, 6, 0);
-            long roomId = ExpectOld(other, "ROOM_INFO")["data"].Value<long>("roomId");
+            using var other = new RawPlayer(app.Server.GamePort, otherSession);
+            other.Send("MATCH_ROOM_REQUEST", new { }, 6, 0);
+            long roomId = other.Expect("ROOM_INFO")["data"].Value<long>("roomId");
 
             BaseModel.Instance.gameId = (int)GameId.Billiard;
             BaseModel.Instance.roomId = roomId;
@@ -395,13 +322,13 @@ public class MoreGameAvatarTests
 
             // BilliardPlayerControl while aiming: SYNC_ROTATION reaches the other player
             MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg("SYNC_ROTATION", JsonMapper.ToJson(new SyncRotationReq { x = 0.25, y = -0.5 })));
-            var aim = ExpectOld(other, "SYNC_ROTATION_BROADCAST")["data"];
+            var aim = other.Expect("SYNC_ROTATION_BROADCAST")["data"];
             Assert.Equal(0.25, aim.Value<double>("x"));
             Assert.Equal(me, aim.Value<long>("userId"));
 
             // the other player aims and shoots: the app hears both for the current round
-            SendOld(other, otherSession, "SYNC_ROTATION", new { x = 0.1, y = 0.2 }, 6, roomId);
-            SendOld(other, otherSession, "DISS_BALL", new { round = 1, vectorX = 0.6, vectorY = -0.8, power = 0.5 }, 6, roomId);
+            other.Send("SYNC_ROTATION", new { x = 0.1, y = 0.2 }, 6, roomId);
+            other.Send("DISS_BALL", new { round = 1, vectorX = 0.6, vectorY = -0.8, power = 0.5 }, 6, roomId);
             app.RunUntil(() => aims.Count > 0 && shots.Count > 0);
             Assert.Equal(otherId, aims[0].userId);
             Assert.Equal(0.2, aims[0].y);
@@ -411,8 +338,8 @@ public class MoreGameAvatarTests
             Assert.Equal(0.5, shots[0].power);
 
             // a shot of another round is dropped
-            SendOld(other, otherSession, "DISS_BALL", new { round = 5, vectorX = 1.0, vectorY = 0.0, power = 1.0 }, 6, roomId);
-            SendOld(other, otherSession, "SYNC_ROTATION", new { x = 0.9, y = 0.9 }, 6, roomId);
+            other.Send("DISS_BALL", new { round = 5, vectorX = 1.0, vectorY = 0.0, power = 1.0 }, 6, roomId);
+            other.Send("SYNC_ROTATION", new { x = 0.9, y = 0.9 }, 6, roomId);
             app.RunUntil(() => aims.Count > 1);
             Assert.Single(shots);
         }
@@ -476,7 +403,7 @@ public class MoreGameAvatarTests
             app.RunUntil(() => BaseModel.Instance.roomId > 0);
             long roomId = BaseModel.Instance.roomId;
 
-            using var other = new RawSocket(app.Server.NewGamePort);
+            using var other = new RawPlayer(app.Server.NewGamePort, otherSession);
             SendNew(other, (int)NewTcpMsgType.CONNECT, new { gid = 9 }, new { token = otherSession });
             ExpectNew(other, (int)NewTcpMsgType.CONNECT_SUCCESS);
             SendNew(other, (int)NewTcpMsgType.JOIN_ROOM_REQUEST, new { gid = 9, roomId }, new { roomId });

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -222,4 +223,78 @@ public sealed class ImPeer
             ["clientMsgId"] = Guid.NewGuid().ToString("N"), ["body"] = new JObject { ["text"] = text },
         });
     }
+}
+
+/// <summary>A raw socket player; frames are a 4-byte big-endian length and the payload. Send/Expect speak the old room server's JSON {type, data, extend}.</summary>
+public sealed class RawPlayer : IDisposable
+{
+    private readonly TcpClient client;
+    private readonly NetworkStream stream;
+    private readonly string session;
+
+    public RawPlayer(int port, string session)
+    {
+        this.session = session;
+        client = new TcpClient("127.0.0.1", port);
+        client.ReceiveTimeout = 5000;
+        stream = client.GetStream();
+    }
+
+    public void Send(string type, object data, int gId, long roomId)
+    {
+        Write(Encoding.UTF8.GetBytes(new JObject
+        {
+            ["type"] = type,
+            ["data"] = JToken.FromObject(data),
+            ["extend"] = new JObject { ["gId"] = gId, ["roomId"] = roomId, ["jcnuserid"] = session },
+        }.ToString(Newtonsoft.Json.Formatting.None)));
+    }
+
+    /// <summary>Reads messages until one of the type comes (others are skipped).</summary>
+    public JObject Expect(string type)
+    {
+        while (true)
+        {
+            var msg = JObject.Parse(Encoding.UTF8.GetString(Read()));
+            if (msg.Value<string>("type") == type) return msg;
+        }
+    }
+
+    public void Write(byte[] payload)
+    {
+        var frame = new byte[4 + payload.Length];
+        frame[0] = (byte)(payload.Length >> 24);
+        frame[1] = (byte)(payload.Length >> 16);
+        frame[2] = (byte)(payload.Length >> 8);
+        frame[3] = (byte)payload.Length;
+        Array.Copy(payload, 0, frame, 4, payload.Length);
+        stream.Write(frame, 0, frame.Length);
+    }
+
+    public byte[] Read()
+    {
+        var head = ReadExact(4);
+        return ReadExact((head[0] << 24) | (head[1] << 16) | (head[2] << 8) | head[3]);
+    }
+
+    private byte[] ReadExact(int n)
+    {
+        var buf = new byte[n];
+        for (int got = 0; got < n;)
+        {
+            int r = stream.Read(buf, got, n - got);
+            if (r <= 0) throw new Exception("connection closed");
+            got += r;
+        }
+        return buf;
+    }
+
+    public void Dispose() => client.Close();
+}
+
+/// <summary>What the panels pass to the model's data observable: a view that is never destroyed here.</summary>
+public sealed class View : IViewState
+{
+    private readonly ViewStateReceiver receiver = new ViewStateReceiver();
+    public ViewStateReceiver GetStateReceiver() => receiver;
 }
