@@ -41,4 +41,25 @@ public class HallUiTests
         Assert.True(hallElement.gameObject.activeInHierarchy);
         Assert.False(friends.gameObject.activeInHierarchy);
     }
+
+    // The hall's avatar button opens the logged-in user's own avatar page in place of the hall.
+    [Fact]
+    public void HallAvatarButtonOpensTheUsersAvatarPage()
+    {
+        using var app = new TestApp();
+        app.Server.Options.NeedGenFace = false;
+        app.ToLoginPage();
+        app.LoginOnPage("avatar1");
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        var hall = (UI_IMFrameworkPanel)Page;
+
+        Assert.True(PointerInput.Click(hall.AvatarBtn.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel);
+        var avatar = (UI_AvatarInfoPanel)Page;
+        Assert.True(avatar.gameObject.activeInHierarchy);
+        Assert.Equal(Singleton<BaseModel>.Instance.userId, avatar.mData.userId);
+        Assert.Equal(AvatarBackAction.AnimationToHall, avatar.mData.backAction);
+        // the hall stays loaded, hidden (a hidden panel has alpha 0)
+        Assert.Equal(0f, hall.GetComponent<CanvasGroup>().alpha);
+    }
 }

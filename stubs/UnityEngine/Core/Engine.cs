@@ -114,7 +114,7 @@ namespace UnityEngine
         }
 
         // ---------------- components ----------------
-        internal static Component AddComponent(GameObject go, Type type)
+        internal static Component AddComponent(GameObject go, Type type, Action<Component> beforeAwake = null)
         {
             if (type == null) throw new ArgumentNullException(nameof(type));
             if (type == typeof(Transform)) return go.transform;
@@ -134,6 +134,7 @@ namespace UnityEngine
                 return go.FindComponent(type);
             var c = (Component)Activator.CreateInstance(type, true);
             AttachComponent(go, c);
+            beforeAwake?.Invoke(c);
             if (c is MonoBehaviour mb && !go.m_IsAsset) Reconcile(mb);
             return c;
         }

@@ -87,7 +87,8 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             var c = FindComponent(type);
-            return c == null && m_Blank && !m_Destroyed && Blank.Adds(type) ? Engine.AddComponent(this, type) : c;
+            if (c != null || !m_Blank || m_Destroyed) return c;
+            return Blank.Adds(type) ? Engine.AddComponent(this, type) : Blank.AddOwn(this, type);
         }
 
         // The plain lookup, without the blank-prefab rule: for the engine's own searches.
