@@ -271,11 +271,6 @@ public class AnimFSMCtrl
     public string resAnimName;
     public bool isInit;
 
-    public AnimFSMCtrl(string resAnimName)
-    {
-        this.resAnimName = resAnimName;
-    }
-
     /// <summary>
     /// 按自身配置初始化状态机
     /// </summary>
@@ -298,7 +293,6 @@ public class AnimFSMCtrl
 /// </summary>
 public class FSMAutoTriggerCtrl
 {
-    public FsmAutoTrigger trigger;
 }
 
 /// <summary>

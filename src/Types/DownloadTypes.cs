@@ -28,26 +28,6 @@ namespace Avatar.DownloadPlugin
         Waiting
     }
 
-    public static class ResLocalStateExtension
-    {
-        /// <summary>
-        /// 本地状态换成界面用的下载状态：本地即完成，下载中或排队中显示进度，远程需要下载
-        /// </summary>
-        public static ResDownloadState ExchangeStatus(this ResLocalState state)
-        {
-            switch (state)
-            {
-                case ResLocalState.Local:
-                    return ResDownloadState.Finished;
-                case ResLocalState.Downloading:
-                case ResLocalState.Waiting:
-                    return ResDownloadState.Progressing;
-                default:
-                    return ResDownloadState.Need;
-            }
-        }
-    }
-
     /// <summary>
     /// 资源类型，决定缓存目录（AssetStorageHelper.FindCacheDir）
     /// </summary>
@@ -85,17 +65,11 @@ namespace Avatar.DownloadPlugin
     }
 
     /// <summary>
-    /// 单个下载操作（SingleDownOperation 与 SingleDownloadTask 共有的成员）
+    /// 单个下载操作（SingleDownOperation 与 SingleDownloadTask 共有；调用方经接口只用 Reset）
     /// </summary>
     public interface IDownloadOperation
     {
-        string DownloadUrl { get; }
-        bool IsDownloaded { get; }
-        void Execute();
-        bool TryAbort();
-        void Clear();
         void Reset();
-        bool Same(string downloadUrl);
     }
 
     /// <summary>
@@ -153,7 +127,6 @@ namespace Avatar.DownloadPlugin.Utils
     /// </summary>
     public interface IResStorageStrategy
     {
-        bool UnCompress(string sourceFile, string destinationFile);
     }
 }
 

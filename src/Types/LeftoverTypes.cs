@@ -95,7 +95,6 @@ public class UITransformData
 /// </summary>
 public class DungeonDef
 {
-    public long id;
 }
 
 /// <summary>

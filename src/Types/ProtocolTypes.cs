@@ -189,7 +189,6 @@ namespace Game2.NetCore.Handler
     public interface IReceiveRawHandler
     {
         bool HandleMessage(ref RawData rawData, Interface.IRawDataListener listener = null);
-        void Release();
     }
 }
 
