@@ -1,5 +1,6 @@
 // Stand-in for the frame-sync game server (UDP, one message per datagram as the KcpProject stand-in sends it; protobuf bodies).
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -85,11 +86,11 @@ namespace StubServer
         {
             body ??= new byte[0];
             var pkt = new byte[17 + body.Length];
-            PutInt(pkt, 0, pkt.Length);
+            BinaryPrimitives.WriteInt32BigEndian(pkt.AsSpan(0), pkt.Length);
             pkt[4] = 1;
-            PutInt(pkt, 5, frameNum);
-            PutInt(pkt, 9, type);
-            PutInt(pkt, 13, (int)(State.Now & 0x7fffffff));
+            BinaryPrimitives.WriteInt32BigEndian(pkt.AsSpan(5), frameNum);
+            BinaryPrimitives.WriteInt32BigEndian(pkt.AsSpan(9), type);
+            BinaryPrimitives.WriteInt32BigEndian(pkt.AsSpan(13), (int)(State.Now & 0x7fffffff));
             Array.Copy(body, 0, pkt, 17, body.Length);
             if (type != PONG && type != UPDATE_BY_NET_BROADCAST) server.Log($"kcp <- {p.User?.Id.ToString() ?? "?"} {type} ({body.Length} bytes)");
             try { udp.Send(pkt, pkt.Length, p.End); } catch (Exception) { }
@@ -103,16 +104,6 @@ namespace StubServer
             }
         }
 
-        private static void PutInt(byte[] p, int at, int v)
-        {
-            p[at] = (byte)(v >> 24);
-            p[at + 1] = (byte)(v >> 16);
-            p[at + 2] = (byte)(v >> 8);
-            p[at + 3] = (byte)v;
-        }
-
-        private static int GetInt(byte[] p, int at) => (p[at] << 24) | (p[at + 1] << 16) | (p[at + 2] << 8) | p[at + 3];
-
         private void ReceiveLoop()
         {
             while (!cts.IsCancellationRequested)
@@ -122,7 +113,7 @@ namespace StubServer
                 try { data = udp.Receive(ref from); }
                 catch (Exception) { if (cts.IsCancellationRequested) return; continue; }
                 if (data.Length < 17) continue;
-                int type = GetInt(data, 9);
+                int type = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(9));
                 var body = new byte[data.Length - 17];
                 Array.Copy(data, 17, body, 0, body.Length);
                 try

@@ -1,5 +1,6 @@
 // Stand-in for the game server of the games 8 and up (TCP: [int32 type][int16 headLen][head JSON][int32 bodyLen][body JSON], big-endian).
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -73,25 +74,15 @@ namespace StubServer
             var h = Encoding.UTF8.GetBytes(head.ToString(Formatting.None));
             var b = Encoding.UTF8.GetBytes((body ?? new JObject()).ToString(Formatting.None));
             var p = new byte[4 + 2 + h.Length + 4 + b.Length];
-            PutInt(p, 0, type);
+            BinaryPrimitives.WriteInt32BigEndian(p.AsSpan(0), type);
             p[4] = (byte)(h.Length >> 8);
             p[5] = (byte)h.Length;
             Array.Copy(h, 0, p, 6, h.Length);
-            PutInt(p, 6 + h.Length, b.Length);
+            BinaryPrimitives.WriteInt32BigEndian(p.AsSpan(6 + h.Length), b.Length);
             Array.Copy(b, 0, p, 10 + h.Length, b.Length);
             if (type != PONG && type != 70005) Server.Log($"newgame <- {c.User?.Id.ToString() ?? "?"} {type} {(b.Length > 300 ? Encoding.UTF8.GetString(b, 0, 300) + "..." : Encoding.UTF8.GetString(b))}");
             c.Write(p);
         }
-
-        private static void PutInt(byte[] p, int at, int v)
-        {
-            p[at] = (byte)(v >> 24);
-            p[at + 1] = (byte)(v >> 16);
-            p[at + 2] = (byte)(v >> 8);
-            p[at + 3] = (byte)v;
-        }
-
-        private static int GetInt(byte[] p, int at) => (p[at] << 24) | (p[at + 1] << 16) | (p[at + 2] << 8) | p[at + 3];
 
         private void ToRoom(Room room, int type, JToken body, Player except = null)
         {
@@ -268,10 +259,10 @@ namespace StubServer
 
         protected override void OnMessage(FramedConn c, byte[] data)
         {
-            int type = GetInt(data, 0);
+            int type = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(0));
             int headLen = (data[4] << 8) | data[5];
             var headText = Encoding.UTF8.GetString(data, 6, headLen);
-            int bodyLen = data.Length >= 10 + headLen ? GetInt(data, 6 + headLen) : 0;
+            int bodyLen = data.Length >= 10 + headLen ? BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(6 + headLen)) : 0;
             var bodyText = bodyLen > 0 ? Encoding.UTF8.GetString(data, 10 + headLen, Math.Min(bodyLen, data.Length - 10 - headLen)) : "{}";
             JObject head = new JObject(), body = new JObject();
             try { if (headText.Length > 0) head = JObject.Parse(headText); } catch (JsonException) { }
