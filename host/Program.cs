@@ -89,6 +89,7 @@ static class Program
                 waitUntil = now + float.Parse(path, System.Globalization.CultureInfo.InvariantCulture);
                 return null;
             case "click":
+                path = line.Substring(6).Trim();
                 return PointerInput.Click(Find(path)) ? "ok" : "error: nothing at " + path + " takes a click";
             case "type":
                 var input = Get<InputField>(Find(path).transform) ?? throw new Exception("no InputField at " + path);

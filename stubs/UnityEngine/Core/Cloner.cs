@@ -137,6 +137,9 @@ namespace UnityEngine
                 bool engineType = f.DeclaringType.Assembly == s_StubAssembly;
                 if (!engineType && !IsSerialized(f)) continue;
                 var value = f.GetValue(src);
+                if (value is Events.UnityEventBase ev && f.GetValue(dst) is Events.UnityEventBase dstEv)
+                    foreach (var call in ev.m_Persistent)
+                        dstEv.m_Persistent.Add(new KeyValuePair<Object, string>(map.TryGetValue(call.Key, out var t) ? (Object)t : call.Key, call.Value));
                 if (TryCopyValue(value, f.FieldType, map, engineType, 0, out var copy))
                     f.SetValue(dst, copy);
             }

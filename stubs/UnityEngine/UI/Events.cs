@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Events (UnityEvent, UnityAction): written from the callers in src/.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -13,6 +14,20 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         readonly List<Delegate> listeners = new List<Delegate>();
+
+        // Calls a prefab wires (target component, method name); Instantiate keeps them, remapped.
+        internal readonly List<KeyValuePair<Object, string>> m_Persistent = new List<KeyValuePair<Object, string>>();
+
+        // Persistent calls run first, as in Unity; a method without parameters takes none of the event's.
+        protected void InvokePersistent(params object[] args)
+        {
+            foreach (var p in m_Persistent.ToArray())
+            {
+                if (!p.Key) continue;
+                var m = p.Key.GetType().GetMethod(p.Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                m.Invoke(p.Key, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
+            }
+        }
 
         protected void AddCall(Delegate call)
         {
@@ -43,6 +58,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke()
         {
+            InvokePersistent();
             foreach (UnityAction a in Calls()) a();
         }
     }
@@ -54,6 +70,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (UnityAction<T0> a in Calls()) a(arg0);
         }
     }

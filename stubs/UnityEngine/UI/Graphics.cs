@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     // Nothing is drawn: a graphic keeps what is set on it.
+    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
         protected static Texture2D s_WhiteTexture = null;

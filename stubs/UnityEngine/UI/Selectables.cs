@@ -112,6 +112,7 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] bool m_IsOn;
+        [SerializeField] ToggleGroup m_Group;
         public ToggleEvent onValueChanged = new ToggleEvent();
 
         public bool isOn
@@ -125,12 +126,16 @@ namespace UnityEngine.UI
         {
             if (m_IsOn == value) return;
             m_IsOn = value;
+            // one toggle of a group is on: turning one on turns the others off
+            if (value && m_Group != null)
+                foreach (var t in FindObjectsOfType<Toggle>())
+                    if (t != this && t.m_Group == m_Group) t.isOn = false;
             if (sendCallback) onValueChanged.Invoke(m_IsOn);
         }
 
         void InternalToggle()
         {
-            if (!IsActive() || !IsInteractable()) return;
+            if (!IsActive() || !IsInteractable() || isOn && m_Group != null && !m_Group.allowSwitchOff) return;
             isOn = !isOn;
         }
 
@@ -144,6 +149,11 @@ namespace UnityEngine.UI
         {
             InternalToggle();
         }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        public bool allowSwitchOff;
     }
 
     public class Slider : Selectable, IDragHandler, IInitializePotentialDragHandler
