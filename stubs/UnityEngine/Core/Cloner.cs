@@ -139,7 +139,7 @@ namespace UnityEngine
                 var value = f.GetValue(src);
                 if (value is Events.UnityEventBase ev && f.GetValue(dst) is Events.UnityEventBase dstEv)
                     foreach (var call in ev.m_Persistent)
-                        dstEv.m_Persistent.Add(new KeyValuePair<Object, string>(map.TryGetValue(call.Key, out var t) ? (Object)t : call.Key, call.Value));
+                        dstEv.m_Persistent.Add((map.TryGetValue(call.target, out var t) ? (Object)t : call.target, call.method, call.arg));
                 if (TryCopyValue(value, f.FieldType, map, engineType, 0, out var copy))
                     f.SetValue(dst, copy);
             }

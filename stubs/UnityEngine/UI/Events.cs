@@ -15,17 +15,18 @@ namespace UnityEngine.Events
     {
         readonly List<Delegate> listeners = new List<Delegate>();
 
-        // Calls a prefab wires (target component, method name); Instantiate keeps them, remapped.
-        internal readonly List<KeyValuePair<Object, string>> m_Persistent = new List<KeyValuePair<Object, string>>();
+        // Calls a prefab wires (target component, method name, the argument set with it, if any); Instantiate keeps them, remapped.
+        internal readonly List<(Object target, string method, object arg)> m_Persistent = new List<(Object, string, object)>();
 
         // Persistent calls run first, as in Unity; a method without parameters takes none of the event's.
         protected void InvokePersistent(params object[] args)
         {
             foreach (var p in m_Persistent.ToArray())
             {
-                if (!p.Key) continue;
-                var m = p.Key.GetType().GetMethod(p.Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                m.Invoke(p.Key, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
+                if (!p.target) continue;
+                var m = p.target.GetType().GetMethod(p.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                var a = m.GetParameters().Length == 0 ? null : p.arg != null ? new[] { Convert.ChangeType(p.arg, m.GetParameters()[0].ParameterType) } : args;
+                m.Invoke(p.target, BindingFlags.DoNotWrapExceptions, null, a, null);
             }
         }
 

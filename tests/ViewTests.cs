@@ -1,0 +1,87 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+// Jobs that rest on a prefab's own data (Resources/*.prefab): row templates, toggle groups,
+// panel headers, fields left empty, buttons wired to the panel's methods.
+public class ViewTests
+{
+    static UIPanel Page => UIAdapter.Instance.CurrentPage;
+
+    // A friend with a message: the hall's chat tab lists the conversation, the friends tab lists the
+    // friend under the letter; the row opens the chat, whose + menu opens the gift and game tabs and
+    // whose header's More opens the chat settings.
+    [Fact]
+    public void ChatTabListsConversationAndFriendsAndTheChatOpensItsMenus()
+    {
+        using var app = new TestApp();
+        app.Server.Options.NeedGenFace = false;
+        var me = app.MakeUser("view1");
+        var (bobId, bobSession) = app.OtherPlayer();
+        StubServer.User bob;
+        lock (app.Server.State)
+        {
+            bob = app.Server.State.ById((int)bobId);
+            bob.NickName = "bob";
+            me.AppliedTo.Add(bob.Id);
+        }
+        app.ToLoginPage();
+        app.LoginOnPage("view1");
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        var hall = (UI_IMFrameworkPanel)Page;
+        // bob asks back: both asked, so they are friends, and the app hears of it
+        var body = new Newtonsoft.Json.Linq.JObject { ["optedUserId"] = me.Id, ["type"] = 2, ["clientEnv"] = new Newtonsoft.Json.Linq.JObject { ["jcnuserid"] = bobSession } };
+        new System.Net.Http.HttpClient().PostAsync(app.Server.HttpUrl + "api/friendOperate", new System.Net.Http.StringContent(body.ToString())).Wait();
+        new ImPeer(app, bob).SendText(me.ImId, "hi");
+
+        Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
+        var friends = hall.Content.GetComponentInChildren<UI_ChatFriendsElement>();
+        UI_ChatListElement row = null;
+        app.RunUntil(() => (row = Rows<UI_ChatListElement>(friends.chatLisScroller).FirstOrDefault(r => r.NickName.text == "bob")) != null);
+
+        Assert.True(PointerInput.Click(friends.FriendsToggle.gameObject));
+        Assert.False(friends.ChatToggle.isOn);
+        app.RunUntil(() => Row<FriendsItem>(friends.friendListScroller) != null);
+        Assert.Equal("B", Row<FriendsCharLabel>(friends.friendListScroller).GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.False(PointerInput.Click(friends.FriendsToggle.gameObject) && !friends.FriendsToggle.isOn);
+
+        Assert.True(PointerInput.Click(friends.ChatToggle.gameObject));
+        Assert.True(PointerInput.Click(row.gameObject));
+        app.RunUntil(() => Page is UI_IMChatPanel);
+        var chat = (UI_IMChatPanel)Page;
+        app.RunUntil(() => Object.FindObjectOfType<CommonHeader>() != null);
+
+        Assert.True(PointerInput.Click(chat.AddBtn.gameObject));
+        app.RunUntil(() => chat.AnimationElement != null);
+        Assert.True(PointerInput.Click(chat.AnimationElement.GiftBtn.gameObject));
+        app.RunUntil(() => chat.GifrElement != null);
+        Assert.True(PointerInput.Click(chat.AnimationElement.GameBtn.gameObject));
+        app.RunUntil(() => chat.GameElemetn != null);
+
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().MoreButton.gameObject));
+        app.RunUntil(() => Page is UI_IMChatSettingPanel);
+    }
+
+    // The new user's photo page: its choices are buttons wired to the panel; once a pick has started
+    // (the phone asked), the back key no longer leaves the page.
+    [Fact]
+    public void NewUserPhotoPageButtonsStartAPick()
+    {
+        using var app = new TestApp();
+        app.ToLoginPage();
+        UIAdapter.JumpToPage(UI_NewUserSelectPhotoPanel.NAME, true, new UI_NewUserSelectPhotoPanelData());
+        app.RunUntil(() => Page is UI_NewUserSelectPhotoPanel);
+        Assert.True(PointerInput.Click(((UI_NewUserSelectPhotoPanel)Page).LeftButton));
+        StandIn.PressKey(KeyCode.Escape);
+        for (int i = 0; i < 10; i++) StandIn.RunFrame(1f / 60f);
+        Assert.True(Page is UI_NewUserSelectPhotoPanel);
+    }
+
+    static T Row<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component => Rows<T>(scroller).FirstOrDefault();
+
+    static System.Collections.Generic.IEnumerable<T> Rows<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component
+    {
+        return scroller.GetComponentsInChildren<T>().Where(c => c.name.EndsWith("(Clone)"));
+    }
+}
