@@ -123,7 +123,7 @@ namespace StubServer
                     ["statisticsReportIntervalTimeSS"] = 60,
                     ["statisticsReportItemNum"] = 20,
                     ["currTimestampMS"] = State.Now,
-                    ["hotFixZipUrl"] = "",
+                    ["hotFixZipUrl"] = Options.HotfixKey == null ? "" : FileUrl(Options.HotfixKey),
                 };
             });
 
@@ -140,6 +140,7 @@ namespace StubServer
                     u.Password = pass;
                     Say($"account '{sign}' made as user {u.Id}");
                 }
+                else if (u.Password == null) u.Password = pass;   // an account an operator named first
                 else if (u.Password != pass) throw new ApiError(3, "账号或密码错误");
                 return LoginReply(r, u);
             });

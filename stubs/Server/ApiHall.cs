@@ -19,10 +19,13 @@ namespace StubServer
         {
             var g = Games.FirstOrDefault(x => x.id == gId);
             if (g.id == 0) throw new ApiError(12, "游戏不存在");
-            var res = new JObject
+            // the packs DownLoadDataExtend.GetDownLoadData reads: placeholder zips (Placeholders.cs); sizes let the client skip a HEAD request
+            JObject Res(string prefix) => new JObject
             {
-                ["baseResourceUrl"] = "", ["dataResourceUrl"] = "", ["mapUrl"] = "", ["uiResourceUrl"] = "", ["commonUIResourceUrl"] = "",
-                ["baseResourceUrlSize"] = 0, ["dataResourceUrlSize"] = 0, ["mapUrlSize"] = 0, ["uiResourceUrlSize"] = 0, ["commonUIResourceUrlSize"] = 0,
+                ["baseResourceUrl"] = FileUrl($"game/{gId}/{prefix}base.zip"), ["dataResourceUrl"] = "", ["mapUrl"] = FileUrl($"game/{gId}/{prefix}map.zip"),
+                ["uiResourceUrl"] = FileUrl($"game/{gId}/ui.zip"), ["commonUIResourceUrl"] = FileUrl("game/commonui.zip"),
+                ["baseResourceUrlSize"] = FileSize($"game/{gId}/{prefix}base.zip"), ["dataResourceUrlSize"] = 0, ["mapUrlSize"] = FileSize($"game/{gId}/{prefix}map.zip"),
+                ["uiResourceUrlSize"] = FileSize($"game/{gId}/ui.zip"), ["commonUIResourceUrlSize"] = FileSize("game/commonui.zip"),
             };
             int online = State.GameRooms.Values.Where(r => r.GameId == gId).Sum(r => r.Players);
             return new JObject
@@ -32,8 +35,8 @@ namespace StubServer
                 ["baseResourceUrl"] = "",
                 ["dataResourceUrl"] = "",
                 ["mapUrl"] = "",
-                ["gamePrepareResource"] = res.DeepClone(),
-                ["gameResource"] = res.DeepClone(),
+                ["gamePrepareResource"] = Res("ready"),
+                ["gameResource"] = Res(""),
                 ["gameSegment"] = Segment(),
                 ["gameType"] = 0,
                 ["onlineCount"] = online,
@@ -75,7 +78,7 @@ namespace StubServer
                         ["categoryId"] = 1, ["iconUrl"] = Blank, ["name"] = "小游戏", ["schema"] = "zenraro://activity/home/gamelist",
                         ["itemList"] = new JArray(Games.Select(g => new JObject
                         {
-                            ["videoUrl"] = "", ["coverUrl"] = Blank, ["id"] = g.id, ["name"] = g.name, ["schema"] = GameScheme(g.id),
+                            ["videoUrl"] = FileUrl($"video/{g.id}.mp4"), ["coverUrl"] = Blank, ["id"] = g.id, ["name"] = g.name, ["schema"] = GameScheme(g.id),
                         })),
                     },
                     new JObject
@@ -83,7 +86,7 @@ namespace StubServer
                         ["categoryId"] = 2, ["iconUrl"] = Blank, ["name"] = "拍照", ["schema"] = "zenraro://activity/avatar/takeSceneList",
                         ["itemList"] = new JArray(Scenes.Select(s => new JObject
                         {
-                            ["videoUrl"] = "", ["coverUrl"] = Blank, ["id"] = s.id, ["name"] = s.name,
+                            ["videoUrl"] = FileUrl($"video/scene{s.id}.mp4"), ["coverUrl"] = Blank, ["id"] = s.id, ["name"] = s.name,
                             ["schema"] = "zenraro://activity/avatar/takePhotoScene?sceneId=" + s.id,
                         })),
                     }),

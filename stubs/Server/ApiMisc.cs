@@ -18,7 +18,12 @@ namespace StubServer
 
         private static readonly (long id, string name, int type)[] Actions = { (1, "挥手", 1), (2, "跳舞", 1), (3, "拥抱", 2), (4, "击掌", 2) };
 
-        public static readonly (long id, string name, int type, int people)[] Scenes = { (1, "海边", 1, 1), (2, "公园", 2, 4), (3, "星空", 2, 6) };
+        // room: the group scene a one-person scene leads to (its RoomButton); a room lasts RoomSeconds from its making
+        public static readonly (long id, string name, int type, int people, long room)[] Scenes = { (1, "海边", 1, 1, 2), (2, "公园", 2, 4, 0), (3, "星空", 2, 6, 0) };
+
+        public const int RoomSeconds = 24 * 3600;
+
+        private static long SecondsLeft(PhotoRoom room) => Math.Max(0, (room.Created + RoomSeconds * 1000L - State.Now) / 1000);
 
         private JObject ActionInfo(long id, User me)
         {
@@ -28,8 +33,8 @@ namespace StubServer
             {
                 ["id"] = a.id, ["lastUpdateTime"] = 0, ["zipSize"] = 0, ["applyGender"] = 0, ["oppositeGender"] = 0,
                 ["unlockLevel"] = 0, ["locked"] = false, ["showName"] = a.name, ["showText"] = a.name, ["actionType"] = a.type,
-                // an action's asset is whatever file is kept as action/<id>.zip
-                ["resourceUrl"] = State.Files.ContainsKey($"action/{a.id}.zip") ? HttpUrl + $"files/action/{a.id}.zip" : "",
+                // an action's asset is the file kept as action/<id>.zip (a placeholder from the start)
+                ["resourceUrl"] = FileUrl($"action/{a.id}.zip"),
             };
         }
 
@@ -47,6 +52,8 @@ namespace StubServer
                 me.Coins += t.coin;
                 me.Experience += t.exp;
                 Say($"user {me.Id} finished task '{t.name}' (+{t.coin} coins)");
+                // the top bar NotificationCenter shows over the hall
+                PushNotice(me, "SYS_NOTICE_TOP_BAR", "任务完成", $"完成{t.name} +{t.coin} 金币", "userCoinTaskFinished", "zenraro://activity/task/dailyTask");
             }
         }
 
@@ -56,9 +63,9 @@ namespace StubServer
             if (s.id == 0) throw new ApiError(12, "场景不存在");
             return new JObject
             {
-                ["audioBytes"] = 0, ["audioUrl"] = "", ["bgImgBytes"] = 0, ["bgImgUrl"] = "", ["countDownSec"] = 0, ["description"] = s.name,
+                ["audioBytes"] = 0, ["audioUrl"] = "", ["bgImgBytes"] = 0, ["bgImgUrl"] = "", ["countDownSec"] = RoomSeconds, ["description"] = s.name,
                 ["id"] = s.id, ["personNumLimit"] = s.people, ["shareDesc"] = s.name, ["type"] = s.type, ["updateTime"] = 0, ["zipBytes"] = 0,
-                ["zipUrl"] = "", ["actionId"] = 0, ["actionType"] = s.people > 1 ? 2 : 1, ["applyGender"] = 0, ["associatedSceneId"] = 0,
+                ["zipUrl"] = "", ["actionId"] = 0, ["actionType"] = s.people > 1 ? 2 : 1, ["applyGender"] = 0, ["associatedSceneId"] = s.room,
                 ["shareImgUrl"] = "", ["androidCoverEtcFileUrl"] = "", ["iosCoverEtcFileUrl"] = "",
             };
         }
@@ -149,8 +156,8 @@ namespace StubServer
                 ["giftList"] = new JArray(Gifts.Select(g => new JObject
                 {
                     ["id"] = g.id, ["lastUpdateTime"] = 0, ["coinPrice"] = g.price, ["iconUrl"] = Blank, ["name"] = g.name,
-                    // a gift's asset is whatever file is kept as gift/<id>.zip
-                    ["sourceUrl"] = State.Files.ContainsKey($"gift/{g.id}.zip") ? HttpUrl + $"files/gift/{g.id}.zip" : "",
+                    // a gift's asset is the file kept as gift/<id>.zip (a placeholder from the start)
+                    ["sourceUrl"] = FileUrl($"gift/{g.id}.zip"),
                 })),
                 ["gameList"] = new JArray(Games.Where(g => g.id < 8).Select(g => new JObject
                 {
@@ -254,6 +261,20 @@ namespace StubServer
                 if (!State.Shares.TryGetValue(r.Str("token"), out var rec)) throw new ApiError(18, "分享已失效");
                 var d = (JObject)rec["data"];
                 long uid = rec.Value<long>("shareUserId");
+                var card = rec.Value<string>("card");
+                if (card != null)
+                {
+                    // an operator's card (Operator.cs): no jump, the app shows the planet sign
+                    var u = State.ById(uid);
+                    return new JObject
+                    {
+                        ["schema"] = "", ["shareUserId"] = uid, ["planetSign"] = new JObject
+                        {
+                            ["headUrl"] = u.HeadUrl, ["imgUrl"] = Blank, ["nickName"] = u.NickName, ["showText"] = card, ["buttonTitle"] = "去看看",
+                            ["schema"] = $"zenraro://activity/avatar/info?id={uid}&shareUserId={uid}", ["shareUserId"] = uid,
+                        },
+                    };
+                }
                 string schema;
                 if (d.Value<long?>("gId") is long g && g > 0)
                     schema = $"zenraro://activity/game?gId={g}&roomId={d.Value<long?>("roomId") ?? 0}&groupId={d.Value<long?>("groupId") ?? 0}&gameType={d.Value<long?>("gameType") ?? 0}&shareUserId={uid}";
@@ -318,7 +339,7 @@ namespace StubServer
                 {
                     ["list"] = new JArray(State.PhotoRooms.Values.Where(x => x.Owner == me.Id).Select(x => new JObject
                     {
-                        ["countDownSec"] = 0, ["coverUrl"] = Blank, ["peopleCount"] = x.Members.Count, ["roomId"] = x.RoomId,
+                        ["countDownSec"] = SecondsLeft(x), ["coverUrl"] = Blank, ["peopleCount"] = x.Members.Count, ["roomId"] = x.RoomId,
                     })),
                     ["nextPageRecord"] = "",
                 };
@@ -331,6 +352,7 @@ namespace StubServer
                 var room = Room(r);
                 var info = SceneInfo(room.SceneId);
                 info["description"] = room.Description;
+                info["countDownSec"] = SecondsLeft(room);
                 return info;
             });
 
@@ -357,7 +379,11 @@ namespace StubServer
                 if (!room.Members.Contains(me.Id))
                 {
                     if (room.Members.Count >= limit) throw new ApiError(19, "房间已满");
+                    if (SecondsLeft(room) == 0) throw new ApiError(17, "房间已过期");
                     room.Members.Add(me.Id);
+                    // the owner's room page reloads its members on an important notice
+                    var owner = State.ById(room.Owner);
+                    if (owner != null) PushNotice(owner, "IMPORTANT_NOTICE", "群拍", me.NickName + " 加入了你的群拍", "", $"zenraro://activity/avatar/takePhotoRoom?roomId={room.RoomId}&userId={owner.Id}");
                 }
                 return new JObject();
             });

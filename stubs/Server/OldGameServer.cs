@@ -529,15 +529,20 @@ namespace StubServer
                 ["userId"] = p.User.Id, ["headUrl"] = p.User.HeadUrl, ["nickName"] = p.User.NickName, ["score"] = room.GameId == 3 ? p.Score : p.User.Id == winnerId ? 1 : 0,
                 ["gender"] = p.User.Gender, ["userName"] = p.User.NickName, ["avatar"] = p.User.HeadUrl,
             }));
-            string type = room.GameId == 1 || room.GameId == 2 ? "GAME_RESULT" : "GAME_OVER";
+            // GobangModel raises the game's end on GAME_RESULT; JungleModel shows its result on GAME_RESULT and
+            // BaseGameModel opens the rank on GAME_OVER, which the other games read alone
+            var types = room.GameId == 1 ? new[] { "GAME_RESULT", "GAME_OVER" } : room.GameId == 2 ? new[] { "GAME_RESULT" } : new[] { "GAME_OVER" };
             foreach (var p in room.Players.ToList())
             {
                 int result = draw ? 3 : p.User.Id == winnerId ? 1 : 2;
-                Send(p.Conn, type, new JObject
+                foreach (var type in types)
                 {
-                    ["roomId"] = room.Id, ["countdown"] = 10, ["result"] = result, ["type"] = draw ? 2 : 1, ["status"] = 1,
-                    ["rankingList"] = ranking.DeepClone(), ["medalList"] = new JArray(),
-                }, room.GameId, room.Id);
+                    Send(p.Conn, type, new JObject
+                    {
+                        ["roomId"] = room.Id, ["countdown"] = 10, ["result"] = result, ["type"] = draw ? 2 : 1, ["status"] = 1,
+                        ["rankingList"] = ranking.DeepClone(), ["medalList"] = new JArray(),
+                    }, room.GameId, room.Id);
+                }
             }
             Server.Log($"game: room {room.Id} over, winner {(draw ? "none (draw)" : winnerId.ToString())}");
         }

@@ -25,6 +25,8 @@ namespace StubServer
         public bool Verbose = true;
         // the start config's verUpdate {describe, downUrl, newVersion, title, updateType 0 none / 1 optional / 2 forced}; null: no update
         public Newtonsoft.Json.Linq.JObject VerUpdate;
+        // the kept file the start config's hotFixZipUrl points at (Operator.cs "hotfix"); null: none
+        public string HotfixKey;
     }
 
     /// <summary>A business error: answered as {bizStatus, bizMessage, data:null}.</summary>
@@ -115,6 +117,7 @@ namespace StubServer
             // the picture behind every cover and icon URL of the config data: a 1x1 PNG
             s.State.Files[BlankKey] = new StoredFile { Key = BlankKey, ContentType = "image/png", Data = Convert.FromBase64String(
                 "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg==") };
+            s.MakePlaceholders();
             if (options.GamePort >= 0)
             {
                 var g = new OldGameServer(s, options.GamePort);

@@ -1,0 +1,82 @@
+// Stand-in for the app's servers: the art downloads (game packs, gifts, actions, videos, the app package) as blank placeholder files.
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+
+namespace StubServer
+{
+    public sealed partial class Server
+    {
+        // a bundle file: the AssetBundle stand-in loads any file that exists as a blank bundle
+        private static readonly byte[] Bundle = Encoding.ASCII.GetBytes("placeholder");
+
+        /// <summary>A zip of the named entries (name, content).</summary>
+        private static byte[] Zip(params (string name, byte[] data)[] entries)
+        {
+            using var ms = new MemoryStream();
+            using (var zip = new ZipArchive(ms, ZipArchiveMode.Create))
+            {
+                foreach (var (name, data) in entries)
+                {
+                    using var s = zip.CreateEntry(name).Open();
+                    s.Write(data, 0, data.Length);
+                }
+            }
+            return ms.ToArray();
+        }
+
+        /// <summary>URL of a kept file, or "" when there is none.</summary>
+        private string FileUrl(string key) => State.Files.ContainsKey(key) ? HttpUrl + "files/" + key : "";
+
+        private long FileSize(string key) => State.Files.TryGetValue(key, out var f) ? f.Data.Length : 0;
+
+        /// <summary>The placeholder files the download URLs point at; made once at start.</summary>
+        private void MakePlaceholders()
+        {
+            // the games' shared UI pack: the manifest and the public bundles ConstData.SetGameABLocalPath names
+            State.Files["game/commonui.zip"] = Placeholder(Zip(("manifest", Bundle), ("publicoldgame", Bundle), ("publicnewgame", Bundle)));
+            foreach (var g in Games)
+            {
+                // each game's UI pack holds its own bundle (UIABConfig.ABName); the map packs what UI_LoadingMapPanel.MeshMapData opens
+                State.Files[$"game/{g.id}/ui.zip"] = Placeholder(Zip((GameBundle(g.id), Bundle)));
+                foreach (var prefix in new[] { "", "ready" })
+                {
+                    State.Files[$"game/{g.id}/{prefix}base.zip"] = Placeholder(Zip(("base/gamebase", Bundle)));
+                    State.Files[$"game/{g.id}/{prefix}map.zip"] = Placeholder(Zip(("map/gamemap", Bundle),
+                        ("map/Mapdata.json", Encoding.UTF8.GetBytes("[{\"id\":1,\"source\":\"map1.json\",\"name\":\"map1\"}]")),
+                        ("map/map1.json", Encoding.UTF8.GetBytes("{\"MaterialBakerNameList\":[],\"LightPrefabList\":[],\"AirWallList\":[],\"PrefabList\":[]}"))));
+                }
+            }
+            // a gift is one bundle (NrAssetBundleService loads the folder's first file)
+            foreach (var g in Gifts) State.Files[$"gift/{g.id}.zip"] = Placeholder(Zip(("gift", Bundle)));
+            // an action: its config "cc" (ActionPackage.IsSupportAction) naming a body bundle for every gender
+            foreach (var a in Actions)
+            {
+                var data = "{\"prefab\":\"body\"}";
+                var pair = "{\"dataList\":[" + data + "," + data + "]}";
+                var body = a.type == 1 ? $"\"A\":{data},\"B\":{data}" : $"\"AsAm\":{pair},\"AsBm\":{pair},\"BsAm\":{pair},\"Bsbm\":{pair}";
+                var cc = $"{{\"animType\":{a.type},\"body\":{{\"file\":\"body\",{body}}}}}";
+                State.Files[$"action/{a.id}.zip"] = Placeholder(Zip(("cc", Encoding.UTF8.GetBytes(cc)), ("body", Bundle)));
+            }
+            foreach (var g in Games) State.Files[$"video/{g.id}.mp4"] = Placeholder(Bundle);
+            foreach (var s in Scenes) State.Files[$"video/scene{s.id}.mp4"] = Placeholder(Bundle);
+            // the package an update offer downloads
+            State.Files["app/update.apk"] = Placeholder(Bundle);
+        }
+
+        private static StoredFile Placeholder(byte[] data) => new StoredFile { ContentType = "application/octet-stream", Data = data };
+
+        private static string GameBundle(int gId)
+        {
+            switch (gId)
+            {
+                case 1: return "beast";
+                case 2: return "gobang";
+                case 3: return "mine";
+                case 6: return "billiard";
+                case 8: return "running";
+                default: return "snowballfight";
+            }
+        }
+    }
+}
