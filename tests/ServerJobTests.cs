@@ -55,4 +55,144 @@ public class ServerJobTests
         app.RunUntil(() => over);
         MsgMgr.RemoveListener(UIEventID.GameOver, onOver);
     }
+
+    // ------------------------------------------------------------------ C5, C6: gift and action files
+
+    [Fact]
+    public void GiftAndActionFilesOfTheServerUnpackAsTheAppOpensThem()
+    {
+        using var app = new TestApp();
+        app.LogIn("assets1");
+        bool? cfg = null;
+        Singleton<ChatModel>.Instance.FetchGiftAndGameCfg(r => cfg = r);
+        app.RunUntil(() => cfg != null);
+
+        // a gift's file is one bundle: the gift panel's check then finds it on the device and may send
+        bool done = false;
+        2L.CheckAndDownGift("", (p, e) => done = p != null);
+        app.RunUntil(() => done);
+        var state = Avatar.DownloadPlugin.ResLocalState.Remote;
+        2L.CheckGift(x => state = x);
+        app.RunUntil(() => state == Avatar.DownloadPlugin.ResLocalState.Local);
+
+        // a one- and a two-person action: their config names a body for every gender, so the preview plays them
+        foreach (var (id, second) in new[] { (1L, Avatar.AvatarGender.Female), (3L, Avatar.AvatarGender.Male) })
+        {
+            string path = null;
+            DownLoadDataExtend.CheckAndDownAnim(id, "", (p, e) => path = p);
+            app.RunUntil(() => path != null);
+            Assert.True(Avatar.ActionPackage.IsSupportAction(path, out bool fileOk, Avatar.AvatarGender.Female, second));
+            Assert.True(fileOk);
+        }
+    }
+
+    // ------------------------------------------------------------------ A10, A11: operator commands at the start
+
+    [Fact]
+    public void ForcedUpdateOfferedByTheOperatorShowsTheUpdateDialog()
+    {
+        using var app = new TestApp();
+        app.Server.Command("update forced 发现新版本");
+        app.ToLoginPage();
+
+        MonoSingleton<NotificationCenter>.Instance.HandleNotice();
+        var dialog = Assert.Single(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
+        Assert.Equal("发现新版本", dialog.TitleText.text);
+        Assert.False(dialog.CloseButton.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AccountBlockedByTheOperatorGetsTheBlockedDialog()
+    {
+        using var app = new TestApp();
+        app.Server.Command("block black1");   // before the account's first login
+        app.ToLoginPage();
+        app.LoginOnPage("black1");
+        app.RunUntil(() => Page is UI_AppCommonDialog);
+        Assert.True(Singleton<UserModelCtrl>.Instance.IsBlack());
+    }
+
+    // ------------------------------------------------------------------ B7, R3: notices pushed to a user
+
+    [Fact]
+    public void TopBarNoticePushedByTheOperatorShowsOverTheHall()
+    {
+        using var app = new TestApp();
+        ToHall(app, "toast1");
+        app.Server.Command("notice toast1 topbar 今晚有活动");
+        app.RunUntil(() => Page.GetComponentInChildren<UI_TaskDoneNotificationElement>() != null, 8);
+        Assert.Equal("今晚有活动", Page.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
+    }
+
+    [Fact]
+    public void FinishingACoinTaskPushesTheTaskDoneTopBar()
+    {
+        using var app = new TestApp();
+        ToHall(app, "toast2");
+        // what the share page sends once a share is made (UI_TakePhotoScenePanel.RecordTaskShare)
+        MonoSingleton<NetMain>.Instance.Send("{\"taskKey\": \"share\", \"extData\": \"\", \"itemId\": \"\" }", AppConfig.HTTP_SERVER_URL + NetCfg.HTTP_RECORD_TASK_EVENT,
+            (LitJson.JsonData json, int code) => { }, BestHTTP.HTTPMethods.Post, true);
+        app.RunUntil(() => Page.GetComponentInChildren<UI_TaskDoneNotificationElement>() != null, 8);
+        Assert.Contains("分享一次", Page.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
+    }
+
+    // ------------------------------------------------------------------ P3: a photo room from a scene
+
+    [Fact]
+    public void PhotoRoomIsMadeFromASceneAndItsOwnerHearsTheSecondMember()
+    {
+        using var app = new TestApp();
+        ToHall(app, "host1");
+        var (guestId, guestSession) = app.OtherPlayer();
+
+        // the one-person scene's room button leads to its group scene, where a room is made
+        TakePhotoSceneInfo scene = null;
+        TakePhotoControl.Instance.FetchTakePhotoSceneInfo(1, x => scene = x);
+        app.RunUntil(() => scene != null);
+        Assert.True(scene.associatedSceneId > 0);
+        long roomId = 0;
+        TakePhotoControl.Instance.CreateRoom(scene.associatedSceneId, id => roomId = id);
+        app.RunUntil(() => roomId != 0);
+        MyRoomList mine = null;
+        TakePhotoControl.Instance.FetchMyRoomList(x => mine = x);
+        app.RunUntil(() => mine != null);
+        Assert.InRange(Assert.Single(mine.list).countDownSec, 1, StubServer.Server.RoomSeconds);
+
+        // the guest joins from the shared link: the owner's room page hears of it and lists both
+        bool heard = false;
+        MsgMgr.EventListenerDelegate onNotice = m => heard = true;
+        MsgMgr.AddListener(UIEventID.ImReceiveImportantNotice, onNotice);
+        var env = new JObject { ["jcnuserid"] = guestSession }.ToString();
+        using (var http = new System.Net.Http.HttpClient())
+        {
+            var body = new JObject { ["roomId"] = roomId, ["clientEnv"] = env }.ToString();
+            var reply = JObject.Parse(http.PostAsync(app.Server.HttpUrl + "takePhotoScene/joinRoom", new System.Net.Http.StringContent(body)).Result.Content.ReadAsStringAsync().Result);
+            Assert.Equal(0, (int)reply["bizStatus"]);
+        }
+        app.RunUntil(() => heard);
+        MsgMgr.RemoveListener(UIEventID.ImReceiveImportantNotice, onNotice);
+        RoomUsers users = null;
+        TakePhotoControl.Instance.FetchRoomUserList(roomId, x => users = x);
+        app.RunUntil(() => users != null);
+        Assert.Equal(guestId, users.list[1].userId);
+    }
+
+    // ------------------------------------------------------------------ hotfix: a patch served at start
+
+    [Fact]
+    public void PatchServedAtStartIsDownloadedAndRunByHotfixControl()
+    {
+        using var app = new TestApp();
+        // a patch as HotfixTests builds it, zipped as HotTest1Control.Package does
+        var build = typeof(HotfixTests).GetMethod("BuildPatch", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        var dir = (string)build.Invoke(null, new object[] { Path.Combine(Application.temporaryCachePath, "patch_src", "hotfix_start"), Application.version });
+        var zip = Path.Combine(Application.temporaryCachePath, "hotfix_start.zip");
+        ZipFileUtil.CreateZipFromDirectory(dir, zip);
+        app.Server.Command("hotfix " + zip);
+
+        app.ToLoginPage();   // the loading page's start config names the patch
+        app.RunUntil(() => UnityCallOtherPlatform.GetMarketName() == "market-from-lua");
+        UnityEngine.Object.DestroyImmediate(UIAdapter.Instance.gameObject.GetComponent<HotFix.HotfixControl>());
+        Assert.Equal("unity", UnityCallOtherPlatform.GetMarketName());
+    }
 }

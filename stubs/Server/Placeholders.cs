@@ -64,7 +64,8 @@ namespace StubServer
             State.Files["app/update.apk"] = Placeholder(Bundle);
         }
 
-        private static StoredFile Placeholder(byte[] data) => new StoredFile { ContentType = "application/octet-stream", Data = data };
+        // the asset downloads unpack by the reply's content type (SingleDownOperation.FindContentType): a zip starts with "PK"
+        private static StoredFile Placeholder(byte[] data) => new StoredFile { ContentType = data[0] == 'P' ? "application/zip" : "application/octet-stream", Data = data };
 
         private static string GameBundle(int gId)
         {
