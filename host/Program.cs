@@ -34,6 +34,8 @@ static class Program
         AppConfig.GamePort = int.Parse(opt["game"]);
         AppConfig.NewGamePort = int.Parse(opt["newgame"]);
         AppConfig.Game2Port = int.Parse(opt["kcp"]);
+        // On the phone the login page shows account login only when the environment page turns it on.
+        AppConfig.ShowAccountLogin = true;
 
         Boot.Build();
 

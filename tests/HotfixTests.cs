@@ -60,7 +60,7 @@ public class HotfixTests
     {
         using var app = new TestApp();
         BuildPatch(Path.Combine(HotUtility.CreateScriptDir(), "hotfix_lua_test"), Application.version);
-        Assert.Equal("unity", UnityCallOtherPlatform.GetMarketName());
+        var market = UnityCallOtherPlatform.GetMarketName();
 
         var control = NewControl(out var go);
         string result = null;
@@ -70,7 +70,7 @@ public class HotfixTests
 
         // Disabling the control runs the patch's dispose script, which takes the hotfix back.
         go.SetActive(false);
-        Assert.Equal("unity", UnityCallOtherPlatform.GetMarketName());
+        Assert.Equal(market, UnityCallOtherPlatform.GetMarketName());
         Object.DestroyImmediate(go);
     }
 
@@ -80,6 +80,7 @@ public class HotfixTests
         using var app = new TestApp();
         var control = NewControl(out _);
         var root = HotUtility.CreateScriptDir();
+        var market = UnityCallOtherPlatform.GetMarketName();
 
         // A patch made for another app version is refused and its folder removed.
         BuildPatch(Path.Combine(root, "old_patch"), "0.9.0");
@@ -87,7 +88,7 @@ public class HotfixTests
         control.FixBugs("patches/old_patch.zip", Application.version, r => result = r);
         Assert.Equal("拉取信息失败~", result);
         Assert.False(Directory.Exists(Path.Combine(root, "old_patch")));
-        Assert.Equal("unity", UnityCallOtherPlatform.GetMarketName());
+        Assert.Equal(market, UnityCallOtherPlatform.GetMarketName());
 
         // A script changed after the patch was built fails its MD5 check.
         var dir = BuildPatch(Path.Combine(HotUtility.CreateScriptDir(), "changed_patch"), Application.version);
@@ -96,7 +97,7 @@ public class HotfixTests
         result = null;
         control.FixBugs("patches/changed_patch.zip", Application.version, r => result = r);
         Assert.Equal("拉取信息失败~", result);
-        Assert.Equal("unity", UnityCallOtherPlatform.GetMarketName());
+        Assert.Equal(market, UnityCallOtherPlatform.GetMarketName());
     }
 
     [Fact]

@@ -46,6 +46,7 @@ public sealed class TestApp : IDisposable
         AppConfig.GamePort = Server.GamePort;
         AppConfig.NewGamePort = Server.NewGamePort;
         AppConfig.Game2Port = Server.KcpPort;
+        AppConfig.ShowAccountLogin = true;
     }
 
     /// <summary>Runs frames in real time until done() holds; fails after the given seconds.</summary>

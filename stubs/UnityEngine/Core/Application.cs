@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application: a Linux player whose paths lie under StandIn.DataFolder.
+// Stand-in for UnityEngine.Application: the Android player the app is built for, whose paths lie under StandIn.DataFolder.
 using System;
 using System.IO;
 
@@ -36,8 +36,8 @@ namespace UnityEngine
 
         static bool s_Quitting;
 
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isMobilePlatform => false;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static bool isMobilePlatform => true;
         public static string version => "1.0.0";
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;

@@ -446,6 +446,7 @@ namespace UnityEngine
             PlayerPrefs.Reset();
             UnityEngine.SceneManagement.SceneManager.Reset();
             Application.Reset();
+            lock (AndroidJavaObject.s_Answers) AndroidJavaObject.s_Answers.Clear();
             s_MainThreadId = -1;
         }
     }

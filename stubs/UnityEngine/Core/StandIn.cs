@@ -53,6 +53,20 @@ namespace UnityEngine
 
         public static void Quit() => Application.Quit();
 
+        /// <summary>What the phone's Java side answers for a method from now on (a value of its return type, as text).</summary>
+        public static void SetNative(string method, string value)
+        {
+            lock (AndroidJavaObject.s_Answers) AndroidJavaObject.s_Answers[method] = value;
+        }
+
+        /// <summary>The app goes to the background (paused) or comes back: OnApplicationFocus and OnApplicationPause to every active behaviour in the phone's order.</summary>
+        public static void Pause(bool paused)
+        {
+            if (!paused) Engine.SendToAll("OnApplicationPause", false);
+            Engine.SendToAll("OnApplicationFocus", !paused);
+            if (paused) Engine.SendToAll("OnApplicationPause", true);
+        }
+
         /// <summary>Destroys every object and clears scenes, time, queues, caches (tests call it between tests).</summary>
         public static void Reset() => Engine.Reset();
     }

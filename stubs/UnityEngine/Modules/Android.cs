@@ -1,25 +1,51 @@
-// Stand-in for UnityEngine (the Android Java bridge: no JVM here; calls do nothing and return defaults, object-typed results are blank objects so call chains stay quiet): written from the callers in src/.
+// Stand-in for UnityEngine's Android Java bridge: the phone's Java side, a device. Each call is logged; a value call answers what the host set for the method (StandIn.SetNative), else a fixed device fact, else false/""/0.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        internal AndroidJavaObject() { }
+        internal static readonly Dictionary<string, string> s_Answers = new Dictionary<string, string>();
 
-        static T Default<T>(string name)
+        // Fixed facts of the device, like the fixed values of Screen and SystemInfo.
+        static readonly Dictionary<string, object> s_Facts = new Dictionary<string, object>
         {
-            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
-            if (typeof(T) == typeof(AndroidJavaClass)) return (T)(object)new AndroidJavaClass(name);
-            if (typeof(T) == typeof(string)) return (T)(object)null;
-            return default;
+            ["getVersionName"] = "1.0.0",
+            ["getAppVersionCode"] = 51,
+            ["getMarketName"] = "standin",
+            ["getUserAgent"] = "Mozilla/5.0 (Linux; Android 11; StandIn Device) AppleWebKit/537.36 (KHTML, like Gecko) Mobile Safari/537.36",
+            ["getBuildTime"] = "2026-01-01 00:00:00",
+            ["getDeviceLevelInfo"] = "{\"cpuName\":\"standin\",\"cpuHz\":2400,\"memory\":6144,\"gpuName\":\"standin\"}",
+            ["getMaxMemory"] = 536870912L,
+            ["_getTotalMemory"] = 6144f,
+            ["_getAvailMemory"] = 3072f,
+            ["height"] = Screen.height,
+        };
+
+        readonly string m_ClassName;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_ClassName = className;
         }
 
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) => Default<T>(methodName);
-        public T Get<T>(string fieldName) => Default<T>(fieldName);
-        public T GetStatic<T>(string fieldName) => Default<T>(fieldName);
+        T Answer<T>(string name, object[] args)
+        {
+            Debug.Log("Android: " + m_ClassName + "." + name + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject o ? o.m_ClassName : Convert.ToString(a, CultureInfo.InvariantCulture))) + ")");
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
+            object value;
+            lock (s_Answers) value = s_Answers.TryGetValue(name, out var set) ? set : null;
+            if (value == null && !s_Facts.TryGetValue(name, out value)) return typeof(T) == typeof(string) ? (T)(object)"" : default;
+            return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+        }
+
+        public void Call(string methodName, params object[] args) => Answer<object>(methodName, args);
+        public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
+        public T Get<T>(string fieldName) => Answer<T>(fieldName, new object[0]);
+        public T GetStatic<T>(string fieldName) => Answer<T>(fieldName, new object[0]);
         public void Dispose() { }
     }
 
