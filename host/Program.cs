@@ -3,13 +3,14 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
     static readonly BlockingCollection<string> Commands = new BlockingCollection<string>();
 
@@ -58,15 +59,10 @@ static class Program
                 line = line.Trim();
                 if (line == "" || line.StartsWith("#")) continue;
                 if (line == "quit") { StandIn.Quit(); Console.WriteLine("ok"); return; }
-                try
-                {
-                    string reply = Run(line, ref waitUntil, clock.Elapsed.TotalSeconds);
-                    if (reply != null) Console.WriteLine(reply);
-                }
-                catch (Exception e)
-                {
-                    Console.WriteLine("error: " + (e.GetType() == typeof(Exception) ? "" : e.GetType().Name + ": ") + e.Message);
-                }
+                if (line.StartsWith("wait ") && double.TryParse(line.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
+                    waitUntil = clock.Elapsed.TotalSeconds + seconds;
+                else
+                    Console.WriteLine(Run(line));
             }
             StandIn.RunFrame(1f / 60f);
             frames++;
@@ -75,10 +71,24 @@ static class Program
         }
     }
 
-    static string Run(string line, ref double waitUntil, double now)
+    /// <summary>One typed command other than wait and quit (the tests type them too); returns ok or error: ...</summary>
+    public static string Run(string line)
     {
-        string[] parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-        string cmd = parts[0], path = parts.Length > 1 ? parts[1] : "";
+        try
+        {
+            return Command(line);
+        }
+        catch (Exception e)
+        {
+            return "error: " + (e.GetType() == typeof(Exception) ? "" : e.GetType().Name + ": ") + e.Message;
+        }
+    }
+
+    static string Command(string line)
+    {
+        string[] parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        string cmd = parts[0], rest = parts.Length > 1 ? parts[1] : "";
+        string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (cmd)
         {
             case "tree":
@@ -87,25 +97,107 @@ static class Program
             case "back":
                 StandIn.PressKey(KeyCode.Escape);
                 return "ok";
-            case "wait":
-                waitUntil = now + float.Parse(path, System.Globalization.CultureInfo.InvariantCulture);
-                return null;
             case "click":
-                return PointerInput.Click(Find(path)) ? "ok" : "error: nothing at " + path + " takes a click";
+                return PointerInput.Click(Find(rest)) ? "ok" : "error: nothing at " + rest + " takes a click";
             case "type":
-                var input = Get<InputField>(Find(path).transform) ?? throw new Exception("no InputField at " + path);
-                input.text = parts.Length > 2 ? parts[2] : "";
-                input.onEndEdit.Invoke(input.text);
-                return "ok";
+                // the path is the shortest start of the line that names an InputField (names may hold spaces)
+                for (int i = rest.IndexOf(' '); ; i = rest.IndexOf(' ', i + 1))
+                {
+                    var go = FindOrNull(i < 0 ? rest : rest.Substring(0, i));
+                    var input = go != null ? Get<InputField>(go.transform) : null;
+                    if (input != null)
+                    {
+                        input.text = i < 0 ? "" : rest.Substring(i + 1);
+                        input.onEndEdit.Invoke(input.text);
+                        return "ok";
+                    }
+                    if (i < 0) throw new Exception("no InputField at the start of " + rest);
+                }
             case "toggle":
-                var toggle = Get<Toggle>(Find(path).transform) ?? throw new Exception("no Toggle at " + path);
+                var toggle = Get<Toggle>(Find(rest).transform) ?? throw new Exception("no Toggle at " + rest);
                 toggle.isOn = !toggle.isOn;
                 return "ok";
+            case "send":
+                // UnitySendMessage from the phone's native side: always one string
+                if (words.Length < 2) throw new Exception("send OBJECT METHOD [ARG...]");
+                var target = GameObject.Find(words[0]) ?? throw new Exception("no active object " + words[0]);
+                var arg = rest.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                target.SendMessage(words[1], arg.Length > 2 ? arg[2] : "");
+                return "ok";
+            case "native":
+                if (words.Length < 1) throw new Exception("native METHOD VALUE");
+                StandIn.SetNative(words[0], words.Length > 1 ? rest.Split(' ', 2)[1] : "");
+                return "ok";
+            case "pause":
+            case "resume":
+                StandIn.Pause(cmd == "pause");
+                return "ok";
+            case "joystick":
+                if (words.Length != 3) throw new Exception("joystick NAME X Y");
+                var stick = (ETCAxisControl)ETCInput.GetControlJoystick(words[0]) ?? ETCInput.GetControlTouchPad(words[0]) ?? throw new Exception("no joystick " + words[0]);
+                stick.Move(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
+                return "ok";
+            case "press":
+                var button = ETCInput.GetControlButton(rest);
+                if (button != null) button.Press();
+                else Press(Find(rest));
+                return "ok";
+            case "release":
+                var control = (ETCBase)ETCInput.GetControlButton(rest) ?? (ETCBase)ETCInput.GetControlJoystick(rest) ?? ETCInput.GetControlTouchPad(rest);
+                if (control is ETCButton b) b.Release();
+                else if (control is ETCAxisControl a) a.Release();
+                else Release(Find(rest));
+                return "ok";
         }
-        return "error: unknown command " + cmd + " (tree, click PATH, type PATH TEXT, toggle PATH, back, wait SECONDS, quit)";
+        return "error: unknown command " + cmd + " (tree, click, type, toggle, back, send, native, pause, resume, press, release, joystick, wait, quit)";
     }
 
-    static GameObject Find(string path) => GameObject.Find(path) ?? throw new Exception("no active object " + path);
+    static GameObject Find(string path) => FindOrNull(path) ?? throw new Exception("no active object " + path);
+
+    // An active object by its path from a root; `Name[i]` is the i-th (from 0) active child of that name.
+    static GameObject FindOrNull(string path)
+    {
+        string[] names = path.Split('/');
+        var t = GameObject.Find("/" + names[0])?.transform;
+        for (int n = 1; n < names.Length && t != null; n++)
+        {
+            string name = names[n];
+            int index = 0, open = name.LastIndexOf('[');
+            if (name.EndsWith("]") && open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out index)) name = name.Substring(0, open);
+            var parent = t;
+            t = null;
+            for (int i = 0; i < parent.childCount && t == null; i++)
+            {
+                var child = parent.GetChild(i);
+                if (child.name == name && child.gameObject.activeInHierarchy && index-- == 0) t = child;
+            }
+        }
+        return t?.gameObject;
+    }
+
+    // Pointers held down by `press`, let go by `release` (up, then the click if it is still over the same object).
+    static readonly Dictionary<GameObject, PointerEventData> Held = new Dictionary<GameObject, PointerEventData>();
+
+    static void Press(GameObject go)
+    {
+        var data = new PointerEventData(EventSystem.current) { pointerEnter = go, rawPointerPress = go, eligibleForClick = true, clickCount = 1 };
+        data.pointerCurrentRaycast = data.pointerPressRaycast = new RaycastResult { gameObject = go };
+        for (var t = go.transform; t != null; t = t.parent)
+            ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
+        data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+        if (data.pointerPress == null) throw new Exception("nothing at " + go.name + " takes a press");
+        Held[go] = data;
+    }
+
+    static void Release(GameObject go)
+    {
+        if (!Held.Remove(go, out var data)) throw new Exception(go.name + " is not pressed");
+        ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+        var clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+        if (clickHandler != null && clickHandler == data.pointerPress) ExecuteEvents.Execute(clickHandler, data, ExecuteEvents.pointerClickHandler);
+        for (var t = go.transform; t != null; t = t.parent)
+            ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerExitHandler);
+    }
 
     // What the object has (TryGetComponent: the blank-prefab rule adds nothing for it).
     static T Get<T>(Transform t) where T : Component => t.TryGetComponent(out T c) ? c : null;

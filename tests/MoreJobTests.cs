@@ -121,10 +121,11 @@ public class MoreJobTests
 
     // ------------------------------------------------------------------ B5 rejoin the last room on resume
 
+    // the phone sends the app to the background and brings it back, as the host's pause/resume do
     static void Resume()
     {
-        var init = UnityEngine.Object.FindObjectOfType<APPInit>();
-        typeof(APPInit).GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(init, new object[] { false });
+        Assert.Equal("ok", Program.Run("pause"));
+        Assert.Equal("ok", Program.Run("resume"));
     }
 
     [Fact]

@@ -99,6 +99,18 @@ public abstract class ETCAxisControl : ETCBase
     Vector2? input;
     bool moving;
 
+    /// <summary>A finger holds the control at this position (-1..1 each way), as a touch does.</summary>
+    public void Move(Vector2 position)
+    {
+        input = position;
+    }
+
+    /// <summary>The finger lets go.</summary>
+    public void Release()
+    {
+        input = null;
+    }
+
     void Update()
     {
         if (!useFixedUpdate) Step(Time.deltaTime);
@@ -156,9 +168,37 @@ public class ETCTouchPad : ETCAxisControl
     public bool isSwipeOut;
 }
 
-/// <summary>A button: Press raises onDown then onUp.</summary>
+/// <summary>A button: Press raises onDown, onPressed each frame while held, Release raises onUp.</summary>
 public class ETCButton : ETCBase
 {
+    [Serializable] public class OnDownHandler : UnityEvent { }
+    [Serializable] public class OnPressedHandler : UnityEvent { }
+    [Serializable] public class OnUPHandler : UnityEvent { }
+
+    public OnDownHandler onDown = new OnDownHandler();
+    public OnPressedHandler onPressed = new OnPressedHandler();
+    public OnUPHandler onUp = new OnUPHandler();
+
+    bool held;
+
+    public void Press()
+    {
+        if (!activated) return;
+        held = true;
+        onDown.Invoke();
+    }
+
+    public void Release()
+    {
+        if (!held) return;
+        held = false;
+        onUp.Invoke();
+    }
+
+    void Update()
+    {
+        if (held && activated) onPressed.Invoke();
+    }
 }
 
 /// <summary>The registry of live controls, looked up by their object's name.</summary>
@@ -189,6 +229,8 @@ public static class ETCInput
     public static ETCJoystick GetControlJoystick(string ctrlName) => Find<ETCJoystick>(ctrlName);
 
     public static ETCTouchPad GetControlTouchPad(string ctrlName) => Find<ETCTouchPad>(ctrlName);
+
+    public static ETCButton GetControlButton(string ctrlName) => Find<ETCButton>(ctrlName);
 
     /// <summary>Sets the direct transform of every axis with this name.</summary>
     public static void SetAxisDirecTransform(string axisName, Transform tr)

@@ -32,14 +32,14 @@ namespace UnityEngine
 
     public enum OperatingSystemFamily
     {
-        Linux = 3
+        Other = 0
     }
 
     public static class SystemInfo
     {
         public static string deviceModel => "StandIn Device";
         public static string deviceName => "standin";
-        public static string operatingSystem => "Linux";
-        public static OperatingSystemFamily operatingSystemFamily => OperatingSystemFamily.Linux;
+        public static string operatingSystem => "Android OS 11 / API-30";
+        public static OperatingSystemFamily operatingSystemFamily => OperatingSystemFamily.Other;
     }
 }

@@ -34,7 +34,8 @@ namespace UnityEngine
 
         T Answer<T>(string name, object[] args)
         {
-            Debug.Log("Android: " + m_ClassName + "." + name + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject o ? o.m_ClassName : Convert.ToString(a, CultureInfo.InvariantCulture))) + ")");
+            string call = args == null ? "" : "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject o ? o.m_ClassName : Convert.ToString(a, CultureInfo.InvariantCulture))) + ")";
+            Debug.Log("Android: " + m_ClassName + "." + name + call);
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
             object value;
             lock (s_Answers) value = s_Answers.TryGetValue(name, out var set) ? set : null;
@@ -44,8 +45,8 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) => Answer<object>(methodName, args);
         public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
-        public T Get<T>(string fieldName) => Answer<T>(fieldName, new object[0]);
-        public T GetStatic<T>(string fieldName) => Answer<T>(fieldName, new object[0]);
+        public T Get<T>(string fieldName) => Answer<T>(fieldName, null);
+        public T GetStatic<T>(string fieldName) => Answer<T>(fieldName, null);
         public void Dispose() { }
     }
 

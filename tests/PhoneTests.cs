@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+// The jobs that need the phone: the host's commands play its native side (send, native, pause/resume, press/release).
+public class PhoneTests
+{
+    static UIPanel Page => UIAdapter.Instance.CurrentPage;
+
+    static void Ok(string command) => Assert.Equal("ok", Program.Run(command));
+
+    static UI_IMFrameworkPanel ToHall(TestApp app, string sign)
+    {
+        app.Server.Options.NeedGenFace = false;
+        app.ToLoginPage();
+        app.LoginOnPage(sign);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        return (UI_IMFrameworkPanel)Page;
+    }
+
+    // What the app asked the phone's Java side, from the log.
+    static List<string> PhoneCalls()
+    {
+        var calls = new List<string>();
+        Application.logMessageReceived += (text, stack, type) =>
+        {
+            if (text.StartsWith("Android: ")) calls.Add(text.Substring(9));
+        };
+        return calls;
+    }
+
+    [Fact]
+    public void ThirdPartyLoginAnsweredByThePhoneGoesToThePhoneBindingPage()
+    {
+        using var app = new TestApp();
+        var calls = PhoneCalls();
+        var login = app.ToLoginPage();
+        Assert.True(PointerInput.Click(login.LoginMarketGroup.WeiXinLoginButton.gameObject));
+        app.RunUntil(() => calls.Any(c => c.Contains(".authLogin(1,")));
+
+        Ok("send UI_LoginPanel onAuthSuccess {\"id\": \"wx-1001\", \"name\": \"微信 用户\"}");
+
+        app.RunUntil(() => Page is UI_MobileRegisterPannel);
+        Assert.Equal("绑定手机号", Page.PanelCfg.Title);
+        Assert.Equal("wx-1001", login.mData.UserSign);
+    }
+
+    [Fact]
+    public void NewUserPhotoIsAskedOfThePhoneOnceWritingIsAllowedAndItsAnswerOpensFaceDetection()
+    {
+        using var app = new TestApp();
+        var calls = PhoneCalls();
+        app.ToLoginPage();
+        app.LoginOnPage("face1");
+        app.RunUntil(() => Page is UI_GenderPanel);
+        Assert.True(PointerInput.Click(((UI_GenderPanel)Page).BoyButton.gameObject));
+        app.RunUntil(() => Page is UI_NewUserSelectPhotoPanel);
+
+        // the album button (its wiring to OnLeftButtonClick is prefab data): no write permission yet, so it is asked for
+        ((UI_NewUserSelectPhotoPanel)Page).OnLeftButtonClick();
+        Assert.Contains(calls, c => c.EndsWith(".requestWritePermission(currentActivity)"));
+        Assert.DoesNotContain(calls, c => c.Contains("openSelectPhotoForUnity"));
+
+        // the user allows it and comes back: the picker opens, answering to InitObj.UploadFacePhoto
+        Ok("native hasWritePermission true");
+        Ok("pause");
+        Ok("resume");
+        Assert.Contains("cn.j.lib.JavaClassForUnity.openSelectPhotoForUnity(currentActivity, InitObj, UploadFacePhoto, True)", calls);
+
+        var photo = Path.Combine(Application.temporaryCachePath, "face.png");
+        File.WriteAllBytes(photo, new Texture2D(8, 8).EncodeToPNG());
+        Ok("send InitObj UploadFacePhoto 0~^" + photo + "~^{}~^50~^0");
+        app.RunUntil(() => Page is UI_AvatarDetectPanel);
+        Assert.EndsWith("~^50~^0", ((UI_AvatarDetectPanel)Page).mData.faceData);
+    }
+
+    [Fact]
+    public void ContactsFromThePhoneAreUploadedAndOpenThePhoneBook()
+    {
+        using var app = new TestApp();
+        var calls = PhoneCalls();
+        var friend = app.MakeUser("book2");
+        lock (app.Server.State) friend.Mobile = "13800000002";
+        var hall = ToHall(app, "book1");
+        Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
+        var friends = hall.Content.GetComponentInChildren<UI_ChatFriendsElement>();
+
+        // no contacts permission: asked for, and the upload goes on when the user comes back having allowed it
+        Assert.True(PointerInput.Click(friends.PhoneBtn.gameObject));
+        Assert.Contains(calls, c => c.EndsWith(".requestContactsPermission(currentActivity)"));
+        Ok("native hasContactsPermission true");
+        Ok("resume");
+        Assert.Contains(calls, c => c.EndsWith(".getContactsList()"));
+
+        Ok("send InitObj GetMobileContacts [{\"identifier\": \"1\", \"name\": \"Li Lei\", \"numList\": [\"13800000002\"]}, {\"identifier\": \"2\", \"name\": \"Han\", \"numList\": [\"13900000009\"]}]");
+
+        app.RunUntil(() => Page is UI_PhoneBookPanel);
+        lock (app.Server.State) Assert.Equal(new[] { "Li Lei", "Han" }, app.Server.State.Users.Single(u => u.UserSign == "book1").PhoneBook.Select(b => (string)b["phoneName"]));
+        var listed = FriendModel.Instance.phoneList;
+        Assert.Equal(2, listed.Count);
+        Assert.Equal(friend.Id, listed.Single(p => p.phoneName == "Li Lei").id);
+    }
+
+    [Fact]
+    public void PushTappedOnThePhoneOpensThePageOfItsScheme()
+    {
+        using var app = new TestApp();
+        ToHall(app, "push1");
+
+        Ok("native getPushScheme zenraro://activity/im/friends/recommend");
+        Ok("send InitObj OnClickNotification");
+
+        app.RunUntil(() => Page is UI_RecommendFriendsPanel);
+    }
+
+    const string Home = "UIRoot/FixedRoot/Interactive/UI_IMFrameworkPanel/Content/Content/UI_HomeHallElement(Clone)/";
+
+    [Fact]
+    public void TheSecondBannerCanBeTapped()
+    {
+        using var app = new TestApp();
+        ToHall(app, "tap1");
+        app.RunUntil(() => Object.FindObjectsOfType<UI_BannerButton>().Length > 1);
+
+        Ok("click " + Home + "BannerScrollSnap/BannerScrollSnap/Viewport/Content/UI_BannerButton(Clone)[1]");
+        app.RunUntil(() => Object.FindObjectOfType<UI_CommonReadyPanel>() != null);
+        Assert.Equal(GameId.Gobang, Object.FindObjectOfType<UI_CommonReadyPanel>().mData.CurGameType);
+    }
+
+    [Fact]
+    public void TheFourthGameListItemCanBeTapped()
+    {
+        using var app = new TestApp();
+        ToHall(app, "tap2");
+        // the hall shows placeholder rows (their "all" button does nothing) until the server's list comes
+        app.RunUntil(() => Program.Run("click " + Home + "OtherContent/OtherContent/UI_HomeCategoryElement(Clone)/AllBtn/AllBtn") == "ok" && Page is UI_HomeCategoryListPanel);
+        app.RunUntil(() => Program.Run("click UIRoot/FixedRoot/Interactive/UI_HomeCategoryListPanel/Content/Content/UI_HomeCategoryItemElement(Clone)[3]") == "ok");
+        // the fourth game of the list: billiards
+        app.RunUntil(() => Object.FindObjectOfType<UI_CommonReadyPanel>() != null);
+        Assert.Equal(GameId.Billiard, Object.FindObjectOfType<UI_CommonReadyPanel>().mData.CurGameType);
+    }
+
+    [Fact]
+    public void VoiceHeldTwoSecondsIsSentToTheFriend()
+    {
+        using var app = new TestApp();
+        var friend = new ImPeer(app, app.MakeUser("voice2"));
+        ToHall(app, "voice1");
+        app.RunUntil(() => MonoSingleton<NimMgr>.Instance.IsLogin);
+        UIAdapter.JumpByScheme("zenraro://activity/im/friends/chat?friendId=" + friend.Account);
+        app.RunUntil(() => Page is UI_IMChatPanel);
+        var speak = ((UI_IMChatPanel)Page).SpeakBtn.gameObject;
+        string path = "UIRoot/FixedRoot/Interactive/UI_IMChatPanel/SpeakBtn/SpeakBtn";
+        Assert.Same(speak, GameObject.Find(path));
+
+        Ok("native hasRecordPermission true");
+        Ok("press " + path);
+        var until = System.DateTime.Now.AddSeconds(2);
+        app.RunUntil(() => System.DateTime.Now > until);
+        Ok("release " + path);
+
+        var e = app.PollFor(friend, x => (string)x["type"] == "audio");
+        Assert.Equal(2, (int)e["body"]["duration"]);
+    }
+}
