@@ -183,6 +183,7 @@ public class ServerJobTests
     public void PatchServedAtStartIsDownloadedAndRunByHotfixControl()
     {
         using var app = new TestApp();
+        var market = UnityCallOtherPlatform.GetMarketName();
         // a patch as HotfixTests builds it, zipped as HotTest1Control.Package does
         var build = typeof(HotfixTests).GetMethod("BuildPatch", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         var dir = (string)build.Invoke(null, new object[] { Path.Combine(Application.temporaryCachePath, "patch_src", "hotfix_start"), Application.version });
@@ -193,6 +194,6 @@ public class ServerJobTests
         app.ToLoginPage();   // the loading page's start config names the patch
         app.RunUntil(() => UnityCallOtherPlatform.GetMarketName() == "market-from-lua");
         UnityEngine.Object.DestroyImmediate(UIAdapter.Instance.gameObject.GetComponent<HotFix.HotfixControl>());
-        Assert.Equal("unity", UnityCallOtherPlatform.GetMarketName());
+        Assert.Equal(market, UnityCallOtherPlatform.GetMarketName());
     }
 }
