@@ -60,8 +60,8 @@ public class PhoneTests
         Assert.True(PointerInput.Click(((UI_GenderPanel)Page).BoyButton.gameObject));
         app.RunUntil(() => Page is UI_NewUserSelectPhotoPanel);
 
-        // the album button (its wiring to OnLeftButtonClick is prefab data): no write permission yet, so it is asked for
-        ((UI_NewUserSelectPhotoPanel)Page).OnLeftButtonClick();
+        // the album button: no write permission yet, so it is asked for
+        Assert.True(PointerInput.Click(((UI_NewUserSelectPhotoPanel)Page).LeftButton));
         Assert.Contains(calls, c => c.EndsWith(".requestWritePermission(currentActivity)"));
         Assert.DoesNotContain(calls, c => c.Contains("openSelectPhotoForUnity"));
 

@@ -63,21 +63,6 @@ public class ViewTests
         app.RunUntil(() => Page is UI_IMChatSettingPanel);
     }
 
-    // The new user's photo page: its choices are buttons wired to the panel; once a pick has started
-    // (the phone asked), the back key no longer leaves the page.
-    [Fact]
-    public void NewUserPhotoPageButtonsStartAPick()
-    {
-        using var app = new TestApp();
-        app.ToLoginPage();
-        UIAdapter.JumpToPage(UI_NewUserSelectPhotoPanel.NAME, true, new UI_NewUserSelectPhotoPanelData());
-        app.RunUntil(() => Page is UI_NewUserSelectPhotoPanel);
-        Assert.True(PointerInput.Click(((UI_NewUserSelectPhotoPanel)Page).LeftButton));
-        StandIn.PressKey(KeyCode.Escape);
-        for (int i = 0; i < 10; i++) StandIn.RunFrame(1f / 60f);
-        Assert.True(Page is UI_NewUserSelectPhotoPanel);
-    }
-
     static T Row<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component => Rows<T>(scroller).FirstOrDefault();
 
     static System.Collections.Generic.IEnumerable<T> Rows<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component
