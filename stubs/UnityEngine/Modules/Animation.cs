@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Animator, clips and their events: the state played and the parameters set are remembered; time runs with the game clock; no posing): written from the callers in src/.
+// Stand-in for UnityEngine (Animator, clips and their events: the state played and the parameters set are remembered, the controller's transitions followed; time runs with the game clock; no posing): written from the callers in src/.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -37,6 +37,7 @@ namespace UnityEngine
         public AnimationClip() { }
 
         // a clip made without curves is taken as one second long
+        [Newtonsoft.Json.JsonProperty]
         public float length { get => m_Length; internal set => m_Length = value; }
         public override float averageDuration => m_Length;
 
@@ -60,10 +61,12 @@ namespace UnityEngine
         }
     }
 
-    // a blank controller (no asset behind it) holds one one-second clip named after itself, and a clip for each state played on it
+    // a blank controller (no asset behind it) holds one one-second clip named after itself, and a clip for each state played on it;
+    // a controller's placeholder data (Resources/<path>.prefab) gives its states (one clip each, the first is the default) and transitions
     public class RuntimeAnimatorController : Object
     {
         internal AnimationClip[] m_Clips = new AnimationClip[0];
+        internal ControllerTransition[] m_Transitions = new ControllerTransition[0];
         public AnimationClip[] animationClips { get { Clips(); return (AnimationClip[])m_Clips.Clone(); } }
 
         internal AnimationClip[] Clips()
@@ -80,6 +83,17 @@ namespace UnityEngine
             m_Clips = a;
             return clip;
         }
+    }
+
+    // from a state (any state when null) to another when the parameter meets the condition (If, IfNot, Equals, NotEqual,
+    // Greater, Less), or when the state's clip has played through if no parameter is named
+    internal class ControllerTransition
+    {
+        public string from;
+        public string to;
+        public string parameter;
+        public string mode;
+        public float threshold;
     }
 
     public class AnimatorOverrideController : RuntimeAnimatorController
@@ -155,10 +169,10 @@ namespace UnityEngine
             get => m_Controller;
             set { m_Controller = value; layers.Clear(); }
         }
-        public void SetInteger(string name, int value) => ints[name] = value;
-        public void SetBool(string name, bool value) => bools[name] = value;
+        public void SetInteger(string name, int value) { Sync(); ints[name] = value; Transit(); }
+        public void SetBool(string name, bool value) { Sync(); bools[name] = value; Transit(); }
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-        public void SetTrigger(string name) => triggers.Add(name);
+        public void SetTrigger(string name) { Sync(); triggers.Add(name); Transit(); }
 
         // states
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
@@ -263,6 +277,41 @@ namespace UnityEngine
                 l.time += dt;
                 if (fireEvents) FireEvents(l);
             }
+            Transit();
+        }
+
+        // the base layer takes the first transition whose condition holds (a trigger it uses is spent)
+        void Transit()
+        {
+            EnsureTicking();
+            if (m_Controller == null) return;
+            var l = GetLayer(0);
+            if (l.state == null) l.state = DefaultState();
+            foreach (var t in m_Controller.m_Transitions)
+            {
+                if (t.from != null && t.from != l.state || t.to == l.state) continue;
+                if (t.parameter == null ? t.from == null || l.time < ClipLength(l.state) : !Holds(t)) continue;
+                triggers.Remove(t.parameter ?? "");
+                l.state = t.to;
+                l.time = 0f;
+                l.firedUpTo = -1e-6f;
+                return;
+            }
+        }
+
+        bool Holds(ControllerTransition t)
+        {
+            float v = ints.TryGetValue(t.parameter, out var i) ? i : GetBool(t.parameter) || triggers.Contains(t.parameter) ? 1f : 0f;
+            switch (t.mode)
+            {
+                case "If": return v != 0f;
+                case "IfNot": return v == 0f;
+                case "Equals": return v == t.threshold;
+                case "NotEqual": return v != t.threshold;
+                case "Greater": return v > t.threshold;
+                case "Less": return v < t.threshold;
+            }
+            return false;
         }
 
         // clip events whose time has been passed are sent to this object, as Unity does
