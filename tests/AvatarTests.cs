@@ -12,6 +12,8 @@ public class AvatarTests
     // A first start, an account login with the figure made, the hall's avatar button: the own avatar page.
     static UI_AvatarInfoPanel OpenOwnPage(TestApp app, string sign)
     {
+        // the avatar stage's keeper is process-wide: each test is a new start
+        typeof(Avatar.AvCharacterCompany).GetField("_avCharacterCompany", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
         app.Server.Options.NeedGenFace = false;
         app.ToLoginPage();
         app.LoginOnPage(sign);
@@ -34,7 +36,37 @@ public class AvatarTests
         Assert.Equal("Lv 1", page.LevelText1.text);
         Assert.NotNull(Avatar.AvCharacterCompany.Instance.CharacterStage.Find("My"));
 
-        Assert.True(PointerInput.Click(GameObject.Find("UIRoot/FixedRoot/Headers/CommonHeader(Clone)/BackBtn/BackBtn")));
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().BackBtn.gameObject));
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
+    }
+
+    // V2: the face editor opens with its header, an eye item is chosen and saved: the capture clip's
+    // events take both pictures and api/pinchFigure carries them; the editor goes back to the page.
+    [Fact]
+    public void FaceEditorChangesAnItemAndSavesTheFigureWithBothPictures()
+    {
+        using var app = new TestApp();
+        var page = OpenOwnPage(app, "avatarv2");
+        Assert.True(PointerInput.Click(page.AvatarFaceEditButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarEditFacePanel && Object.FindObjectsOfType<UI_AvatarCategoryItem>().Any(c => c.Name.text == "眼睛"));
+        var face = (UI_AvatarEditFacePanel)Page;
+        // the editor's own header (AvatarEditHeader) in place of the page's
+        app.RunUntil(() => Object.FindObjectsOfType<CommonHeader>().Length == 1);
+
+        var eye = Object.FindObjectsOfType<UI_AvatarCategoryItem>().Single(c => c.Name.text == "眼睛");
+        Assert.True(PointerInput.Click(eye.AvatarCategoryItem.gameObject));
+        app.RunUntil(() => Object.FindObjectsOfType<UI_AvatarFaceItem>().Any(i => i.isActiveAndEnabled));
+        Assert.True(PointerInput.Click(Object.FindObjectsOfType<UI_AvatarFaceItem>().First(i => i.isActiveAndEnabled).FaceItemBg.gameObject));
+        for (int i = 0; i < 30; i++) StandIn.RunFrame(1f / 60f);
+
+        var me = app.Server.State.Users.Single(u => u.UserSign == "avatarv2");
+        Assert.True(PointerInput.Click(face.FaceSaveButton.gameObject));
+        app.RunUntil(() => { lock (app.Server.State) return me.Figure.Value<string>("halfBodyImg") != ""; });
+        lock (app.Server.State)
+        {
+            Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("fullBodyImg"));
+            Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("halfBodyImg"));
+        }
+        Assert.IsType<UI_AvatarInfoPanel>(Page);
     }
 }

@@ -95,9 +95,11 @@ namespace StubServer
             Route("api/listHeadCategorysV2", r => new JObject
             {
                 ["showRecommend"] = 1,
-                ["list"] = new JArray(new[] { (1, "脸型", "face"), (2, "眼睛", "eye"), (3, "嘴巴", "mouth") }.Select(c => new JObject
+                // face categories (makeupFlag 0) and makeup ones (1); cateType 1 is a grid of items, 2 a slider
+                ["list"] = new JArray(new[] { (1, "脸型", "face", 1, 0), (2, "眼睛", "eye", 1, 0), (3, "嘴巴", "mouth", 1, 0), (4, "脸宽", "faceWidth", 2, 0),
+                    (5, "腮红", "blusher", 1, 1), (6, "唇彩", "lipstick", 1, 1) }.Select(c => new JObject
                 {
-                    ["id"] = c.Item1, ["name"] = c.Item2, ["key"] = c.Item3, ["cateType"] = 1, ["weight"] = c.Item1,
+                    ["id"] = c.Item1, ["name"] = c.Item2, ["key"] = c.Item3, ["cateType"] = c.Item4, ["makeupFlag"] = c.Item5, ["weight"] = c.Item1,
                     ["selectedIconUrl"] = Blank, ["unselectedIconUrl"] = Blank, ["colorList"] = new JArray(),
                 })),
             });
