@@ -69,4 +69,19 @@ public class AvatarTests
         }
         Assert.IsType<UI_AvatarInfoPanel>(Page);
     }
+
+    // A8: the header's More on the own page opens the settings page; its bottom button logs out
+    // (the server ends the session) and the login page shows.
+    [Fact]
+    public void MoreOpensTheSettingsPageAndItsLogOutReturnsToTheLoginPage()
+    {
+        using var app = new TestApp();
+        OpenOwnPage(app, "avatara8");
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().MoreButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarSettingPanel);
+
+        Assert.True(PointerInput.Click(((UI_AvatarSettingPanel)Page).BottomButton.gameObject));
+        app.RunUntil(() => Page is UI_LoginPanel);
+        lock (app.Server.State) Assert.DoesNotContain(app.Server.State.Sessions.Values, s => s.User?.UserSign == "avatara8");
+    }
 }
