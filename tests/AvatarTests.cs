@@ -1,0 +1,87 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+// The avatar page's jobs from the start: login, the hall's avatar button, the page built on the
+// avatar art placeholders (Resources/Prefab/Avatar, Resources/Animator/Avatar).
+public class AvatarTests
+{
+    static UIPanel Page => UIAdapter.Instance.CurrentPage;
+
+    // A first start, an account login with the figure made, the hall's avatar button: the own avatar page.
+    static UI_AvatarInfoPanel OpenOwnPage(TestApp app, string sign)
+    {
+        // the avatar stage's keeper is process-wide: each test is a new start
+        typeof(Avatar.AvCharacterCompany).GetField("_avCharacterCompany", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        app.Server.Options.NeedGenFace = false;
+        app.ToLoginPage();
+        app.LoginOnPage(sign);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        Assert.True(PointerInput.Click(((UI_IMFrameworkPanel)Page).AvatarBtn.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text != "");
+        return (UI_AvatarInfoPanel)Page;
+    }
+
+    // V1: the page builds the figure, asks for the home page and shows the user's name, coins and
+    // level; the header's back returns to the hall.
+    [Fact]
+    public void OwnAvatarPageShowsNameCoinsAndLevelAndBackReturnsToTheHall()
+    {
+        using var app = new TestApp();
+        var page = OpenOwnPage(app, "avatarv1");
+        var me = app.Server.State.Users.Single(u => u.UserSign == "avatarv1");
+        Assert.Equal(me.NickName, page.NickNameText.text);
+        Assert.Equal("1000", page.CoinElement.GetComponent<UI_AvatarCoinElement>().TopCoinText.text);
+        Assert.Equal("Lv 1", page.LevelText1.text);
+        Assert.NotNull(Avatar.AvCharacterCompany.Instance.CharacterStage.Find("My"));
+
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().BackBtn.gameObject));
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+    }
+
+    // V2: the face editor opens with its header, an eye item is chosen and saved: the capture clip's
+    // events take both pictures and api/pinchFigure carries them; the editor goes back to the page.
+    [Fact]
+    public void FaceEditorChangesAnItemAndSavesTheFigureWithBothPictures()
+    {
+        using var app = new TestApp();
+        var page = OpenOwnPage(app, "avatarv2");
+        Assert.True(PointerInput.Click(page.AvatarFaceEditButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarEditFacePanel && Object.FindObjectsOfType<UI_AvatarCategoryItem>().Any(c => c.Name.text == "眼睛"));
+        var face = (UI_AvatarEditFacePanel)Page;
+        // the editor's own header (AvatarEditHeader) in place of the page's
+        app.RunUntil(() => Object.FindObjectsOfType<CommonHeader>().Length == 1);
+
+        var eye = Object.FindObjectsOfType<UI_AvatarCategoryItem>().Single(c => c.Name.text == "眼睛");
+        Assert.True(PointerInput.Click(eye.AvatarCategoryItem.gameObject));
+        app.RunUntil(() => Object.FindObjectsOfType<UI_AvatarFaceItem>().Any(i => i.isActiveAndEnabled));
+        Assert.True(PointerInput.Click(Object.FindObjectsOfType<UI_AvatarFaceItem>().First(i => i.isActiveAndEnabled).FaceItemBg.gameObject));
+        for (int i = 0; i < 30; i++) StandIn.RunFrame(1f / 60f);
+
+        var me = app.Server.State.Users.Single(u => u.UserSign == "avatarv2");
+        Assert.True(PointerInput.Click(face.FaceSaveButton.gameObject));
+        app.RunUntil(() => { lock (app.Server.State) return me.Figure.Value<string>("halfBodyImg") != ""; });
+        lock (app.Server.State)
+        {
+            Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("fullBodyImg"));
+            Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("halfBodyImg"));
+        }
+        Assert.IsType<UI_AvatarInfoPanel>(Page);
+    }
+
+    // A8: the header's More on the own page opens the settings page; its bottom button logs out
+    // (the server ends the session) and the login page shows.
+    [Fact]
+    public void MoreOpensTheSettingsPageAndItsLogOutReturnsToTheLoginPage()
+    {
+        using var app = new TestApp();
+        OpenOwnPage(app, "avatara8");
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().MoreButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarSettingPanel);
+
+        Assert.True(PointerInput.Click(((UI_AvatarSettingPanel)Page).BottomButton.gameObject));
+        app.RunUntil(() => Page is UI_LoginPanel);
+        lock (app.Server.State) Assert.DoesNotContain(app.Server.State.Sessions.Values, s => s.User?.UserSign == "avatara8");
+    }
+}
