@@ -63,6 +63,27 @@ public class ViewTests
         app.RunUntil(() => Page is UI_IMChatSettingPanel);
     }
 
+    // The photo category's all button: the scene list shows a tag button for each tag (copies of the
+    // prefab's one template), and a scene opens the photo page with its text field.
+    [Fact]
+    public void PhotoSceneListShowsTagsAndASceneOpensThePhotoPage()
+    {
+        using var app = new TestApp();
+        app.Server.Options.NeedGenFace = false;
+        app.ToLoginPage();
+        app.LoginOnPage("view3");
+        app.RunUntil(() => Page is UI_IMFrameworkPanel && Object.FindObjectsOfType<UI_HomeCategoryElement>().Length == 2);
+        var photos = Object.FindObjectsOfType<UI_HomeCategoryElement>().Single(c => c.TitleText.text == "拍照");
+        Assert.True(PointerInput.Click(photos.AllBtn.gameObject));
+        app.RunUntil(() => Page is UI_TakePhotoSceneListPanel);
+        var list = (UI_TakePhotoSceneListPanel)Page;
+        app.RunUntil(() => list.TagButtonList.Count == 2 && Object.FindObjectOfType<UI_TakePhotoSceneItemElement>() != null);
+        Assert.Equal("合照", list.TagButtonList[1].GetComponentInChildren<UnityEngine.UI.Text>().text);
+
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_TakePhotoSceneItemElement>().gameObject));
+        app.RunUntil(() => Page is UI_TakePhotoScenePanel);
+    }
+
     static T Row<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component => Rows<T>(scroller).FirstOrDefault();
 
     static System.Collections.Generic.IEnumerable<T> Rows<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component
