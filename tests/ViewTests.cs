@@ -10,8 +10,8 @@ public class ViewTests
     static UIPanel Page => UIAdapter.Instance.CurrentPage;
 
     // A friend with a message: the hall's chat tab lists the conversation, the friends tab lists the
-    // friend under the letter; the row opens the chat, whose + menu opens the gift and game tabs and
-    // whose header's More opens the chat settings.
+    // friend under the letter; the row opens the chat, whose + menu opens the gift tab (a gift given
+    // costs its coins) and the game tab, and whose header's More opens the chat settings.
     [Fact]
     public void ChatTabListsConversationAndFriendsAndTheChatOpensItsMenus()
     {
@@ -55,7 +55,12 @@ public class ViewTests
         Assert.True(PointerInput.Click(chat.AddBtn.gameObject));
         app.RunUntil(() => chat.AnimationElement != null);
         Assert.True(PointerInput.Click(chat.AnimationElement.GiftBtn.gameObject));
-        app.RunUntil(() => chat.GifrElement != null);
+        app.RunUntil(() => chat.GifrElement != null && Object.FindObjectsOfType<UI_IMGiftIconElement>().Length == 3);
+        // the third gift (100 coins), chosen (its file downloads) and given: the coins that the server takes leave the balance
+        Assert.True(PointerInput.Click(Object.FindObjectsOfType<UI_IMGiftIconElement>()[2].IconBtn.gameObject));
+        app.RunUntil(() => chat.GifrElement.CurGiftData?.NetData.id == 3);
+        Assert.True(PointerInput.Click(chat.GifrElement.GiveBtn.gameObject));
+        app.RunUntil(() => Singleton<BaseModel>.Instance.Coin == 900);
         Assert.True(PointerInput.Click(chat.AnimationElement.GameBtn.gameObject));
         app.RunUntil(() => chat.GameElemetn != null);
 
