@@ -103,6 +103,7 @@ public class PhoneTests
         var listed = FriendModel.Instance.phoneList;
         Assert.Equal(2, listed.Count);
         Assert.Equal(friend.Id, listed.Single(p => p.phoneName == "Li Lei").id);
+        app.RunUntil(() => Object.FindObjectsOfType<UI_InterestElement>().Count(e => e.NickName.text == "Li Lei" || e.NickName.text == "Han") == 2);
     }
 
     [Fact]
