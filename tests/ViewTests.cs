@@ -55,23 +55,27 @@ public class ViewTests
         Assert.True(PointerInput.Click(chat.AddBtn.gameObject));
         app.RunUntil(() => chat.AnimationElement != null);
         Assert.True(PointerInput.Click(chat.AnimationElement.GiftBtn.gameObject));
-        app.RunUntil(() => chat.GifrElement != null && Object.FindObjectsOfType<UI_IMGiftIconElement>().Length == 3);
-        // the third gift (100 coins), chosen (its file downloads) and given: the coins that the server takes leave the balance
+        app.RunUntil(() => chat.GifrElement != null);
+        Assert.True(PointerInput.Click(chat.AnimationElement.GameBtn.gameObject));
+        app.RunUntil(() => chat.GameElemetn != null);
+
+        // the page's own gift button; the third gift (100 coins), chosen (its file downloads) and
+        // given: the coins that the server takes leave the balance
+        Assert.True(PointerInput.Click(chat.GitfBtn.gameObject));
+        app.RunUntil(() => chat.GifrElement.gameObject.activeInHierarchy && Object.FindObjectsOfType<UI_IMGiftIconElement>().Length == 3);
         Assert.True(PointerInput.Click(Object.FindObjectsOfType<UI_IMGiftIconElement>()[2].IconBtn.gameObject));
         app.RunUntil(() => chat.GifrElement.CurGiftData?.NetData.id == 3);
         Assert.True(PointerInput.Click(chat.GifrElement.GiveBtn.gameObject));
         app.RunUntil(() => Singleton<BaseModel>.Instance.Coin == 900);
-        Assert.True(PointerInput.Click(chat.AnimationElement.GameBtn.gameObject));
-        app.RunUntil(() => chat.GameElemetn != null);
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().MoreButton.gameObject));
         app.RunUntil(() => Page is UI_IMChatSettingPanel);
     }
 
     // The photo category's all button: the scene list shows a tag button for each tag (copies of the
-    // prefab's one template), and a scene opens the photo page with its text field.
+    // prefab's one template), a scene opens the photo page, and its room button a photo room.
     [Fact]
-    public void PhotoSceneListShowsTagsAndASceneOpensThePhotoPage()
+    public void PhotoSceneListLeadsToAPhotoRoomThatASecondUserJoins()
     {
         using var app = new TestApp();
         app.Server.Options.NeedGenFace = false;
@@ -86,7 +90,18 @@ public class ViewTests
         Assert.Equal("合照", list.TagButtonList[1].GetComponentInChildren<UnityEngine.UI.Text>().text);
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_TakePhotoSceneItemElement>().gameObject));
-        app.RunUntil(() => Page is UI_TakePhotoScenePanel);
+        app.RunUntil(() => Page is UI_TakePhotoScenePanel scene && scene.mData.info != null);
+
+        // the scene's room button makes a room of the scene it leads to; a second user who joins it
+        // shows in its member list
+        Assert.True(PointerInput.Click(((UI_TakePhotoScenePanel)Page).RoomButton.gameObject));
+        app.RunUntil(() => Page is UI_TakePhotoRoomPanel room && room.MemberCount.text == "(1/4)");
+        var (_, guest) = app.OtherPlayer();
+        long roomId;
+        lock (app.Server.State) roomId = app.Server.State.PhotoRooms.Keys.Single();
+        var body = new Newtonsoft.Json.Linq.JObject { ["roomId"] = roomId, ["clientEnv"] = new Newtonsoft.Json.Linq.JObject { ["jcnuserid"] = guest } };
+        new System.Net.Http.HttpClient().PostAsync(app.Server.HttpUrl + "takePhotoScene/joinRoom", new System.Net.Http.StringContent(body.ToString())).Wait();
+        app.RunUntil(() => ((UI_TakePhotoRoomPanel)Page).MemberCount.text == "(2/4)");
     }
 
     static T Row<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component => Rows<T>(scroller).FirstOrDefault();

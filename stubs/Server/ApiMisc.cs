@@ -64,8 +64,8 @@ namespace StubServer
             return new JObject
             {
                 ["audioBytes"] = 0, ["audioUrl"] = "", ["bgImgBytes"] = 0, ["bgImgUrl"] = "", ["countDownSec"] = RoomSeconds, ["description"] = s.name,
-                ["id"] = s.id, ["personNumLimit"] = s.people, ["shareDesc"] = s.name, ["type"] = s.type, ["updateTime"] = 0, ["zipBytes"] = 0,
-                ["zipUrl"] = "", ["actionId"] = 0, ["actionType"] = s.people > 1 ? 2 : 1, ["applyGender"] = 0, ["associatedSceneId"] = s.room,
+                ["id"] = s.id, ["personNumLimit"] = s.people, ["shareDesc"] = s.name, ["type"] = s.type, ["updateTime"] = 0, ["zipBytes"] = FileSize($"scene/{id}.zip"),
+                ["zipUrl"] = FileUrl($"scene/{id}.zip"), ["actionId"] = 0, ["actionType"] = s.people > 1 ? 2 : 1, ["applyGender"] = 0, ["associatedSceneId"] = s.room,
                 ["shareImgUrl"] = "", ["androidCoverEtcFileUrl"] = "", ["iosCoverEtcFileUrl"] = "",
             };
         }

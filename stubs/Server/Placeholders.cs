@@ -1,4 +1,4 @@
-// Stand-in for the app's servers: the art downloads (game packs, gifts, actions, videos, the app package) as blank placeholder files.
+// Stand-in for the app's servers: the art downloads (game packs, gifts, actions, photo scenes, videos, the app package) as blank placeholder files.
 using System.IO;
 using System.IO.Compression;
 using System.Text;
@@ -50,14 +50,17 @@ namespace StubServer
             // a gift is one bundle (NrAssetBundleService loads the folder's first file)
             foreach (var g in Gifts) State.Files[$"gift/{g.id}.zip"] = Placeholder(Zip(("gift", Bundle)));
             // an action: its config "cc" (ActionPackage.IsSupportAction) naming a body bundle for every gender
-            foreach (var a in Actions)
+            static byte[] ActionPack(int type)
             {
                 var data = "{\"prefab\":\"body\"}";
                 var pair = "{\"dataList\":[" + data + "," + data + "]}";
-                var body = a.type == 1 ? $"\"A\":{data},\"B\":{data}" : $"\"AsAm\":{pair},\"AsBm\":{pair},\"BsAm\":{pair},\"Bsbm\":{pair}";
-                var cc = $"{{\"animType\":{a.type},\"body\":{{\"file\":\"body\",{body}}}}}";
-                State.Files[$"action/{a.id}.zip"] = Placeholder(Zip(("cc", Encoding.UTF8.GetBytes(cc)), ("body", Bundle)));
+                var body = type == 1 ? $"\"A\":{data},\"B\":{data}" : $"\"AsAm\":{pair},\"AsBm\":{pair},\"BsAm\":{pair},\"Bsbm\":{pair}";
+                var cc = $"{{\"animType\":{type},\"body\":{{\"file\":\"body\",{body}}}}}";
+                return Zip(("cc", Encoding.UTF8.GetBytes(cc)), ("body", Bundle));
             }
+            foreach (var a in Actions) State.Files[$"action/{a.id}.zip"] = Placeholder(ActionPack(a.type));
+            // a photo scene's package is an action package of its kind (one person, or two and more)
+            foreach (var s in Scenes) State.Files[$"scene/{s.id}.zip"] = Placeholder(ActionPack(s.people > 1 ? 2 : 1));
             foreach (var g in Games) State.Files[$"video/{g.id}.mp4"] = Placeholder(Bundle);
             foreach (var s in Scenes) State.Files[$"video/scene{s.id}.mp4"] = Placeholder(Bundle);
             // the package an update offer downloads
