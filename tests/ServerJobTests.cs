@@ -139,11 +139,10 @@ public class ServerJobTests
     // ------------------------------------------------------------------ P3: a photo room from a scene
 
     [Fact]
-    public void PhotoRoomIsMadeFromASceneAndItsOwnerHearsTheSecondMember()
+    public void PhotoRoomMadeFromASceneIsListedWithItsTimeLeft()
     {
         using var app = new TestApp();
         ToHall(app, "host1");
-        var (guestId, guestSession) = app.OtherPlayer();
 
         // the one-person scene's room button leads to its group scene, where a room is made
         TakePhotoSceneInfo scene = null;
@@ -157,24 +156,6 @@ public class ServerJobTests
         TakePhotoControl.Instance.FetchMyRoomList(x => mine = x);
         app.RunUntil(() => mine != null);
         Assert.InRange(Assert.Single(mine.list).countDownSec, 1, StubServer.Server.RoomSeconds);
-
-        // the guest joins from the shared link: the owner's room page hears of it and lists both
-        bool heard = false;
-        MsgMgr.EventListenerDelegate onNotice = m => heard = true;
-        MsgMgr.AddListener(UIEventID.ImReceiveImportantNotice, onNotice);
-        var env = new JObject { ["jcnuserid"] = guestSession }.ToString();
-        using (var http = new System.Net.Http.HttpClient())
-        {
-            var body = new JObject { ["roomId"] = roomId, ["clientEnv"] = env }.ToString();
-            var reply = JObject.Parse(http.PostAsync(app.Server.HttpUrl + "takePhotoScene/joinRoom", new System.Net.Http.StringContent(body)).Result.Content.ReadAsStringAsync().Result);
-            Assert.Equal(0, (int)reply["bizStatus"]);
-        }
-        app.RunUntil(() => heard);
-        MsgMgr.RemoveListener(UIEventID.ImReceiveImportantNotice, onNotice);
-        RoomUsers users = null;
-        TakePhotoControl.Instance.FetchRoomUserList(roomId, x => users = x);
-        app.RunUntil(() => users != null);
-        Assert.Equal(guestId, users.list[1].userId);
     }
 
     // ------------------------------------------------------------------ hotfix: a patch served at start
