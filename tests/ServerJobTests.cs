@@ -49,11 +49,23 @@ public class ServerJobTests
         other.Send("MATCH_ROOM_REQUEST", new { }, gId, 0);
         Assert.Equal(BaseModel.Instance.roomId, other.Expect("GAME_START")["extend"].Value<long>("roomId"));
 
+        UI_CommonPlayingPanel playing = null;
+        app.RunUntil(() => (playing = UnityEngine.Object.FindObjectOfType<UI_CommonPlayingPanel>()) != null);
+
         // the app gives up: both sides get the end the playing panel opens the rank page on
         MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg("GAME_OVER_REQUEST", "{\"result\":2,\"type\":1}"));
         Assert.Equal(1, other.Expect(gId == 1 ? "GAME_OVER" : "GAME_RESULT")["data"].Value<int>("result"));
         app.RunUntil(() => over);
         MsgMgr.RemoveListener(UIEventID.GameOver, onOver);
+
+        // the rank page shows on the playing panel; its close button and the exit dialog's Sure return to the hall
+        app.RunUntil(() => playing.GetComponentInChildren<UI_CommonRankPanel>() != null, 15);
+        Assert.True(PointerInput.Click(playing.GetComponentInChildren<UI_GameButtonBarElement>().CloseBtn.gameObject));
+        UI_GameCommonDialog dialog = null;
+        app.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<UI_GameCommonDialog>()) != null);
+        Assert.True(PointerInput.Click(dialog.SureButton.gameObject));
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        Assert.Equal(0, BaseModel.Instance.roomId);
     }
 
     // ------------------------------------------------------------------ C5, C6: gift and action files

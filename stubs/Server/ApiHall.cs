@@ -50,7 +50,7 @@ namespace StubServer
             };
         }
 
-        private static JObject Segment()
+        internal static JObject Segment()
         {
             return new JObject
             {

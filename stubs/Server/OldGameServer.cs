@@ -527,7 +527,7 @@ namespace StubServer
             var ranking = new JArray(room.Players.OrderByDescending(p => p.User.Id == winnerId).Select(p => new JObject
             {
                 ["userId"] = p.User.Id, ["headUrl"] = p.User.HeadUrl, ["nickName"] = p.User.NickName, ["score"] = room.GameId == 3 ? p.Score : p.User.Id == winnerId ? 1 : 0,
-                ["gender"] = p.User.Gender, ["userName"] = p.User.NickName, ["avatar"] = p.User.HeadUrl,
+                ["gender"] = p.User.Gender, ["userName"] = p.User.NickName, ["avatar"] = p.User.HeadUrl, ["gameSegment"] = Server.Segment(),
             }));
             // GobangModel raises the game's end on GAME_RESULT; JungleModel shows its result on GAME_RESULT and
             // BaseGameModel opens the rank on GAME_OVER, which the other games read alone

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine (the engine's own player loop): the entry that the host and the tests drive.
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -31,11 +32,13 @@ namespace UnityEngine
             }
         }
 
-        static string FindResources()
+        // From the build output, else from this source file (a BUILD_SLOT build puts the output elsewhere).
+        static string FindResources([CallerFilePath] string source = "")
         {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-                if (File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
-                    return Path.Combine(dir.FullName, "Resources");
+            foreach (var start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
+                for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+                    if (File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
+                        return Path.Combine(dir.FullName, "Resources");
             return Path.Combine(AppContext.BaseDirectory, "Resources");
         }
 
