@@ -277,6 +277,10 @@ namespace StubServer
                 ["map"] = room.GameId == 3 && room.Board != null ? MineView(room) : new JArray(),
                 ["gameId"] = room.GameId, ["roundClickable"] = room.Status == 3, ["residualMines"] = MinesLeft(room),
                 ["minUserCount"] = 2, ["lastRound"] = false, ["roundMark"] = new JArray(),
+                ["countDown"] = new JObject
+                {
+                    ["gameStart"] = 0, ["roundResult"] = 0, ["roundStart"] = TurnMs, ["defaultGameStart"] = 0, ["defaultRoundResult"] = 0, ["defaultRoundStart"] = TurnMs,
+                },
             };
         }
 
@@ -471,7 +475,7 @@ namespace StubServer
             var joined = UsersData(room, p);
             joined["userInfo"] = joined.DeepClone();
             ToRoom(room, "JOIN_ROOM", joined);
-            if (room.Status != 3 && room.Players.Count >= room.Max && room.GameId != 3) StartGame(room);
+            if (room.Status != 3 && room.Players.Count >= room.Max) StartGame(room);
         }
 
         private void UpdateRef(Room room)
@@ -779,7 +783,9 @@ namespace StubServer
                     var grp = GroupOf(c);
                     if (grp == null) break;
                     var g = Server.Games.First(x => x.id == grp.GameId);
-                    var target = NewRoom(grp.GameId, Math.Max(g.min, grp.Members.Count));
+                    // a group matching online players joins a room that another is waiting in
+                    var target = rooms.Values.FirstOrDefault(r => r.GameId == grp.GameId && r.Status != 3 && r.Players.Count > 0 && r.Players.Count + grp.Members.Count <= r.Max)
+                                 ?? NewRoom(grp.GameId, Math.Max(g.min, grp.Members.Count));
                     foreach (var m in grp.Members.ToList())
                     {
                         if (grp.GameId == 3) Send(m.Conn, "GROUP_MATCH", new JObject { ["roomId"] = target.Id, ["start"] = true }, gId, 0);
