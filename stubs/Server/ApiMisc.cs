@@ -159,7 +159,7 @@ namespace StubServer
                     // a gift's asset is the file kept as gift/<id>.zip (a placeholder from the start)
                     ["sourceUrl"] = FileUrl($"gift/{g.id}.zip"),
                 })),
-                ["gameList"] = new JArray(Games.Where(g => g.id < 8).Select(g => new JObject
+                ["gameList"] = new JArray(Games.Select(g => new JObject
                 {
                     ["id"] = g.id, ["name"] = g.name, ["path"] = GameScheme(g.id), ["gameType"] = 0, ["iconUrl"] = Blank,
                 })),
