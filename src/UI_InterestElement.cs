@@ -54,6 +54,8 @@ public class UI_InterestElement : InfinityScrollBaseItem, IPointerClickHandler
             IconBg.color = AppUtils.AvatarBgColor;
         }
 
+        // A pooled row may come back from the search page, which hides the button.
+        AddBtn.gameObject.SetActive(true);
         UpdDateBtnText();
 
         // The parent UIPanel may not be found yet on first bind; one frame later it is looked up

@@ -104,6 +104,36 @@ public class ViewTests
         app.RunUntil(() => ((UI_TakePhotoRoomPanel)Page).MemberCount.text == "(2/4)");
     }
 
+    // Search results and recommended users share one pool of rows: a row back from the search page
+    // (where its add button is hidden) shows its add button on the recommended page.
+    [Fact]
+    public void RowFromTheSearchPageShowsItsAddButtonOnTheRecommendedPage()
+    {
+        using var app = new TestApp();
+        app.Server.Options.NeedGenFace = false;
+        lock (app.Server.State) app.MakeUser("view5").NickName = "carol";
+        app.ToLoginPage();
+        app.LoginOnPage("view4");
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        var hall = (UI_IMFrameworkPanel)Page;
+        Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
+        var friends = hall.Content.GetComponentInChildren<UI_ChatFriendsElement>();
+
+        Assert.True(PointerInput.Click(friends.AddFriend.gameObject));
+        app.RunUntil(() => Page is UI_SearchUserPanel);
+        var search = (UI_SearchUserPanel)Page;
+        search.SearchInput.text = "carol";
+        Assert.True(PointerInput.Click(search.SearchBtn.gameObject));
+        app.RunUntil(() => search.ResultContent.GetComponentInChildren<UI_InterestElement>()?.AddBtn.gameObject.activeSelf == false);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+
+        Assert.True(PointerInput.Click(friends.RecommendFriends.gameObject));
+        app.RunUntil(() => Page is UI_RecommendFriendsPanel);
+        app.RunUntil(() => Object.FindObjectsOfType<UI_InterestElement>().Any(e => e.NickName.text == "carol"));
+        Assert.True(Object.FindObjectsOfType<UI_InterestElement>().Single(e => e.NickName.text == "carol").AddBtn.gameObject.activeInHierarchy);
+    }
+
     static T Row<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component => Rows<T>(scroller).FirstOrDefault();
 
     static System.Collections.Generic.IEnumerable<T> Rows<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component
