@@ -439,12 +439,13 @@ namespace StubServer
 
         // ------------------------------------------------------------ rooms
 
-        private Room NewRoom(int gId, int max)
+        // type: 1 a quick-match room, 2 a friend group's (what joinLastRoom answers as roomType)
+        private Room NewRoom(int gId, int max, int type)
         {
             int id;
             lock (Server.State) id = (int)++Server.State.LastRoomIds;
             var room = new Room { Id = id, GameId = gId, Max = max };
-            room.Ref = new GameRoomRef { GameId = gId, RoomId = id, Max = max };
+            room.Ref = new GameRoomRef { GameId = gId, RoomId = id, Max = max, RoomType = type };
             rooms[id] = room;
             lock (Server.State) Server.State.GameRooms[id] = room.Ref;
             return room;
@@ -595,7 +596,7 @@ namespace StubServer
                     var g = Server.Games.FirstOrDefault(x => x.id == gId);
                     if (g.id == 0) { Send(c, "JOIN_ROOM_FAIL", new JObject(), gId, roomId); break; }
                     var target = rooms.Values.FirstOrDefault(r => r.GameId == gId && r.Status != 3 && r.Players.Count < r.Max && r.Players.All(p => p.User != c.User))
-                                 ?? NewRoom(gId, g.min);
+                                 ?? NewRoom(gId, g.min, 1);
                     Join(target, c);
                     break;
                 }
@@ -620,6 +621,8 @@ namespace StubServer
                 case "ROOM_INFO_REQUEST":
                     if (room != null) Send(c, "ROOM_INFO", RoomInfo(room), room.GameId, room.Id);
                     else if (lastRoomId.TryGetValue(c, out var lr) && rooms.TryGetValue(lr, out var r2)) Join(r2, c);
+                    // a player back on a new connection (joinLastRoom) takes the seat kept for them
+                    else if (rooms.TryGetValue((int)roomId, out var kept) && kept.Players.Any(p => p.User == c.User)) Join(kept, c);
                     else Send(c, "JOIN_ROOM_FAIL", new JObject(), gId, roomId);
                     break;
                 case "SYNC_USERS_REQUEST":
@@ -636,7 +639,7 @@ namespace StubServer
                     if (grp != null && room == null)
                     {
                         // a friend group starts: its members get a room of their own
-                        var target = NewRoom(grp.GameId, Math.Max(2, grp.Members.Count));
+                        var target = NewRoom(grp.GameId, Math.Max(2, grp.Members.Count), 2);
                         foreach (var m in grp.Members.ToList()) Join(target, m.Conn);
                     }
                     else if (room != null && room.Status != 3 && room.Players.Count >= 2) StartGame(room);
@@ -715,7 +718,7 @@ namespace StubServer
                 {
                     var g = Server.Games.FirstOrDefault(x => x.id == gId);
                     var target = rooms.Values.FirstOrDefault(r => r != room && r.GameId == gId && r.Status != 3 && r.Players.Count < r.Max)
-                                 ?? NewRoom(gId, Math.Max(2, g.min));
+                                 ?? NewRoom(gId, Math.Max(2, g.min), 1);
                     long oldId = room?.Id ?? roomId;
                     if (room != null) Leave(room, c);
                     Send(c, "REMATCH", new JObject { ["roomId"] = target.Id }, gId, oldId);
@@ -785,7 +788,7 @@ namespace StubServer
                     var g = Server.Games.First(x => x.id == grp.GameId);
                     // a group matching online players joins a room that another is waiting in
                     var target = rooms.Values.FirstOrDefault(r => r.GameId == grp.GameId && r.Status != 3 && r.Players.Count > 0 && r.Players.Count + grp.Members.Count <= r.Max)
-                                 ?? NewRoom(grp.GameId, Math.Max(g.min, grp.Members.Count));
+                                 ?? NewRoom(grp.GameId, Math.Max(g.min, grp.Members.Count), 2);
                     foreach (var m in grp.Members.ToList())
                     {
                         if (grp.GameId == 3) Send(m.Conn, "GROUP_MATCH", new JObject { ["roomId"] = target.Id, ["start"] = true }, gId, 0);
