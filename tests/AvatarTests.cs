@@ -84,4 +84,40 @@ public class AvatarTests
         app.RunUntil(() => Page is UI_LoginPanel);
         lock (app.Server.State) Assert.DoesNotContain(app.Server.State.Sessions.Values, s => s.User?.UserSign == "avatara8");
     }
+
+    // V3: the body editor: an outfit dearer than the coins held opens the coin tip; one the coins
+    // cover is bought from the buy popup (the server takes the coins) and, worn, is saved:
+    // api/pinchFigure reaches the server with the outfit.
+    [Fact]
+    public void BodyEditorRefusesAnOutfitBeyondTheCoinsBuysOneAndSavesIt()
+    {
+        using var app = new TestApp();
+        var page = OpenOwnPage(app, "avatarv3");
+        Assert.True(PointerInput.Click(page.AvatarClothEditButton.gameObject));
+        UI_AvatarClothItem Item(long id) => Object.FindObjectsOfType<UI_AvatarClothItem>().FirstOrDefault(i => i.GetData()?.materialGroupData.id == id);
+        app.RunUntil(() => Page is UI_AvatarEditBodyPanel && Item(101) != null && Item(102) != null);
+        var body = (UI_AvatarEditBodyPanel)Page;
+        Assert.False(body.BuyInfoElement.gameObject.activeInHierarchy);
+
+        Assert.True(PointerInput.Click(Item(102).Bg.gameObject));
+        app.RunUntil(() => body.ShowBuyInfoButton.gameObject.activeInHierarchy);
+        Assert.True(PointerInput.Click(body.ShowBuyInfoButton.gameObject));
+        Assert.True(body.CoinTipElement.gameObject.activeInHierarchy);
+        Assert.False(body.BuyInfoElement.gameObject.activeInHierarchy);
+
+        Assert.True(PointerInput.Click(Item(101).Bg.gameObject));
+        app.RunUntil(() => body.ShowBuyInfoButton.gameObject.activeInHierarchy);
+        Assert.True(PointerInput.Click(body.ShowBuyInfoButton.gameObject));
+        var buy = body.BuyInfoElement.GetComponent<UI_AvatarBuyInfoElement>();
+        Assert.True(buy.isActiveAndEnabled);
+        var me = app.Server.State.Users.Single(u => u.UserSign == "avatarv3");
+        Assert.True(PointerInput.Click(buy.BuyInfoBuyButton.gameObject));
+        app.RunUntil(() => { lock (app.Server.State) return me.Figure.Value<string>("halfBodyImg") != ""; });
+        lock (app.Server.State)
+        {
+            Assert.Equal(700, me.Coins);
+            Assert.Contains(101L, me.BoughtGroups);
+            Assert.Equal(101, me.Figure.Value<long>("groupId"));
+        }
+    }
 }
