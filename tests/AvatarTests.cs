@@ -120,4 +120,31 @@ public class AvatarTests
             Assert.Equal(101, me.Figure.Value<long>("groupId"));
         }
     }
+
+    // V1/V6: another user's page (as a recommended user's row opens it) shows that user's name and
+    // figure; its friends button opens that user's friend list.
+    [Fact]
+    public void AnotherUsersPageShowsThatUserAndTheirFriends()
+    {
+        using var app = new TestApp();
+        var other = app.MakeUser("avatarother");
+        var friend = app.MakeUser("avatarfriend");
+        lock (app.Server.State)
+        {
+            other.NickName = "星星";
+            other.Friends.Add(friend.Id);
+            friend.Friends.Add(other.Id);
+        }
+        OpenOwnPage(app, "avatarv1b");
+        UIAdapter.JumpToPage("UI_AvatarInfoPanel", true, new UI_AvatarInfoPanelData { userId = other.Id });
+        app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == "星星");
+        Assert.NotNull(Avatar.AvCharacterCompany.Instance.CharacterStage.Find(other.Id.ToString()));
+
+        Assert.True(PointerInput.Click(((UI_AvatarInfoPanel)Page).AvatarOtherFriendsButton.gameObject));
+        app.RunUntil(() => Page is UI_OtherFriendListPanel);
+        var row = Object.FindObjectsOfType<UI_InterestElement>().Single(e => e.isActiveAndEnabled);
+        Assert.Equal(friend.NickName, row.NickName.text);
+        Assert.True(PointerInput.Click(row.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == friend.NickName);
+    }
 }

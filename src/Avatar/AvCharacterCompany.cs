@@ -1153,7 +1153,7 @@ namespace Avatar
             characterController = characterController ?? _bossCharacter;
 
             if (characterController == null) return;
-            Animator animator = characterController.GetComponentInChildren<Animator>();
+            Animator animator = characterController.GetComponentInChildren<Animator>(true);
             animator.SetInteger("action", action); // 1发光身体idle 2素模idle  
             animator.enabled = true;
         }
