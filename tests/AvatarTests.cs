@@ -147,4 +147,23 @@ public class AvatarTests
         Assert.True(PointerInput.Click(row.gameObject));
         app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == friend.NickName);
     }
+
+    // V7: the page's share button takes the avatar's picture, composes the card on the
+    // ScreenShotCanvas and opens the share panel with it; WeChat gets the card from the phone.
+    [Fact]
+    public void ShareButtonMakesTheCardAndTheSharePanelSendsItToThePhone()
+    {
+        using var app = new TestApp();
+        var calls = new System.Collections.Generic.List<string>();
+        Application.logMessageReceived += (text, stack, type) => { if (text.StartsWith("Android: ")) calls.Add(text); };
+        var page = OpenOwnPage(app, "avatarv7");
+        Assert.True(PointerInput.Click(page.AvatarShareButton[0].gameObject));
+        app.RunUntil(() => Object.FindObjectOfType<UI_CommonSharePannel>() != null);
+        var share = Object.FindObjectOfType<UI_CommonSharePannel>();
+        var card = share.mData.shareLocalImgPath;
+        Assert.True(System.IO.File.Exists(card));
+
+        Assert.True(PointerInput.Click(share.ShareFriendButton.gameObject));
+        app.RunUntil(() => calls.Any(c => c.Contains("shareImage") && c.Contains(card)));
+    }
 }
