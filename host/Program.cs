@@ -128,6 +128,10 @@ public static class Program
                 if (words.Length < 1) throw new Exception("native METHOD VALUE");
                 StandIn.SetNative(words[0], words.Length > 1 ? rest.Split(' ', 2)[1] : "");
                 return "ok";
+            case "camera":
+                // what the phone's camera sees from now on: an image file (PNG)
+                StandIn.CameraImage = File.Exists(rest) ? Path.GetFullPath(rest) : throw new Exception("no file " + rest);
+                return "ok";
             case "pause":
             case "resume":
                 StandIn.Pause(cmd == "pause");

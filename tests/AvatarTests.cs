@@ -166,4 +166,31 @@ public class AvatarTests
         Assert.True(PointerInput.Click(share.ShareFriendButton.gameObject));
         app.RunUntil(() => calls.Any(c => c.Contains("shareImage") && c.Contains(card)));
     }
+
+    // V8: another user's QR code, as their card shows it (UI_QRCodePanel), is held before the
+    // phone's camera; the hall menu's scan page reads it and opens that user's page.
+    [Fact]
+    public void ScanningAUsersQrCodeOpensTheirPage()
+    {
+        using var app = new TestApp();
+        var other = app.MakeUser("avatarqr");
+        OpenOwnPage(app, "avatarv8");
+        UIAdapter.JumpToPage("UI_QRCodePanel", true, new UI_QRCodePanelData { imId = other.ImId, userId = other.Id, nickName = other.NickName, planetNo = other.PlanetNo }, false, true);
+        var code = (Texture2D)((UI_QRCodePanel)Page).QRCode.texture;
+        // a photo of it: the code in the middle of a white frame
+        var photo = new Texture2D(code.width * 2, code.height * 2);
+        photo.SetPixels32(Enumerable.Repeat(new Color32(255, 255, 255, 255), photo.width * photo.height).ToArray());
+        photo.SetPixels32(code.width / 2, code.height / 2, code.width, code.height, code.GetPixels32());
+        StandIn.CameraImage = System.IO.Path.Combine(StandIn.DataFolder, "qr.png");
+        System.IO.File.WriteAllBytes(StandIn.CameraImage, photo.EncodeToPNG());
+
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_AvatarInfoPanel);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        var hall = (UI_IMFrameworkPanel)Page;
+        Assert.True(PointerInput.Click(hall.QRBtn.gameObject));
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_HomePopMenuElement>().ScanQRButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == other.NickName);
+    }
 }

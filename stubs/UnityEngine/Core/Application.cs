@@ -76,7 +76,8 @@ namespace UnityEngine
             return op;
         }
 
-        public static bool HasUserAuthorization(UserAuthorization mode) => false;
+        // the phone's user grants the camera when asked
+        public static bool HasUserAuthorization(UserAuthorization mode) => true;
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {

@@ -59,6 +59,9 @@ namespace UnityEngine
             lock (AndroidJavaObject.s_Answers) AndroidJavaObject.s_Answers[method] = value;
         }
 
+        /// <summary>The image file (a PNG) that the phone's camera sees from now on: the frames of a WebCamTexture (null: black frames).</summary>
+        public static string CameraImage { get; set; }
+
         /// <summary>The app goes to the background (paused) or comes back: OnApplicationFocus and OnApplicationPause to every active behaviour in the phone's order.</summary>
         public static void Pause(bool paused)
         {
@@ -68,6 +71,10 @@ namespace UnityEngine
         }
 
         /// <summary>Destroys every object and clears scenes, time, queues, caches (tests call it between tests).</summary>
-        public static void Reset() => Engine.Reset();
+        public static void Reset()
+        {
+            Engine.Reset();
+            CameraImage = null;
+        }
     }
 }

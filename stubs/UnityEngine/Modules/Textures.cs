@@ -259,6 +259,49 @@ RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4
         }
         static void WriteBE(Stream s, uint v) { s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v); }
 
+        // the pixels of an 8-bit grey, RGB or RGBA PNG (not interlaced), rows bottom-up; null for others
+        internal static Color32[] ReadPng(byte[] d, out int width, out int height)
+        {
+            width = height = 0;
+            if (!IsPng(d) || !TryReadSize(d, out width, out height) || d[24] != 8 || d[28] != 0) return null;
+            int channels = d[25] == 0 ? 1 : d[25] == 2 ? 3 : d[25] == 6 ? 4 : 0;
+            if (channels == 0) return null;
+            var idat = new MemoryStream();
+            for (int i = 8; i + 8 <= d.Length;)
+            {
+                int len = (d[i] << 24) | (d[i + 1] << 16) | (d[i + 2] << 8) | d[i + 3];
+                if (d[i + 4] == 'I' && d[i + 5] == 'D' && d[i + 6] == 'A' && d[i + 7] == 'T') idat.Write(d, i + 8, len);
+                i += 12 + len;
+            }
+            idat.Position = 0;
+            var raw = new MemoryStream();
+            using (var zs = new ZLibStream(idat, CompressionMode.Decompress)) zs.CopyTo(raw);
+            var b = raw.ToArray();
+            int stride = width * channels;
+            var pixels = new Color32[width * height];
+            var prev = new byte[stride];
+            for (int row = 0; row < height; row++)
+            {
+                int o = row * (stride + 1);
+                var cur = new byte[stride];
+                for (int i = 0; i < stride; i++)
+                {
+                    int a = i >= channels ? cur[i - channels] : 0, up = prev[i], c = i >= channels ? prev[i - channels] : 0;
+                    int p = a + up - c, pa = Math.Abs(p - a), pb = Math.Abs(p - up), pc = Math.Abs(p - c);
+                    int pred = b[o] switch { 1 => a, 2 => up, 3 => (a + up) / 2, 4 => pa <= pb && pa <= pc ? a : pb <= pc ? up : c, _ => 0 };
+                    cur[i] = (byte)(b[o + 1 + i] + pred);
+                }
+                for (int x = 0; x < width; x++)
+                {
+                    int k = x * channels;
+                    pixels[(height - 1 - row) * width + x] = channels == 1 ? new Color32(cur[k], cur[k], cur[k], 255)
+                        : new Color32(cur[k], cur[k + 1], cur[k + 2], channels == 4 ? cur[k + 3] : (byte)255);
+                }
+                prev = cur;
+            }
+            return pixels;
+        }
+
         // RGBA8 PNG; texture rows run bottom-up, PNG rows top-down
         internal static byte[] WritePng(int width, int height, Color32[] pixels)
         {
@@ -325,15 +368,17 @@ RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4
         public string name { get; internal set; }
     }
 
-    // no camera here: devices is empty and a texture made anyway stays blank
+    // the phone's camera: one device, whose frames are the image the host names (StandIn.CameraImage), else black
     public class WebCamTexture : Texture
     {
-        public static WebCamDevice[] devices => new WebCamDevice[0];
+        public static WebCamDevice[] devices => new[] { new WebCamDevice { name = "Camera 0" } };
         public string deviceName;
         public bool isPlaying { get; private set; }
         public int videoRotationAngle => 0;
         public bool videoVerticallyMirrored => false;
         public int requestedWidth, requestedHeight;
+        string m_Image;
+        Color32[] m_Frame;
 
         public WebCamTexture() { }
         public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight)
@@ -344,9 +389,38 @@ RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4
             m_Width = requestedWidth;
             m_Height = requestedHeight;
         }
+        public override int width { get { Frame(); return m_Width; } }
+        public override int height { get { Frame(); return m_Height; } }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) => new Color[Math.Max(0, blockWidth * blockHeight)];
+
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            var frame = Frame();
+            var colors = new Color[Math.Max(0, blockWidth * blockHeight)];
+            for (int j = 0; j < blockHeight; j++)
+                for (int i = 0; i < blockWidth; i++)
+                    if (x + i >= 0 && x + i < m_Width && y + j >= 0 && y + j < m_Height)
+                        colors[j * blockWidth + i] = frame[(y + j) * m_Width + x + i];
+            return colors;
+        }
+
+        // the current frame: the named image, read again when the host names another
+        Color32[] Frame()
+        {
+            if (m_Image != StandIn.CameraImage || m_Frame == null)
+            {
+                m_Image = StandIn.CameraImage;
+                m_Frame = m_Image != null ? ImageConversion.ReadPng(File.ReadAllBytes(m_Image), out m_Width, out m_Height) : null;
+                if (m_Frame == null)
+                {
+                    m_Width = requestedWidth;
+                    m_Height = requestedHeight;
+                    m_Frame = new Color32[m_Width * m_Height];
+                }
+            }
+            return m_Frame;
+        }
     }
 
     public enum SpriteMeshType { Tight = 1 }
