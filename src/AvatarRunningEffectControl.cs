@@ -232,7 +232,7 @@ public class AvatarRunningEffectControl : MonoBehaviour
             }
             else if (childName.Contains("head"))
             {
-                var smrList = child.GetComponentsInChildren<SkinnedMeshRenderer>();
+                var smrList = child.GetComponentsInChildren<SkinnedMeshRenderer>(true);
                 foreach (var smr in smrList)
                 {
                     var meshData = new OriginMeshData(smr.gameObject.name, smr, smr.materials);

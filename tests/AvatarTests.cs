@@ -9,11 +9,17 @@ public class AvatarTests
 {
     static UIPanel Page => UIAdapter.Instance.CurrentPage;
 
+    // The avatar stage's keeper and the game's managers are process-wide: each test is a new start.
+    static void NewStart()
+    {
+        foreach (var (type, field) in new[] { (typeof(Avatar.AvCharacterCompany), "_avCharacterCompany"), (typeof(RuningGameManager), "Instance"), (typeof(BaseTemplateManager), "Instance") })
+            type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+    }
+
     // A first start, an account login with the figure made, the hall's avatar button: the own avatar page.
     static UI_AvatarInfoPanel OpenOwnPage(TestApp app, string sign)
     {
-        // the avatar stage's keeper is process-wide: each test is a new start
-        typeof(Avatar.AvCharacterCompany).GetField("_avCharacterCompany", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        NewStart();
         app.Server.Options.NeedGenFace = false;
         app.ToLoginPage();
         app.LoginOnPage(sign);
@@ -192,5 +198,76 @@ public class AvatarTests
         Assert.True(PointerInput.Click(hall.QRBtn.gameObject));
         Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_HomePopMenuElement>().ScanQRButton.gameObject));
         app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == other.NickName);
+    }
+
+    // G6: the frame-sync running game: two players in a room over the frame server; at the start
+    // the scene's control makes both players from the PlayerControl template and the avatar
+    // templates, each with its avatar and running animator.
+    [Fact]
+    public void FrameSyncRunningGameMakesBothPlayers()
+    {
+        using var app = new TestApp();
+        NewStart();
+        app.Server.Options.NeedGenFace = false;
+        app.ToLoginPage();
+        app.LoginOnPage("avatarg6");
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        BaseModel.Instance.gameId = (int)GameId.Running;
+        BaseModel.Instance.roomId = 0;
+        BaseModel.Instance.gameType = 1;
+        var handle = ModelHandle.GetInstance();
+        try
+        {
+            int status = 0;
+            var view = new View();
+            handle.GetDataObservable().AddObserver(view, new Subscriber<StatusRes>((t, s) => status = t));
+            app.RunUntil(() => handle.SendData(NewGameNetCode.CONNECT, new Connect { Token = BaseModel.Instance.norrovelUserId, ConnectType = ConnectType.C1 }));
+            app.RunUntil(() => status == 2);
+            handle.SendData(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
+            app.RunUntil(() => handle.GetCurrentGameConfig() != null);
+            // the game's config table, as the ready page's download of the game pack loads it
+            var tables = System.IO.Path.Combine(StandIn.DataFolder, "config");
+            System.IO.Directory.CreateDirectory(tables);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(tables, "NewGameConfig.json"), @"[{ ""id"": 1, ""CameraStartPos"": ""0,3,-5"", ""CameraStartRotate"": ""20,0,0"", ""RayPosition"": ""0,1,0"",
+                ""ManHugMan"": ""0,0,0.3,0,180,0,1,1,1"", ""ManHugWoman"": ""0,0,0.3,0,180,0,1,1,1"", ""WomanHugMan"": ""0,0,0.3,0,180,0,1,1,1"", ""WomanHugWoman"": ""0,0,0.3,0,180,0,1,1,1"",
+                ""EffectPointInfo"": ""0,2,0,0,0,0,1,1,1"", ""TipsPointInfo"": ""0,2.2,0,0,0,0,1,1,1"" }]");
+            GameCache.Instance.DynamicLoadingData(new System.Collections.Generic.List<ConfigInfo> { new ConfigInfo(tables, "NewGameConfig", GameCache.Instance.NewGameConfigDataDic, typeof(NewGameConfig)) });
+            app.RunUntil(() => GameCache.Instance.IsFinshLoadConfig());
+
+            var (_, otherSession) = app.OtherPlayer();
+            using var other = new System.Net.Sockets.UdpClient();
+            other.Connect("127.0.0.1", app.Server.KcpPort);
+            void Put(NewGameNetCode type, Google.Protobuf.IMessage body)
+            {
+                var b = body == null ? new byte[0] : Google.Protobuf.MessageExtensions.ToByteArray(body);
+                var packet = new byte[17 + b.Length];
+                packet[3] = (byte)packet.Length;
+                packet[4] = 1;
+                packet[11] = (byte)((int)type >> 8);
+                packet[12] = (byte)(int)type;
+                System.Array.Copy(b, 0, packet, 17, b.Length);
+                other.Send(packet, packet.Length);
+            }
+            Put(NewGameNetCode.CONNECT, new Connect { Token = otherSession });
+            Put(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
+            Put(NewGameNetCode.PRE_LOADING_FINISH_REQUEST, null);
+            // the frame-sync scene (GameDuplicate) holds the game's camera; the loading panel enters
+            // the ready scene: the running scene UI, then pre-loading done
+            new GameObject("Game Duplicate Main Camera").AddComponent<Camera>();
+            Singleton<GameMananger>.Instance.CurrentGameId = (int)GameId.Running;
+            Singleton<GameMananger>.Instance.EnterScene(GameScenes.ReadyScene);
+            app.RunUntil(() => RuningGameManager.GetInstance().BasePlayerList.Count == 2, 8);
+            foreach (var player in RuningGameManager.GetInstance().BasePlayerList)
+            {
+                // the avatar's animator carries the player's actions
+                Assert.NotNull(player.Model);
+                Assert.NotNull(player.GetComponentInChildren<Avatar.AvatarCharacterControl>());
+            }
+        }
+        finally
+        {
+            handle.GetDataObservable().Clear();
+            handle.ClearAndQuit();
+        }
     }
 }

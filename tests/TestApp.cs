@@ -30,7 +30,8 @@ public sealed class TestApp : IDisposable
         foreach (var type in typeof(AppConfig).Assembly.GetTypes())
         {
             var b = type.BaseType;
-            if (!type.ContainsGenericParameters && b != null && b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>))
+            while (b != null && !(b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>))) b = b.BaseType;   // game models sit on BaseGameModel<T>
+            if (!type.ContainsGenericParameters && b != null)
             {
                 b.GetField("instance").SetValue(null, null);
             }

@@ -1235,7 +1235,7 @@ namespace Avatar
         {
             if (_postProcessVolume == null)
             {
-                var camera = FindShowStage().GetComponentInChildren<Camera>();
+                var camera = FindShowStage().GetComponentInChildren<Camera>(true);
                 _postProcessVolume = camera.GetComponent<PostProcessVolume>();
             }
 
