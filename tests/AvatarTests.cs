@@ -200,9 +200,9 @@ public class AvatarTests
         app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == other.NickName);
     }
 
-    // G6: the frame-sync running game: two players in a room over the frame server; at the start
-    // the scene's control makes both players from the PlayerControl template and the avatar
-    // templates, each with its avatar and running animator.
+    // G6: the frame-sync running game: two players in a room over the frame server; as they join,
+    // the scene's control makes each player from the PlayerControl template and the low avatar
+    // templates, with its avatar and the running animator's action control.
     [Fact]
     public void FrameSyncRunningGameMakesBothPlayers()
     {
@@ -259,7 +259,6 @@ public class AvatarTests
             app.RunUntil(() => RuningGameManager.GetInstance().BasePlayerList.Count == 2, 8);
             foreach (var player in RuningGameManager.GetInstance().BasePlayerList)
             {
-                // the avatar's animator carries the player's actions
                 Assert.NotNull(player.Model);
                 Assert.NotNull(player.GetComponentInChildren<Avatar.AvatarCharacterControl>());
             }
