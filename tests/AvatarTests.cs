@@ -9,11 +9,17 @@ public class AvatarTests
 {
     static UIPanel Page => UIAdapter.Instance.CurrentPage;
 
+    // The avatar stage's keeper and the game's managers are process-wide: each test is a new start.
+    static void NewStart()
+    {
+        foreach (var (type, field) in new[] { (typeof(Avatar.AvCharacterCompany), "_avCharacterCompany"), (typeof(RuningGameManager), "Instance"), (typeof(BaseTemplateManager), "Instance") })
+            type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+    }
+
     // A first start, an account login with the figure made, the hall's avatar button: the own avatar page.
     static UI_AvatarInfoPanel OpenOwnPage(TestApp app, string sign)
     {
-        // the avatar stage's keeper is process-wide: each test is a new start
-        typeof(Avatar.AvCharacterCompany).GetField("_avCharacterCompany", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        NewStart();
         app.Server.Options.NeedGenFace = false;
         app.ToLoginPage();
         app.LoginOnPage(sign);
@@ -83,5 +89,184 @@ public class AvatarTests
         Assert.True(PointerInput.Click(((UI_AvatarSettingPanel)Page).BottomButton.gameObject));
         app.RunUntil(() => Page is UI_LoginPanel);
         lock (app.Server.State) Assert.DoesNotContain(app.Server.State.Sessions.Values, s => s.User?.UserSign == "avatara8");
+    }
+
+    // V3: the body editor: an outfit dearer than the coins held opens the coin tip; one the coins
+    // cover is bought from the buy popup (the server takes the coins) and, worn, is saved:
+    // api/pinchFigure reaches the server with the outfit.
+    [Fact]
+    public void BodyEditorRefusesAnOutfitBeyondTheCoinsBuysOneAndSavesIt()
+    {
+        using var app = new TestApp();
+        var page = OpenOwnPage(app, "avatarv3");
+        Assert.True(PointerInput.Click(page.AvatarClothEditButton.gameObject));
+        UI_AvatarClothItem Item(long id) => Object.FindObjectsOfType<UI_AvatarClothItem>().FirstOrDefault(i => i.GetData()?.materialGroupData.id == id);
+        app.RunUntil(() => Page is UI_AvatarEditBodyPanel && Item(101) != null && Item(102) != null);
+        var body = (UI_AvatarEditBodyPanel)Page;
+        Assert.False(body.BuyInfoElement.gameObject.activeInHierarchy);
+
+        Assert.True(PointerInput.Click(Item(102).Bg.gameObject));
+        app.RunUntil(() => body.ShowBuyInfoButton.gameObject.activeInHierarchy);
+        Assert.True(PointerInput.Click(body.ShowBuyInfoButton.gameObject));
+        Assert.True(body.CoinTipElement.gameObject.activeInHierarchy);
+        Assert.False(body.BuyInfoElement.gameObject.activeInHierarchy);
+
+        Assert.True(PointerInput.Click(Item(101).Bg.gameObject));
+        app.RunUntil(() => body.ShowBuyInfoButton.gameObject.activeInHierarchy);
+        Assert.True(PointerInput.Click(body.ShowBuyInfoButton.gameObject));
+        var buy = body.BuyInfoElement.GetComponent<UI_AvatarBuyInfoElement>();
+        Assert.True(buy.isActiveAndEnabled);
+        var me = app.Server.State.Users.Single(u => u.UserSign == "avatarv3");
+        Assert.True(PointerInput.Click(buy.BuyInfoBuyButton.gameObject));
+        app.RunUntil(() => { lock (app.Server.State) return me.Figure.Value<string>("halfBodyImg") != ""; });
+        lock (app.Server.State)
+        {
+            Assert.Equal(700, me.Coins);
+            Assert.Contains(101L, me.BoughtGroups);
+            Assert.Equal(101, me.Figure.Value<long>("groupId"));
+        }
+    }
+
+    // V1/V6: another user's page (as a recommended user's row opens it) shows that user's name and
+    // figure; its friends button opens that user's friend list.
+    [Fact]
+    public void AnotherUsersPageShowsThatUserAndTheirFriends()
+    {
+        using var app = new TestApp();
+        var other = app.MakeUser("avatarother");
+        var friend = app.MakeUser("avatarfriend");
+        lock (app.Server.State)
+        {
+            other.NickName = "星星";
+            other.Friends.Add(friend.Id);
+            friend.Friends.Add(other.Id);
+        }
+        OpenOwnPage(app, "avatarv1b");
+        UIAdapter.JumpToPage("UI_AvatarInfoPanel", true, new UI_AvatarInfoPanelData { userId = other.Id });
+        app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == "星星");
+        Assert.NotNull(Avatar.AvCharacterCompany.Instance.CharacterStage.Find(other.Id.ToString()));
+
+        Assert.True(PointerInput.Click(((UI_AvatarInfoPanel)Page).AvatarOtherFriendsButton.gameObject));
+        app.RunUntil(() => Page is UI_OtherFriendListPanel);
+        var row = Object.FindObjectsOfType<UI_InterestElement>().Single(e => e.isActiveAndEnabled);
+        Assert.Equal(friend.NickName, row.NickName.text);
+        Assert.True(PointerInput.Click(row.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == friend.NickName);
+    }
+
+    // V7: the page's share button takes the avatar's picture, composes the card on the
+    // ScreenShotCanvas and opens the share panel with it; WeChat gets the card from the phone.
+    [Fact]
+    public void ShareButtonMakesTheCardAndTheSharePanelSendsItToThePhone()
+    {
+        using var app = new TestApp();
+        var calls = new System.Collections.Generic.List<string>();
+        Application.logMessageReceived += (text, stack, type) => { if (text.StartsWith("Android: ")) calls.Add(text); };
+        var page = OpenOwnPage(app, "avatarv7");
+        Assert.True(PointerInput.Click(page.AvatarShareButton[0].gameObject));
+        app.RunUntil(() => Object.FindObjectOfType<UI_CommonSharePannel>() != null);
+        var share = Object.FindObjectOfType<UI_CommonSharePannel>();
+        var card = share.mData.shareLocalImgPath;
+        Assert.True(System.IO.File.Exists(card));
+
+        Assert.True(PointerInput.Click(share.ShareFriendButton.gameObject));
+        app.RunUntil(() => calls.Any(c => c.Contains("shareImage") && c.Contains(card)));
+    }
+
+    // V8: another user's QR code, as their card shows it (UI_QRCodePanel), is held before the
+    // phone's camera; the hall menu's scan page reads it and opens that user's page.
+    [Fact]
+    public void ScanningAUsersQrCodeOpensTheirPage()
+    {
+        using var app = new TestApp();
+        var other = app.MakeUser("avatarqr");
+        OpenOwnPage(app, "avatarv8");
+        UIAdapter.JumpToPage("UI_QRCodePanel", true, new UI_QRCodePanelData { imId = other.ImId, userId = other.Id, nickName = other.NickName, planetNo = other.PlanetNo }, false, true);
+        var code = (Texture2D)((UI_QRCodePanel)Page).QRCode.texture;
+        // a photo of it: the code in the middle of a white frame
+        var photo = new Texture2D(code.width * 2, code.height * 2);
+        photo.SetPixels32(Enumerable.Repeat(new Color32(255, 255, 255, 255), photo.width * photo.height).ToArray());
+        photo.SetPixels32(code.width / 2, code.height / 2, code.width, code.height, code.GetPixels32());
+        StandIn.CameraImage = System.IO.Path.Combine(StandIn.DataFolder, "qr.png");
+        System.IO.File.WriteAllBytes(StandIn.CameraImage, photo.EncodeToPNG());
+
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_AvatarInfoPanel);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        var hall = (UI_IMFrameworkPanel)Page;
+        Assert.True(PointerInput.Click(hall.QRBtn.gameObject));
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_HomePopMenuElement>().ScanQRButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == other.NickName);
+    }
+
+    // G6: the frame-sync running game: two players in a room over the frame server; as they join,
+    // the scene's control makes each player from the PlayerControl template and the low avatar
+    // templates, with its avatar and the running animator's action control.
+    [Fact]
+    public void FrameSyncRunningGameMakesBothPlayers()
+    {
+        using var app = new TestApp();
+        NewStart();
+        app.Server.Options.NeedGenFace = false;
+        app.ToLoginPage();
+        app.LoginOnPage("avatarg6");
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        BaseModel.Instance.gameId = (int)GameId.Running;
+        BaseModel.Instance.roomId = 0;
+        BaseModel.Instance.gameType = 1;
+        var handle = ModelHandle.GetInstance();
+        try
+        {
+            int status = 0;
+            var view = new View();
+            handle.GetDataObservable().AddObserver(view, new Subscriber<StatusRes>((t, s) => status = t));
+            app.RunUntil(() => handle.SendData(NewGameNetCode.CONNECT, new Connect { Token = BaseModel.Instance.norrovelUserId, ConnectType = ConnectType.C1 }));
+            app.RunUntil(() => status == 2);
+            handle.SendData(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
+            app.RunUntil(() => handle.GetCurrentGameConfig() != null);
+            // the game's config table, as the ready page's download of the game pack loads it
+            var tables = System.IO.Path.Combine(StandIn.DataFolder, "config");
+            System.IO.Directory.CreateDirectory(tables);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(tables, "NewGameConfig.json"), @"[{ ""id"": 1, ""CameraStartPos"": ""0,3,-5"", ""CameraStartRotate"": ""20,0,0"", ""RayPosition"": ""0,1,0"",
+                ""ManHugMan"": ""0,0,0.3,0,180,0,1,1,1"", ""ManHugWoman"": ""0,0,0.3,0,180,0,1,1,1"", ""WomanHugMan"": ""0,0,0.3,0,180,0,1,1,1"", ""WomanHugWoman"": ""0,0,0.3,0,180,0,1,1,1"",
+                ""EffectPointInfo"": ""0,2,0,0,0,0,1,1,1"", ""TipsPointInfo"": ""0,2.2,0,0,0,0,1,1,1"" }]");
+            GameCache.Instance.DynamicLoadingData(new System.Collections.Generic.List<ConfigInfo> { new ConfigInfo(tables, "NewGameConfig", GameCache.Instance.NewGameConfigDataDic, typeof(NewGameConfig)) });
+            app.RunUntil(() => GameCache.Instance.IsFinshLoadConfig());
+
+            var (_, otherSession) = app.OtherPlayer();
+            using var other = new System.Net.Sockets.UdpClient();
+            other.Connect("127.0.0.1", app.Server.KcpPort);
+            void Put(NewGameNetCode type, Google.Protobuf.IMessage body)
+            {
+                var b = body == null ? new byte[0] : Google.Protobuf.MessageExtensions.ToByteArray(body);
+                var packet = new byte[17 + b.Length];
+                packet[3] = (byte)packet.Length;
+                packet[4] = 1;
+                packet[11] = (byte)((int)type >> 8);
+                packet[12] = (byte)(int)type;
+                System.Array.Copy(b, 0, packet, 17, b.Length);
+                other.Send(packet, packet.Length);
+            }
+            Put(NewGameNetCode.CONNECT, new Connect { Token = otherSession });
+            Put(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
+            Put(NewGameNetCode.PRE_LOADING_FINISH_REQUEST, null);
+            // the frame-sync scene (GameDuplicate) holds the game's camera; the loading panel enters
+            // the ready scene: the running scene UI, then pre-loading done
+            new GameObject("Game Duplicate Main Camera").AddComponent<Camera>();
+            Singleton<GameMananger>.Instance.CurrentGameId = (int)GameId.Running;
+            Singleton<GameMananger>.Instance.EnterScene(GameScenes.ReadyScene);
+            app.RunUntil(() => RuningGameManager.GetInstance().BasePlayerList.Count == 2, 8);
+            foreach (var player in RuningGameManager.GetInstance().BasePlayerList)
+            {
+                Assert.NotNull(player.Model);
+                Assert.NotNull(player.GetComponentInChildren<Avatar.AvatarCharacterControl>());
+            }
+        }
+        finally
+        {
+            handle.GetDataObservable().Clear();
+            handle.ClearAndQuit();
+        }
     }
 }
