@@ -128,21 +128,27 @@ public class MoreJobTests
         Assert.Equal("ok", Program.Run("resume"));
     }
 
+    // The user's jungle chess game started on a connection that then dropped (the app was killed):
+    // the room keeps the seat, and on resume the app goes back into the game.
     [Fact]
     public void ResumeRejoinsTheLastGameRoom()
     {
         using var app = new TestApp();
         ToHall(app, "back1");
-        var me = UserOf(app, "back1");
-        lock (app.Server.State) app.Server.State.LastRoom[me.Id] = new StubServer.GameRoomRef { GameId = 2, RoomId = 4321, RoomType = 1 };
+        var (_, otherSession) = app.OtherPlayer();
+        using (var dropped = new RawPlayer(app.Server.GamePort, Singleton<BaseModel>.Instance.norrovelUserId))
+        using (var other = new RawPlayer(app.Server.GamePort, otherSession))
+        {
+            dropped.Send("MATCH_ROOM_REQUEST", new { }, 1, 0);
+            dropped.Expect("ROOM_INFO");
+            other.Send("MATCH_ROOM_REQUEST", new { }, 1, 0);
+            other.Expect("GAME_START");
+        }
 
         Resume();
 
-        app.RunUntil(() => Page is UI_CommonReadyPanel);
-        var model = Singleton<BaseModel>.Instance;
-        Assert.Equal(2, model.gameId);
-        Assert.Equal(4321, model.roomId);
-        Assert.True(model.isLastRoomOrGroup);
+        app.RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_CommonPlayingPanel>() != null, 15);
+        Assert.Equal(1, Singleton<BaseModel>.Instance.gameId);
     }
 
     [Fact]
