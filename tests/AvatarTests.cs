@@ -225,15 +225,6 @@ public class AvatarTests
             app.RunUntil(() => status == 2);
             handle.SendData(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
             app.RunUntil(() => handle.GetCurrentGameConfig() != null);
-            // the game's config table, as the ready page's download of the game pack loads it
-            var tables = System.IO.Path.Combine(StandIn.DataFolder, "config");
-            System.IO.Directory.CreateDirectory(tables);
-            System.IO.File.WriteAllText(System.IO.Path.Combine(tables, "NewGameConfig.json"), @"[{ ""id"": 1, ""CameraStartPos"": ""0,3,-5"", ""CameraStartRotate"": ""20,0,0"", ""RayPosition"": ""0,1,0"",
-                ""ManHugMan"": ""0,0,0.3,0,180,0,1,1,1"", ""ManHugWoman"": ""0,0,0.3,0,180,0,1,1,1"", ""WomanHugMan"": ""0,0,0.3,0,180,0,1,1,1"", ""WomanHugWoman"": ""0,0,0.3,0,180,0,1,1,1"",
-                ""EffectPointInfo"": ""0,2,0,0,0,0,1,1,1"", ""TipsPointInfo"": ""0,2.2,0,0,0,0,1,1,1"" }]");
-            GameCache.Instance.DynamicLoadingData(new System.Collections.Generic.List<ConfigInfo> { new ConfigInfo(tables, "NewGameConfig", GameCache.Instance.NewGameConfigDataDic, typeof(NewGameConfig)) });
-            app.RunUntil(() => GameCache.Instance.IsFinshLoadConfig());
-
             var (_, otherSession) = app.OtherPlayer();
             using var other = new System.Net.Sockets.UdpClient();
             other.Connect("127.0.0.1", app.Server.KcpPort);
@@ -251,12 +242,13 @@ public class AvatarTests
             Put(NewGameNetCode.CONNECT, new Connect { Token = otherSession });
             Put(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
             Put(NewGameNetCode.PRE_LOADING_FINISH_REQUEST, null);
-            // the frame-sync scene (GameDuplicate) holds the game's camera; the loading panel enters
-            // the ready scene: the running scene UI, then pre-loading done
+            // the frame-sync scene (GameDuplicate) holds the game's camera and map root; the loading panel
+            // downloads the game's packs and tables and enters the ready scene: the running scene UI, then pre-loading done
             new GameObject("Game Duplicate Main Camera").AddComponent<Camera>();
+            new GameObject("GameMap");
             Singleton<GameMananger>.Instance.CurrentGameId = (int)GameId.Running;
-            Singleton<GameMananger>.Instance.EnterScene(GameScenes.ReadyScene);
-            app.RunUntil(() => RuningGameManager.GetInstance().BasePlayerList.Count == 2, 8);
+            AlertExtension.Dialog(UIAdapter.GetUI<UI_LoadingMapPanel>(new UI_LoadingMapPanelData { _GameScenes = GameScenes.ReadyScene }), 1.0f);
+            app.RunUntil(() => RuningGameManager.GetInstance().BasePlayerList.Count == 2, 15);
             foreach (var player in RuningGameManager.GetInstance().BasePlayerList)
             {
                 Assert.NotNull(player.Model);

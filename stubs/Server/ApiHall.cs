@@ -105,7 +105,10 @@ namespace StubServer
                 ["goldNums"] = new JArray(1, 2, 5), ["goldPositions"] = new JArray(Enumerable.Range(0, 25).Select(i => new JArray(i % 5 * 3f, 0f, i / 5 * 3f))),
                 ["playerPositions"] = new JArray(Enumerable.Range(0, 5).Select(i => new JArray(i * 2f, 0f, 0f))),
                 ["playerRotations"] = new JArray(Enumerable.Range(0, 5).Select(i => new JArray(0f, 0f, 0f))),
-                ["preMapConfigJsonUrl"] = "", ["mapConfigJsonUrl"] = "", ["animationConfigUrl"] = "",
+                // the running game's tables (Placeholders.cs), which UI_LoadingMapPanel downloads
+                ["preMapConfigJsonUrl"] = FileUrl("game/8/readyconfig.zip"), ["preMapConfigJsonUrlSize"] = FileSize("game/8/readyconfig.zip"),
+                ["mapConfigJsonUrl"] = FileUrl("game/8/config.zip"), ["mapConfigJsonUrlSize"] = FileSize("game/8/config.zip"),
+                ["animationConfigUrl"] = FileUrl("game/8/animconfig.zip"), ["animationConfigSize"] = FileSize("game/8/animconfig.zip"),
             });
 
             Route("gameCommon/getEmojiList", r => new JObject

@@ -47,6 +47,14 @@ namespace StubServer
                         ("map/map1.json", Encoding.UTF8.GetBytes("{\"MaterialBakerNameList\":[],\"LightPrefabList\":[],\"AirWallList\":[],\"PrefabList\":[]}"))));
                 }
             }
+            // the running game's tables (LoadingMapCtrl.SaveDownloadedData): NewGameConfig row 1 with the vectors and
+            // transforms its controls parse, and an empty animation event table; the game config zip is opened by nothing
+            var newGameConfig = "[{\"id\":1,\"CameraStartPos\":\"0,3,-5\",\"CameraStartRotate\":\"20,0,0\",\"RayPosition\":\"0,1,0\","
+                + "\"ManHugMan\":\"0,0,0.3,0,180,0,1,1,1\",\"ManHugWoman\":\"0,0,0.3,0,180,0,1,1,1\",\"WomanHugMan\":\"0,0,0.3,0,180,0,1,1,1\","
+                + "\"WomanHugWoman\":\"0,0,0.3,0,180,0,1,1,1\",\"EffectPointInfo\":\"0,2,0,0,0,0,1,1,1\",\"TipsPointInfo\":\"0,2.2,0,0,0,0,1,1,1\"}]";
+            State.Files["game/8/readyconfig.zip"] = Placeholder(Zip(("NewGameConfig.json", Encoding.UTF8.GetBytes(newGameConfig))));
+            State.Files["game/8/config.zip"] = Placeholder(Zip());
+            State.Files["game/8/animconfig.zip"] = Placeholder(Zip(("RunningAnimationEventConfig.json", Encoding.UTF8.GetBytes("[]"))));
             // a gift is one bundle (NrAssetBundleService loads the folder's first file)
             foreach (var g in Gifts) State.Files[$"gift/{g.id}.zip"] = Placeholder(Zip(("gift", Bundle)));
             // an action: its config "cc" (ActionPackage.IsSupportAction) naming a body bundle for every gender
