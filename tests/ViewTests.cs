@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -31,8 +32,7 @@ public class ViewTests
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
         var hall = (UI_IMFrameworkPanel)Page;
         // bob asks back: both asked, so they are friends, and the app hears of it
-        var body = new Newtonsoft.Json.Linq.JObject { ["optedUserId"] = me.Id, ["type"] = 2, ["clientEnv"] = new Newtonsoft.Json.Linq.JObject { ["jcnuserid"] = bobSession } };
-        new System.Net.Http.HttpClient().PostAsync(app.Server.HttpUrl + "api/friendOperate", new System.Net.Http.StringContent(body.ToString())).Wait();
+        Post(app, bobSession, "api/friendOperate", new JObject { ["optedUserId"] = me.Id, ["type"] = 2 });
         new ImPeer(app, bob).SendText(me.ImId, "hi");
 
         Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
@@ -99,8 +99,7 @@ public class ViewTests
         var (_, guest) = app.OtherPlayer();
         long roomId;
         lock (app.Server.State) roomId = app.Server.State.PhotoRooms.Keys.Single();
-        var body = new Newtonsoft.Json.Linq.JObject { ["roomId"] = roomId, ["clientEnv"] = new Newtonsoft.Json.Linq.JObject { ["jcnuserid"] = guest } };
-        new System.Net.Http.HttpClient().PostAsync(app.Server.HttpUrl + "takePhotoScene/joinRoom", new System.Net.Http.StringContent(body.ToString())).Wait();
+        Post(app, guest, "takePhotoScene/joinRoom", new JObject { ["roomId"] = roomId });
         app.RunUntil(() => ((UI_TakePhotoRoomPanel)Page).MemberCount.text == "(2/4)");
     }
 
@@ -132,6 +131,13 @@ public class ViewTests
         app.RunUntil(() => Page is UI_RecommendFriendsPanel);
         app.RunUntil(() => Object.FindObjectsOfType<UI_InterestElement>().Any(e => e.NickName.text == "carol"));
         Assert.True(Object.FindObjectsOfType<UI_InterestElement>().Single(e => e.NickName.text == "carol").AddBtn.gameObject.activeInHierarchy);
+    }
+
+    // Another user's request to the server stand-in's HTTP API (its session is its jcnuserid).
+    static void Post(TestApp app, string session, string path, JObject body)
+    {
+        body["clientEnv"] = new JObject { ["jcnuserid"] = session };
+        new System.Net.Http.HttpClient().PostAsync(app.Server.HttpUrl + path, new System.Net.Http.StringContent(body.ToString())).Wait();
     }
 
     static T Row<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component => Rows<T>(scroller).FirstOrDefault();
