@@ -125,14 +125,14 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy && !m_IsAsset) return null;
-            var c = FindInChildren(this, type, includeInactive);
+            // the object called on is searched whatever its state; only inactive children are skipped
+            var c = FindInChildren(this, type, includeInactive, true);
             return c == null && m_Blank && !m_Destroyed && Blank.Adds(type) ? Engine.AddComponent(this, type) : c;
         }
 
-        static Component FindInChildren(GameObject go, Type type, bool includeInactive)
+        static Component FindInChildren(GameObject go, Type type, bool includeInactive, bool self = false)
         {
-            if (!includeInactive && !go.m_ActiveSelf) return null;
+            if (!includeInactive && !self && !go.m_ActiveSelf) return null;
             var c = go.FindComponent(type);
             if (c != null) return c;
             foreach (var child in go.transform.m_Children.ToArray())
