@@ -141,6 +141,12 @@ public static class Program
                 var stick = (ETCAxisControl)ETCInput.GetControlJoystick(words[0]) ?? ETCInput.GetControlTouchPad(words[0]) ?? throw new Exception("no joystick " + words[0]);
                 stick.Move(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
                 return "ok";
+            case "drag":
+                // a finger on the screen (pixels from the bottom left), moved from X1 Y1 to X2 Y2 over the next frames
+                if (words.Length != 4) throw new Exception("drag X1 Y1 X2 Y2");
+                var at = Array.ConvertAll(words, w => float.Parse(w, CultureInfo.InvariantCulture));
+                StandIn.Drag(new Vector2(at[0], at[1]), new Vector2(at[2], at[3]));
+                return "ok";
             case "press":
                 var button = ETCInput.GetControlButton(rest);
                 if (button != null) button.Press();

@@ -54,6 +54,9 @@ namespace UnityEngine
         /// <summary>Input.GetKeyDown(key) (and GetKey) is true during the next frame, GetKeyUp the frame after.</summary>
         public static void PressKey(KeyCode key) => Input.Press(key);
 
+        /// <summary>A finger (screen pixels) down at from in the next frame, moved to to over ten frames, lifted in the one after: Input's touch and mouse button 0.</summary>
+        public static void Drag(Vector2 from, Vector2 to) => Input.Drag(from, to, 10);
+
         public static void Quit() => Application.Quit();
 
         /// <summary>What the phone's Java side answers for a method from now on (a value of its return type, as text).</summary>
