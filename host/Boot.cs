@@ -1,4 +1,4 @@
-// The boot scene that the app's code expects by name; tests call Boot.Build() as the host does.
+// The boot scene that the app's code expects by name, and the named objects of the scenes it loads; tests call Boot.Build() as the host does.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -61,6 +61,22 @@ public static class Boot
         // These three outlive the boot scene like the UI root (UIAdapter keeps itself) and InitObj (DontDestoryOnLoad).
         foreach (var go in new[] { netDetector, exceptionHandler, eventSystem }) Object.DontDestroyOnLoad(go);
         foreach (var go in new[] { initObj, ui, createGame, netDetector, exceptionHandler, eventSystem }) go.SetActive(true);
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += SceneLoaded;
+    }
+
+    // The objects of the game scenes that the code finds by name, made as each scene loads.
+    static void SceneLoaded(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+    {
+        switch (scene.name)
+        {
+            case "Billiard":
+                new GameObject("Billiard Main Camera").AddComponent<Camera>();
+                break;
+            case "GameDuplicate":
+                new GameObject("Game Duplicate Main Camera").AddComponent<Camera>();
+                new GameObject("GameMap");
+                break;
+        }
     }
 
     static GameObject Root(string name)

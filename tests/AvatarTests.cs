@@ -242,10 +242,11 @@ public class AvatarTests
             Put(NewGameNetCode.CONNECT, new Connect { Token = otherSession });
             Put(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
             Put(NewGameNetCode.PRE_LOADING_FINISH_REQUEST, null);
-            // the frame-sync scene (GameDuplicate) holds the game's camera and map root; the loading panel
+            // the frame-sync scene (GameDuplicate), whose camera and map root the host makes as it loads; the loading panel
             // downloads the game's packs and tables and enters the ready scene: the running scene UI, then pre-loading done
-            new GameObject("Game Duplicate Main Camera").AddComponent<Camera>();
-            new GameObject("GameMap");
+            bool loaded = false;
+            MonoSingleton<LoadSceneHelper>.Instance.Load(SceneName.GameDuplicate, () => loaded = true);
+            app.RunUntil(() => loaded);
             Singleton<GameMananger>.Instance.CurrentGameId = (int)GameId.Running;
             AlertExtension.Dialog(UIAdapter.GetUI<UI_LoadingMapPanel>(new UI_LoadingMapPanelData { _GameScenes = GameScenes.ReadyScene }), 1.0f);
             app.RunUntil(() => RuningGameManager.GetInstance().BasePlayerList.Count == 2, 15);
