@@ -13,10 +13,12 @@ public static class Boot
         initObj.AddComponent<APPInit>();
 
         var ui = Root("UIRoot");
+        ui.AddComponent<RectTransform>();
         var adapter = ui.AddComponent<UIAdapter>();
         var canvas = ui.AddComponent<Canvas>();
         var camera = Child(ui, "UICamera").AddComponent<Camera>();
         camera.gameObject.tag = "MainCamera";
+        canvas.worldCamera = camera;
         var fixedRoot = Child(ui, "FixedRoot");
         var interactive = Child(fixedRoot, "Interactive");
         var headers = Child(fixedRoot, "Headers");

@@ -58,4 +58,61 @@ public class GameFlowTests
         Assert.True(PointerInput.Click(dialog.SureButton.gameObject));
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
     }
+
+    // G4: the quick match loads the billiards scene; GAME_START's table makes the balls; in two rounds the app aims
+    // and shoots by a drag (the other hears both) and plays the other's aim and shot; the round passes after each
+    // shot once the balls stop; leaving returns to the hall.
+    [Fact]
+    public void BilliardsQuickMatchShootsByADragAndPassesTheRound()
+    {
+        using var app = new TestApp();
+        ToHall(app, "pool1");
+        long me = BaseModel.Instance.userId;
+        var (otherId, otherSession) = app.OtherPlayer();
+        UIAdapter.JumpByScheme(StubServer.Server.GameScheme((int)GameId.Billiard));
+        app.RunUntil(() => Page is UI_CommonReadyPanel && UIABConfig.GetABPathByName(UIABConfig.ABName.billiard).StartsWith(StandIn.DataFolder), 15);
+        Assert.True(PointerInput.Click(((UI_CommonReadyPanel)Page).QuickBtn.gameObject));
+        app.RunUntil(() => BilliardMapManager.Instance != null);
+        long roomId = BaseModel.Instance.roomId;
+        using var other = new RawPlayer(app.Server.GamePort, otherSession);
+        other.Send("MATCH_ROOM_REQUEST", new { }, 6, 0);
+        var manager = BilliardMapManager.Instance;
+        app.RunUntil(() => manager.SelfPlayerControl != null && manager.OtherPlayerControlDic.Count == 1 && manager.BilliardDic.Count == 3);
+        var theirs = manager.OtherPlayerControlDic[otherId.ToString()];
+
+        long shooter = other.Expect("ROUND_START")["data"].Value<long>("currentUserId");
+        for (int round = 1; round <= 2; round++)
+        {
+            app.RunUntil(() => Singleton<BilliardModel>.Instance.GetRound() == round && manager.CurShootUserId == shooter);
+            if (shooter == me)
+            {
+                // the app's ball (seat 0, at z -6) is pulled back and shot up the table
+                StandIn.Drag(new Vector2(540, 960), new Vector2(540, 860));
+                app.RunUntil(() => Singleton<BilliardModel>.Instance.GetRound() == round + 1);
+                Assert.Equal(me, other.Expect("SYNC_ROTATION_BROADCAST")["data"].Value<long>("userId"));
+                Assert.True(other.Expect("DISS_BALL_BROADCAST")["data"].Value<double>("y") > 0);
+                Assert.True(manager.SelfPlayerControl.transform.position.z > -6);
+            }
+            else
+            {
+                other.Send("SYNC_ROTATION", new { x = 0.6, y = -0.8 }, 6, roomId);
+                app.RunUntil(() => theirs.CurDir == new Vector3(0.6f, 0, -0.8f));
+                other.Send("DISS_BALL", new { round, vectorX = 0.0, vectorY = -0.5, power = 0.5 }, 6, roomId);
+                app.RunUntil(() => theirs.transform.position.z < 6 && !manager.IsShoot);
+                // the app's table after the shot, sent back as the shooter's: the turn passes
+                var result = other.Expect("DISS_BALL_RESULT_BROADCAST")["data"];
+                other.Send("DISS_BALL_RESULT", result, 6, roomId);
+                app.RunUntil(() => Singleton<BilliardModel>.Instance.GetRound() == round + 1);
+            }
+            long next = other.Expect("ROUND_START")["data"].Value<long>("currentUserId");
+            Assert.NotEqual(shooter, next);
+            shooter = next;
+        }
+
+        Assert.True(PointerInput.Click(Find<UI_CommonPlayingPanel>().GetComponentInChildren<UI_GameButtonBarElement>().CloseBtn.gameObject));
+        UI_GameCommonDialog dialog = null;
+        app.RunUntil(() => (dialog = Find<UI_GameCommonDialog>()) != null);
+        Assert.True(PointerInput.Click(dialog.SureButton.gameObject));
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+    }
 }

@@ -291,66 +291,6 @@ public class MoreGameAvatarTests
         Assert.Equal(ResLocalState.Remote, states[states.Count - 1]);
     }
 
-    // ------------------------------------------------------------ G4 billiards
-
-    [Fact]
-    public void BilliardsAimAndShotAreRelayedBetweenThePlayers()
-    {
-        using var app = new TestApp();
-        long me = app.LogIn("pool1").id;
-        var (otherId, otherSession) = app.OtherPlayer();
-        var aims = new List<SyncRotationBroadcastRes>();
-        var shots = new List<DissBallBroadcastRes>();
-        bool started = false;
-        MsgMgr.EventListenerDelegate onAim = m => aims.Add((SyncRotationBroadcastRes)m.Params[0]);
-        MsgMgr.EventListenerDelegate onShot = m => shots.Add((DissBallBroadcastRes)m.Params[0]);
-        MsgMgr.EventListenerDelegate onStart = m => started = true;
-        MsgMgr.AddListener(UIEventID.SetOtherPlayerDir, onAim);
-        MsgMgr.AddListener(UIEventID.SetOtherPlayerShoot, onShot);
-        MsgMgr.AddListener(UIEventID.GameStart, onStart);
-        try
-        {
-            using var other = new RawPlayer(app.Server.GamePort, otherSession);
-            other.Send("MATCH_ROOM_REQUEST", new { }, 6, 0);
-            long roomId = other.Expect("ROOM_INFO")["data"].Value<long>("roomId");
-
-            BaseModel.Instance.gameId = (int)GameId.Billiard;
-            BaseModel.Instance.roomId = roomId;
-            MonoSingleton<NetMain>.Instance.Hand(() => MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg("JOIN_ROOM_REQUEST",
-                JsonMapper.ToJson(new JoinRoomReq { userId = me, roomId = (int)roomId }))), e => throw new Exception(e));
-            app.RunUntil(() => started && Singleton<BilliardModel>.Instance.GetRound() == 1);
-
-            // BilliardPlayerControl while aiming: SYNC_ROTATION reaches the other player
-            MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg("SYNC_ROTATION", JsonMapper.ToJson(new SyncRotationReq { x = 0.25, y = -0.5 })));
-            var aim = other.Expect("SYNC_ROTATION_BROADCAST")["data"];
-            Assert.Equal(0.25, aim.Value<double>("x"));
-            Assert.Equal(me, aim.Value<long>("userId"));
-
-            // the other player aims and shoots: the app hears both for the current round
-            other.Send("SYNC_ROTATION", new { x = 0.1, y = 0.2 }, 6, roomId);
-            other.Send("DISS_BALL", new { round = 1, vectorX = 0.6, vectorY = -0.8, power = 0.5 }, 6, roomId);
-            app.RunUntil(() => aims.Count > 0 && shots.Count > 0);
-            Assert.Equal(otherId, aims[0].userId);
-            Assert.Equal(0.2, aims[0].y);
-            Assert.Equal(otherId, shots[0].userId);
-            Assert.Equal(0.6, shots[0].x);
-            Assert.Equal(-0.8, shots[0].y);
-            Assert.Equal(0.5, shots[0].power);
-
-            // a shot of another round is dropped
-            other.Send("DISS_BALL", new { round = 5, vectorX = 1.0, vectorY = 0.0, power = 1.0 }, 6, roomId);
-            other.Send("SYNC_ROTATION", new { x = 0.9, y = 0.9 }, 6, roomId);
-            app.RunUntil(() => aims.Count > 1);
-            Assert.Single(shots);
-        }
-        finally
-        {
-            MsgMgr.RemoveListener(UIEventID.SetOtherPlayerDir, onAim);
-            MsgMgr.RemoveListener(UIEventID.SetOtherPlayerShoot, onShot);
-            MsgMgr.RemoveListener(UIEventID.GameStart, onStart);
-        }
-    }
-
     // ------------------------------------------------------------ G7 snowball fight
 
     [Fact]

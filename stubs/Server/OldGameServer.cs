@@ -219,6 +219,7 @@ namespace StubServer
         private readonly Dictionary<FramedConn, int> lastRoomId = new Dictionary<FramedConn, int>();
         private readonly Random random = new Random();
         private const int TurnMs = 30000;
+        public int ReadyMs = 3000;
 
         public OldGameServer(Server server, int port) : base(server, port) { }
 
@@ -313,7 +314,7 @@ namespace StubServer
                 case 3:
                     return new JObject { ["map"] = MineView(room), ["firstUserId"] = room.FirstUserId };
                 case 6:
-                    return new JObject { ["map"] = new JArray(), ["firstUserId"] = room.FirstUserId, ["currentUserId"] = current };
+                    return new JObject { ["map"] = BilliardMap(room), ["firstUserId"] = room.FirstUserId, ["currentUserId"] = current };
                 default:
                     return new JObject
                     {
@@ -321,6 +322,20 @@ namespace StubServer
                         ["status"] = room.Status == 3 ? 1 : 0, ["checkerboard"] = new JArray(room.Moves.Select(m => m.DeepClone())),
                     };
             }
+        }
+
+        /// <summary>The billiards table as BilliardMapManager.Init reads it: each player's ball at its seat's end (x, y are the table's x, z),
+        /// and three neutral balls (colors 1 to 3, numeric ids) in the middle.</summary>
+        private JArray BilliardMap(Room room)
+        {
+            var map = new JArray(room.Players.Select(p => new JObject
+            {
+                ["id"] = p.User.Id.ToString(), ["userId"] = p.User.Id, ["nickName"] = p.User.NickName, ["headUrl"] = p.User.HeadUrl,
+                ["color"] = 0, ["x"] = p.Position < 2 ? 0.0 : p.Position == 2 ? -3.0 : 3.0, ["y"] = p.Position == 0 ? -6.0 : p.Position == 1 ? 6.0 : 0.0,
+            }));
+            for (int color = 1; color <= 3; color++)
+                map.Add(new JObject { ["id"] = color.ToString(), ["userId"] = 0, ["nickName"] = "", ["headUrl"] = "", ["color"] = color, ["x"] = (color - 2) * 1.5, ["y"] = 0.0 });
+            return map;
         }
 
         /// <summary>The jungle chess board: 4 x 4, eight animals a side, all face down.</summary>
@@ -476,7 +491,22 @@ namespace StubServer
             var joined = UsersData(room, p);
             joined["userInfo"] = joined.DeepClone();
             ToRoom(room, "JOIN_ROOM", joined);
-            if (room.Status != 3 && room.Players.Count >= room.Max) StartGame(room);
+            if (room.Status == 3 || room.Players.Count < room.Max) return;
+            if (room.GameId != 6)
+            {
+                StartGame(room);
+                return;
+            }
+            // billiards loads its scene on ROOM_INFO: the game starts after the ready time, when both tables are there
+            ToRoom(room, "GAME_READY", new JObject());
+            Task.Delay(ReadyMs).ContinueWith(_ =>
+            {
+                lock (Lock)
+                {
+                    try { if (room.Status != 3 && room.Players.Count >= room.Max) StartGame(room); }
+                    catch (Exception e) { Server.Say(GetType().Name + " error: " + e.Message); }
+                }
+            });
         }
 
         private void UpdateRef(Room room)
@@ -808,7 +838,9 @@ namespace StubServer
                     if (type == "DISS_BALL") { relayed["x"] = body["vectorX"]; relayed["y"] = body["vectorY"]; }
                     if (type.EndsWith("_REQUEST")) ToRoom(room, type.Substring(0, type.Length - 8), relayed);
                     else ToRoom(room, type + "_BROADCAST", relayed, me);
-                    if (type == "DISS_BALL_RESULT" && room.Status == 3 && room.Players[room.Turn % room.Players.Count].Conn == c)
+                    // the shooter's result of this round hands the turn on (the other player's, or a late one, does not)
+                    if (type == "DISS_BALL_RESULT" && room.Status == 3 && body.Value<int?>("round") == room.Round
+                        && room.Players[room.Turn % room.Players.Count].Conn == c)
                     {
                         room.Turn++;
                         room.Round++;

@@ -376,12 +376,14 @@ namespace UnityEngine
 
             s_FixedAccumulator += Time.deltaTime;
             int steps = 0;
+            List<Object> bodies = null;
             while (Time.fixedDeltaTime > 0f && s_FixedAccumulator >= Time.fixedDeltaTime && steps < 10)
             {
                 s_FixedAccumulator -= Time.fixedDeltaTime;
                 steps++;
                 Time.s_InFixedStep = true;
                 CallAll("FixedUpdate", true);
+                foreach (Rigidbody body in bodies ??= FindObjects(typeof(Rigidbody), false)) body.Step(Time.fixedDeltaTime);
                 Coroutines.ResumeFixed();
                 Time.s_InFixedStep = false;
                 Time.s_FixedTime += Time.fixedDeltaTime;

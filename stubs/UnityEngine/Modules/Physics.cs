@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (physics: bodies and colliders keep their values; queries find nothing; no simulation): written from the callers in src/.
+// Stand-in for UnityEngine (physics: bodies move by their velocity and slow by their drag; no gravity, collisions or contacts; queries find nothing): written from the callers in src/.
 using System;
 
 namespace UnityEngine
@@ -24,7 +24,7 @@ namespace UnityEngine
         public bool isKinematic;
         public RigidbodyInterpolation interpolation;
 
-        // no simulation: a force changes the velocity it would give in one fixed step
+        // a force changes the velocity it would give in one fixed step
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -37,6 +37,14 @@ namespace UnityEngine
                 case ForceMode.Impulse: velocity += force / m; break;
                 case ForceMode.VelocityChange: velocity += force; break;
             }
+        }
+
+        // the physics step: a body moves by its velocity and slows by its drag, nothing else
+        internal void Step(float dt)
+        {
+            if (isKinematic || m_Destroyed) return;
+            transform.position += velocity * dt;
+            velocity *= Mathf.Max(0f, 1f - drag * dt);
         }
     }
 
