@@ -127,13 +127,19 @@ public class ServerJobTests
     // ------------------------------------------------------------------ B7, R3: notices pushed to a user
 
     [Fact]
-    public void TopBarNoticePushedByTheOperatorShowsOverTheHall()
+    public void NoticesPushedByTheOperatorShowOverTheHallAndInTheChatList()
     {
         using var app = new TestApp();
         ToHall(app, "toast1");
         app.Server.Command("notice toast1 topbar 今晚有活动");
         app.RunUntil(() => Page.GetComponentInChildren<UI_TaskDoneNotificationElement>() != null, 8);
         Assert.Equal("今晚有活动", Page.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
+
+        // an important notice: its chat list row shows the text with its sender's nickname (the user it is sent to)
+        app.Server.Command("notice toast1 important [NICKNAME]，欢迎");
+        Assert.True(PointerInput.Click(((UI_IMFrameworkPanel)Page).ChatToggle.gameObject));
+        app.RunUntil(() => UnityEngine.Object.FindObjectsOfType<UI_ChatListElement>().Any(e => e.NickName.text == "重要通知"
+            && e.ChatLueText.text == BaseModel.Instance.Self.nickName + "，欢迎"));
     }
 
     [Fact]
@@ -148,13 +154,21 @@ public class ServerJobTests
         Assert.Contains("分享一次", Page.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
     }
 
-    // ------------------------------------------------------------------ P3: a photo room from a scene
+    // ------------------------------------------------------------------ B1, P3, C9: a photo room from a scene, its join notice
 
     [Fact]
-    public void PhotoRoomMadeFromASceneIsListedWithItsTimeLeft()
+    public void PhotoRoomMadeFromASceneIsListedWithItsTimeLeftAndItsJoinNoticeOpensIt()
     {
         using var app = new TestApp();
         ToHall(app, "host1");
+
+        // the hall's first photo tile opens its scene's page as the user's own
+        UI_HomeCategoryItemElement tile = null;
+        app.RunUntil(() => (tile = UnityEngine.Object.FindObjectsOfType<UI_HomeCategoryElement>().FirstOrDefault(c => c.TitleText.text == "拍照")
+            ?.GetComponentInChildren<UI_HomeCategoryItemElement>()) != null);
+        Assert.True(PointerInput.Click(tile.gameObject));
+        app.RunUntil(() => Page is UI_TakePhotoScenePanel);
+        Assert.Equal((1L, BaseModel.Instance.Self.id), (((UI_TakePhotoScenePanel)Page).mData.id, ((UI_TakePhotoScenePanel)Page).mData.userId));
 
         // the one-person scene's room button leads to its group scene, where a room is made
         TakePhotoSceneInfo scene = null;
@@ -168,6 +182,19 @@ public class ServerJobTests
         TakePhotoControl.Instance.FetchMyRoomList(x => mine = x);
         app.RunUntil(() => mine != null);
         Assert.InRange(Assert.Single(mine.list).countDownSec, 1, StubServer.Server.RoomSeconds);
+
+        // a second user joins: the owner's notice row names the joiner, and its link opens the room to invite to
+        var (guestId, guest) = app.OtherPlayer();
+        var body = new JObject { ["roomId"] = roomId, ["clientEnv"] = new JObject { ["jcnuserid"] = guest } };
+        new System.Net.Http.HttpClient().PostAsync(app.Server.HttpUrl + "takePhotoScene/joinRoom", new System.Net.Http.StringContent(body.ToString())).Wait();
+        app.RunUntil(() => Singleton<IMCacheModel>.Instance.FetchImportNotificationUnreadCount() == 1);
+        UIAdapter.JumpToPage("UI_ImportantNoticePanel");
+        UI_ImportantNoticeElement row = null;
+        app.RunUntil(() => (row = UnityEngine.Object.FindObjectOfType<UI_ImportantNoticeElement>()) != null && row.title.text == $"user{guestId} 加入了你的群拍");
+        Assert.True(PointerInput.Click(row.skipButton.gameObject));
+        app.RunUntil(() => Page is UI_TakePhotoRoomPanel);
+        var room = ((UI_TakePhotoRoomPanel)Page).mData;
+        Assert.Equal((scene.associatedSceneId, roomId, RoomState.Invite), (room.id, room.roomId, room.state));
     }
 
     // ------------------------------------------------------------------ hotfix: a patch served at start

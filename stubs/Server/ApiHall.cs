@@ -87,7 +87,7 @@ namespace StubServer
                         ["itemList"] = new JArray(Scenes.Select(s => new JObject
                         {
                             ["videoUrl"] = FileUrl($"video/scene{s.id}.mp4"), ["coverUrl"] = Blank, ["id"] = s.id, ["name"] = s.name,
-                            ["schema"] = "zenraro://activity/avatar/takePhotoScene?sceneId=" + s.id,
+                            ["schema"] = $"zenraro://activity/avatar/takePhotoScene?sceneId={s.id}&userId={r.User?.Id ?? -1}&type={s.type}",
                         })),
                     }),
                 ["nextCollarTime"] = Math.Max(0, ((r.User?.NextLotteryTime ?? 0) - State.Now) / 1000),   // seconds to the next draw

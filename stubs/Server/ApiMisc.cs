@@ -383,7 +383,7 @@ namespace StubServer
                     room.Members.Add(me.Id);
                     // the owner's room page reloads its members on an important notice
                     var owner = State.ById(room.Owner);
-                    if (owner != null) PushNotice(owner, "IMPORTANT_NOTICE", "群拍", me.NickName + " 加入了你的群拍", "", $"zenraro://activity/avatar/takePhotoRoom?roomId={room.RoomId}&userId={owner.Id}");
+                    if (owner != null) PushNotice(owner, "IMPORTANT_NOTICE", "群拍", me.NickName + " 加入了你的群拍", "", $"zenraro://activity/avatar/takePhotoRoom?sceneId={room.SceneId}&roomId={room.RoomId}&userId={owner.Id}&iconUrl={Blank}", me);
                 }
                 return new JObject();
             });

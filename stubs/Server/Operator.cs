@@ -93,15 +93,16 @@ namespace StubServer
             return u;
         }
 
-        /// <summary>A notice as the IM system message FriendModel reads (kind: SYS_NOTICE_TOP_BAR, SYS_NOTICE_FULL_SCREEN, IMPORTANT_NOTICE); call under lock (State).</summary>
-        public void PushNotice(User to, string kind, string title, string content, string bizType, string schema)
+        /// <summary>A notice as the IM system message FriendModel reads (kind: SYS_NOTICE_TOP_BAR, SYS_NOTICE_FULL_SCREEN, IMPORTANT_NOTICE); an important one
+        /// names its sender (from, else the user it goes to), whose nickname fills its [NICKNAME]; call under lock (State).</summary>
+        public void PushNotice(User to, string kind, string title, string content, string bizType, string schema, User from = null)
         {
             var now = State.Now;
             var n = new JObject { ["noticeId"] = "n" + (++noticeIds) };
             if (kind == "IMPORTANT_NOTICE")
             {
                 n["userId"] = to.Id;
-                n["imId"] = "notice";
+                n["imId"] = (from ?? to).ImId;
                 n["content"] = content;
                 n["timestamp"] = now;
                 n["schema"] = schema;
