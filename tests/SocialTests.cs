@@ -268,7 +268,10 @@ public class SocialTests
         var bob = Peer.Login(app, "bob", "Bob");
 
         Assert.True(BlackOpt(app, 0, bob.Id));
-        Assert.Equal(bob.Id, Assert.Single(BlackList(app)).id);
+        var blocked = Assert.Single(BlackList(app));
+        Assert.Equal(bob.Id, blocked.id);
+        // the blacklist page's row shows when (UI_BlackCellElement reads blackTime in seconds)
+        Assert.InRange(Util.ConvertIntDateTime(blocked.blackTime * 1000), DateTime.Now.AddMinutes(-1), DateTime.Now);
 
         Assert.True(BlackOpt(app, 1, bob.Id));
         Assert.Empty(BlackList(app));

@@ -178,7 +178,7 @@ namespace StubServer
             {
                 var me = r.Me;
                 var other = Other(r, "userId");
-                me.Blacklist[other.Id] = State.Now;
+                me.Blacklist[other.Id] = State.Now / 1000;   // blackTime: seconds, as UI_BlackCellElement reads it
                 PushSystem(me, other, "TO_BLACKLIST", new JObject { ["userId"] = me.Id });
                 return new JObject();
             });
