@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -37,17 +38,30 @@ public class GameFlowTests
         other.Send("MATCH_ROOM_REQUEST", new { }, 3, 0);
         Assert.Equal(roomId, other.Expect("ROUND_START")["extend"].Value<long>("roomId"));
 
-        // the app opens cell 4,4 through the cell's pop-up, the other opens 1,1: the round ends and the next starts
+        // the app marks a mine on cell 11 (row 1, column 2) through the cell's pop-up, the other on row 6, column 2:
+        // the round ends and the next starts
         UI_MinePlayPanel panel = null;
-        app.RunUntil(() => (panel = Find<UI_MinePlayPanel>()) != null && panel.transform.Find("Content/MapPanel/MapLayout/MsCell_40") != null
-            && PointerInput.Click(panel.transform.Find("Content/MapPanel/MapLayout/MsCell_40").gameObject));
+        app.RunUntil(() => (panel = Find<UI_MinePlayPanel>()) != null && panel.transform.Find("Content/MapPanel/MapLayout/MsCell_11") != null
+            && PointerInput.Click(panel.transform.Find("Content/MapPanel/MapLayout/MsCell_11").gameObject));
         Assert.True(PointerInput.Click(panel.transform.Find("Content/MapPanel/MapMask/UpPopImage(Clone)/LeftButton").gameObject));
         var mark = other.Expect("MARK")["data"];
-        Assert.Equal(4, mark["location"].Value<int>("x"));
-        other.Send("MARK_REQUEST", new { action = 1, location = new { x = 1, y = 1 } }, 3, roomId);
-        other.Expect("ROUND_RESULT");
+        Assert.Equal((1, 2), (mark["location"].Value<int>("x"), mark["location"].Value<int>("y")));
+        other.Send("MARK_REQUEST", new { action = 1, location = new { x = 6, y = 2 } }, 3, roomId);
+        var results = other.Expect("ROUND_RESULT")["data"]["users"];
         Assert.Equal(2, other.Expect("ROUND_START")["data"].Value<int>("round"));
         app.RunUntil(() => rounds == 2);
+
+        // each result names its player's seat, and each mark is judged by the cell it names (now shown on the map)
+        other.Send("ROOM_INFO_REQUEST", new { }, 3, roomId);
+        var info = other.Expect("ROOM_INFO")["data"];
+        Assert.Equal(2, results.Count());
+        foreach (var r in results)
+        {
+            Assert.Equal(info["room"]["users"].Single(u => (long)u["userId"] == (long)r["userId"])["position"], r["position"]);
+            int type = (int)info["map"][(int)r["location"]["x"]][(int)r["location"]["y"]]["type"];
+            Assert.NotEqual(3, type);
+            Assert.Equal(type == 4 ? 1 : -1, (int)r["value"]);
+        }
 
         // the other player leaves: the app wins, its rank page shows, and the exit dialog takes it to the hall
         other.Send("LEAVE_ROOM_REQUEST", new { }, 3, roomId);

@@ -412,17 +412,18 @@ namespace StubServer
             foreach (var kv in room.RoundMarks)
             {
                 var mark = kv.Value;
+                // the client's location: x the row, y the column (MapPanelControl.AddPopButtonListener)
                 int x = mark["location"]?.Value<int?>("x") ?? 0, y = mark["location"]?.Value<int?>("y") ?? 0;
-                if (y < 0 || y >= room.Board.Count || x < 0 || x >= room.Board[y].Count()) continue;
-                bool mine = room.Board[y][x].Value<int>("value") < 0;
+                if (x < 0 || x >= room.Board.Count || y < 0 || y >= room.Board[x].Count()) continue;
+                bool mine = room.Board[x][y].Value<int>("value") < 0;
                 bool markedMine = (mark.Value<int?>("action") ?? 1) == 1;
                 int score = mine == markedMine ? 1 : -1;
                 var p = room.Players.FirstOrDefault(pl => pl.User.Id == kv.Key);
                 if (p != null) p.Score += score;
-                room.Revealed.Add((y, x));
-                int v = room.Board[y][x].Value<int>("value");
+                room.Revealed.Add((x, y));
+                int v = room.Board[x][y].Value<int>("value");
                 steps.Add(new JObject { ["type"] = mine ? (markedMine ? 4 : 5) : v == 0 ? 1 : 2, ["value"] = v, ["location"] = new JObject { ["x"] = x, ["y"] = y } });
-                results.Add(new JObject { ["userId"] = kv.Key, ["value"] = score, ["score"] = p?.Score ?? 0, ["location"] = new JObject { ["x"] = x, ["y"] = y } });
+                results.Add(new JObject { ["userId"] = kv.Key, ["position"] = p?.Position ?? 0, ["value"] = score, ["score"] = p?.Score ?? 0, ["location"] = new JObject { ["x"] = x, ["y"] = y } });
             }
             room.RoundMarks.Clear();
             ToRoom(room, "ROUND_RESULT", new JObject { ["roomId"] = room.Id, ["interval"] = 1000, ["users"] = results });
