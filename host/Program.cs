@@ -16,6 +16,8 @@ public static class Program
 
     static void Main(string[] args)
     {
+        // The phone keeps China time (UTC+8), as the app's clock code takes it (Util.ConvertIntDateTime).
+        Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
         var opt = new Dictionary<string, string>
         {
             ["server"] = "127.0.0.1", ["http"] = "18080", ["game"] = "18081", ["newgame"] = "18082", ["kcp"] = "18083",

@@ -85,10 +85,16 @@ public class ChatTests
         System.Threading.Thread.Sleep(1100);   // message times are kept to the second
         a.SendText(me.ImId, "a2");
         app.RunUntil(() => cache.NewMsgNumber(a.Account) == 2);
-
         var list = Singleton<SessionMessageModel>.Instance.GetSessionListByAccount(true);
         Assert.Equal(new[] { a.Account, b.Account }, list.Select(c => c.CurBaseInfo.otherId));
         Assert.Equal("a2", ((TextInfo)list[0].CurBaseInfo).CurContent);
+
+        // my own answer to b, stamped by the phone's clock, is newer than a2, stamped by the server
+        System.Threading.Thread.Sleep(1100);
+        Singleton<SessionMessageModel>.Instance.SendMessage(MonoSingleton<NetDataLogin>.Instance.CreateChatData(b.Account, ChatType.Text, "b2", true));
+        list = Singleton<SessionMessageModel>.Instance.GetSessionListByAccount(true);
+        Assert.Equal(new[] { b.Account, a.Account }, list.Select(c => c.CurBaseInfo.otherId));
+        Assert.Equal("b2", ((TextInfo)list[0].CurBaseInfo).CurContent);
         Assert.Equal(2, Singleton<SessionMessageModel>.Instance.GetMessageListWithFriendId(a.Account).Count);
         Assert.Equal(3, cache.UnreadMessageSum());
     }

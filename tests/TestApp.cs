@@ -25,6 +25,9 @@ public sealed class TestApp : IDisposable
 
     public TestApp()
     {
+        // the phone's time zone, as the host sets it (UTC+8, as the app's clock code takes it)
+        Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+        TimeZoneInfo.ClearCachedData();
         StandIn.Reset();
         // Singleton<T> instances outlive the engine's objects: start each test from new ones.
         foreach (var type in typeof(AppConfig).Assembly.GetTypes())
