@@ -279,7 +279,7 @@ namespace StubServer
                 if (d.Value<long?>("gId") is long g && g > 0)
                     schema = $"zenraro://activity/game?gId={g}&roomId={d.Value<long?>("roomId") ?? 0}&groupId={d.Value<long?>("groupId") ?? 0}&gameType={d.Value<long?>("gameType") ?? 0}&shareUserId={uid}";
                 else if (d.Value<long?>("houseId") is long h && h > 0)
-                    schema = $"zenraro://activity/avatar/takePhotoRoom?roomId={h}&userId={uid}&shareUserId={uid}";
+                    schema = $"zenraro://activity/avatar/takePhotoRoom?sceneId={d.Value<long?>("sceneId") ?? 0}&roomId={h}&userId={uid}&iconUrl={Blank}&shareUserId={uid}";
                 else schema = $"zenraro://activity/avatar/info?id={uid}&shareUserId={uid}";
                 return new JObject { ["schema"] = schema, ["shareUserId"] = uid, ["planetSign"] = null };
             });
