@@ -11,6 +11,7 @@ namespace UnityEngine.UI
         protected static Texture2D s_WhiteTexture = null;
 
         [SerializeField] protected Material m_Material;
+        static Material s_DefaultMaterial;
         [SerializeField] Color m_Color = Color.white;
 
         public virtual Color color
@@ -36,7 +37,8 @@ namespace UnityEngine.UI
 
         public virtual Material material
         {
-            get { return m_Material; }
+            // none set: the engine's default UI material, one shared by every graphic
+            get { return m_Material != null ? m_Material : s_DefaultMaterial != null ? s_DefaultMaterial : (s_DefaultMaterial = new Material(Shader.Find("UI/Default"))); }
             set { m_Material = value; }
         }
 
