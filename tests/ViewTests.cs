@@ -59,6 +59,13 @@ public class ViewTests
         Assert.True(PointerInput.Click(chat.AnimationElement.GameBtn.gameObject));
         app.RunUntil(() => chat.GameElemetn != null);
 
+        // a photo picked on the phone shows as an image row (its material sized to the thumbnail),
+        // and the gift below is given with it in the chat
+        var photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "view-photo-" + System.Guid.NewGuid().ToString("N") + ".png");
+        System.IO.File.WriteAllBytes(photo, new Texture2D(64, 48).EncodeToPNG());
+        chat.SelectPhotoResult(new JArray { new JObject { ["path"] = photo, ["compressPath"] = photo, ["thumbPath"] = photo, ["width"] = 64, ["height"] = 48 } }.ToString());
+        app.RunUntil(() => Object.FindObjectsOfType<UI_IMChatElement>().Any(e => e.ChatItem?.CurChatData.CurType == ChatType.Image && e.PictureBtn.gameObject.activeSelf));
+
         // the page's own gift button; the third gift (100 coins), chosen (its file downloads) and
         // given: the coins that the server takes leave the balance
         Assert.True(PointerInput.Click(chat.GitfBtn.gameObject));
@@ -70,6 +77,20 @@ public class ViewTests
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().MoreButton.gameObject));
         app.RunUntil(() => Page is UI_IMChatSettingPanel);
+
+        // back to the hall, which disposes the chat page while it shows: its friend listeners go
+        // with it, so after bob deletes me the friend list update reaches the caller's callback
+        // (a delete goes back from there) and the friends tab drops his row
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMChatPanel);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        Assert.True(PointerInput.Click(friends.FriendsToggle.gameObject));
+        app.RunUntil(() => Row<FriendsItem>(friends.friendListScroller) != null);
+        Post(app, bobSession, "api/friendOperate", new JObject { ["optedUserId"] = me.Id, ["type"] = 5 });
+        int updated = -1;
+        Singleton<FriendModel>.Instance.UpdFriendsList(code => updated = code);
+        app.RunUntil(() => updated == 0 && Row<FriendsItem>(friends.friendListScroller) == null);
     }
 
     // The photo category's all button: the scene list shows a tag button for each tag (copies of the

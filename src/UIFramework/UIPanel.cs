@@ -108,6 +108,11 @@ public abstract class UIPanel : MonoBehaviour, IPanel
         {
             PanelInfo.UIData = mUIData;
         }
+        // 显示中被直接关掉（UIAdapter.Dispose，如回到大厅时；BackSkipTo、模态页）时，先像隐藏一样撤销 OnShow
+        if (mIsShow)
+        {
+            OnHide();
+        }
         mIsShow = false;
         OnClose();
         if (destroy)
