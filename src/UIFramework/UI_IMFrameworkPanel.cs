@@ -316,6 +316,7 @@ public class UI_IMFrameworkPanel : UIPanel
         canvasGroup.alpha = 1;
         canvasGroup.blocksRaycasts = true;
         mData.animType = HallAnimationType.None;
+        Singleton<BaseModel>.Instance.IsFinishedHallAnimator = true;
     }
 
     #endregion
