@@ -136,6 +136,31 @@ public class ServerJobTests
         Assert.Equal("今晚有活动", Page.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
     }
 
+    // ------------------------------------------------------------------ B4: a share token on the clipboard
+
+    // The operator's card token copied on the phone: on resume the hall, its entry animation over,
+    // shows the planet-sign card; the app clears the clipboard, so the next resume shows none.
+    [Fact]
+    public void ClipboardShareTokenShowsThePlanetSignCardOnce()
+    {
+        using var app = new TestApp();
+        ToHall(app, "sign1");
+        var token = app.Server.Command("card sign1 今天运势很好").Split(' ')[2].TrimEnd(':');
+        Assert.Equal("ok", Program.Run("native getClipboardText #" + token + "#"));
+        Assert.Equal("ok", Program.Run("pause"));
+        Assert.Equal("ok", Program.Run("resume"));
+        UI_PlanetSignElement card = null;
+        app.RunUntil(() => (card = Page.GetComponentInChildren<UI_PlanetSignElement>()) != null, 8);
+        Assert.Equal("今天运势很好", card.DescText.text);
+
+        Assert.True(PointerInput.Click(card.BgButton.gameObject));
+        Assert.Equal("ok", Program.Run("pause"));
+        Assert.Equal("ok", Program.Run("resume"));
+        var until = DateTime.Now.AddSeconds(4);
+        app.RunUntil(() => DateTime.Now > until);
+        Assert.Null(Page.GetComponentInChildren<UI_PlanetSignElement>());
+    }
+
     [Fact]
     public void FinishingACoinTaskPushesTheTaskDoneTopBar()
     {

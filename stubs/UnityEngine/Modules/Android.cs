@@ -36,6 +36,8 @@ namespace UnityEngine
         {
             string call = args == null ? "" : "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject o ? o.m_ClassName : Convert.ToString(a, CultureInfo.InvariantCulture))) + ")";
             Debug.Log("Android: " + m_ClassName + "." + name + call);
+            // clearing the clipboard clears what getClipboardText answers
+            if (name == "clearClipboard") lock (s_Answers) s_Answers.Remove("getClipboardText");
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
             object value;
             lock (s_Answers) value = s_Answers.TryGetValue(name, out var set) ? set : null;
