@@ -433,7 +433,7 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
             int num = i % 6;
             UnityEngine.Transform transform = ((UnityEngine.Component)cellView).transform;
             if (num != 5 && num != 0) {
-                transform = ((UnityEngine.Component)((UnityEngine.Component)transform).GetComponentInChildren<UnityEngine.UI.VerticalLayoutGroup>()).transform;
+                transform = ((UnityEngine.Component)((UnityEngine.Component)transform).GetComponentInChildren<UnityEngine.UI.VerticalLayoutGroup>(true)).transform;
             }
             SceneLists[tagIndex].list[i].iconUrl = iconUrl[SceneLists[tagIndex].list[i].type];
             SceneItems.Add(UI_TakePhotoSceneItemElement.Create(transform, SceneLists[tagIndex].list[i]));
@@ -448,7 +448,7 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
             case 0: {
                 // Moving the layout group out to SceneListContent and back makes it the last
                 // sibling of the cell. The stacked pair then lays out after the big item 0.
-                UnityEngine.Transform transform2 = ((UnityEngine.Component)((UnityEngine.Component)transform).GetComponentInChildren<UnityEngine.UI.VerticalLayoutGroup>()).transform;
+                UnityEngine.Transform transform2 = ((UnityEngine.Component)((UnityEngine.Component)transform).GetComponentInChildren<UnityEngine.UI.VerticalLayoutGroup>(true)).transform;
                 transform2.SetParent(((UnityEngine.Component)SceneListContent).transform, false);
                 transform2.SetParent(transform, false);
                 break;

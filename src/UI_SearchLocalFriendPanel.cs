@@ -49,6 +49,7 @@ public class UI_SearchLocalFriendPanel : UIPanel, IInfinityScrollerHandle
         }
         
         FriendListScroller.handle = this;
+        InitScrollList();
         // Missing data means isSwapData is false and skipPageNumber is 0.
         mData = uiData as UI_SearchLocalFriendPanelData ?? new UI_SearchLocalFriendPanelData();
     }

@@ -46,6 +46,13 @@ public class ViewTests
         Assert.Equal("B", Row<FriendsCharLabel>(friends.friendListScroller).GetComponentInChildren<UnityEngine.UI.Text>().text);
         Assert.False(PointerInput.Click(friends.FriendsToggle.gameObject) && !friends.FriendsToggle.isOn);
 
+        // the local friend search page, opened as the friend choosers open it, lists bob on its
+        // first open
+        var search = (UI_SearchLocalFriendPanel)UIAdapter.JumpToPage("UI_SearchLocalFriendPanel", true, new UI_SearchLocalFriendPanelData { skipPageNumber = 1 });
+        app.RunUntil(() => Row<FriendsItem>(search.FriendListScroller) != null);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+
         Assert.True(PointerInput.Click(friends.ChatToggle.gameObject));
         Assert.True(PointerInput.Click(row.gameObject));
         app.RunUntil(() => Page is UI_IMChatPanel);
@@ -109,6 +116,11 @@ public class ViewTests
         var list = (UI_TakePhotoSceneListPanel)Page;
         app.RunUntil(() => list.TagButtonList.Count == 2 && Object.FindObjectOfType<UI_TakePhotoSceneItemElement>() != null);
         Assert.Equal("合照", list.TagButtonList[1].GetComponentInChildren<UnityEngine.UI.Text>().text);
+        // the second tag lists its two scenes in the rows the first tag's list left, and back
+        Assert.True(PointerInput.Click(list.TagButtonList[1].gameObject));
+        app.RunUntil(() => Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Length == 2);
+        Assert.True(PointerInput.Click(list.TagButtonList[0].gameObject));
+        app.RunUntil(() => Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Length == 1);
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_TakePhotoSceneItemElement>().gameObject));
         app.RunUntil(() => Page is UI_TakePhotoScenePanel scene && scene.mData.info != null);
