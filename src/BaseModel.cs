@@ -31,6 +31,7 @@ public class BaseModel : Singleton<BaseModel>
 
     public bool HasInGame = false;
     public bool isLastRoomOrGroup; //记录是否是最后一次进入Room或者Group
+    public string audioToken; //连麦频道的 token（UI_CommonPlayingPanel 加入频道时读）
 
     public long roomId
     {

@@ -363,6 +363,13 @@ public class UnityCallOtherPlatform
             return;
     }
 
+    /// <summary>
+    /// 连麦：iOS 一侧加入频道（UI_CommonPlayingPanel 在手机上调用）；安卓已由 joinChannelWithUserAccount 加入，这里什么都不做
+    /// </summary>
+    public static void joinChannelForIos(string channelName, string token)
+    {
+    }
+
     public static void leaveChannel()
     {
         XLua.DelegateBridge dlg__Hotfix0_leaveChannel = __Hotfix0_leaveChannel;

@@ -44,6 +44,12 @@ public class AvatarTests
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().BackBtn.gameObject));
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
+
+        // the phone's back key on the hall moves the app to the background
+        bool toBack = false;
+        Application.logMessageReceived += (text, stack, type) => toBack |= text.Contains("moveTaskToBack");
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => toBack);
     }
 
     // V2: the face editor opens with its header, an eye item is chosen and saved: the capture clip's
