@@ -46,6 +46,13 @@ public class ViewTests
         Assert.Equal("B", Row<FriendsCharLabel>(friends.friendListScroller).GetComponentInChildren<UnityEngine.UI.Text>().text);
         Assert.False(PointerInput.Click(friends.FriendsToggle.gameObject) && !friends.FriendsToggle.isOn);
 
+        // the local friend search page, opened as the friend choosers open it, lists bob on its
+        // first open
+        var search = (UI_SearchLocalFriendPanel)UIAdapter.JumpToPage("UI_SearchLocalFriendPanel", true, new UI_SearchLocalFriendPanelData { skipPageNumber = 1 });
+        app.RunUntil(() => Row<FriendsItem>(search.FriendListScroller) != null);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+
         Assert.True(PointerInput.Click(friends.ChatToggle.gameObject));
         Assert.True(PointerInput.Click(row.gameObject));
         app.RunUntil(() => Page is UI_IMChatPanel);
@@ -59,6 +66,13 @@ public class ViewTests
         Assert.True(PointerInput.Click(chat.AnimationElement.GameBtn.gameObject));
         app.RunUntil(() => chat.GameElemetn != null);
 
+        // a photo picked on the phone shows as an image row (its material sized to the thumbnail),
+        // and the gift below is given with it in the chat
+        var photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "view-photo-" + System.Guid.NewGuid().ToString("N") + ".png");
+        System.IO.File.WriteAllBytes(photo, new Texture2D(64, 48).EncodeToPNG());
+        chat.SelectPhotoResult(new JArray { new JObject { ["path"] = photo, ["compressPath"] = photo, ["thumbPath"] = photo, ["width"] = 64, ["height"] = 48 } }.ToString());
+        app.RunUntil(() => Object.FindObjectsOfType<UI_IMChatElement>().Any(e => e.ChatItem?.CurChatData.CurType == ChatType.Image && e.PictureBtn.gameObject.activeSelf));
+
         // the page's own gift button; the third gift (100 coins), chosen (its file downloads) and
         // given: the coins that the server takes leave the balance
         Assert.True(PointerInput.Click(chat.GitfBtn.gameObject));
@@ -70,6 +84,20 @@ public class ViewTests
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().MoreButton.gameObject));
         app.RunUntil(() => Page is UI_IMChatSettingPanel);
+
+        // back to the hall, which disposes the chat page while it shows: its friend listeners go
+        // with it, so after bob deletes me the friend list update reaches the caller's callback
+        // (a delete goes back from there) and the friends tab drops his row
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMChatPanel);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        Assert.True(PointerInput.Click(friends.FriendsToggle.gameObject));
+        app.RunUntil(() => Row<FriendsItem>(friends.friendListScroller) != null);
+        Post(app, bobSession, "api/friendOperate", new JObject { ["optedUserId"] = me.Id, ["type"] = 5 });
+        int updated = -1;
+        Singleton<FriendModel>.Instance.UpdFriendsList(code => updated = code);
+        app.RunUntil(() => updated == 0 && Row<FriendsItem>(friends.friendListScroller) == null);
     }
 
     // The photo category's all button: the scene list shows a tag button for each tag (copies of the
@@ -88,6 +116,11 @@ public class ViewTests
         var list = (UI_TakePhotoSceneListPanel)Page;
         app.RunUntil(() => list.TagButtonList.Count == 2 && Object.FindObjectOfType<UI_TakePhotoSceneItemElement>() != null);
         Assert.Equal("合照", list.TagButtonList[1].GetComponentInChildren<UnityEngine.UI.Text>().text);
+        // the second tag lists its two scenes in the rows the first tag's list left, and back
+        Assert.True(PointerInput.Click(list.TagButtonList[1].gameObject));
+        app.RunUntil(() => Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Length == 2);
+        Assert.True(PointerInput.Click(list.TagButtonList[0].gameObject));
+        app.RunUntil(() => Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Length == 1);
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_TakePhotoSceneItemElement>().gameObject));
         app.RunUntil(() => Page is UI_TakePhotoScenePanel scene && scene.mData.info != null);
