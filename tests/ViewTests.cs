@@ -46,6 +46,25 @@ public class ViewTests
         Assert.Equal("B", Row<FriendsCharLabel>(friends.friendListScroller).GetComponentInChildren<UnityEngine.UI.Text>().text);
         Assert.False(PointerInput.Click(friends.FriendsToggle.gameObject) && !friends.FriendsToggle.isOn);
 
+        // bella becomes a friend and leaves again; the tab shown anew takes its rows from the pool,
+        // where a spare friend row comes first: each template's rows have their own identifier
+        var (bellaId, bellaSession) = app.OtherPlayer();
+        lock (app.Server.State)
+        {
+            app.Server.State.ById(bellaId).NickName = "bella";
+            me.AppliedTo.Add((int)bellaId);
+        }
+        Post(app, bellaSession, "api/friendOperate", new JObject { ["optedUserId"] = me.Id, ["type"] = 2 });
+        app.RunUntil(() => Shown<FriendsItem>(friends).Count() == 2);
+        Post(app, bellaSession, "api/friendOperate", new JObject { ["optedUserId"] = me.Id, ["type"] = 5 });
+        app.RunUntil(() => Shown<FriendsItem>(friends).Count() == 1);
+        Assert.True(PointerInput.Click(hall.HallToggle.gameObject));
+        Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
+        Assert.True(PointerInput.Click(friends.FriendsToggle.gameObject));
+        for (int i = 0; i < 30; i++) StandIn.RunFrame(1f / 60f);
+        Assert.Single(Shown<FriendsCharLabel>(friends));
+        Assert.Equal("bob", Shown<FriendsItem>(friends).Single().NickName.text);
+
         Assert.True(PointerInput.Click(friends.ChatToggle.gameObject));
         Assert.True(PointerInput.Click(row.gameObject));
         app.RunUntil(() => Page is UI_IMChatPanel);
@@ -138,6 +157,11 @@ public class ViewTests
     {
         body["clientEnv"] = new JObject { ["jcnuserid"] = session };
         new System.Net.Http.HttpClient().PostAsync(app.Server.HttpUrl + path, new System.Net.Http.StringContent(body.ToString())).Wait();
+    }
+
+    static System.Collections.Generic.IEnumerable<T> Shown<T>(UI_ChatFriendsElement friends) where T : Behaviour
+    {
+        return Rows<T>(friends.friendListScroller).Where(r => r.isActiveAndEnabled);
     }
 
     static T Row<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component => Rows<T>(scroller).FirstOrDefault();
