@@ -280,16 +280,31 @@ public class MoreJobTests
         var me = app.MakeUser("card1");
         var to = app.MakeUser("card2");
         var shown = app.MakeUser("card3");
+        lock (app.Server.State)
+            foreach (var f in new[] { to, shown, app.MakeUser("card4") })
+            {
+                me.Friends.Add(f.Id);
+                f.Friends.Add(me.Id);
+            }
         var peer = new ImPeer(app, to);
-        app.LogIn(me.UserSign, im: true);
-        var toVo = FetchUser(app, to.ImId);
+        ToHall(app, "card1");
         var shownVo = FetchUser(app, shown.ImId);
+        // the friend list as a friend's arrival makes the app fetch it
+        int? listed = null;
+        Singleton<FriendModel>.Instance.UpdFriendsList(code => listed = code);
+        app.RunUntil(() => listed == 0);
 
-        // UI_ChooseFriendPanel's dialog: the card of shown, sent to to
-        bool sent = false;
-        var alert = SendAlertElement.Create(shownVo, toVo, () => sent = true);
-        alert.SendBtn.onClick.Invoke();
-        app.RunUntil(() => sent);
+        // shown's page recommends shown: the chat chooser, its new chat button, the friend chooser
+        // listing every friend under the letter; to is chosen and the dialog's send taken
+        UIAdapter.JumpToPage(UI_ChooseChatPanel.NAME, uiData: new UI_ChooseChatPanelData { UserInfo = shownVo });
+        app.RunUntil(() => Page is UI_ChooseChatPanel);
+        Assert.True(PointerInput.Click(((UI_ChooseChatPanel)Page).CreateChatSession.gameObject));
+        app.RunUntil(() => Page is UI_ChooseFriendPanel);
+        var rows = ((UI_ChooseFriendPanel)Page).friendListScroller;
+        app.RunUntil(() => rows.GetComponentsInChildren<FriendsItem>().Length == 3);
+        Assert.Single(rows.GetComponentsInChildren<FriendsCharLabel>());
+        Assert.True(PointerInput.Click(rows.GetComponentsInChildren<FriendsItem>().Single(r => r.NickName.text == to.NickName).gameObject));
+        Assert.True(PointerInput.Click(UnityEngine.Object.FindObjectOfType<SendAlertElement>().SendBtn.gameObject));
 
         var e = app.PollFor(peer, x => (string)x["type"] == "custom");
         Assert.Equal(me.ImId, (string)e["from"]);
