@@ -93,7 +93,7 @@ public class AvatarTests
 
     // V3: the body editor: an outfit dearer than the coins held opens the coin tip; one the coins
     // cover is bought from the buy popup (the server takes the coins) and, worn, is saved:
-    // api/pinchFigure reaches the server with the outfit.
+    // api/pinchFigure reaches the server with the outfit; the save button and the back key leave it.
     [Fact]
     public void BodyEditorRefusesAnOutfitBeyondTheCoinsBuysOneAndSavesIt()
     {
@@ -125,6 +125,14 @@ public class AvatarTests
             Assert.Contains(101L, me.BoughtGroups);
             Assert.Equal(101, me.Figure.Value<long>("groupId"));
         }
+
+        // saved, the editor is left for the avatar page; opened again, the back key leaves it too
+        Assert.True(PointerInput.Click(body.ClothSaveButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel);
+        Assert.True(PointerInput.Click(page.AvatarClothEditButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarEditBodyPanel);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_AvatarInfoPanel);
     }
 
     // V1/V6: another user's page (as a recommended user's row opens it) shows that user's name and
