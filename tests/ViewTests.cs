@@ -92,7 +92,8 @@ public class ViewTests
     }
 
     // The photo category's all button: the scene list shows a tag button for each tag (copies of the
-    // prefab's one template), a scene opens the photo page, and its room button a photo room.
+    // prefab's one template), a scene opens the photo page (its caption kept as typed), and its room
+    // button a photo room (its description sent as typed, a long one cut).
     [Fact]
     public void PhotoSceneListLeadsToAPhotoRoomThatASecondUserJoins()
     {
@@ -110,6 +111,12 @@ public class ViewTests
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_TakePhotoSceneItemElement>().gameObject));
         app.RunUntil(() => Page is UI_TakePhotoScenePanel scene && scene.mData.info != null);
+        // a caption typed on the scene page is kept as typed (the field's limit is the stage text's)
+        var scenePage = (UI_TakePhotoScenePanel)Page;
+        Assert.True(PointerInput.Click(scenePage.EditButton.gameObject));
+        scenePage.InputField.text = "海边的晚霞";
+        Assert.True(PointerInput.Click(scenePage.SureButton.gameObject));
+        Assert.Equal("海边的晚霞", scenePage.mData.description);
 
         // the scene's room button makes a room of the scene it leads to; a second user who joins it
         // shows in its member list
@@ -120,6 +127,16 @@ public class ViewTests
         lock (app.Server.State) roomId = app.Server.State.PhotoRooms.Keys.Single();
         Post(app, guest, "takePhotoScene/joinRoom", new JObject { ["roomId"] = roomId });
         app.RunUntil(() => ((UI_TakePhotoRoomPanel)Page).MemberCount.text == "(2/4)");
+
+        // the room's description goes to the server as typed; a longer one is cut to 24 units
+        var roomPage = (UI_TakePhotoRoomPanel)Page;
+        foreach (var (typed, sent) in new[] { ("周末一起来拍照", "周末一起来拍照"), ("周末一起来海边拍照看晚霞吃烧烤", "周末一起来海边拍照看晚霞") })
+        {
+            Assert.True(PointerInput.Click(roomPage.EditButton.gameObject));
+            roomPage.InputField.text = typed;
+            Assert.True(PointerInput.Click(roomPage.SureButton.gameObject));
+            app.RunUntil(() => { lock (app.Server.State) return app.Server.State.PhotoRooms[roomId].Description == sent; });
+        }
     }
 
     // Search results and recommended users share one pool of rows: a row back from the search page
