@@ -364,7 +364,7 @@ public class UnityCallOtherPlatform
     }
 
     /// <summary>
-    /// 连麦：iOS 一侧加入频道（UI_CommonPlayingPanel 在手机上调用）；安卓已由 joinChannelWithUserAccount 加入，这里什么都不做
+    /// 连麦：iOS 一侧加入频道（UI_CommonPlayingPanel 调用）；这里的 iOS 分支都没有原生调用，安卓也不走这里
     /// </summary>
     public static void joinChannelForIos(string channelName, string token)
     {

@@ -46,6 +46,25 @@ public class ViewTests
         Assert.Equal("B", Row<FriendsCharLabel>(friends.friendListScroller).GetComponentInChildren<UnityEngine.UI.Text>().text);
         Assert.False(PointerInput.Click(friends.FriendsToggle.gameObject) && !friends.FriendsToggle.isOn);
 
+        // bella becomes a friend and leaves again; the tab shown anew takes its rows from the pool,
+        // where a spare friend row comes first: each template's rows have their own identifier
+        var (bellaId, bellaSession) = app.OtherPlayer();
+        lock (app.Server.State)
+        {
+            app.Server.State.ById(bellaId).NickName = "bella";
+            me.AppliedTo.Add((int)bellaId);
+        }
+        Post(app, bellaSession, "api/friendOperate", new JObject { ["optedUserId"] = me.Id, ["type"] = 2 });
+        app.RunUntil(() => Shown<FriendsItem>(friends).Count() == 2);
+        Post(app, bellaSession, "api/friendOperate", new JObject { ["optedUserId"] = me.Id, ["type"] = 5 });
+        app.RunUntil(() => Shown<FriendsItem>(friends).Count() == 1);
+        Assert.True(PointerInput.Click(hall.HallToggle.gameObject));
+        Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
+        Assert.True(PointerInput.Click(friends.FriendsToggle.gameObject));
+        for (int i = 0; i < 30; i++) StandIn.RunFrame(1f / 60f);
+        Assert.Single(Shown<FriendsCharLabel>(friends));
+        Assert.Equal("bob", Shown<FriendsItem>(friends).Single().NickName.text);
+
         // the local friend search page, opened as the friend choosers open it, lists bob on its
         // first open
         var search = (UI_SearchLocalFriendPanel)UIAdapter.JumpToPage("UI_SearchLocalFriendPanel", true, new UI_SearchLocalFriendPanelData { skipPageNumber = 1 });
@@ -101,7 +120,8 @@ public class ViewTests
     }
 
     // The photo category's all button: the scene list shows a tag button for each tag (copies of the
-    // prefab's one template), a scene opens the photo page, and its room button a photo room.
+    // prefab's one template), a scene opens the photo page (its caption kept as typed), and its room
+    // button a photo room (its description sent as typed, a long one cut).
     [Fact]
     public void PhotoSceneListLeadsToAPhotoRoomThatASecondUserJoins()
     {
@@ -124,6 +144,12 @@ public class ViewTests
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_TakePhotoSceneItemElement>().gameObject));
         app.RunUntil(() => Page is UI_TakePhotoScenePanel scene && scene.mData.info != null);
+        // a caption typed on the scene page is kept as typed (the field's limit is the stage text's)
+        var scenePage = (UI_TakePhotoScenePanel)Page;
+        Assert.True(PointerInput.Click(scenePage.EditButton.gameObject));
+        scenePage.InputField.text = "海边的晚霞";
+        Assert.True(PointerInput.Click(scenePage.SureButton.gameObject));
+        Assert.Equal("海边的晚霞", scenePage.mData.description);
 
         // the scene's room button makes a room of the scene it leads to; a second user who joins it
         // shows in its member list
@@ -134,6 +160,16 @@ public class ViewTests
         lock (app.Server.State) roomId = app.Server.State.PhotoRooms.Keys.Single();
         Post(app, guest, "takePhotoScene/joinRoom", new JObject { ["roomId"] = roomId });
         app.RunUntil(() => ((UI_TakePhotoRoomPanel)Page).MemberCount.text == "(2/4)");
+
+        // the room's description goes to the server as typed; a longer one is cut to 24 units
+        var roomPage = (UI_TakePhotoRoomPanel)Page;
+        foreach (var (typed, sent) in new[] { ("周末一起来拍照", "周末一起来拍照"), ("周末一起来海边拍照看晚霞吃烧烤", "周末一起来海边拍照看晚霞") })
+        {
+            Assert.True(PointerInput.Click(roomPage.EditButton.gameObject));
+            roomPage.InputField.text = typed;
+            Assert.True(PointerInput.Click(roomPage.SureButton.gameObject));
+            app.RunUntil(() => { lock (app.Server.State) return app.Server.State.PhotoRooms[roomId].Description == sent; });
+        }
     }
 
     // Search results and recommended users share one pool of rows: a row back from the search page
@@ -171,6 +207,11 @@ public class ViewTests
     {
         body["clientEnv"] = new JObject { ["jcnuserid"] = session };
         new System.Net.Http.HttpClient().PostAsync(app.Server.HttpUrl + path, new System.Net.Http.StringContent(body.ToString())).Wait();
+    }
+
+    static System.Collections.Generic.IEnumerable<T> Shown<T>(UI_ChatFriendsElement friends) where T : Behaviour
+    {
+        return Rows<T>(friends.friendListScroller).Where(r => r.isActiveAndEnabled);
     }
 
     static T Row<T>(Norrovel.InfinityScrollView.InfinityScrollView scroller) where T : Component => Rows<T>(scroller).FirstOrDefault();
