@@ -17,6 +17,9 @@ public static class Boot
         var canvas = ui.AddComponent<Canvas>();
         var camera = Child(ui, "UICamera").AddComponent<Camera>();
         camera.gameObject.tag = "MainCamera";
+        // the canvas is seen one unit a screen pixel, the screen's centre at its origin
+        camera.orthographic = true;
+        camera.orthographicSize = Screen.height / 2f;
         var fixedRoot = Child(ui, "FixedRoot");
         var interactive = Child(fixedRoot, "Interactive");
         var headers = Child(fixedRoot, "Headers");

@@ -99,6 +99,11 @@ public static class Program
                 return "ok";
             case "click":
                 return PointerInput.Click(Find(rest)) ? "ok" : "error: nothing at " + rest + " takes a click";
+            case "tap":
+                // tap PATH X Y: the tap lands at screen point X, Y (pixels from the bottom left)
+                if (words.Length < 3) throw new Exception("tap PATH X Y");
+                var point = new Vector2(float.Parse(words[^2], CultureInfo.InvariantCulture), float.Parse(words[^1], CultureInfo.InvariantCulture));
+                return PointerInput.Click(Find(string.Join(" ", words[..^2])), point) ? "ok" : "error: nothing at " + rest + " takes a click";
             case "type":
                 // the path is the shortest start of the line that names an InputField (names may hold spaces)
                 for (int i = rest.IndexOf(' '); ; i = rest.IndexOf(' ', i + 1))

@@ -58,4 +58,68 @@ public class GameFlowTests
         Assert.True(PointerInput.Click(dialog.SureButton.gameObject));
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
     }
+
+    // G2: the app joins a waiting player through its friend room's online start; stones go where the board is tapped
+    // (a tap out of turn is refused), the other's draw request is answered, and five in a row ends the game on both sides.
+    [Fact]
+    public void GobangStonesGoWhereTheBoardIsTappedAndFiveInARowEndsTheGame()
+    {
+        using var app = new TestApp();
+        ToHall(app, "gobang1");
+        long me = BaseModel.Instance.userId;
+        var (otherId, otherSession) = app.OtherPlayer();
+        using var other = new RawPlayer(app.Server.GamePort, otherSession);
+        other.Send("MATCH_ROOM_REQUEST", new { }, 2, 0);
+        long roomId = other.Expect("ROOM_INFO")["data"].Value<long>("roomId");
+        long current = 0;
+        MsgMgr.AddListener(UIEventID.RoundStart, m => current = (long)m.Params[0]);
+        UIAdapter.JumpByScheme(StubServer.Server.GameScheme((int)GameId.Gobang));
+        app.RunUntil(() => Page is UI_CommonReadyPanel && UIABConfig.GetABPathByName(UIABConfig.ABName.gobang).StartsWith(StandIn.DataFolder), 15);
+        Assert.True(PointerInput.Click(((UI_CommonReadyPanel)Page).FriendBtn.gameObject));
+        UI_GameCommonGroupPanel group = null;
+        app.RunUntil(() => (group = Find<UI_GameCommonGroupPanel>()) != null && group.mData.RoomInfo != null);
+        group.OnLineToggle.isOn = true;
+        Assert.True(PointerInput.Click(group.StartBtn.gameObject));
+        long first = other.Expect("GAME_START")["data"].Value<long>("firstUserId");
+        UI_GobangPlayingElement board = null;
+        app.RunUntil(() => (board = Find<UI_GobangPlayingElement>()) != null && current == first);
+
+        // the other asks for a draw: the app refuses it on the dialog
+        other.Send("GAME_DRAW_REQUEST", new { }, 2, roomId);
+        UI_GameCommonDialog dialog = null;
+        app.RunUntil(() => (dialog = Find<UI_GameCommonDialog>()) != null);
+        Assert.True(PointerInput.Click(dialog.CancelButton.gameObject));
+        Assert.Equal(0, other.Expect("GAME_DRAW_RESULT")["data"].Value<int>("status"));
+
+        // screen point of board point (x, y): the board's 700 units centred on the 1080 x 1920 screen, 46.5 a line
+        bool Tap(int x, int y) => PointerInput.Click(board.gameObject, new Vector2(219 + 46.5f * x, 639 + 46.5f * y));
+        bool StoneAt(int x, int y) => Array.Exists(board.GetComponentsInChildren<UI_PieceImageElement>(),
+            p => p.rectTransform().anchoredPosition == new Vector2(29 + 46.5f * x, 29 + 46.5f * y));
+        var tip = GameObject.Find("UIRoot/MsgBox/Tooltip/Text").GetComponent<UnityEngine.UI.Text>();
+        for (int mine = 0, theirs = 0; mine < 5;)
+        {
+            if (current == otherId)
+            {
+                other.Send("GAME_GO_PIECE_REQUEST", new { point = new { x = 2 * theirs, y = 9 }, type = 1 }, 2, roomId);
+                other.Expect("ROUND_STEP_RESULT");   // the mover hears its own move too
+                app.RunUntil(() => current == me && StoneAt(2 * theirs, 9));
+                theirs++;
+                continue;
+            }
+            // the first tap marks the point, the second places the stone there
+            Assert.True(Tap(7 + mine, 7) && Tap(7 + mine, 7) && StoneAt(7 + mine, 7));
+            var step = other.Expect("ROUND_STEP_RESULT")["data"];
+            Assert.Equal((me, 7 + mine, 7), (step.Value<long>("userId"), step["point"].Value<int>("x"), step["point"].Value<int>("y")));
+            if (mine++ == 0)
+            {
+                Tap(0, 0);
+                Assert.Equal("当前是对方回合", tip.text);
+            }
+            app.RunUntil(() => current == otherId || mine == 5);
+        }
+
+        // the app's line of five: both sides get the end, the app's rank page shows
+        app.RunUntil(() => Find<UI_CommonRankPanel>() != null, 15);
+        Assert.Equal(2, other.Expect("GAME_RESULT")["data"].Value<int>("result"));
+    }
 }

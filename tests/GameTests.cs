@@ -51,64 +51,6 @@ public class GameTests
     // ------------------------------------------------------------ TCP game socket, games below 8
 
     [Fact]
-    public void GobangJoinsAFriendsRoomAndTheMovesAreRelayedBothWays()
-    {
-        using var app = new TestApp();
-        long me = app.LogIn("gobang1").id;
-        var (otherId, otherSession) = app.OtherPlayer();
-        using var events = new Events(UIEventID.CreateGame, UIEventID.GameStart, UIEventID.RoundStart, UIEventID.RoundResult);
-
-        // the friend has opened a gobang room
-        using var other = new RawPlayer(app.Server.GamePort, otherSession);
-        other.Send("MATCH_ROOM_REQUEST", new { }, 2, 0);
-        long roomId = other.Expect("ROOM_INFO")["data"].Value<long>("roomId");
-
-        // the app joins it as UI_CommonReadyPanel does once the socket is up
-        BaseModel.Instance.gameId = (int)GameId.Gobang;
-        BaseModel.Instance.roomId = roomId;
-        bool connected = false;
-        MonoSingleton<NetMain>.Instance.Hand(() =>
-        {
-            connected = true;
-            var join = new JoinRoomReq { userId = BaseModel.Instance.userId, roomId = (int)BaseModel.Instance.roomId };
-            MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg("JOIN_ROOM_REQUEST", JsonMapper.ToJson(join)));
-        }, e => throw new Exception(e));
-        app.RunUntil(() => connected && events.Find(UIEventID.GameStart) != null && events.Find(UIEventID.RoundStart) != null);
-        Assert.NotNull(events.Find(UIEventID.CreateGame));
-        long first = Convert.ToInt64(events.Find(UIEventID.GameStart)[0]);
-        Assert.Contains(first, new[] { me, otherId });
-
-        // two moves, each by the player whose turn it is
-        long turn = first;
-        for (int i = 0; i < 2; i++)
-        {
-            int mark = events.Count;
-            if (turn == me)
-            {
-                MonoSingleton<NetMain>.Instance.Send(WSMsgFactory.NetMsg("GAME_GO_PIECE_REQUEST",
-                    JsonMapper.ToJson(new PieceData(new Vector2(8, 8), true))));
-                app.RunUntil(() => events.Find(UIEventID.RoundResult, null, mark) != null);   // the app's own move comes back too
-                var seen = other.Expect("ROUND_STEP_RESULT")["data"];
-                Assert.Equal(me, seen.Value<long>("userId"));
-                Assert.Equal(8, seen["point"].Value<int>("x"));
-                turn = otherId;
-            }
-            else
-            {
-                other.Send("GAME_GO_PIECE_REQUEST", new { point = new { x = 3, y = 4 }, type = 1 }, 2, roomId);
-                Assert.Equal(otherId, other.Expect("ROUND_STEP_RESULT")["data"].Value<long>("userId"));   // the room hears it, the mover too
-                app.RunUntil(() => events.Find(UIEventID.RoundResult, null, mark) != null);
-                var piece = (PieceData)events.Find(UIEventID.RoundResult, null, mark)[0];
-                Assert.Equal(3, piece.point.x);
-                Assert.Equal(1, piece.type);
-                turn = me;
-            }
-            // the turn is handed on to the other player
-            app.RunUntil(() => events.Find(UIEventID.RoundStart, a => Convert.ToInt64(a[0]) == turn, mark) != null);
-        }
-    }
-
-    [Fact]
     public void JungleQuickMatchSeatsTwoPlayersAndAFlipComesBackInClientOrder()
     {
         using var app = new TestApp();
