@@ -104,6 +104,16 @@ public static class Program
                 if (words.Length < 3) throw new Exception("tap PATH X Y");
                 var point = new Vector2(float.Parse(words[^2], CultureInfo.InvariantCulture), float.Parse(words[^1], CultureInfo.InvariantCulture));
                 return PointerInput.Click(Find(string.Join(" ", words[..^2])), point) ? "ok" : "error: nothing at " + rest + " takes a click";
+            case "slider":
+                // slider PATH VALUE: a finger presses the Slider, drags it to VALUE and lets go
+                if (words.Length < 2) throw new Exception("slider PATH VALUE");
+                var knob = Find(string.Join(" ", words[..^1]));
+                var slider = Get<Slider>(knob.transform) ?? throw new Exception("no Slider at " + knob.name);
+                var finger = new PointerEventData(EventSystem.current) { pointerPress = knob, rawPointerPress = knob };
+                ExecuteEvents.Execute(knob, finger, ExecuteEvents.pointerDownHandler);
+                slider.value = float.Parse(words[^1], CultureInfo.InvariantCulture);
+                ExecuteEvents.Execute(knob, finger, ExecuteEvents.pointerUpHandler);
+                return "ok";
             case "type":
                 // the path is the shortest start of the line that names an InputField (names may hold spaces)
                 for (int i = rest.IndexOf(' '); ; i = rest.IndexOf(' ', i + 1))
