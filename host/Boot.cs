@@ -19,6 +19,9 @@ public static class Boot
         var camera = Child(ui, "UICamera").AddComponent<Camera>();
         camera.gameObject.tag = "MainCamera";
         canvas.worldCamera = camera;
+        // the canvas is seen one unit a screen pixel, the screen's centre at its origin
+        camera.orthographic = true;
+        camera.orthographicSize = Screen.height / 2f;
         var fixedRoot = Child(ui, "FixedRoot");
         var interactive = Child(fixedRoot, "Interactive");
         var headers = Child(fixedRoot, "Headers");
