@@ -167,12 +167,12 @@ public class GameFlowTests
         bool StoneAt(int x, int y) => Array.Exists(board.GetComponentsInChildren<UI_PieceImageElement>(),
             p => p.rectTransform().anchoredPosition == new Vector2(29 + 46.5f * x, 29 + 46.5f * y));
         var tip = GameObject.Find("UIRoot/MsgBox/Tooltip/Text").GetComponent<UnityEngine.UI.Text>();
-        for (int mine = 0, theirs = 0; mine < 5;)
+        int mine = 0, theirs = 0;
+        while (mine < 5)
         {
             if (current == otherId)
             {
                 other.Send("GAME_GO_PIECE_REQUEST", new { point = new { x = 2 * theirs, y = 9 }, type = 1 }, 2, roomId);
-                other.Expect("ROUND_STEP_RESULT");   // the mover hears its own move too
                 app.RunUntil(() => current == me && StoneAt(2 * theirs, 9));
                 theirs++;
                 continue;
@@ -188,6 +188,8 @@ public class GameFlowTests
             }
             app.RunUntil(() => current == otherId || mine == 5);
         }
+
+        Assert.Equal(mine + theirs, board.GetComponentsInChildren<UI_PieceImageElement>().Length);   // one stone a move
 
         // the app's line of five: both sides get the end, the app's rank page shows
         app.RunUntil(() => Find<UI_CommonRankPanel>() != null, 15);

@@ -692,7 +692,8 @@ namespace StubServer
                         if (room.GameId == 3 && room.Board != null && room.Players.All(p => room.RoundMarks.ContainsKey(p.User.Id))) MineRoundEnd(room);
                         break;
                     }
-                    ToRoom(room, "ROUND_STEP_RESULT", result);
+                    // gobang places the mover's own stone as it sends it: the others get the move
+                    ToRoom(room, "ROUND_STEP_RESULT", result, room.GameId == 2 ? current : null);
                     room.Turn++;
                     room.Round++;
                     RoundStart(room);
