@@ -317,6 +317,8 @@ public class UI_IMFrameworkPanel : UIPanel
         canvasGroup.blocksRaycasts = true;
         mData.animType = HallAnimationType.None;
         Singleton<BaseModel>.Instance.IsFinishedHallAnimator = true;
+        // 大厅可以操作后跑一次升级链：强制升级弹出升级框
+        MonoSingleton<NotificationCenter>.Instance.HandleNotice();
     }
 
     #endregion
