@@ -356,7 +356,8 @@ namespace UnityEngine
             s_FrameIndex++;
             Time.BeginFrame(deltaTime);
 
-            while (s_MainQueue.TryDequeue(out var action))
+            // what was posted before the frame began: a callback's own requests answer on a later frame
+            for (int n = s_MainQueue.Count; n > 0 && s_MainQueue.TryDequeue(out var action); n--)
             {
                 try { action(); }
                 catch (Exception e) { Debug.LogException(e); }
