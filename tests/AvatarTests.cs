@@ -10,7 +10,7 @@ public class AvatarTests
     static UIPanel Page => UIAdapter.Instance.CurrentPage;
 
     // The avatar stage's keeper and the game's managers are process-wide: each test is a new start.
-    static void NewStart()
+    internal static void NewStart()
     {
         foreach (var (type, field) in new[] { (typeof(Avatar.AvCharacterCompany), "_avCharacterCompany"), (typeof(RuningGameManager), "Instance"), (typeof(BaseTemplateManager), "Instance") })
             type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);

@@ -80,6 +80,10 @@ public class MoreGameAvatarTests
             Assert.NotNull(result);
             using var http = new System.Net.Http.HttpClient();
             Assert.Equal(bytes, http.GetByteArrayAsync(result.beautifyImgUrl).Result);
+            // the figure made of it (list[0]): the gender sent, the picture its face texture
+            var figure = Assert.Single(result.list);
+            Assert.Equal((int)BaseModel.Instance.gender, figure.gender);
+            Assert.Equal(result.beautifyImgUrl, figure.textureUrl);
         }
         finally
         {

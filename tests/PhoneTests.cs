@@ -49,10 +49,12 @@ public class PhoneTests
         Assert.Equal("wx-1001", login.mData.UserSign);
     }
 
+    // A6: the photo, detection, the figure the server makes of it in the face editor, the body editor's save, the hall.
     [Fact]
-    public void NewUserPhotoIsAskedOfThePhoneOnceWritingIsAllowedAndItsAnswerOpensFaceDetection()
+    public void NewUserPhotoIsAskedOfThePhoneOnceWritingIsAllowedAndTheFigureMadeOfItIsSavedOnTheWayToTheHall()
     {
         using var app = new TestApp();
+        AvatarTests.NewStart();
         var calls = PhoneCalls();
         app.ToLoginPage();
         app.LoginOnPage("face1");
@@ -71,11 +73,27 @@ public class PhoneTests
         Ok("resume");
         Assert.Contains("cn.j.lib.JavaClassForUnity.openSelectPhotoForUnity(currentActivity, InitObj, UploadFacePhoto, True)", calls);
 
+        // the phone's answer: source, file, landmarks (a face rect, 33 points), score, state
         var photo = Path.Combine(Application.temporaryCachePath, "face.png");
         File.WriteAllBytes(photo, new Texture2D(8, 8).EncodeToPNG());
-        Ok("send InitObj UploadFacePhoto 0~^" + photo + "~^{}~^50~^0");
-        app.RunUntil(() => Page is UI_AvatarDetectPanel);
-        Assert.EndsWith("~^50~^0", ((UI_AvatarDetectPanel)Page).mData.faceData);
+        var points = string.Join(",", Enumerable.Repeat("{\"x\":4,\"y\":4}", 33));
+        Ok("send InitObj UploadFacePhoto 0~^" + photo + "~^{\"pointsArray\":[" + points + "],\"rect\":{\"top\":2,\"left\":2,\"right\":6,\"bottom\":6}}~^90~^0");
+        app.RunUntil(() => Page is UI_AvatarDetectPanel d && d.NextButtonText.text == "确定使用");
+        Assert.True(PointerInput.Click(((UI_AvatarDetectPanel)Page).NextButton.gameObject));
+
+        app.RunUntil(() => Page is UI_AvatarEditFacePanel f && f.NewGuideNextButton.gameObject.activeInHierarchy);
+        Assert.True(PointerInput.Click(((UI_AvatarEditFacePanel)Page).NewGuideNextButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarEditBodyPanel);
+        Assert.True(PointerInput.Click(((UI_AvatarEditBodyPanel)Page).NewGuideNextButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel);
+        lock (app.Server.State)
+        {
+            var figure = app.Server.State.Users.Single(u => u.UserSign == "face1").Figure;
+            Assert.StartsWith(app.Server.HttpUrl + "files/u", figure.Value<string>("textureUrl"));
+            Assert.NotEqual("", figure.Value<string>("fullBodyImg"));
+        }
+        Assert.True(PointerInput.Click(((UI_AvatarInfoPanel)Page).GoHallBtn.gameObject));
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
     }
 
     [Fact]

@@ -47,6 +47,8 @@ namespace StubServer
                 fig["makeup"] = new JArray();
                 fig["materialList"] = new JArray();
                 fig["groupMaterialIdList"] = new JArray();
+                // a figure rebuilt from a photo (pinchFlag 1) keeps the face made from that photo
+                if (r.Long("pinchFlag") == 1 && lastFacePhoto.TryGetValue(me.Id, out var photo)) fig["textureUrl"] = photo.url;
                 var full = StoreImage(r, "fullBodyImgBytes", "fullBodyImg", "full");
                 var half = StoreImage(r, "halfBodyImgBytes", "halfBodyImg", "half");
                 if (full != "") fig["fullBodyImg"] = full;
@@ -75,15 +77,22 @@ namespace StubServer
                 var url = StoreImage(r, "photoFileBytes", "photoFile", "face");
                 if (url == "") throw new ApiError(13, "没有收到照片");
                 me.Figure["textureUrl"] = "";
-                lastFacePhoto[me.Id] = url;
-                return new JObject { ["timestamp"] = State.Now };
+                var photo = (timestamp: State.Now, url, gender: (int)r.Long("gender", me.Gender));
+                lastFacePhoto[me.Id] = photo;
+                return new JObject { ["timestamp"] = photo.timestamp };
             });
 
             Route("api/fetchUploadFacePhotoResult", r =>
             {
                 var me = r.Me;
-                lastFacePhoto.TryGetValue(me.Id, out var url);
-                return new JObject { ["list"] = new JArray(), ["beautifyImgUrl"] = url ?? "" };
+                // the figure made from the photo of that timestamp: the user's figure in the photo's gender, the photo its face texture
+                if (!lastFacePhoto.TryGetValue(me.Id, out var photo) || photo.timestamp != r.Long("timestamp"))
+                    return new JObject { ["list"] = new JArray(), ["beautifyImgUrl"] = "" };
+                var fig = (JObject)me.Figure.DeepClone();
+                fig["gender"] = photo.gender;
+                fig["textureUrl"] = photo.url;
+                fig["coverUrl"] = photo.url;
+                return new JObject { ["list"] = new JArray(fig), ["beautifyImgUrl"] = photo.url };
             });
 
             // the face editor's lists: a few categories and items without asset files
@@ -175,6 +184,6 @@ namespace StubServer
             });
         }
 
-        private readonly System.Collections.Generic.Dictionary<int, string> lastFacePhoto = new System.Collections.Generic.Dictionary<int, string>();
+        private readonly System.Collections.Generic.Dictionary<int, (long timestamp, string url, int gender)> lastFacePhoto = new System.Collections.Generic.Dictionary<int, (long, string, int)>();
     }
 }
