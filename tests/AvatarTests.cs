@@ -46,23 +46,33 @@ public class AvatarTests
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
     }
 
-    // V2: the face editor opens with its header, an eye item is chosen and saved: the capture clip's
-    // events take both pictures and api/pinchFigure carries them; the editor goes back to the page.
+    // V2: the face editor opens with its header; the face width slider category lists its entry and
+    // moving it changes the pinch setting; on the makeup side a blusher's texture is downloaded and
+    // worn; the save: the capture clip's events take both pictures and api/pinchFigure carries them,
+    // the blusher and the setting; the editor goes back to the page.
     [Fact]
     public void FaceEditorChangesAnItemAndSavesTheFigureWithBothPictures()
     {
         using var app = new TestApp();
         var page = OpenOwnPage(app, "avatarv2");
         Assert.True(PointerInput.Click(page.AvatarFaceEditButton.gameObject));
-        app.RunUntil(() => Page is UI_AvatarEditFacePanel && Object.FindObjectsOfType<UI_AvatarCategoryItem>().Any(c => c.Name.text == "眼睛"));
+        UI_AvatarCategoryItem Category(string name) => Object.FindObjectsOfType<UI_AvatarCategoryItem>().FirstOrDefault(c => c.Name.text == name);
+        app.RunUntil(() => Page is UI_AvatarEditFacePanel && Category("脸宽") != null);
         var face = (UI_AvatarEditFacePanel)Page;
         // the editor's own header (AvatarEditHeader) in place of the page's
         app.RunUntil(() => Object.FindObjectsOfType<CommonHeader>().Length == 1);
 
-        var eye = Object.FindObjectsOfType<UI_AvatarCategoryItem>().Single(c => c.Name.text == "眼睛");
-        Assert.True(PointerInput.Click(eye.AvatarCategoryItem.gameObject));
-        app.RunUntil(() => Object.FindObjectsOfType<UI_AvatarFaceItem>().Any(i => i.isActiveAndEnabled));
-        Assert.True(PointerInput.Click(Object.FindObjectsOfType<UI_AvatarFaceItem>().First(i => i.isActiveAndEnabled).FaceItemBg.gameObject));
+        Assert.True(PointerInput.Click(Category("脸宽").AvatarCategoryItem.gameObject));
+        app.RunUntil(() => Object.FindObjectsOfType<UI_AvatarSliderItem>().Any(i => i.isActiveAndEnabled));
+        Assert.Equal("faceWidth", Object.FindObjectsOfType<UI_AvatarSliderItem>().Single(i => i.isActiveAndEnabled).GetData().NetData.key);
+        var scroll = Object.FindObjectOfType<UI_AvatarScrollElement>();
+        scroll.AvatarMiddleSlider.LeftSlider.Slider.value = 50;
+
+        Assert.True(PointerInput.Click(scroll.AvatarSwitchButton.gameObject));
+        UI_AvatarFaceItem Blusher() => Object.FindObjectsOfType<UI_AvatarFaceItem>().FirstOrDefault(i => i.isActiveAndEnabled && i.Data?.netData?.id == 501);
+        app.RunUntil(() => Blusher() != null);
+        Assert.True(PointerInput.Click(Blusher().FaceItemBg.gameObject));
+        app.RunUntil(() => Blusher().Data.filePath != null);
         for (int i = 0; i < 30; i++) StandIn.RunFrame(1f / 60f);
 
         var me = app.Server.State.Users.Single(u => u.UserSign == "avatarv2");
@@ -72,6 +82,8 @@ public class AvatarTests
         {
             Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("fullBodyImg"));
             Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("halfBodyImg"));
+            Assert.Equal(501, (long)Assert.Single(me.Figure["makeup"])["id"]);
+            Assert.Contains("faceWidth", me.Figure.Value<string>("materialSetting"));
         }
         Assert.IsType<UI_AvatarInfoPanel>(Page);
     }

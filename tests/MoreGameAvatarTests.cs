@@ -131,16 +131,25 @@ public class MoreGameAvatarTests
         app.RunUntil(() => items != null);
         Assert.Equal(2, categoryId);
         Assert.Equal(new long[] { 201, 202 }, items.list.ConvertAll(i => i.id));
+        // each item is a texture file the server serves
+        Assert.All(items.list, i => Assert.StartsWith(app.Server.HttpUrl + "files/head/", i.textureUrl));
 
         // the same category again is answered from memory at once
         HeadMaterialData again = null;
         service.GetHeadMaterialByCategory(categories[1], GenderType.Girl, 0, (d, id, type, msg) => again = d);
         Assert.Same(items, again);
 
+        // a slider category answers its slider entry
+        HeadMaterialData sliders = null;
+        service.GetHeadMaterialByCategory(categories[3], GenderType.Girl, 0, (d, id, type, msg) => sliders = d);
+        app.RunUntil(() => sliders != null);
+        Assert.Equal(AvatarPart.FaceWidth, Assert.Single(sliders.slideList).keyType);
+
+        // the recommended face wears a blusher
         List<AvatarRecommendHeadFigure> faces = null;
         service.GetRecommendHeadFigureList(list => faces = list);
         app.RunUntil(() => faces != null);
-        Assert.Single(faces);
+        Assert.Equal(AvatarPart.Blusher, Assert.Single(Assert.Single(faces).makeup).keyType);
     }
 
     [Fact]

@@ -12,6 +12,25 @@ namespace StubServer
         // priced so that buying moves coins
         private static readonly (long id, string name, int coin)[] MaterialGroups = { (101, "休闲套装", 300), (102, "星空礼服", 5000) };
 
+        // the face editor's categories: face parts (makeupFlag 0) and makeup (1); cateType 1 is a grid of two items
+        // (ids id*100+1, +2), each a texture file (Placeholders.cs), 2 a slider moving the bone of its key
+        private static readonly (int id, string name, string key, int cateType, int makeupFlag)[] HeadCategories =
+        {
+            (1, "脸型", "face", 1, 0), (2, "眼睛", "eye", 1, 0), (3, "嘴巴", "mouth", 1, 0), (4, "脸宽", "faceWidth", 2, 0),
+            (5, "腮红", "blusher", 1, 1), (6, "唇彩", "lipstick", 1, 1),
+        };
+
+        // a grid item as listHeadMaterial lists it and a figure's makeup carries it
+        private JObject HeadItem(long id)
+        {
+            var c = HeadCategories.First(x => x.id == id / 100);
+            return new JObject
+            {
+                ["id"] = id, ["categoryId"] = c.id, ["key"] = c.key, ["name"] = "款式" + id % 100, ["coverUrl"] = Blank,
+                ["textureUrl"] = FileUrl($"head/{id}.png"), ["lastUpdateTime"] = 1,
+            };
+        }
+
         private string StoreImage(Req r, string fileField, string base64Field, string name)
         {
             byte[] data = null;
@@ -43,8 +62,8 @@ namespace StubServer
                 fig["materialSetting"] = r.Str("materialSetting");
                 fig["skeletonParams"] = r.Str("skeletonParams");
                 fig["extraParams"] = r.Str("extraParams", "{}");
-                // material ids the catalogue does not know are not kept
-                fig["makeup"] = new JArray();
+                // the makeup the catalogue knows (listHeadMaterial's items) is kept, other material ids are not
+                fig["makeup"] = new JArray(IdList(r.Json("makeup")).Select(t => (long)t).Where(id => State.Files.ContainsKey($"head/{id}.png")).Select(HeadItem));
                 fig["materialList"] = new JArray();
                 fig["groupMaterialIdList"] = new JArray();
                 // a figure rebuilt from a photo (pinchFlag 1) keeps the face made from that photo
@@ -95,31 +114,33 @@ namespace StubServer
                 return new JObject { ["list"] = new JArray(fig), ["beautifyImgUrl"] = photo.url };
             });
 
-            // the face editor's lists: a few categories and items without asset files
+            // the face editor's lists; the recommended figure wears the first blusher
             Route("api/listRecommendHeadFigure", r => new JObject
             {
-                ["list"] = new JArray(new JObject { ["id"] = 1, ["coverUrl"] = Blank, ["gender"] = r.User?.Gender ?? 1 }),
+                ["list"] = new JArray(new JObject { ["id"] = 1, ["coverUrl"] = Blank, ["gender"] = r.User?.Gender ?? 1, ["makeup"] = new JArray(HeadItem(501)) }),
             });
 
             Route("api/listHeadCategorysV2", r => new JObject
             {
                 ["showRecommend"] = 1,
-                // face categories (makeupFlag 0) and makeup ones (1); cateType 1 is a grid of items, 2 a slider
-                ["list"] = new JArray(new[] { (1, "脸型", "face", 1, 0), (2, "眼睛", "eye", 1, 0), (3, "嘴巴", "mouth", 1, 0), (4, "脸宽", "faceWidth", 2, 0),
-                    (5, "腮红", "blusher", 1, 1), (6, "唇彩", "lipstick", 1, 1) }.Select(c => new JObject
+                ["list"] = new JArray(HeadCategories.Select(c => new JObject
                 {
-                    ["id"] = c.Item1, ["name"] = c.Item2, ["key"] = c.Item3, ["cateType"] = c.Item4, ["makeupFlag"] = c.Item5, ["weight"] = c.Item1,
+                    ["id"] = c.id, ["name"] = c.name, ["key"] = c.key, ["cateType"] = c.cateType, ["makeupFlag"] = c.makeupFlag, ["weight"] = c.id,
                     ["selectedIconUrl"] = Blank, ["unselectedIconUrl"] = Blank, ["colorList"] = new JArray(),
                 })),
             });
 
-            Route("api/listHeadMaterial", r => new JObject
+            Route("api/listHeadMaterial", r =>
             {
-                ["list"] = new JArray(Enumerable.Range(1, 2).Select(i => new JObject
+                var c = HeadCategories.FirstOrDefault(x => x.id == r.Long("categoryId"));
+                return new JObject
                 {
-                    ["id"] = r.Long("categoryId") * 100 + i, ["categoryId"] = r.Long("categoryId"), ["name"] = "款式" + i, ["coverUrl"] = Blank,
-                })),
-                ["slideList"] = new JArray(),
+                    ["list"] = new JArray(c.cateType != 1 ? new JObject[0] : new[] { HeadItem(c.id * 100 + 1), HeadItem(c.id * 100 + 2) }),
+                    ["slideList"] = new JArray(c.cateType != 2 ? new JObject[0] : new[] { new JObject
+                    {
+                        ["id"] = c.id * 100 + 1, ["categoryId"] = c.id, ["name"] = c.name, ["key"] = c.key, ["minValue"] = -0.01, ["maxValue"] = 0.01, ["icon"] = Blank,
+                    } }),
+                };
             });
 
             Route("api/listMaterialGroup", r => new JObject

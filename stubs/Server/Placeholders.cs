@@ -1,4 +1,4 @@
-// Stand-in for the app's servers: the art downloads (game packs, gifts, actions, photo scenes, videos, the app package) as blank placeholder files.
+// Stand-in for the app's servers: the art downloads (game packs, face editor items, gifts, actions, photo scenes, videos, the app package) as blank placeholder files.
 using System.IO;
 using System.IO.Compression;
 using System.Text;
@@ -55,6 +55,10 @@ namespace StubServer
             State.Files["game/8/readyconfig.zip"] = Placeholder(Zip(("NewGameConfig.json", Encoding.UTF8.GetBytes(newGameConfig))));
             State.Files["game/8/config.zip"] = Placeholder(Zip());
             State.Files["game/8/animconfig.zip"] = Placeholder(Zip(("RunningAnimationEventConfig.json", Encoding.UTF8.GetBytes("[]"))));
+            // a face editor item is a texture (a picture as the blank one)
+            foreach (var c in HeadCategories)
+                if (c.cateType == 1)
+                    for (int i = 1; i <= 2; i++) State.Files[$"head/{c.id * 100 + i}.png"] = State.Files[BlankKey];
             // a gift is one bundle (NrAssetBundleService loads the folder's first file)
             foreach (var g in Gifts) State.Files[$"gift/{g.id}.zip"] = Placeholder(Zip(("gift", Bundle)));
             // an action: its config "cc" (ActionPackage.IsSupportAction) naming a body bundle for every gender
