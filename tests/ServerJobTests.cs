@@ -87,7 +87,9 @@ public class ServerJobTests
         2L.CheckGift(x => state = x);
         app.RunUntil(() => state == Avatar.DownloadPlugin.ResLocalState.Local);
 
-        // a one- and a two-person action: their config names a body for every gender, so the preview plays them
+        // a one- and a two-person action: their config names a body for every gender, so the preview plays them;
+        // the body's controller plays on its key and value and the chat captures a frame of it
+        var service = new Avatar.AvAssetBundleService();
         foreach (var (id, second) in new[] { (1L, Avatar.AvatarGender.Female), (3L, Avatar.AvatarGender.Male) })
         {
             string path = null;
@@ -95,7 +97,15 @@ public class ServerJobTests
             app.RunUntil(() => path != null);
             Assert.True(Avatar.ActionPackage.IsSupportAction(path, out bool fileOk, Avatar.AvatarGender.Female, second));
             Assert.True(fileOk);
+            var body = id == 1 ? service.CreateActionObject(path) : service.CreateDoubleActionObject(path, Avatar.AvatarGender.Female, second).FirstActionObject;
+            Assert.Equal(("action", 1), (body.BodyKey, body.BodyValue));
+            Assert.True(body.CaptureFrameNum > 0);
         }
+        // the photo scenes read the two-person package's four pairs by name
+        string scene = null;
+        DownLoadDataExtend.CheckAndDownAnim(3, "", (p, e) => scene = p);
+        app.RunUntil(() => scene != null);
+        Assert.Equal(new[] { true, true, true, true }, Avatar.ActionConfigData<Avatar.ActionPackage>.FindActionTypes(scene));
     }
 
     // ------------------------------------------------------------------ A10, A11: operator commands at the start
@@ -148,7 +158,7 @@ public class ServerJobTests
         Assert.Contains("分享一次", Page.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
     }
 
-    // ------------------------------------------------------------------ P3: a photo room from a scene
+    // ------------------------------------------------------------------ P2, P3: a scene's music, a photo room from a scene
 
     [Fact]
     public void PhotoRoomMadeFromASceneIsListedWithItsTimeLeft()
@@ -161,6 +171,11 @@ public class ServerJobTests
         TakePhotoControl.Instance.FetchTakePhotoSceneInfo(1, x => scene = x);
         app.RunUntil(() => scene != null);
         Assert.True(scene.associatedSceneId > 0);
+        // its music, kept on the device as the scene page keeps it
+        string music = null;
+        Page.StartCoroutine(AudioHelper.DownloadAudio(scene.audioUrl, AudioType.AUDIOQUEUE, true, (p, clip) => music = p));
+        app.RunUntil(() => music != null);
+        Assert.True(File.Exists(music));
         long roomId = 0;
         TakePhotoControl.Instance.CreateRoom(scene.associatedSceneId, id => roomId = id);
         app.RunUntil(() => roomId != 0);

@@ -63,7 +63,7 @@ namespace StubServer
             if (s.id == 0) throw new ApiError(12, "场景不存在");
             return new JObject
             {
-                ["audioBytes"] = 0, ["audioUrl"] = "", ["bgImgBytes"] = 0, ["bgImgUrl"] = "", ["countDownSec"] = RoomSeconds, ["description"] = s.name,
+                ["audioBytes"] = FileSize("scene/music.aac"), ["audioUrl"] = FileUrl("scene/music.aac"), ["bgImgBytes"] = 0, ["bgImgUrl"] = "", ["countDownSec"] = RoomSeconds, ["description"] = s.name,
                 ["id"] = s.id, ["personNumLimit"] = s.people, ["shareDesc"] = s.name, ["type"] = s.type, ["updateTime"] = 0, ["zipBytes"] = FileSize($"scene/{id}.zip"),
                 ["zipUrl"] = FileUrl($"scene/{id}.zip"), ["actionId"] = 0, ["actionType"] = s.people > 1 ? 2 : 1, ["applyGender"] = 0, ["associatedSceneId"] = s.room,
                 ["shareImgUrl"] = "", ["androidCoverEtcFileUrl"] = "", ["iosCoverEtcFileUrl"] = "",

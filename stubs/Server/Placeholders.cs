@@ -61,18 +61,22 @@ namespace StubServer
                     for (int i = 1; i <= 2; i++) State.Files[$"head/{c.id * 100 + i}.png"] = State.Files[BlankKey];
             // a gift is one bundle (NrAssetBundleService loads the folder's first file)
             foreach (var g in Gifts) State.Files[$"gift/{g.id}.zip"] = Placeholder(Zip(("gift", Bundle)));
-            // an action: its config "cc" (ActionPackage.IsSupportAction) naming a body bundle for every gender
+            // an action: its config "cc" (ActionPackage.IsSupportAction) naming a body bundle for every gender, whose
+            // controller plays on the Animator's int "action" (AvatarActionObject.SetByConfig: BodyKey, BodyValue), and
+            // the frame the chat captures (captureFrameNum)
             static byte[] ActionPack(int type)
             {
-                var data = "{\"prefab\":\"body\"}";
-                var pair = "{\"dataList\":[" + data + "," + data + "]}";
-                var body = type == 1 ? $"\"A\":{data},\"B\":{data}" : $"\"AsAm\":{pair},\"AsBm\":{pair},\"BsAm\":{pair},\"Bsbm\":{pair}";
+                var data = "{\"prefab\":\"body\",\"key\":\"action\",\"value\":1" + (type == 1 ? ",\"captureFrameNum\":15}" : "}");
+                var pair = "{\"captureFrameNum\":15,\"dataList\":[" + data + "," + data + "]}";
+                var body = type == 1 ? $"\"A\":{data},\"B\":{data}" : $"\"AsAm\":{pair},\"AsBm\":{pair},\"BsAm\":{pair},\"BsBm\":{pair}";
                 var cc = $"{{\"animType\":{type},\"body\":{{\"file\":\"body\",{body}}}}}";
                 return Zip(("cc", Encoding.UTF8.GetBytes(cc)), ("body", Bundle));
             }
             foreach (var a in Actions) State.Files[$"action/{a.id}.zip"] = Placeholder(ActionPack(a.type));
             // a photo scene's package is an action package of its kind (one person, or two and more)
             foreach (var s in Scenes) State.Files[$"scene/{s.id}.zip"] = Placeholder(ActionPack(s.people > 1 ? 2 : 1));
+            // the scenes' music (SceneInfo's audioUrl)
+            State.Files["scene/music.aac"] = Placeholder(Bundle);
             foreach (var g in Games) State.Files[$"video/{g.id}.mp4"] = Placeholder(Bundle);
             foreach (var s in Scenes) State.Files[$"video/scene{s.id}.mp4"] = Placeholder(Bundle);
             // the package an update offer downloads
