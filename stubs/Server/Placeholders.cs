@@ -7,7 +7,8 @@ namespace StubServer
 {
     public sealed partial class Server
     {
-        // a bundle file: the AssetBundle stand-in loads any file that exists as a blank bundle
+        // a bundle file: the AssetBundle stand-in loads any file that exists as a blank bundle holding the assets its
+        // text names, one a line
         private static readonly byte[] Bundle = Encoding.ASCII.GetBytes("placeholder");
 
         /// <summary>A zip of the named entries (name, content).</summary>
@@ -59,8 +60,9 @@ namespace StubServer
             foreach (var c in HeadCategories)
                 if (c.cateType == 1)
                     for (int i = 1; i <= 2; i++) State.Files[$"head/{c.id * 100 + i}.png"] = State.Files[BlankKey];
-            // a gift is one bundle (NrAssetBundleService loads the folder's first file)
-            foreach (var g in Gifts) State.Files[$"gift/{g.id}.zip"] = Placeholder(Zip(("gift", Bundle)));
+            // a gift is one bundle (NrAssetBundleService loads the folder's first file) holding the gift's GameObject,
+            // the first asset of it that PlayGiftLogic shows
+            foreach (var g in Gifts) State.Files[$"gift/{g.id}.zip"] = Placeholder(Zip(("gift", Encoding.ASCII.GetBytes("gift" + g.id))));
             // an action: its config "cc" (ActionPackage.IsSupportAction) naming a body bundle for every gender, whose
             // controller plays on the Animator's int "action" (AvatarActionObject.SetByConfig: BodyKey, BodyValue), and
             // the frame the chat captures (captureFrameNum)
