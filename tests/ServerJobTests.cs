@@ -74,7 +74,7 @@ public class ServerJobTests
     public void GiftAndActionFilesOfTheServerUnpackAsTheAppOpensThem()
     {
         using var app = new TestApp();
-        app.LogIn("assets1");
+        ToHall(app, "assets1");
         bool? cfg = null;
         Singleton<ChatModel>.Instance.FetchGiftAndGameCfg(r => cfg = r);
         app.RunUntil(() => cfg != null);
@@ -86,8 +86,16 @@ public class ServerJobTests
         var state = Avatar.DownloadPlugin.ResLocalState.Remote;
         2L.CheckGift(x => state = x);
         app.RunUntil(() => state == Avatar.DownloadPlugin.ResLocalState.Local);
+        // the receiver's side shows the GameObject the bundle holds
+        string gift = null;
+        2L.CheckAndDownGift("", (p, e) => gift = p);
+        app.RunUntil(() => gift != null);
+        MonoSingleton<PlayGiftLogic>.Instance.PlayGift(gift);
+        app.RunUntil(() => MonoSingleton<PlayGiftLogic>.Instance.IsLoading());
 
-        // a one- and a two-person action: their config names a body for every gender, so the preview plays them
+        // a one- and a two-person action: their config names a body for every gender, so the preview plays them;
+        // the body's controller plays on its key and value and the chat captures a frame of it
+        var service = new Avatar.AvAssetBundleService();
         foreach (var (id, second) in new[] { (1L, Avatar.AvatarGender.Female), (3L, Avatar.AvatarGender.Male) })
         {
             string path = null;
@@ -95,7 +103,15 @@ public class ServerJobTests
             app.RunUntil(() => path != null);
             Assert.True(Avatar.ActionPackage.IsSupportAction(path, out bool fileOk, Avatar.AvatarGender.Female, second));
             Assert.True(fileOk);
+            var body = id == 1 ? service.CreateActionObject(path) : service.CreateDoubleActionObject(path, Avatar.AvatarGender.Female, second).FirstActionObject;
+            Assert.Equal(("action", 1), (body.BodyKey, body.BodyValue));
+            Assert.True(body.CaptureFrameNum > 0);
         }
+        // the photo scenes read the two-person package's four pairs by name
+        string scene = null;
+        DownLoadDataExtend.CheckAndDownAnim(3, "", (p, e) => scene = p);
+        app.RunUntil(() => scene != null);
+        Assert.Equal(new[] { true, true, true, true }, Avatar.ActionConfigData<Avatar.ActionPackage>.FindActionTypes(scene));
     }
 
     // ------------------------------------------------------------------ A10, A11: operator commands at the start
@@ -179,7 +195,7 @@ public class ServerJobTests
         Assert.Contains("分享一次", Page.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
     }
 
-    // ------------------------------------------------------------------ B1, P3, C9: a photo room from a scene, its join notice
+    // ------------------------------------------------------------------ B1, P2, P3, C9: a scene's music, a photo room from a scene, its join notice
 
     [Fact]
     public void PhotoRoomMadeFromASceneIsListedWithItsTimeLeftAndItsJoinNoticeOpensIt()
@@ -200,6 +216,11 @@ public class ServerJobTests
         TakePhotoControl.Instance.FetchTakePhotoSceneInfo(1, x => scene = x);
         app.RunUntil(() => scene != null);
         Assert.True(scene.associatedSceneId > 0);
+        // its music, kept on the device as the scene page keeps it
+        string music = null;
+        Page.StartCoroutine(AudioHelper.DownloadAudio(scene.audioUrl, AudioType.AUDIOQUEUE, true, (p, clip) => music = p));
+        app.RunUntil(() => music != null);
+        Assert.True(File.Exists(music));
         long roomId = 0;
         TakePhotoControl.Instance.CreateRoom(scene.associatedSceneId, id => roomId = id);
         app.RunUntil(() => roomId != 0);
