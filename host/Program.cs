@@ -176,7 +176,7 @@ public static class Program
                 else Release(Find(rest));
                 return "ok";
         }
-        return "error: unknown command " + cmd + " (tree, click, type, toggle, back, send, native, pause, resume, press, release, joystick, wait, quit)";
+        return "error: unknown command " + cmd + " (tree, click, tap, slider, type, toggle, back, send, native, camera, pause, resume, press, release, joystick, drag, wait, quit)";
     }
 
     static GameObject Find(string path) => FindOrNull(path) ?? throw new Exception("no active object " + path);

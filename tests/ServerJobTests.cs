@@ -121,9 +121,8 @@ public class ServerJobTests
     {
         using var app = new TestApp();
         app.Server.Command("update forced 发现新版本");
-        app.ToLoginPage();
+        ToHall(app, "update1");   // the hall runs the upgrade chain where its entry ends
 
-        MonoSingleton<NotificationCenter>.Instance.HandleNotice();
         var dialog = Assert.Single(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
         Assert.Equal("发现新版本", dialog.TitleText.text);
         Assert.False(dialog.CloseButton.gameObject.activeSelf);
