@@ -59,7 +59,7 @@ public class PhoneTests
         app.ToLoginPage();
         app.LoginOnPage("face1");
         app.RunUntil(() => Page is UI_GenderPanel);
-        Assert.True(PointerInput.Click(((UI_GenderPanel)Page).BoyButton.gameObject));
+        Assert.True(PointerInput.Click(((UI_GenderPanel)Page).GirlButton.gameObject));
         app.RunUntil(() => Page is UI_NewUserSelectPhotoPanel);
 
         // the album button: no write permission yet, so it is asked for
