@@ -72,7 +72,8 @@ public class AvatarTests
         app.RunUntil(() => Object.FindObjectsOfType<UI_AvatarSliderItem>().Any(i => i.isActiveAndEnabled));
         Assert.Equal("faceWidth", Object.FindObjectsOfType<UI_AvatarSliderItem>().Single(i => i.isActiveAndEnabled).GetData().NetData.key);
         var scroll = Object.FindObjectOfType<UI_AvatarScrollElement>();
-        scroll.AvatarMiddleSlider.LeftSlider.Slider.value = 50;
+        // the host's finger: down, 60 of -100..100 (the entry's -0.01..0.01 gives 0.006), up
+        Assert.Equal("ok", Program.Run("slider UIRoot/FixedRoot/Interactive/UI_AvatarEditFacePanel/ScrollElement/ScrollElement/AvatarMiddleSlider/AvatarMiddleSlider/LeftSlider/LeftSlider/Slider/LeftSlider (UI_AvatarSlider) 60"));
 
         Assert.True(PointerInput.Click(scroll.AvatarSwitchButton.gameObject));
         UI_AvatarFaceItem Blusher() => Object.FindObjectsOfType<UI_AvatarFaceItem>().FirstOrDefault(i => i.isActiveAndEnabled && i.Data?.netData?.id == 501);
@@ -89,7 +90,7 @@ public class AvatarTests
             Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("fullBodyImg"));
             Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("halfBodyImg"));
             Assert.Equal(501, (long)Assert.Single(me.Figure["makeup"])["id"]);
-            Assert.Contains("faceWidth", me.Figure.Value<string>("materialSetting"));
+            Assert.Contains("{\"k\":\"faceWidth\",\"b\":0.006,", me.Figure.Value<string>("materialSetting"));
         }
         Assert.IsType<UI_AvatarInfoPanel>(Page);
     }
