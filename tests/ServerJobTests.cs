@@ -86,12 +86,13 @@ public class ServerJobTests
         var state = Avatar.DownloadPlugin.ResLocalState.Remote;
         2L.CheckGift(x => state = x);
         app.RunUntil(() => state == Avatar.DownloadPlugin.ResLocalState.Local);
-        // the receiver's side shows the GameObject the bundle holds
+        // the receiver's side shows the GameObject the bundle holds; its Spine animation's event ends it
         string gift = null;
         2L.CheckAndDownGift("", (p, e) => gift = p);
         app.RunUntil(() => gift != null);
         MonoSingleton<PlayGiftLogic>.Instance.PlayGift(gift);
         app.RunUntil(() => MonoSingleton<PlayGiftLogic>.Instance.IsLoading());
+        app.RunUntil(() => !MonoSingleton<PlayGiftLogic>.Instance.IsLoading());
 
         // a one- and a two-person action: their config names a body for every gender, so the preview plays them;
         // the body's controller plays on its key and value and the chat captures a frame of it

@@ -26,12 +26,14 @@ namespace Spine
     public class EventData
     {
         public string Name { get; }
+        public EventData(string name) { Name = name; }
     }
 
     public class Event
     {
         public EventData Data { get; }
         public float Time { get; }
+        public Event(float time, EventData data) { Time = time; Data = data; }
 
         public override string ToString() => Data.Name;
     }
@@ -203,6 +205,8 @@ namespace Spine.Unity
     public class SkeletonGraphic : MaskableGraphic
     {
         public SkeletonDataAsset skeletonDataAsset;
+        public string startingAnimation;
+        public bool startingLoop;
         public float timeScale = 1f;
         public bool freeze;
         public bool unscaledTime;
@@ -221,6 +225,13 @@ namespace Spine.Unity
         }
 
         public Skeleton Skeleton => skeleton ?? (skeleton = new Skeleton(Data));
+
+        // as Initialize does: the starting animation the prefab names plays on track 0
+        protected override void Awake()
+        {
+            base.Awake();
+            if (!string.IsNullOrEmpty(startingAnimation)) AnimationState.SetAnimation(0, startingAnimation, startingLoop);
+        }
 
         public virtual void Update()
         {
