@@ -171,7 +171,7 @@ public class AvatarTests
         OpenOwnPage(app, "avatarv1b");
         UIAdapter.JumpToPage("UI_AvatarInfoPanel", true, new UI_AvatarInfoPanelData { userId = other.Id });
         app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == "星星");
-        Assert.NotNull(Avatar.AvCharacterCompany.Instance.CharacterStage.Find(other.Id.ToString()));
+        Assert.NotNull(Avatar.AvCharacterCompany.Instance.CharacterStage.Find(other.Id + "_user"));
 
         Assert.True(PointerInput.Click(((UI_AvatarInfoPanel)Page).AvatarOtherFriendsButton.gameObject));
         app.RunUntil(() => Page is UI_OtherFriendListPanel);
