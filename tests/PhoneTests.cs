@@ -49,7 +49,7 @@ public class PhoneTests
         Assert.Equal("wx-1001", login.mData.UserSign);
     }
 
-    // A6: the photo, detection, the figure the server makes of it in the face editor, the body editor's save, the hall.
+    // A6, a girl: the photo, detection, the figure the server makes of it in the face editor, the body editor's save (her gender), the hall.
     [Fact]
     public void NewUserPhotoIsAskedOfThePhoneOnceWritingIsAllowedAndTheFigureMadeOfItIsSavedOnTheWayToTheHall()
     {
@@ -89,6 +89,7 @@ public class PhoneTests
         lock (app.Server.State)
         {
             var figure = app.Server.State.Users.Single(u => u.UserSign == "face1").Figure;
+            Assert.Equal(2, figure.Value<int>("gender"));
             Assert.StartsWith(app.Server.HttpUrl + "files/u", figure.Value<string>("textureUrl"));
             Assert.NotEqual("", figure.Value<string>("fullBodyImg"));
         }
