@@ -22,8 +22,9 @@ public static class Boot
         // the canvas is seen one unit a screen pixel, the screen's centre at its origin
         camera.orthographic = true;
         camera.orthographicSize = Screen.height / 2f;
+        // the pages under the UI root itself (PlayGiftLogic finds "Interactive" there), the headers over them
+        var interactive = Child(ui, "Interactive");
         var fixedRoot = Child(ui, "FixedRoot");
-        var interactive = Child(fixedRoot, "Interactive");
         var headers = Child(fixedRoot, "Headers");
         // at the indexes of UIPanelHeader
         adapter.headerPrefabs = new GameObject[7];

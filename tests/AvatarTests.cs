@@ -73,7 +73,7 @@ public class AvatarTests
         Assert.Equal("faceWidth", Object.FindObjectsOfType<UI_AvatarSliderItem>().Single(i => i.isActiveAndEnabled).GetData().NetData.key);
         var scroll = Object.FindObjectOfType<UI_AvatarScrollElement>();
         // the host's finger: down, 60 of -100..100 (the entry's -0.01..0.01 gives 0.006), up
-        Assert.Equal("ok", Program.Run("slider UIRoot/FixedRoot/Interactive/UI_AvatarEditFacePanel/ScrollElement/ScrollElement/AvatarMiddleSlider/AvatarMiddleSlider/LeftSlider/LeftSlider/Slider/LeftSlider (UI_AvatarSlider) 60"));
+        Assert.Equal("ok", Program.Run("slider UIRoot/Interactive/UI_AvatarEditFacePanel/ScrollElement/ScrollElement/AvatarMiddleSlider/AvatarMiddleSlider/LeftSlider/LeftSlider/Slider/LeftSlider (UI_AvatarSlider) 60"));
 
         Assert.True(PointerInput.Click(scroll.AvatarSwitchButton.gameObject));
         UI_AvatarFaceItem Blusher() => Object.FindObjectsOfType<UI_AvatarFaceItem>().FirstOrDefault(i => i.isActiveAndEnabled && i.Data?.netData?.id == 501);

@@ -137,7 +137,7 @@ public class PhoneTests
         app.RunUntil(() => Page is UI_RecommendFriendsPanel);
     }
 
-    const string Home = "UIRoot/FixedRoot/Interactive/UI_IMFrameworkPanel/Content/Content/UI_HomeHallElement(Clone)/";
+    const string Home = "UIRoot/Interactive/UI_IMFrameworkPanel/Content/Content/UI_HomeHallElement(Clone)/";
 
     [Fact]
     public void TheSecondBannerCanBeTapped()
@@ -158,7 +158,7 @@ public class PhoneTests
         ToHall(app, "tap2");
         // the hall shows placeholder rows (their "all" button does nothing) until the server's list comes
         app.RunUntil(() => Program.Run("click " + Home + "OtherContent/OtherContent/UI_HomeCategoryElement(Clone)/AllBtn/AllBtn") == "ok" && Page is UI_HomeCategoryListPanel);
-        app.RunUntil(() => Program.Run("click UIRoot/FixedRoot/Interactive/UI_HomeCategoryListPanel/Content/Content/UI_HomeCategoryItemElement(Clone)[3]") == "ok");
+        app.RunUntil(() => Program.Run("click UIRoot/Interactive/UI_HomeCategoryListPanel/Content/Content/UI_HomeCategoryItemElement(Clone)[3]") == "ok");
         // the fourth game of the list: billiards
         app.RunUntil(() => Object.FindObjectOfType<UI_CommonReadyPanel>() != null);
         Assert.Equal(GameId.Billiard, Object.FindObjectOfType<UI_CommonReadyPanel>().mData.CurGameType);
@@ -174,7 +174,7 @@ public class PhoneTests
         UIAdapter.JumpByScheme("zenraro://activity/im/friends/chat?friendId=" + friend.Account);
         app.RunUntil(() => Page is UI_IMChatPanel);
         var speak = ((UI_IMChatPanel)Page).SpeakBtn.gameObject;
-        string path = "UIRoot/FixedRoot/Interactive/UI_IMChatPanel/SpeakBtn/SpeakBtn";
+        string path = "UIRoot/Interactive/UI_IMChatPanel/SpeakBtn/SpeakBtn";
         Assert.Same(speak, GameObject.Find(path));
 
         Ok("native hasRecordPermission true");

@@ -91,7 +91,7 @@ public class ServerJobTests
         2L.CheckAndDownGift("", (p, e) => gift = p);
         app.RunUntil(() => gift != null);
         MonoSingleton<PlayGiftLogic>.Instance.PlayGift(gift);
-        app.RunUntil(() => MonoSingleton<PlayGiftLogic>.Instance.IsLoading());
+        app.RunUntil(() => MonoSingleton<PlayGiftLogic>.Instance.IsLoading() && UIAdapter.Instance.Interactive.Find("gift2(Clone)") != null);
         app.RunUntil(() => !MonoSingleton<PlayGiftLogic>.Instance.IsLoading());
 
         // a one- and a two-person action: their config names a body for every gender, so the preview plays them;
