@@ -93,10 +93,10 @@ public class ServerJobTests
         MonoSingleton<PlayGiftLogic>.Instance.PlayGift(gift);
         app.RunUntil(() => MonoSingleton<PlayGiftLogic>.Instance.IsLoading());
 
-        // a one- and a two-person action: their config names a body for every gender, so the preview plays them;
+        // a one- and a two-person action (two women too): their config names a body for every gender, so the preview plays them;
         // the body's controller plays on its key and value and the chat captures a frame of it
         var service = new Avatar.AvAssetBundleService();
-        foreach (var (id, second) in new[] { (1L, Avatar.AvatarGender.Female), (3L, Avatar.AvatarGender.Male) })
+        foreach (var (id, second) in new[] { (1L, Avatar.AvatarGender.Female), (3L, Avatar.AvatarGender.Male), (3L, Avatar.AvatarGender.Female) })
         {
             string path = null;
             DownLoadDataExtend.CheckAndDownAnim(id, "", (p, e) => path = p);

@@ -22,7 +22,7 @@ namespace Avatar
 			case AvatarGender.Female:
 				if (secondGender == AvatarGender.Female)
 				{
-					doubleActionPackageList = package.Bsbm;
+					doubleActionPackageList = package.BsBm;
 				}
 				else if (secondGender == AvatarGender.Male)
 				{

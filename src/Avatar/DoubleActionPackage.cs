@@ -14,6 +14,6 @@ namespace Avatar
 
 		public DoubleActionPackageList BsAm;
 
-		public DoubleActionPackageList Bsbm;
+		public DoubleActionPackageList BsBm;
 	}
 }
