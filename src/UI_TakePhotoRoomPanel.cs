@@ -1002,12 +1002,12 @@ public class UI_TakePhotoRoomPanel : UIPanel, IPointerClickHandler
         // The format is chosen by the substring "mp3" anywhere in the URL; all other URLs use
         // AUDIOQUEUE.
         AudioType audioType = mData.info.audioUrl.Contains("mp3") ? AudioType.MPEG : AudioType.AUDIOQUEUE;
-        AudioHelper.DownloadAudio(mData.info.audioUrl, audioType, true, (localPath, audioClip) =>
+        StartCoroutine(AudioHelper.DownloadAudio(mData.info.audioUrl, audioType, true, (localPath, audioClip) =>
         {
             // The local path is kept so saved videos can include the same audio.
             _localAudioPath = localPath;
             PlayAudio(audioClip);
-        });
+        }));
     }
 
     /// <summary>
