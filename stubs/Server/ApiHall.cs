@@ -84,7 +84,7 @@ namespace StubServer
                     new JObject
                     {
                         ["categoryId"] = 2, ["iconUrl"] = Blank, ["name"] = "拍照", ["schema"] = "zenraro://activity/avatar/takeSceneList",
-                        ["itemList"] = new JArray(Scenes.Select(s => new JObject
+                        ["itemList"] = new JArray(Scenes.Where(s => s.type != 3).Select(s => new JObject
                         {
                             ["videoUrl"] = FileUrl($"video/scene{s.id}.mp4"), ["coverUrl"] = Blank, ["id"] = s.id, ["name"] = s.name,
                             ["schema"] = $"zenraro://activity/avatar/takePhotoScene?sceneId={s.id}&userId={r.User?.Id ?? -1}&type={s.type}",

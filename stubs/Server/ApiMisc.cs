@@ -18,8 +18,9 @@ namespace StubServer
 
         private static readonly (long id, string name, int type)[] Actions = { (1, "挥手", 1), (2, "跳舞", 1), (3, "拥抱", 2), (4, "击掌", 2) };
 
+        // type: TakePhotoType (1 one person, 2 two, 3 a group room: the scene list opens it as a room, the hall has no tile of it);
         // room: the group scene a one-person scene leads to (its RoomButton); a room lasts RoomSeconds from its making
-        public static readonly (long id, string name, int type, int people, long room)[] Scenes = { (1, "海边", 1, 1, 2), (2, "公园", 2, 4, 0), (3, "星空", 2, 6, 0) };
+        public static readonly (long id, string name, int type, int people, long room)[] Scenes = { (1, "海边", 1, 1, 4), (2, "公园", 2, 4, 0), (3, "星空", 2, 6, 0), (4, "派对", 3, 4, 0) };
 
         public const int RoomSeconds = 24 * 3600;
 
@@ -65,7 +66,7 @@ namespace StubServer
             {
                 ["audioBytes"] = FileSize("scene/music.aac"), ["audioUrl"] = FileUrl("scene/music.aac"), ["bgImgBytes"] = 0, ["bgImgUrl"] = "", ["countDownSec"] = RoomSeconds, ["description"] = s.name,
                 ["id"] = s.id, ["personNumLimit"] = s.people, ["shareDesc"] = s.name, ["type"] = s.type, ["updateTime"] = 0, ["zipBytes"] = FileSize($"scene/{id}.zip"),
-                ["zipUrl"] = FileUrl($"scene/{id}.zip"), ["actionId"] = 0, ["actionType"] = s.people > 1 ? 2 : 1, ["applyGender"] = 0, ["associatedSceneId"] = s.room,
+                ["zipUrl"] = FileUrl($"scene/{id}.zip"), ["actionId"] = 0, ["actionType"] = s.type == 2 ? 2 : 1, ["applyGender"] = 0, ["associatedSceneId"] = s.room,
                 ["shareImgUrl"] = "", ["androidCoverEtcFileUrl"] = "", ["iosCoverEtcFileUrl"] = "",
             };
         }

@@ -75,8 +75,9 @@ namespace StubServer
                 return Zip(("cc", Encoding.UTF8.GetBytes(cc)), ("body", Bundle));
             }
             foreach (var a in Actions) State.Files[$"action/{a.id}.zip"] = Placeholder(ActionPack(a.type));
-            // a photo scene's package is an action package of its kind (one person, or two and more)
-            foreach (var s in Scenes) State.Files[$"scene/{s.id}.zip"] = Placeholder(ActionPack(s.people > 1 ? 2 : 1));
+            // a photo scene's package is an action package of its kind: two persons for a double scene (type 2), else
+            // one, which each member of a group room (type 3) dances (UI_TakePhotoRoomPanel.Play)
+            foreach (var s in Scenes) State.Files[$"scene/{s.id}.zip"] = Placeholder(ActionPack(s.type == 2 ? 2 : 1));
             // the scenes' music (SceneInfo's audioUrl)
             State.Files["scene/music.aac"] = Placeholder(Bundle);
             foreach (var g in Games) State.Files[$"video/{g.id}.mp4"] = Placeholder(Bundle);
