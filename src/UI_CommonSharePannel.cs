@@ -293,7 +293,7 @@ public class UI_CommonSharePannel : UIPanel, LoadAvatarPic
                         if (RecordFileType == SaveFileType.Video)
                         {
                             ShareUtils.GetShareInfo(this, mData.sharePosition, type, mData.infoModel,
-                                mData.shareLocalImgPath, mData.shareLocalImgPath, true, mData.RequestFinishAction);
+                                mData.shareLocalImgPath, mData.shareLocalImgPath, true, mData.RequestFinishAction, true);
                         }
                         else
                         {
