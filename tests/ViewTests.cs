@@ -120,12 +120,19 @@ public class ViewTests
     }
 
     // The photo category's all button: the scene list shows a tag button for each tag (copies of the
-    // prefab's one template), a scene opens the photo page (its caption kept as typed), and its room
-    // button a photo room (its description sent as typed, a long one cut).
+    // prefab's one template); a two-person scene's dance is recorded with its music and saved to the
+    // album; a scene opens the photo page (its caption kept as typed), and its room button a photo room
+    // (its description sent as typed, a long one cut) playing its music, whose clip goes to WeChat.
     [Fact]
     public void PhotoSceneListLeadsToAPhotoRoomThatASecondUserJoins()
     {
         using var app = new TestApp();
+        AvatarTests.NewStart();
+        var calls = new System.Collections.Generic.List<string>();
+        Application.logMessageReceived += (text, stack, type) => { if (text.StartsWith("Android: ")) calls.Add(text); };
+        // what the phone's recorder answers when it is done: the clip it made (UnitySendMessage to the stage)
+        var clip = System.IO.Path.Combine(StandIn.DataFolder, "clip.mp4");
+        void Recorded() { System.IO.File.WriteAllBytes(clip, new byte[] { 1 }); GameObject.Find("AvatarStage").SendMessage("onRecordComplete", clip); }
         app.Server.Options.NeedGenFace = false;
         app.ToLoginPage();
         app.LoginOnPage("view3");
@@ -139,6 +146,19 @@ public class ViewTests
         // the second tag lists its two scenes in the rows the first tag's list left, and back
         Assert.True(PointerInput.Click(list.TagButtonList[1].gameObject));
         app.RunUntil(() => Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Length == 2);
+        // its two-person scene: the dance recorded with the scene's music, the clip saved to the album
+        Assert.True(PointerInput.Click(Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Single(e => e.GetId() == 2).gameObject));
+        app.RunUntil(() => Page is UI_TakePhotoScenePanel scene && !scene.LoadingMask.activeSelf && scene.GetComponent<AudioSource>()?.clip != null);
+        Assert.True(PointerInput.Click(((UI_TakePhotoScenePanel)Page).SaveButton.gameObject));
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_SaveAnimPanel>().SaveVideo.gameObject));
+        app.RunUntil(() => calls.Any(c => c.Contains("_stopRecord")));
+        Assert.Contains(calls, c => c.Contains("_startRecord") && c.Contains("MusicData"));
+        Recorded();
+        app.RunUntil(() => calls.Any(c => c.Contains("_saveFileToAlbum(" + clip)));
+        GameObject.Find("AvatarStage").SendMessage("onSaveFileState", "0");
+        app.RunUntil(() => Object.FindObjectOfType<UI_SaveAnimPanel>() == null);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_TakePhotoSceneListPanel);
         Assert.True(PointerInput.Click(list.TagButtonList[0].gameObject));
         app.RunUntil(() => Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Length == 1);
 
@@ -170,6 +190,16 @@ public class ViewTests
             Assert.True(PointerInput.Click(roomPage.SureButton.gameObject));
             app.RunUntil(() => { lock (app.Server.State) return app.Server.State.PhotoRooms[roomId].Description == sent; });
         }
+
+        // the room plays the scene's music; its share button records the room's dance and sends the clip to WeChat
+        app.RunUntil(() => !roomPage.LoadingMask.activeSelf && roomPage.GetComponent<AudioSource>()?.clip != null);
+        Assert.True(PointerInput.Click(roomPage.ShareButton.gameObject));
+        var share = Object.FindObjectOfType<UI_CommonSharePannel>();
+        Assert.True(PointerInput.Click(share.ShareFriendButton.gameObject));
+        Assert.True(PointerInput.Click(share.ShareFileVideoButton.gameObject));
+        app.RunUntil(() => calls.Count(c => c.Contains("_stopRecord")) == 2);
+        Recorded();
+        app.RunUntil(() => calls.Any(c => c.Contains("shareFile(" + clip)));
     }
 
     // Search results and recommended users share one pool of rows: a row back from the search page
