@@ -289,10 +289,8 @@ public class MoreJobTests
         var peer = new ImPeer(app, to);
         ToHall(app, "card1");
         var shownVo = FetchUser(app, shown.ImId);
-        // the friend list as a friend's arrival makes the app fetch it
-        int? listed = null;
-        Singleton<FriendModel>.Instance.UpdFriendsList(code => listed = code);
-        app.RunUntil(() => listed == 0);
+        // the hall fetches the friend list, which this new device has not cached
+        app.RunUntil(() => Singleton<FriendModel>.Instance.FriendNumber == 3);
 
         // shown's page recommends shown: the chat chooser, its new chat button, the friend chooser
         // listing every friend under the letter; to is chosen and the dialog's send taken

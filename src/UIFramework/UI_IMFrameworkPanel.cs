@@ -73,6 +73,9 @@ public class UI_IMFrameworkPanel : UIPanel
         mChatFriendsElement = UI_ChatFriendsElement.Create(this);
         mChatFriendsElement.transform.SetParent(Content, false);
         mChatFriendsElement.Hide();
+        // 消息页签的好友和感兴趣的人从服务器取（登录时只有本地缓存）
+        Singleton<FriendModel>.Instance.UpdFriendsList(null);
+        Singleton<FriendModel>.Instance.InterestUserList(null);
     }
 
     protected override void RegisterUIEvent()
