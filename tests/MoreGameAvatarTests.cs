@@ -156,6 +156,7 @@ public class MoreGameAvatarTests
     public void FaceCategoriesComeFromTheDeviceWhenTheServerCannotBeReached()
     {
         using var app = new TestApp();
+        app.ToLoginPage();   // the boot scene's MsgBox shows the retries' tips
         app.LogIn("pinch2");
         List<HeadCategoryData> categories = null;
         Singleton<AvatarModelService>.Instance.GetHeadCtegoryList(GenderType.Girl, 0, (list, red, msg) => categories = list);
