@@ -19,6 +19,16 @@ public class GameFlowTests
 
     static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
+    // the playing panel's close button and the exit dialog's sure take the app back to the hall
+    static void LeaveToHall(TestApp app, Component playing)
+    {
+        Assert.True(PointerInput.Click(playing.GetComponentInChildren<UI_GameButtonBarElement>().CloseBtn.gameObject));
+        UI_GameCommonDialog dialog = null;
+        app.RunUntil(() => (dialog = Find<UI_GameCommonDialog>()) != null);
+        Assert.True(PointerInput.Click(dialog.SureButton.gameObject));
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+    }
+
     // G3: the quick match seats both players and the room starts; a mark through the board's pop-up and
     // the other player's mark end the round; the other leaves, the rank page shows and leaving returns to the hall.
     [Fact]
@@ -66,11 +76,7 @@ public class GameFlowTests
         // the other player leaves: the app wins, its rank page shows, and the exit dialog takes it to the hall
         other.Send("LEAVE_ROOM_REQUEST", new { }, 3, roomId);
         app.RunUntil(() => panel.GetComponentInChildren<UI_CommonRankPanel>() != null, 15);
-        Assert.True(PointerInput.Click(panel.GetComponentInChildren<UI_GameButtonBarElement>().CloseBtn.gameObject));
-        UI_GameCommonDialog dialog = null;
-        app.RunUntil(() => (dialog = Find<UI_GameCommonDialog>()) != null);
-        Assert.True(PointerInput.Click(dialog.SureButton.gameObject));
-        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        LeaveToHall(app, panel);
     }
 
     // G4: the quick match loads the billiards scene; GAME_START's table makes the balls; in two rounds the app aims
@@ -123,11 +129,7 @@ public class GameFlowTests
             shooter = next;
         }
 
-        Assert.True(PointerInput.Click(Find<UI_CommonPlayingPanel>().GetComponentInChildren<UI_GameButtonBarElement>().CloseBtn.gameObject));
-        UI_GameCommonDialog dialog = null;
-        app.RunUntil(() => (dialog = Find<UI_GameCommonDialog>()) != null);
-        Assert.True(PointerInput.Click(dialog.SureButton.gameObject));
-        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        LeaveToHall(app, Find<UI_CommonPlayingPanel>());
     }
 
     // G2: the app joins a waiting player through its friend room's online start; stones go where the board is tapped
