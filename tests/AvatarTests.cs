@@ -9,10 +9,10 @@ public class AvatarTests
 {
     static UIPanel Page => UIAdapter.Instance.CurrentPage;
 
-    // The avatar stage's keeper and the game's managers are process-wide: each test is a new start.
+    // The avatar stage's keeper, its recorder and the game's managers are process-wide: each test is a new start.
     internal static void NewStart()
     {
-        foreach (var (type, field) in new[] { (typeof(Avatar.AvCharacterCompany), "_avCharacterCompany"), (typeof(RuningGameManager), "Instance"), (typeof(BaseTemplateManager), "Instance") })
+        foreach (var (type, field) in new[] { (typeof(Avatar.AvCharacterCompany), "_avCharacterCompany"), (typeof(AvatarRecord), "_instance"), (typeof(RuningGameManager), "Instance"), (typeof(BaseTemplateManager), "Instance") })
             type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
     }
 
