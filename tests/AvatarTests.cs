@@ -255,17 +255,7 @@ public class AvatarTests
             var (_, otherSession) = app.OtherPlayer();
             using var other = new System.Net.Sockets.UdpClient();
             other.Connect("127.0.0.1", app.Server.KcpPort);
-            void Put(NewGameNetCode type, Google.Protobuf.IMessage body)
-            {
-                var b = body == null ? new byte[0] : Google.Protobuf.MessageExtensions.ToByteArray(body);
-                var packet = new byte[17 + b.Length];
-                packet[3] = (byte)packet.Length;
-                packet[4] = 1;
-                packet[11] = (byte)((int)type >> 8);
-                packet[12] = (byte)(int)type;
-                System.Array.Copy(b, 0, packet, 17, b.Length);
-                other.Send(packet, packet.Length);
-            }
+            void Put(NewGameNetCode type, Google.Protobuf.IMessage body) => TestApp.SendKcp(other, type, body);
             Put(NewGameNetCode.CONNECT, new Connect { Token = otherSession });
             Put(NewGameNetCode.MATCH_ROOM_REQUEST, new NorrovelInt32 { Data = BaseModel.Instance.gameId });
             Put(NewGameNetCode.PRE_LOADING_FINISH_REQUEST, null);

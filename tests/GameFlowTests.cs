@@ -9,14 +9,6 @@ public class GameFlowTests
 {
     static UIPanel Page => UIAdapter.Instance.CurrentPage;
 
-    static void ToHall(TestApp app, string sign)
-    {
-        app.Server.Options.NeedGenFace = false;
-        app.ToLoginPage();
-        app.LoginOnPage(sign);
-        app.RunUntil(() => Page is UI_IMFrameworkPanel);
-    }
-
     static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
     // the playing panel's close button and the exit dialog's sure take the app back to the hall
@@ -35,7 +27,7 @@ public class GameFlowTests
     public void MinesweeperQuickMatchPlaysARoundAndEndsOnTheRankPage()
     {
         using var app = new TestApp();
-        ToHall(app, "mine1");
+        app.ToHall("mine1");
         var (_, otherSession) = app.OtherPlayer();
         UIAdapter.JumpByScheme(StubServer.Server.GameScheme((int)GameId.MineSweeping));
         app.RunUntil(() => Page is UI_CommonReadyPanel && UIABConfig.GetABPathByName(UIABConfig.ABName.publicoldgame).StartsWith(StandIn.DataFolder), 15);
@@ -86,7 +78,7 @@ public class GameFlowTests
     public void BilliardsQuickMatchShootsByADragAndPassesTheRound()
     {
         using var app = new TestApp();
-        ToHall(app, "pool1");
+        app.ToHall("pool1");
         long me = BaseModel.Instance.userId;
         var (otherId, otherSession) = app.OtherPlayer();
         UIAdapter.JumpByScheme(StubServer.Server.GameScheme((int)GameId.Billiard));
@@ -138,7 +130,7 @@ public class GameFlowTests
     public void GobangStonesGoWhereTheBoardIsTappedAndFiveInARowEndsTheGame()
     {
         using var app = new TestApp();
-        ToHall(app, "gobang1");
+        app.ToHall("gobang1");
         long me = BaseModel.Instance.userId;
         var (otherId, otherSession) = app.OtherPlayer();
         using var other = new RawPlayer(app.Server.GamePort, otherSession);

@@ -13,17 +13,6 @@ public class MoreJobTests
 
     // ------------------------------------------------------------------ the app as the user starts it
 
-    /// <summary>An account with no avatar to make logs in on the login page and reaches the hall (IM logged in too).</summary>
-    static UI_IMFrameworkPanel ToHall(TestApp app, string sign)
-    {
-        app.Server.Options.NeedGenFace = false;
-        app.ToLoginPage();
-        app.LoginOnPage(sign);
-        app.RunUntil(() => Page is UI_IMFrameworkPanel);
-        app.RunUntil(() => MonoSingleton<NimMgr>.Instance.IsLogin);
-        return (UI_IMFrameworkPanel)Page;
-    }
-
     static StubServer.User UserOf(TestApp app, string sign)
     {
         lock (app.Server.State) return app.Server.State.Users.Single(u => u.UserSign == sign);
@@ -134,7 +123,7 @@ public class MoreJobTests
     public void ResumeRejoinsTheLastGameRoom()
     {
         using var app = new TestApp();
-        ToHall(app, "back1");
+        app.ToHall("back1");
         var (_, otherSession) = app.OtherPlayer();
         using (var dropped = new RawPlayer(app.Server.GamePort, Singleton<BaseModel>.Instance.norrovelUserId))
         using (var other = new RawPlayer(app.Server.GamePort, otherSession))
@@ -155,7 +144,7 @@ public class MoreJobTests
     public void ResumeWithoutALastRoomStaysInTheHall()
     {
         using var app = new TestApp();
-        var hall = ToHall(app, "back1");
+        var hall = app.ToHall("back1");
 
         Resume();
 
@@ -250,7 +239,7 @@ public class MoreJobTests
     public void MyQrCodeScansBackToMyAccount()
     {
         using var app = new TestApp();
-        ToHall(app, "qr1");
+        app.ToHall("qr1");
         var me = UserOf(app, "qr1");
         var user = Singleton<BaseModel>.Instance.selfInfo.user;
         // as the hall's menu "my QR code" does
@@ -287,7 +276,7 @@ public class MoreJobTests
                 f.Friends.Add(me.Id);
             }
         var peer = new ImPeer(app, to);
-        ToHall(app, "card1");
+        app.ToHall("card1");
         var shownVo = FetchUser(app, shown.ImId);
         // the hall fetches the friend list, which this new device has not cached
         app.RunUntil(() => Singleton<FriendModel>.Instance.FriendNumber == 3);
@@ -349,7 +338,7 @@ public class MoreJobTests
         using var app = new TestApp();
         var friend = app.MakeUser("inv2");
         var peer = new ImPeer(app, friend);
-        var hall = ToHall(app, "inv1");
+        var hall = app.ToHall("inv1");
         var friendVo = FetchUser(app, friend.ImId);
 
         // the chat's game tab: the game's icon for this friend; no last room, so the ready page opens
@@ -389,7 +378,7 @@ public class MoreJobTests
     {
         using var app = new TestApp();
         var friend = app.MakeUser("host1");
-        ToHall(app, "guest1");
+        app.ToHall("guest1");
         lock (app.Server.State) app.Server.State.GameRooms[6006] = new StubServer.GameRoomRef { GameId = 2, RoomId = 6006, Players = 1 };
 
         GameCard(app, friend, 6006).GameBgBtn.onClick.Invoke();
@@ -404,7 +393,7 @@ public class MoreJobTests
     {
         using var app = new TestApp();
         var friend = app.MakeUser("host1");
-        var hall = ToHall(app, "guest1");
+        var hall = app.ToHall("guest1");
 
         var card = GameCard(app, friend, 6007);
         card.GameBgBtn.onClick.Invoke();
@@ -498,7 +487,7 @@ public class MoreJobTests
     public void TaskDoneNoticeFromTheServerShowsAToastOverTheHall()
     {
         using var app = new TestApp();
-        var hall = ToHall(app, "toast1");
+        var hall = app.ToHall("toast1");
         var me = UserOf(app, "toast1");
         lock (app.Server.State)
         {
@@ -533,7 +522,7 @@ public class MoreJobTests
     public void TopBarNoticesGoByPriorityOnlyOverTheHallAndExpiredOnesAreDropped()
     {
         using var app = new TestApp();
-        var hall = ToHall(app, "toast1");
+        var hall = app.ToHall("toast1");
         var cache = Singleton<IMCacheModel>.Instance;
         var center = MonoSingleton<NotificationCenter>.Instance;
 

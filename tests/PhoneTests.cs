@@ -13,15 +13,6 @@ public class PhoneTests
 
     static void Ok(string command) => Assert.Equal("ok", Program.Run(command));
 
-    static UI_IMFrameworkPanel ToHall(TestApp app, string sign)
-    {
-        app.Server.Options.NeedGenFace = false;
-        app.ToLoginPage();
-        app.LoginOnPage(sign);
-        app.RunUntil(() => Page is UI_IMFrameworkPanel);
-        return (UI_IMFrameworkPanel)Page;
-    }
-
     // What the app asked the phone's Java side, from the log.
     static List<string> PhoneCalls()
     {
@@ -104,7 +95,7 @@ public class PhoneTests
         var calls = PhoneCalls();
         var friend = app.MakeUser("book2");
         lock (app.Server.State) friend.Mobile = "13800000002";
-        var hall = ToHall(app, "book1");
+        var hall = app.ToHall("book1");
         Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
         var friends = hall.Content.GetComponentInChildren<UI_ChatFriendsElement>();
 
@@ -129,7 +120,7 @@ public class PhoneTests
     public void PushTappedOnThePhoneOpensThePageOfItsScheme()
     {
         using var app = new TestApp();
-        ToHall(app, "push1");
+        app.ToHall("push1");
 
         Ok("native getPushScheme zenraro://activity/im/friends/recommend");
         Ok("send InitObj OnClickNotification");
@@ -143,7 +134,7 @@ public class PhoneTests
     public void TheSecondBannerCanBeTapped()
     {
         using var app = new TestApp();
-        ToHall(app, "tap1");
+        app.ToHall("tap1");
         app.RunUntil(() => Object.FindObjectsOfType<UI_BannerButton>().Length > 1);
 
         Ok("click " + Home + "BannerScrollSnap/BannerScrollSnap/Viewport/Content/UI_BannerButton(Clone)[1]");
@@ -155,7 +146,7 @@ public class PhoneTests
     public void TheFourthGameListItemCanBeTapped()
     {
         using var app = new TestApp();
-        ToHall(app, "tap2");
+        app.ToHall("tap2");
         // the hall shows placeholder rows (their "all" button does nothing) until the server's list comes
         app.RunUntil(() => Program.Run("click " + Home + "OtherContent/OtherContent/UI_HomeCategoryElement(Clone)/AllBtn/AllBtn") == "ok" && Page is UI_HomeCategoryListPanel);
         app.RunUntil(() => Program.Run("click UIRoot/Interactive/UI_HomeCategoryListPanel/Content/Content/UI_HomeCategoryItemElement(Clone)[3]") == "ok");
@@ -169,7 +160,7 @@ public class PhoneTests
     {
         using var app = new TestApp();
         var friend = new ImPeer(app, app.MakeUser("voice2"));
-        ToHall(app, "voice1");
+        app.ToHall("voice1");
         app.RunUntil(() => MonoSingleton<NimMgr>.Instance.IsLogin);
         UIAdapter.JumpByScheme("zenraro://activity/im/friends/chat?friendId=" + friend.Account);
         app.RunUntil(() => Page is UI_IMChatPanel);

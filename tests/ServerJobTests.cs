@@ -11,15 +11,6 @@ public class ServerJobTests
 {
     static UIPanel Page => UIAdapter.Instance.CurrentPage;
 
-    static void ToHall(TestApp app, string sign)
-    {
-        app.Server.Options.NeedGenFace = false;
-        app.ToLoginPage();
-        app.LoginOnPage(sign);
-        app.RunUntil(() => Page is UI_IMFrameworkPanel);
-        app.RunUntil(() => MonoSingleton<NimMgr>.Instance.IsLogin);
-    }
-
     // ------------------------------------------------------------------ G1, G2: quick match, loading, giving up
 
     [Theory]
@@ -28,7 +19,7 @@ public class ServerJobTests
     public void QuickMatchLoadsTheGamePacksAndGivingUpEndsTheGameOnBothSides(int gId, string bundle)
     {
         using var app = new TestApp();
-        ToHall(app, "player1");
+        app.ToHall("player1");
         var (_, otherSession) = app.OtherPlayer();
 
         // the game's tile link opens the ready panel; its loading page downloads and unpacks the UI packs
@@ -74,7 +65,7 @@ public class ServerJobTests
     public void GiftAndActionFilesOfTheServerUnpackAsTheAppOpensThem()
     {
         using var app = new TestApp();
-        ToHall(app, "assets1");
+        app.ToHall("assets1");
         bool? cfg = null;
         Singleton<ChatModel>.Instance.FetchGiftAndGameCfg(r => cfg = r);
         app.RunUntil(() => cfg != null);
@@ -122,7 +113,7 @@ public class ServerJobTests
     {
         using var app = new TestApp();
         app.Server.Command("update forced 发现新版本");
-        ToHall(app, "update1");   // the hall runs the upgrade chain where its entry ends
+        app.ToHall("update1");   // the hall runs the upgrade chain where its entry ends
 
         var dialog = Assert.Single(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
         Assert.Equal("发现新版本", dialog.TitleText.text);
@@ -146,7 +137,7 @@ public class ServerJobTests
     public void NoticesPushedByTheOperatorShowOverTheHallAndInTheChatList()
     {
         using var app = new TestApp();
-        ToHall(app, "toast1");
+        app.ToHall("toast1");
         app.Server.Command("notice toast1 topbar 今晚有活动");
         app.RunUntil(() => Page.GetComponentInChildren<UI_TaskDoneNotificationElement>() != null, 8);
         Assert.Equal("今晚有活动", Page.GetComponentInChildren<UI_TaskDoneNotificationElement>().ContentText.text);
@@ -166,7 +157,7 @@ public class ServerJobTests
     public void ClipboardShareTokenShowsThePlanetSignCardOnce()
     {
         using var app = new TestApp();
-        ToHall(app, "sign1");
+        app.ToHall("sign1");
         var token = app.Server.Command("card sign1 今天运势很好").Split(' ')[2].TrimEnd(':');
         Assert.Equal("ok", Program.Run("native getClipboardText #" + token + "#"));
         Assert.Equal("ok", Program.Run("pause"));
@@ -187,7 +178,7 @@ public class ServerJobTests
     public void FinishingACoinTaskPushesTheTaskDoneTopBar()
     {
         using var app = new TestApp();
-        ToHall(app, "toast2");
+        app.ToHall("toast2");
         // what the share page sends once a share is made (UI_TakePhotoScenePanel.RecordTaskShare)
         MonoSingleton<NetMain>.Instance.Send("{\"taskKey\": \"share\", \"extData\": \"\", \"itemId\": \"\" }", AppConfig.HTTP_SERVER_URL + NetCfg.HTTP_RECORD_TASK_EVENT,
             (LitJson.JsonData json, int code) => { }, BestHTTP.HTTPMethods.Post, true);
@@ -201,7 +192,7 @@ public class ServerJobTests
     public void PhotoRoomMadeFromASceneIsListedWithItsTimeLeftAndItsJoinNoticeOpensIt()
     {
         using var app = new TestApp();
-        ToHall(app, "host1");
+        app.ToHall("host1");
 
         // the hall's first photo tile opens its scene's page as the user's own
         UI_HomeCategoryItemElement tile = null;

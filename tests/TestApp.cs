@@ -142,6 +142,30 @@ public sealed class TestApp : IDisposable
         return (UI_LoginPanel)UIAdapter.Instance.CurrentPage;
     }
 
+    /// <summary>An account with no avatar to make logs in on the login page and reaches the hall (IM logged in too).</summary>
+    public UI_IMFrameworkPanel ToHall(string sign)
+    {
+        Server.Options.NeedGenFace = false;
+        ToLoginPage();
+        LoginOnPage(sign);
+        RunUntil(() => UIAdapter.Instance.CurrentPage is UI_IMFrameworkPanel);
+        RunUntil(() => MonoSingleton<NimMgr>.Instance.IsLogin);
+        return (UI_IMFrameworkPanel)UIAdapter.Instance.CurrentPage;
+    }
+
+    /// <summary>A raw packet of the UDP frame server's format (17-byte header, protobuf body) from another player.</summary>
+    public static void SendKcp(System.Net.Sockets.UdpClient to, NewGameNetCode type, Google.Protobuf.IMessage body)
+    {
+        var b = body == null ? new byte[0] : Google.Protobuf.MessageExtensions.ToByteArray(body);
+        var packet = new byte[17 + b.Length];
+        packet[3] = (byte)packet.Length;
+        packet[4] = 1;
+        packet[11] = (byte)((int)type >> 8);
+        packet[12] = (byte)(int)type;
+        Array.Copy(b, 0, packet, 17, b.Length);
+        to.Send(packet, packet.Length);
+    }
+
     /// <summary>Types the account and password into the login page shown and taps login.</summary>
     public void LoginOnPage(string sign)
     {
