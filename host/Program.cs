@@ -179,9 +179,9 @@ public static class Program
         return "error: unknown command " + cmd + " (tree, click, tap, slider, type, toggle, back, send, native, camera, pause, resume, press, release, joystick, drag, wait, quit)";
     }
 
-    static GameObject Find(string path) => FindOrNull(path) ?? throw new Exception("no active object " + path);
+    static GameObject Find(string path) => FindOrNull(path) ?? throw new Exception("no shown object " + path);
 
-    // An active object by its path from a root; `Name[i]` is the i-th (from 0) active child of that name.
+    // A shown object (as `tree` lists it: a finger can reach it) by its path from a root; `Name[i]` is the i-th (from 0) shown child of that name.
     static GameObject FindOrNull(string path)
     {
         string[] names = path.Split('/');
@@ -196,7 +196,7 @@ public static class Program
             for (int i = 0; i < parent.childCount && t == null; i++)
             {
                 var child = parent.GetChild(i);
-                if (child.name == name && child.gameObject.activeInHierarchy && index-- == 0) t = child;
+                if (child.name == name && Shown(child) && index-- == 0) t = child;
             }
         }
         return t?.gameObject;
@@ -229,12 +229,13 @@ public static class Program
     // What the object has (TryGetComponent: the blank-prefab rule adds nothing for it).
     static T Get<T>(Transform t) where T : Component => t.TryGetComponent(out T c) ? c : null;
 
-    // Each active, shown object (a hidden panel has CanvasGroup alpha 0) with its path and what it holds.
+    // Active and not a hidden panel (CanvasGroup alpha 0, which UIPanel.Hide also makes blind to a finger).
+    static bool Shown(Transform t) => t.gameObject.activeInHierarchy && Get<CanvasGroup>(t)?.alpha != 0;
+
+    // Each active, shown object with its path and what it holds.
     static void Print(Transform t, string path)
     {
-        if (!t.gameObject.activeInHierarchy) return;
-        var group = Get<CanvasGroup>(t);
-        if (group != null && group.alpha == 0) return;
+        if (!Shown(t)) return;
         string line = path;
         var text = Get<Text>(t);
         if (text != null) line += " \"" + text.text.Replace("\n", "\\n") + "\"";

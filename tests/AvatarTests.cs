@@ -61,22 +61,27 @@ public class AvatarTests
     {
         using var app = new TestApp();
         var page = OpenOwnPage(app, "avatarv2");
+        // opened, left by the header's back (the page stays beneath, hidden) and opened anew: the host's paths reach the new page
         Assert.True(PointerInput.Click(page.AvatarFaceEditButton.gameObject));
-        UI_AvatarCategoryItem Category(string name) => Object.FindObjectsOfType<UI_AvatarCategoryItem>().FirstOrDefault(c => c.Name.text == name);
+        app.RunUntil(() => Page is UI_AvatarEditFacePanel && Object.FindObjectsOfType<CommonHeader>().Length == 1);
+        Assert.Equal("ok", Program.Run("click UIRoot/FixedRoot/Headers/CommonHeader(Clone)/BackBtn/BackBtn"));
+        app.RunUntil(() => Page == page);
+        Assert.True(PointerInput.Click(page.AvatarFaceEditButton.gameObject));
+        UI_AvatarCategoryItem Category(string name) => Page.GetComponentsInChildren<UI_AvatarCategoryItem>().FirstOrDefault(c => c.Name.text == name);
         app.RunUntil(() => Page is UI_AvatarEditFacePanel && Category("脸宽") != null);
         var face = (UI_AvatarEditFacePanel)Page;
         // the editor's own header (AvatarEditHeader) in place of the page's
         app.RunUntil(() => Object.FindObjectsOfType<CommonHeader>().Length == 1);
 
         Assert.True(PointerInput.Click(Category("脸宽").AvatarCategoryItem.gameObject));
-        app.RunUntil(() => Object.FindObjectsOfType<UI_AvatarSliderItem>().Any(i => i.isActiveAndEnabled));
-        Assert.Equal("faceWidth", Object.FindObjectsOfType<UI_AvatarSliderItem>().Single(i => i.isActiveAndEnabled).GetData().NetData.key);
-        var scroll = Object.FindObjectOfType<UI_AvatarScrollElement>();
+        app.RunUntil(() => face.GetComponentsInChildren<UI_AvatarSliderItem>().Any(i => i.isActiveAndEnabled));
+        Assert.Equal("faceWidth", face.GetComponentsInChildren<UI_AvatarSliderItem>().Single(i => i.isActiveAndEnabled).GetData().NetData.key);
+        var scroll = face.GetComponentInChildren<UI_AvatarScrollElement>();
         // the host's finger: down, 60 of -100..100 (the entry's -0.01..0.01 gives 0.006), up
         Assert.Equal("ok", Program.Run("slider UIRoot/Interactive/UI_AvatarEditFacePanel/ScrollElement/ScrollElement/AvatarMiddleSlider/AvatarMiddleSlider/LeftSlider/LeftSlider/Slider/LeftSlider (UI_AvatarSlider) 60"));
 
         Assert.True(PointerInput.Click(scroll.AvatarSwitchButton.gameObject));
-        UI_AvatarFaceItem Blusher() => Object.FindObjectsOfType<UI_AvatarFaceItem>().FirstOrDefault(i => i.isActiveAndEnabled && i.Data?.netData?.id == 501);
+        UI_AvatarFaceItem Blusher() => face.GetComponentsInChildren<UI_AvatarFaceItem>().FirstOrDefault(i => i.isActiveAndEnabled && i.Data?.netData?.id == 501);
         app.RunUntil(() => Blusher() != null);
         Assert.True(PointerInput.Click(Blusher().FaceItemBg.gameObject));
         app.RunUntil(() => Blusher().Data.filePath != null);

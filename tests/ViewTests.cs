@@ -202,6 +202,7 @@ public class ViewTests
         app.RunUntil(() => calls.Any(c => c.Contains("shareFile(" + clip)));
     }
 
+    // F4: a user with no friends sees the interested users on the hall's friends tab and asks one.
     // Search results and recommended users share one pool of rows: a row back from the search page
     // (where its add button is hidden) shows its add button on the recommended page.
     [Fact]
@@ -209,13 +210,24 @@ public class ViewTests
     {
         using var app = new TestApp();
         app.Server.Options.NeedGenFace = false;
-        lock (app.Server.State) app.MakeUser("view5").NickName = "carol";
+        StubServer.User carol;
+        lock (app.Server.State) (carol = app.MakeUser("view5")).NickName = "carol";
         app.ToLoginPage();
         app.LoginOnPage("view4");
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
         var hall = (UI_IMFrameworkPanel)Page;
         Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));
         var friends = hall.Content.GetComponentInChildren<UI_ChatFriendsElement>();
+        Assert.True(PointerInput.Click(friends.FriendsToggle.gameObject));
+        UI_InterestElement interested = null;
+        app.RunUntil(() => (interested = friends.InterestContent_FriendList.GetComponentInChildren<UI_InterestElement>()) != null && friends.InterestPanel.gameObject.activeSelf);
+        Assert.Equal("carol", interested.NickName.text);
+        StandIn.RunFrame(1f / 60f);   // the row finds its page a frame later
+        Assert.True(PointerInput.Click(interested.AddBtn.gameObject));
+        app.RunUntil(() => Page is UI_AddFriendPanel);
+        Assert.True(PointerInput.Click(((UI_AddFriendPanel)Page).SendBtn.gameObject));
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        lock (app.Server.State) Assert.Contains(carol.Id, app.Server.State.Users.Single(u => u.UserSign == "view4").AppliedTo);
 
         Assert.True(PointerInput.Click(friends.AddFriend.gameObject));
         app.RunUntil(() => Page is UI_SearchUserPanel);
@@ -228,8 +240,8 @@ public class ViewTests
 
         Assert.True(PointerInput.Click(friends.RecommendFriends.gameObject));
         app.RunUntil(() => Page is UI_RecommendFriendsPanel);
-        app.RunUntil(() => Object.FindObjectsOfType<UI_InterestElement>().Any(e => e.NickName.text == "carol"));
-        Assert.True(Object.FindObjectsOfType<UI_InterestElement>().Single(e => e.NickName.text == "carol").AddBtn.gameObject.activeInHierarchy);
+        app.RunUntil(() => Page.GetComponentsInChildren<UI_InterestElement>().Any(e => e.NickName.text == "carol"));
+        Assert.True(Page.GetComponentsInChildren<UI_InterestElement>().Single(e => e.NickName.text == "carol").AddBtn.gameObject.activeInHierarchy);
     }
 
     // Another user's request to the server stand-in's HTTP API (its session is its jcnuserid).

@@ -75,7 +75,15 @@ public class UI_IMFrameworkPanel : UIPanel
         mChatFriendsElement.Hide();
         // 消息页签的好友和感兴趣的人从服务器取（登录时只有本地缓存）
         Singleton<FriendModel>.Instance.UpdFriendsList(null);
-        Singleton<FriendModel>.Instance.InterestUserList(null);
+        // 取回感兴趣的人时消息页已开着：重新显示它（ShowPage 重画感兴趣的人）
+        Singleton<FriendModel>.Instance.InterestUserList(code =>
+        {
+            if (mChatFriendsElement.gameObject.activeSelf)
+            {
+                mCurrentPage = UI_IMFrameworkPanelData.IM_FW_Page.None;
+                ShowPage(mData.defaultPage);
+            }
+        });
     }
 
     protected override void RegisterUIEvent()
@@ -201,6 +209,8 @@ public class UI_IMFrameworkPanel : UIPanel
             // UI_ChatFriendsElement.Show: 1 聊天列表，2 好友列表
             mChatFriendsElement.Show((int)page);
             mChatFriendsElement.OnShow();
+            // 感兴趣的人元素只在 Init 时画（那时还没取回）：显示时按取回的列表重画，行在显示中才找得到所在页面
+            mChatFriendsElement.gameObject.SendMessage("InterestListPanel", null);
         }
     }
 
