@@ -95,7 +95,7 @@ public class AvatarTests
         Assert.IsType<UI_AvatarInfoPanel>(Page);
     }
 
-    // A8: the header's More on the own page opens the settings page; its bottom button logs out
+    // A8: the header's More on the own page opens the settings page (V4: its name edit); its bottom button logs out
     // (the server ends the session) and the login page shows.
     [Fact]
     public void MoreOpensTheSettingsPageAndItsLogOutReturnsToTheLoginPage()
@@ -104,6 +104,15 @@ public class AvatarTests
         OpenOwnPage(app, "avatara8");
         Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().MoreButton.gameObject));
         app.RunUntil(() => Page is UI_AvatarSettingPanel);
+
+        // V4: the name field opens with the current name, and Save without typing keeps it
+        var settings = (UI_AvatarSettingPanel)Page;
+        string name = settings.NickName.text;
+        Assert.True(PointerInput.Click(settings.EditButton.gameObject));
+        Assert.Equal(name, settings.EditInputField.text);
+        Assert.True(PointerInput.Click(settings.SaveButton.gameObject));
+        app.RunUntil(() => settings.EditButton.gameObject.activeSelf);
+        Assert.Equal(name, settings.NickName.text);
 
         Assert.True(PointerInput.Click(((UI_AvatarSettingPanel)Page).BottomButton.gameObject));
         app.RunUntil(() => Page is UI_LoginPanel);

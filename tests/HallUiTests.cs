@@ -23,6 +23,7 @@ public class HallUiTests
         var hallElement = hall.Content.GetComponentInChildren<UI_HomeHallElement>();
         Assert.NotNull(hallElement);
         Assert.True(hall.HallToggle.isOn);
+        Assert.False(hallElement.NonNetElement.gameObject.activeSelf);   // "no network" only when the network drops
 
         // the message tab: the chat/friends element with its chat list, in place of the hall element
         Assert.True(PointerInput.Click(hall.ChatToggle.gameObject));

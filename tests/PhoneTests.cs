@@ -149,6 +149,10 @@ public class PhoneTests
         app.ToHall("tap2");
         // the hall shows placeholder rows (their "all" button does nothing) until the server's list comes
         app.RunUntil(() => Program.Run("click " + Home + "OtherContent/OtherContent/UI_HomeCategoryElement(Clone)/AllBtn/AllBtn") == "ok" && Page is UI_HomeCategoryListPanel);
+        // the list page goes back by its header, and comes again
+        Ok("click UIRoot/FixedRoot/Headers/CommonHeader(Clone)/BackBtn/BackBtn");
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        app.RunUntil(() => Program.Run("click " + Home + "OtherContent/OtherContent/UI_HomeCategoryElement(Clone)/AllBtn/AllBtn") == "ok" && Page is UI_HomeCategoryListPanel);
         app.RunUntil(() => Program.Run("click UIRoot/Interactive/UI_HomeCategoryListPanel/Content/Content/UI_HomeCategoryItemElement(Clone)[3]") == "ok");
         // the fourth game of the list: billiards
         app.RunUntil(() => Object.FindObjectOfType<UI_CommonReadyPanel>() != null);

@@ -129,6 +129,7 @@ public class ServerJobTests
         app.LoginOnPage("black1");
         app.RunUntil(() => Page is UI_AppCommonDialog);
         Assert.True(Singleton<UserModelCtrl>.Instance.IsBlack());
+        Assert.Equal("您的账号已被封禁", ((UI_AppCommonDialog)Page).ContentText.text);   // opened with no data: the prefab's text
     }
 
     // ------------------------------------------------------------------ B7, R3: notices pushed to a user

@@ -91,6 +91,9 @@ public class ViewTests
         System.IO.File.WriteAllBytes(photo, new Texture2D(64, 48).EncodeToPNG());
         chat.SelectPhotoResult(new JArray { new JObject { ["path"] = photo, ["compressPath"] = photo, ["thumbPath"] = photo, ["width"] = 64, ["height"] = 48 } }.ToString());
         app.RunUntil(() => Object.FindObjectsOfType<UI_IMChatElement>().Any(e => e.ChatItem?.CurChatData.CurType == ChatType.Image && e.PictureBtn.gameObject.activeSelf));
+        // with no replay button nor gift loading: those are an action's and a gift's
+        var imageRow = Object.FindObjectsOfType<UI_IMChatElement>().First(e => e.ChatItem?.CurChatData.CurType == ChatType.Image);
+        Assert.False(imageRow.RePlayBtn.gameObject.activeSelf || imageRow.GiftLoading.gameObject.activeSelf);
 
         // the page's own gift button; the third gift (100 coins), chosen (its file downloads) and
         // given: the coins that the server takes leave the balance
@@ -149,6 +152,7 @@ public class ViewTests
         // its two-person scene: the dance recorded with the scene's music, the clip saved to the album
         Assert.True(PointerInput.Click(Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Single(e => e.GetId() == 2).gameObject));
         app.RunUntil(() => Page is UI_TakePhotoScenePanel scene && !scene.LoadingMask.activeSelf && scene.GetComponent<AudioSource>()?.clip != null);
+        Assert.False(((UI_TakePhotoScenePanel)Page).InputPanel.activeSelf);   // the caption's input panel shows only for editing
         Assert.True(PointerInput.Click(((UI_TakePhotoScenePanel)Page).SaveButton.gameObject));
         Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_SaveAnimPanel>().SaveVideo.gameObject));
         app.RunUntil(() => calls.Any(c => c.Contains("_stopRecord")));
