@@ -61,6 +61,12 @@ namespace Mopsicus.Plugins
             MobileInput.ShowKeyboard(isFocus);
         }
 
+        /// <summary>Hides the keyboard (the field stays): callers call it once a code is typed or on a tap outside.</summary>
+        public void Hide()
+        {
+            SetFocus(false);
+        }
+
         public void SetVisible(bool isVisible)
         {
             Visible = isVisible;
