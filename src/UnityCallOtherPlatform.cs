@@ -364,7 +364,7 @@ public class UnityCallOtherPlatform
     }
 
     /// <summary>
-    /// 连麦：iOS 一侧加入频道（UI_CommonPlayingPanel 调用）；这里的 iOS 分支都没有原生调用，安卓也不走这里
+    /// 连麦：iOS 一侧加入频道的入口（UI_CommonPlayingPanel 调用）；同本文件其它 iOS 分支一样不做原生调用
     /// </summary>
     public static void joinChannelForIos(string channelName, string token)
     {

@@ -179,6 +179,12 @@ public class AvatarTests
         Assert.Equal(friend.NickName, row.NickName.text);
         Assert.True(PointerInput.Click(row.gameObject));
         app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == friend.NickName);
+
+        // the pages are closed (as on the way to the hall): the list hands its rows back as it goes
+        var errors = TestApp.Exceptions();
+        UIAdapter.Dispose();
+        app.RunUntil(() => Object.FindObjectOfType<UI_OtherFriendListPanel>() == null);
+        Assert.Empty(errors);
     }
 
     // V7: the page's share button takes the avatar's picture, composes the card on the

@@ -38,6 +38,18 @@ public class PhoneTests
         app.RunUntil(() => Page is UI_MobileRegisterPannel);
         Assert.Equal("绑定手机号", Page.PanelCfg.Title);
         Assert.Equal("wx-1001", login.mData.UserSign);
+
+        // the number, then the SMS code: the code page sends a full code by itself and the hall opens, with no error tip
+        app.Server.Options.NeedGenFace = false;
+        Ok("type UIRoot/Interactive/UI_MobileRegisterPannel/InputMobile/InputMobile 13800000012");
+        Ok("click UIRoot/Interactive/UI_MobileRegisterPannel/SubmitButton/SubmitButton");
+        app.RunUntil(() => Page is UI_MobileVerifyPannel);
+        string code;
+        lock (app.Server.State) code = app.Server.State.SmsCodes["13800000012"];
+        var errors = TestApp.Exceptions();
+        Ok("type UIRoot/Interactive/UI_MobileVerifyPannel/AndroidInputText/AndroidInputText " + code);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel && Object.FindObjectOfType<UI_MobileVerifyPannel>() == null);
+        Assert.Empty(errors);
     }
 
     // A6, a girl: the photo, detection, the figure the server makes of it in the face editor, the body editor's save (her gender), the hall.

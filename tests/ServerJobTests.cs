@@ -57,6 +57,13 @@ public class ServerJobTests
         Assert.True(PointerInput.Click(dialog.SureButton.gameObject));
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
         Assert.Equal(0, BaseModel.Instance.roomId);
+
+        // a second visit finds the packs on the device: the loading page hands over to the ready panel at once
+        var errors = TestApp.Exceptions();
+        UIAdapter.JumpByScheme(StubServer.Server.GameScheme(gId));
+        app.RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_LoadingMapVerticalPanel>() != null);
+        app.RunUntil(() => Page is UI_CommonReadyPanel && UnityEngine.Object.FindObjectOfType<UI_LoadingMapVerticalPanel>() == null);
+        Assert.Empty(errors);
     }
 
     // ------------------------------------------------------------------ C5, C6: gift and action files

@@ -41,6 +41,8 @@ public sealed class TestApp : IDisposable
         }
         // MsgMgr's listeners are process-wide too: a panel the last test left open must not hear this test's events.
         ((System.Collections.IDictionary)typeof(MsgMgr).GetField("mListeners", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        // So is the input plug-in's keyboard event (the chat page leaves it only when hidden).
+        typeof(Mopsicus.Plugins.MobileInput).GetField("OnShowKeyboard", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         StandIn.DataFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         URLMap.Clear();
         Server = StubServer.Server.Start(new StubServer.ServerOptions { Verbose = false });
@@ -164,6 +166,14 @@ public sealed class TestApp : IDisposable
         packet[12] = (byte)(int)type;
         Array.Copy(b, 0, packet, 17, b.Length);
         to.Send(packet, packet.Length);
+    }
+
+    /// <summary>The exceptions the app logs from now on (each would show the user its error tip).</summary>
+    public static System.Collections.Generic.List<string> Exceptions()
+    {
+        var list = new System.Collections.Generic.List<string>();
+        Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception) list.Add(text + "\n" + stack); };
+        return list;
     }
 
     /// <summary>Types the account and password into the login page shown and taps login.</summary>

@@ -95,7 +95,7 @@ public abstract class UIPanel : MonoBehaviour, IPanel
     }
 
     /// <summary>
-    /// 关闭界面；destroy 为 true 时清理组件引用并销毁物体
+    /// 关闭界面；destroy 为 true 时销毁物体（引擎在帧末销毁，组件引用到那时才清理）
     /// </summary>
     public void Close(bool destroy = true)
     {
@@ -118,7 +118,6 @@ public abstract class UIPanel : MonoBehaviour, IPanel
         if (destroy)
         {
             mIsDestroyed = true;
-            ClearUIComponents();
             Destroy(gameObject);
             if (PanelInfo != null)
             {
@@ -171,6 +170,14 @@ public abstract class UIPanel : MonoBehaviour, IPanel
         {
             OnUpdate();
         }
+    }
+
+    /// <summary>
+    /// 物体销毁时（OnDisable 之后）清理组件引用；自己写了 OnDestroy 的界面会盖住它，组件引用就不清理
+    /// </summary>
+    private void OnDestroy()
+    {
+        ClearUIComponents();
     }
 
     #region 子类重写
