@@ -96,6 +96,9 @@ public class PhoneTests
             Assert.StartsWith(app.Server.HttpUrl + "files/u", figure.Value<string>("textureUrl"));
             Assert.NotEqual("", figure.Value<string>("fullBodyImg"));
         }
+        // the way to the hall shows once the name is saved (an empty field saves the suggested name)
+        Assert.True(PointerInput.Click(((UI_AvatarInfoPanel)Page).EditNameElement.GetComponent<UI_EditNameElement>().EditSaveButton.gameObject));
+        app.RunUntil(() => ((UI_AvatarInfoPanel)Page).GoHallBtn.gameObject.activeInHierarchy);
         Assert.True(PointerInput.Click(((UI_AvatarInfoPanel)Page).GoHallBtn.gameObject));
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
     }
