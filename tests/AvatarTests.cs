@@ -53,9 +53,10 @@ public class AvatarTests
     }
 
     // V2: the face editor opens with its header; the face width slider category lists its entry and
-    // moving it changes the pinch setting; on the makeup side a blusher's texture is downloaded and
-    // worn; the save: the capture clip's events take both pictures and api/pinchFigure carries them,
-    // the blusher and the setting; the editor goes back to the page.
+    // moving it changes the pinch setting; an eyebrow of the face parts and, on the makeup side, a
+    // blusher: each texture is downloaded and worn; the save: the capture clip's events take both
+    // pictures and api/pinchFigure carries them, the eyebrow, the blusher and the setting; the editor
+    // goes back to the page.
     [Fact]
     public void FaceEditorChangesAnItemAndSavesTheFigureWithBothPictures()
     {
@@ -75,11 +76,15 @@ public class AvatarTests
         // the host's finger: down, 60 of -100..100 (the entry's -0.01..0.01 gives 0.006), up
         Assert.Equal("ok", Program.Run("slider UIRoot/Interactive/UI_AvatarEditFacePanel/ScrollElement/ScrollElement/AvatarMiddleSlider/AvatarMiddleSlider/LeftSlider/LeftSlider/Slider/LeftSlider (UI_AvatarSlider) 60"));
 
+        UI_AvatarFaceItem Item(long id) => Object.FindObjectsOfType<UI_AvatarFaceItem>().FirstOrDefault(i => i.isActiveAndEnabled && i.Data?.netData?.id == id);
+        Assert.True(PointerInput.Click(Category("眉毛").AvatarCategoryItem.gameObject));
+        app.RunUntil(() => Item(101) != null);
+        Assert.True(PointerInput.Click(Item(101).FaceItemBg.gameObject));
+        app.RunUntil(() => Item(101).Data.filePath != null);
         Assert.True(PointerInput.Click(scroll.AvatarSwitchButton.gameObject));
-        UI_AvatarFaceItem Blusher() => Object.FindObjectsOfType<UI_AvatarFaceItem>().FirstOrDefault(i => i.isActiveAndEnabled && i.Data?.netData?.id == 501);
-        app.RunUntil(() => Blusher() != null);
-        Assert.True(PointerInput.Click(Blusher().FaceItemBg.gameObject));
-        app.RunUntil(() => Blusher().Data.filePath != null);
+        app.RunUntil(() => Item(501) != null);
+        Assert.True(PointerInput.Click(Item(501).FaceItemBg.gameObject));
+        app.RunUntil(() => Item(501).Data.filePath != null);
         for (int i = 0; i < 30; i++) StandIn.RunFrame(1f / 60f);
 
         var me = app.Server.State.Users.Single(u => u.UserSign == "avatarv2");
@@ -89,7 +94,7 @@ public class AvatarTests
         {
             Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("fullBodyImg"));
             Assert.StartsWith(app.Server.HttpUrl, me.Figure.Value<string>("halfBodyImg"));
-            Assert.Equal(501, (long)Assert.Single(me.Figure["makeup"])["id"]);
+            Assert.Equal(new long[] { 101, 501 }, me.Figure["makeup"].Select(m => (long)m["id"]).OrderBy(id => id));
             Assert.Contains("{\"k\":\"faceWidth\",\"b\":0.006,", me.Figure.Value<string>("materialSetting"));
         }
         Assert.IsType<UI_AvatarInfoPanel>(Page);
@@ -111,8 +116,9 @@ public class AvatarTests
     }
 
     // V3: the body editor: an outfit dearer than the coins held opens the coin tip; one the coins
-    // cover is bought from the buy popup (the server takes the coins) and, worn, is saved:
-    // api/pinchFigure reaches the server with the outfit; the save button and the back key leave it.
+    // cover is worn (its items on the figure), bought from the buy popup (the server takes the coins)
+    // and saved: api/pinchFigure reaches the server with the outfit and its items; the save button and
+    // the back key leave it.
     [Fact]
     public void BodyEditorRefusesAnOutfitBeyondTheCoinsBuysOneAndSavesIt()
     {
@@ -131,7 +137,8 @@ public class AvatarTests
         Assert.False(body.BuyInfoElement.gameObject.activeInHierarchy);
 
         Assert.True(PointerInput.Click(Item(101).Bg.gameObject));
-        app.RunUntil(() => body.ShowBuyInfoButton.gameObject.activeInHierarchy);
+        app.RunUntil(() => body.ShowBuyInfoButton.gameObject.activeInHierarchy && Object.FindObjectsOfType<Avatar.AvatarCharacterControl>()
+            .Any(c => c.GetClothesList()?.Select(p => p.Id).OrderBy(id => id).SequenceEqual(new long[] { 10101, 10102, 10103 }) == true));
         Assert.True(PointerInput.Click(body.ShowBuyInfoButton.gameObject));
         var buy = body.BuyInfoElement.GetComponent<UI_AvatarBuyInfoElement>();
         Assert.True(buy.isActiveAndEnabled);
@@ -143,6 +150,7 @@ public class AvatarTests
             Assert.Equal(700, me.Coins);
             Assert.Contains(101L, me.BoughtGroups);
             Assert.Equal(101, me.Figure.Value<long>("groupId"));
+            Assert.Equal(new long[] { 10101, 10102, 10103 }, me.Figure["materialList"].Select(m => (long)m["id"]));
         }
 
         // saved, the editor is left for the avatar page; opened again, the back key leaves it too

@@ -438,8 +438,10 @@ public class ChatTests
         Assert.Equal("a1", a.Uuid);
     }
 
+    // A voice message from a friend is downloaded and plays; a photo's thumbnail is made from its
+    // download and loads from the image cache as its chat row loads it (C4).
     [Fact]
-    public void VoiceFromAFriendIsDownloadedAndPlays()
+    public void VoiceAndPhotoFromAFriendAreDownloaded()
     {
         using var app = new TestApp();
         var me = app.MakeUser("chat1");
@@ -466,5 +468,20 @@ public class ChatTests
         player.PlayVoice(voice.CurPath);
         app.RunUntil(() => player.OldPath == voice.CurPath);
         app.RunUntil(() => player.OldPath == "");
+
+        url = (string)JObject.Parse(new HttpClient().PostAsync(app.Server.HttpUrl.TrimEnd('/') + "/im/upload?name=p.png", new ByteArrayContent(new UnityEngine.Texture2D(64, 48).EncodeToPNG())).Result
+            .Content.ReadAsStringAsync().Result)["url"];
+        friend.Post("im/send", new JObject
+        {
+            ["from"] = friend.Account, ["to"] = me.ImId, ["sessionType"] = "p2p", ["type"] = "image", ["clientMsgId"] = "p1",
+            ["body"] = new JObject { ["url"] = url, ["width"] = 64, ["height"] = 48, ["ext"] = "png" },
+        });
+        ImageInfo photo = null;
+        app.RunUntil(() => (photo = cache.GetSessionMsgList(friend.Account).Select(c => c.CurBaseInfo).OfType<ImageInfo>().FirstOrDefault()) != null
+            && System.IO.File.Exists(URLMap.ImageCacheUrl + AppUtils.GetImageCacheName(photo.CurMinUrl)));
+        string loaded = null;
+        MonoSingleton<ImageResManager>.Instance.Load(photo.CurMinUrl, x => loaded = x, LRUCacheGCLevel.High);
+        app.RunUntil(() => loaded == photo.CurMinUrl);
+        Assert.NotNull(loaded.ToTexture2D());
     }
 }

@@ -40,14 +40,15 @@ public class GameFlowTests
         other.Send("MATCH_ROOM_REQUEST", new { }, 3, 0);
         Assert.Equal(roomId, other.Expect("ROUND_START")["extend"].Value<long>("roomId"));
 
-        // the app marks a mine on cell 11 (row 1, column 2) through the cell's pop-up, the other on row 6, column 2:
-        // the round ends and the next starts
+        // the board is the one 8 x 8 grid the panel is made for; the app marks a mine on cell 11 (row 1, column 3)
+        // through the cell's pop-up, the other on row 6, column 2: the round ends and the next starts
         UI_MinePlayPanel panel = null;
         app.RunUntil(() => (panel = Find<UI_MinePlayPanel>()) != null && panel.transform.Find("Content/MapPanel/MapLayout/MsCell_11") != null
             && PointerInput.Click(panel.transform.Find("Content/MapPanel/MapLayout/MsCell_11").gameObject));
+        Assert.Equal(64, panel.transform.Find("Content/MapPanel/MapLayout").childCount);
         Assert.True(PointerInput.Click(panel.transform.Find("Content/MapPanel/MapMask/UpPopImage(Clone)/LeftButton").gameObject));
         var mark = other.Expect("MARK")["data"];
-        Assert.Equal((1, 2), (mark["location"].Value<int>("x"), mark["location"].Value<int>("y")));
+        Assert.Equal((1, 3), (mark["location"].Value<int>("x"), mark["location"].Value<int>("y")));
         other.Send("MARK_REQUEST", new { action = 1, location = new { x = 6, y = 2 } }, 3, roomId);
         var results = other.Expect("ROUND_RESULT")["data"]["users"];
         Assert.Equal(2, other.Expect("ROUND_START")["data"].Value<int>("round"));

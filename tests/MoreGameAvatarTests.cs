@@ -120,10 +120,10 @@ public class MoreGameAvatarTests
         service.GetHeadCtegoryList(GenderType.Girl, 0, (list, red, msg) => { categories = list; showRecommend = red; });
         app.RunUntil(() => categories != null);
         Assert.True(showRecommend);
-        Assert.Equal(new[] { "face", "eye", "mouth", "faceWidth", "blusher", "lipstick" }, categories.ConvertAll(c => c.key));
-        Assert.Equal(AvatarPart.Eye, categories[1].keyType);
+        Assert.Equal(new[] { "eyeBrow", "pupil", "eyelash", "faceWidth", "blusher", "lipstick" }, categories.ConvertAll(c => c.key));
+        Assert.Equal(AvatarPart.Pupil, categories[1].keyType);
         // the list is kept on the device for the gender
-        Assert.Contains("\"eye\"", PlayerPrefs.GetString($"{BaseModel.Instance.gender}_categorys"));
+        Assert.Contains("\"pupil\"", PlayerPrefs.GetString($"{BaseModel.Instance.gender}_categorys"));
 
         HeadMaterialData items = null;
         long categoryId = -1;
@@ -170,7 +170,7 @@ public class MoreGameAvatarTests
         Singleton<AvatarModelService>.Instance.GetHeadCtegoryList(GenderType.Girl, 0, (list, red, msg) => { offline = list; showRecommend = red; });
         app.RunUntil(() => offline != null);
         Assert.False(showRecommend);
-        Assert.Equal(new[] { "face", "eye", "mouth", "faceWidth", "blusher", "lipstick" }, offline.ConvertAll(c => c.key));
+        Assert.Equal(new[] { "eyeBrow", "pupil", "eyelash", "faceWidth", "blusher", "lipstick" }, offline.ConvertAll(c => c.key));
     }
 
     // ------------------------------------------------------------ V7 / P4 sharing

@@ -152,7 +152,8 @@ public class ServerJobTests
     // ------------------------------------------------------------------ B4: a share token on the clipboard
 
     // The operator's card token copied on the phone: on resume the hall, its entry animation over,
-    // shows the planet-sign card; the app clears the clipboard, so the next resume shows none.
+    // shows the planet-sign card, whose 去看看 opens the two-person photo scene with the card's user;
+    // the app clears the clipboard, so the next resume on the hall shows none.
     [Fact]
     public void ClipboardShareTokenShowsThePlanetSignCardOnce()
     {
@@ -166,7 +167,10 @@ public class ServerJobTests
         app.RunUntil(() => (card = Page.GetComponentInChildren<UI_PlanetSignElement>()) != null, 8);
         Assert.Equal("今天运势很好", card.DescText.text);
 
-        Assert.True(PointerInput.Click(card.BgButton.gameObject));
+        Assert.True(PointerInput.Click(card.Button.gameObject));
+        app.RunUntil(() => Page is UI_TakePhotoScenePanel);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
         Assert.Equal("ok", Program.Run("pause"));
         Assert.Equal("ok", Program.Run("resume"));
         var until = DateTime.Now.AddSeconds(4);

@@ -229,6 +229,12 @@ public class SocialTests
         Friends.InviteNewUser("13800000002", x => invited = x);
         app.RunUntil(() => invited != null);
         Assert.True(invited);
+
+        // the list fetched again shows the contact invited
+        code = -999;
+        Friends.PhoneBookUsers(c => code = c);
+        app.RunUntil(() => code != -999);
+        Assert.Equal(InviteStatus.Invited, Friends.phoneList.Single(u => u.phoneName == "Dan").inviteStatus);
     }
 
     [Fact]

@@ -8,15 +8,31 @@ namespace StubServer
 {
     public sealed partial class Server
     {
-        // the material catalogue: no asset bundles exist here, so it has no items; groups are
-        // priced so that buying moves coins
-        private static readonly (long id, string name, int coin)[] MaterialGroups = { (101, "休闲套装", 300), (102, "星空礼服", 5000) };
+        // the material catalogue: groups priced so that buying moves coins, each of items (id, key of a part the body
+        // wears: AvatarHelper.BelongPart Body), a part package each (Placeholders.cs)
+        private static readonly (long id, string name, int coin, (long id, string key)[] items)[] MaterialGroups =
+        {
+            (101, "休闲套装", 300, new[] { (10101L, "coat"), (10102L, "bottoms"), (10103L, "shoes") }),
+            (102, "星空礼服", 5000, new[] { (10201L, "dress"), (10202L, "shoes") }),
+        };
+
+        // an item as a group's materialIds list it and a figure's materialList carries it
+        private JObject MaterialItem(long id)
+        {
+            var url = FileUrl($"material/{id}.zip");
+            return new JObject
+            {
+                ["id"] = id, ["key"] = MaterialGroups.SelectMany(g => g.items).First(i => i.id == id).key, ["categoryId"] = 0, ["sourceUrl"] = url,
+                ["androidZipUrl"] = url, ["iosZipUrl"] = url, ["fileSize"] = FileSize($"material/{id}.zip"), ["lastUpdateTime"] = 1,
+            };
+        }
 
         // the face editor's categories: face parts (makeupFlag 0) and makeup (1); cateType 1 is a grid of two items
-        // (ids id*100+1, +2), each a texture file (Placeholders.cs), 2 a slider moving the bone of its key
+        // (ids id*100+1, +2), each a texture file (Placeholders.cs) of a part the head wears (AvatarHelper.BelongPart:
+        // Head, GeneratePart), 2 a slider moving the bone of its key
         private static readonly (int id, string name, string key, int cateType, int makeupFlag)[] HeadCategories =
         {
-            (1, "脸型", "face", 1, 0), (2, "眼睛", "eye", 1, 0), (3, "嘴巴", "mouth", 1, 0), (4, "脸宽", "faceWidth", 2, 0),
+            (1, "眉毛", "eyeBrow", 1, 0), (2, "瞳孔", "pupil", 1, 0), (3, "睫毛", "eyelash", 1, 0), (4, "脸宽", "faceWidth", 2, 0),
             (5, "腮红", "blusher", 1, 1), (6, "唇彩", "lipstick", 1, 1),
         };
 
@@ -64,8 +80,11 @@ namespace StubServer
                 fig["extraParams"] = r.Str("extraParams", "{}");
                 // the makeup the catalogue knows (listHeadMaterial's items) is kept, other material ids are not
                 fig["makeup"] = new JArray(IdList(r.Json("makeup")).Select(t => (long)t).Where(id => State.Files.ContainsKey($"head/{id}.png")).Select(HeadItem));
-                fig["materialList"] = new JArray();
-                fig["groupMaterialIdList"] = new JArray();
+                // the outfit: the saved group's items and the other items the catalogue knows that are sent (worn before)
+                var items = MaterialGroups.FirstOrDefault(g => g.id == r.Long("groupId")).items ?? new (long, string)[0];
+                fig["materialList"] = new JArray(items.Select(i => i.id).Concat(IdList(r.Json("materialIdList")).Select(t => (long)t))
+                    .Where(id => State.Files.ContainsKey($"material/{id}.zip")).Distinct().Select(MaterialItem));
+                fig["groupMaterialIdList"] = new JArray(items.Select(i => i.id));
                 // a figure rebuilt from a photo (pinchFlag 1) keeps the face made from that photo
                 if (r.Long("pinchFlag") == 1 && lastFacePhoto.TryGetValue(me.Id, out var photo)) fig["textureUrl"] = photo.url;
                 var full = StoreImage(r, "fullBodyImgBytes", "fullBodyImg", "full");
@@ -149,7 +168,7 @@ namespace StubServer
                 ["list"] = new JArray(MaterialGroups.Select(g => new JObject
                 {
                     ["id"] = g.id, ["name"] = g.name, ["coin"] = g.coin, ["buyed"] = r.User != null && r.User.BoughtGroups.Contains(g.id),
-                    ["categoryId"] = 0, ["coverUrl"] = "", ["locked"] = false, ["materialIds"] = new JArray(), ["unlockLevel"] = 0, ["list"] = new JArray(),
+                    ["categoryId"] = 0, ["coverUrl"] = "", ["locked"] = false, ["materialIds"] = new JArray(g.items.Select(i => MaterialItem(i.id))), ["unlockLevel"] = 0, ["list"] = new JArray(),
                 })),
             });
 

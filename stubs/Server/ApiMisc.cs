@@ -265,14 +265,15 @@ namespace StubServer
                 var card = rec.Value<string>("card");
                 if (card != null)
                 {
-                    // an operator's card (Operator.cs): no jump, the app shows the planet sign
+                    // an operator's card (Operator.cs): no jump, the app shows the planet sign, whose button opens the
+                    // two-person photo scene with that user (a link kind UI_PlanetSignElement follows without a room)
                     var u = State.ById(uid);
                     return new JObject
                     {
                         ["schema"] = "", ["shareUserId"] = uid, ["planetSign"] = new JObject
                         {
                             ["headUrl"] = u.HeadUrl, ["imgUrl"] = Blank, ["nickName"] = u.NickName, ["showText"] = card, ["buttonTitle"] = "去看看",
-                            ["schema"] = $"zenraro://activity/avatar/info?id={uid}&shareUserId={uid}", ["shareUserId"] = uid,
+                            ["schema"] = $"zenraro://activity/avatar/takePhotoScene?sceneId=2&userId=-1&photoTogetherUserId={uid}&type=2&shareUserId={uid}", ["shareUserId"] = uid,
                         },
                     };
                 }

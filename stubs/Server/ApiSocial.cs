@@ -124,7 +124,8 @@ namespace StubServer
                     foreach (var num in nums)
                     {
                         var u = State.Users.FirstOrDefault(x => x.Mobile == num && x != me);
-                        var vo = u != null ? UserVO(u, me) : new JObject { ["id"] = 0, ["imId"] = "", ["nickName"] = "", ["inviteStatus"] = 0, ["friendStatus"] = 0, ["applyStatus"] = 0 };
+                        // a contact with no account: 1 once invited (the client sends the number without its spaces)
+                        var vo = u != null ? UserVO(u, me) : new JObject { ["id"] = 0, ["imId"] = "", ["nickName"] = "", ["inviteStatus"] = me.Invited.Contains(num.Replace(" ", "")) ? 1 : 0, ["friendStatus"] = 0, ["applyStatus"] = 0 };
                         vo["phoneName"] = b.Value<string>("phoneName") ?? "";
                         vo["phoneNumber"] = num;
                         list.Add(vo);
@@ -135,7 +136,7 @@ namespace StubServer
 
             Route("api/inviteNewUser", r =>
             {
-                r.Me.ToString();
+                r.Me.Invited.Add(r.Str("phoneNumber"));
                 Say($"invite sent to {r.Str("phoneNumber")}");
                 return new JObject();
             });

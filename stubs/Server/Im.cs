@@ -98,7 +98,9 @@ namespace StubServer
             }
             if (path == "im/upload")
             {
-                var name = ctx.Request.QueryString["name"] ?? "file";
+                // kept under a name with no extension: the client adds "?imageView&thumbnail=WxH" to an image's URL and
+                // takes the extension from the end of that (audio and video messages carry theirs)
+                var name = Path.GetFileNameWithoutExtension(ctx.Request.QueryString["name"] ?? "file");
                 string url;
                 lock (State) url = StoreFile("im/" + State.Now + "-" + name, ctx.Request.ContentType, raw);
                 WriteText(ctx, 200, "application/json; charset=utf-8", new JObject { ["code"] = 200, ["url"] = url }.ToString(Formatting.None));

@@ -359,10 +359,10 @@ namespace StubServer
             return board;
         }
 
-        /// <summary>The minesweeper map: 9 x 9 cells, 10 mines, values count the mines around.</summary>
+        /// <summary>The minesweeper map: 8 x 8 cells (the grid MapPanelControl is made for), 10 mines, values count the mines around.</summary>
         private JArray MineMap()
         {
-            const int n = 9;
+            const int n = 8;
             var mines = new HashSet<int>(Enumerable.Range(0, n * n).OrderBy(_ => random.Next()).Take(10));
             var map = new JArray();
             for (int r = 0; r < n; r++)

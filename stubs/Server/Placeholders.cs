@@ -1,6 +1,7 @@
-// Stand-in for the app's servers: the art downloads (game packs, face editor items, gifts, actions, photo scenes, videos, the app package) as blank placeholder files.
+// Stand-in for the app's servers: the art downloads (game packs, face editor items, outfit items, gifts, actions, photo scenes, videos, the app package) as blank placeholder files.
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 
 namespace StubServer
@@ -60,6 +61,10 @@ namespace StubServer
             foreach (var c in HeadCategories)
                 if (c.cateType == 1)
                     for (int i = 1; i <= 2; i++) State.Files[$"head/{c.id * 100 + i}.png"] = State.Files[BlankKey];
+            // an outfit item is a part package: its config "cc" naming the bundle and the part prefab in it, whose name's middle
+            // is the clothes key (PartResData.ConvertClothesToPartType)
+            foreach (var (id, key) in MaterialGroups.SelectMany(g => g.items))
+                State.Files[$"material/{id}.zip"] = Placeholder(Zip(("cc", Encoding.UTF8.GetBytes($"{{\"file\":\"part\",\"prefabList\":[{{\"name\":\"outfit_{key}_{id}\",\"combineType\":1}}]}}")), ("part", Bundle)));
             // a gift is one bundle (NrAssetBundleService loads the folder's first file) holding the gift's GameObject,
             // the first asset of it that PlayGiftLogic shows
             foreach (var g in Gifts) State.Files[$"gift/{g.id}.zip"] = Placeholder(Zip(("gift", Encoding.ASCII.GetBytes("gift" + g.id))));

@@ -38,6 +38,7 @@ namespace StubServer
         public HashSet<int> AppliedTo = new HashSet<int>();                      // requests I sent, pending
         public HashSet<long> BoughtGroups = new HashSet<long>();
         public List<JObject> PhoneBook = new List<JObject>();
+        public HashSet<string> Invited = new HashSet<string>();                  // phone numbers invited (inviteNewUser)
         public long NextLotteryTime;
         public Dictionary<long, int> TaskDone = new Dictionary<long, int>();     // task id -> times done
         public HashSet<long> CollectedActions = new HashSet<long>();
