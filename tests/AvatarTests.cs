@@ -9,17 +9,9 @@ public class AvatarTests
 {
     static UIPanel Page => UIAdapter.Instance.CurrentPage;
 
-    // The avatar stage's keeper, its recorder and the game's managers are process-wide: each test is a new start.
-    internal static void NewStart()
-    {
-        foreach (var (type, field) in new[] { (typeof(Avatar.AvCharacterCompany), "_avCharacterCompany"), (typeof(AvatarRecord), "_instance"), (typeof(RuningGameManager), "Instance"), (typeof(BaseTemplateManager), "Instance") })
-            type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
-    }
-
     // A first start, an account login with the figure made, the hall's avatar button: the own avatar page.
     static UI_AvatarInfoPanel OpenOwnPage(TestApp app, string sign)
     {
-        NewStart();
         app.Server.Options.NeedGenFace = false;
         app.ToLoginPage();
         app.LoginOnPage(sign);
@@ -262,7 +254,6 @@ public class AvatarTests
     public void FrameSyncRunningGameMakesBothPlayers()
     {
         using var app = new TestApp();
-        NewStart();
         app.Server.Options.NeedGenFace = false;
         app.ToLoginPage();
         app.LoginOnPage("avatarg6");

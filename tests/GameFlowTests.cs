@@ -70,6 +70,13 @@ public class GameFlowTests
         other.Send("LEAVE_ROOM_REQUEST", new { }, 3, roomId);
         app.RunUntil(() => panel.GetComponentInChildren<UI_CommonRankPanel>() != null, 15);
         LeaveToHall(app, panel);
+
+        // the avatar stage outlives the game's scenes: the own page opens from the hall
+        var errors = TestApp.Exceptions();
+        Assert.True(PointerInput.Click(((UI_IMFrameworkPanel)Page).AvatarBtn.gameObject));
+        app.RunUntil(() => Page is UI_AvatarInfoPanel);
+        app.RunUntil(() => ((UI_AvatarInfoPanel)Page).NickNameText.text != "");
+        Assert.Empty(errors);
     }
 
     // G4: the quick match loads the billiards scene; GAME_START's table makes the balls; in two rounds the app aims

@@ -57,7 +57,6 @@ public class PhoneTests
     public void NewUserPhotoIsAskedOfThePhoneOnceWritingIsAllowedAndTheFigureMadeOfItIsSavedOnTheWayToTheHall()
     {
         using var app = new TestApp();
-        AvatarTests.NewStart();
         var calls = PhoneCalls();
         app.ToLoginPage();
         app.LoginOnPage("face1");

@@ -43,6 +43,9 @@ public sealed class TestApp : IDisposable
         ((System.Collections.IDictionary)typeof(MsgMgr).GetField("mListeners", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         // So is the input plug-in's keyboard event (the chat page leaves it only when hidden).
         typeof(Mopsicus.Plugins.MobileInput).GetField("OnShowKeyboard", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        // So are the avatar stage's keeper, its recorder and the game's managers.
+        foreach (var (type, field) in new[] { (typeof(Avatar.AvCharacterCompany), "_avCharacterCompany"), (typeof(AvatarRecord), "_instance"), (typeof(RuningGameManager), "Instance"), (typeof(BaseTemplateManager), "Instance") })
+            type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         StandIn.DataFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         URLMap.Clear();
         Server = StubServer.Server.Start(new StubServer.ServerOptions { Verbose = false });

@@ -130,7 +130,6 @@ public class ViewTests
     public void PhotoSceneListLeadsToAPhotoRoomThatASecondUserJoins()
     {
         using var app = new TestApp();
-        AvatarTests.NewStart();
         var calls = new System.Collections.Generic.List<string>();
         Application.logMessageReceived += (text, stack, type) => { if (text.StartsWith("Android: ")) calls.Add(text); };
         // what the phone's recorder answers when it is done: the clip it made (UnitySendMessage to the stage)
