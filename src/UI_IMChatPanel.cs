@@ -1739,7 +1739,7 @@ public class UI_IMChatPanel : UIPanel
         {
             IsAnimationPlaying = true;
             List<long> parts = (List<long>)msg.Params[0];
-            long id = (long)msg.Params[1];
+            long id = (int)msg.Params[1];
             string name = (string)msg.Params[2];
             int Cost = (int)msg.Params[3];
 
@@ -1769,7 +1769,7 @@ public class UI_IMChatPanel : UIPanel
         {
             IsAnimationPlaying = true;
             List<long> parts = (List<long>)msg.Params[0];
-            long id = (long)msg.Params[1];
+            long id = (int)msg.Params[1];
             string name = (string)msg.Params[2];
             string showText = (string)msg.Params[3];
 			ShareInfoModel model = new ShareInfoModel();
