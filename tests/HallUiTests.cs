@@ -14,11 +14,23 @@ public class HallUiTests
     {
         using var app = new TestApp();
         app.Server.Options.NeedGenFace = false;
+        var (me, friend) = (app.MakeUser("hall1"), app.MakeUser("hall2"));
+        lock (app.Server.State)
+        {
+            me.Friends.Add(friend.Id);
+            friend.Friends.Add(me.Id);
+            friend.FigureUpdateV = 5;   // the friend saved a figure
+        }
         app.ToLoginPage();
         app.LoginOnPage("hall1");
-        app.RunUntil(() => Page is UI_IMFrameworkPanel);
+        app.RunUntil(() => Page is UI_IMFrameworkPanel && Singleton<FriendModel>.Instance.GetUserDataById(friend.Id) != null);
         var hall = (UI_IMFrameworkPanel)Page;
         Assert.True(hall.gameObject.activeInHierarchy);
+        // the friend's changed figure reaches the friend rows (FigureUpdate) and the caller
+        bool? updated = null;
+        Singleton<UserModelCtrl>.Instance.FetchUserFigure(friend.Id, false, null, (vo, code, msg, changed) => updated = changed);
+        app.RunUntil(() => updated != null);
+        Assert.True(updated);
 
         var hallElement = hall.Content.GetComponentInChildren<UI_HomeHallElement>();
         Assert.NotNull(hallElement);
