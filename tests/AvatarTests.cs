@@ -12,11 +12,7 @@ public class AvatarTests
     // A first start, an account login with the figure made, the hall's avatar button: the own avatar page.
     static UI_AvatarInfoPanel OpenOwnPage(TestApp app, string sign)
     {
-        app.Server.Options.NeedGenFace = false;
-        app.ToLoginPage();
-        app.LoginOnPage(sign);
-        app.RunUntil(() => Page is UI_IMFrameworkPanel);
-        Assert.True(PointerInput.Click(((UI_IMFrameworkPanel)Page).AvatarBtn.gameObject));
+        Assert.True(PointerInput.Click(app.ToHall(sign).AvatarBtn.gameObject));
         app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text != "");
         return (UI_AvatarInfoPanel)Page;
     }
