@@ -209,6 +209,15 @@ public class AvatarTests
         Assert.True(PointerInput.Click(page.AvatarShareButton[0].gameObject));
         app.RunUntil(() => Object.FindObjectOfType<UI_CommonSharePannel>() != null);
         var share = Object.FindObjectOfType<UI_CommonSharePannel>();
+        // it opens on its channels alone and closes by sliding them down
+        Assert.False(share.Loading.gameObject.activeInHierarchy || share.ShareFileArea.gameObject.activeInHierarchy);
+        app.RunUntil(() => share.DialogArea.localPosition.y == 0);
+        var y = share.ShareFriendButton.transform.position.y;
+        Assert.True(PointerInput.Click(share.CloseButton.gameObject));
+        app.RunUntil(() => share.ShareFriendButton.transform.position.y < y - 50);
+        app.RunUntil(() => share == null);
+        Assert.True(PointerInput.Click(page.AvatarShareButton[0].gameObject));
+        app.RunUntil(() => (share = Object.FindObjectOfType<UI_CommonSharePannel>()) != null);
         var card = share.mData.shareLocalImgPath;
         Assert.True(System.IO.File.Exists(card));
 
