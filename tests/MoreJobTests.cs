@@ -509,6 +509,9 @@ public class MoreJobTests
         // a tap on it goes where its link says
         Assert.True(PointerInput.Click(toast.gameObject));
         app.RunUntil(() => Page is UI_CommonDailyTaskPanel);
+        // the page's header leads back to the hall
+        Assert.True(PointerInput.Click(UnityEngine.Object.FindObjectOfType<CommonHeader>().BackBtn.gameObject));
+        app.RunUntil(() => Page is UI_IMFrameworkPanel);
     }
 
     static TopBarNotification Notice(string id, int priority, long expireIn) => new TopBarNotification
