@@ -125,6 +125,7 @@ public class ServerJobTests
         var dialog = Assert.Single(UnityEngine.Object.FindObjectsOfType<UI_AppUpdateElement>());
         Assert.Equal("发现新版本", dialog.TitleText.text);
         Assert.False(dialog.CloseButton.gameObject.activeSelf);
+        Assert.Equal(("开始下载", false), (dialog.DownloadButton.GetComponentInChildren<UnityEngine.UI.Text>().text, dialog.ProgressView.gameObject.activeSelf));
     }
 
     [Fact]
