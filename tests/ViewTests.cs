@@ -152,6 +152,11 @@ public class ViewTests
         Assert.True(PointerInput.Click(Object.FindObjectsOfType<UI_TakePhotoSceneItemElement>().Single(e => e.GetId() == 2).gameObject));
         app.RunUntil(() => Page is UI_TakePhotoScenePanel scene && !scene.LoadingMask.activeSelf && scene.GetComponent<AudioSource>()?.clip != null);
         Assert.False(((UI_TakePhotoScenePanel)Page).InputPanel.activeSelf);   // the caption's input panel shows only for editing
+        var music = (UI_TakePhotoScenePanel)Page;   // its music icons sit on the hidden music button, which switches them
+        Assert.False(music.Note.activeInHierarchy || music.Mute.activeInHierarchy || music.Mute.activeSelf);
+        music.MusicButton.onClick.Invoke();
+        Assert.Equal((true, false), (music.Mute.activeSelf, music.Note.activeSelf));
+        music.MusicButton.onClick.Invoke();
         Assert.True(PointerInput.Click(((UI_TakePhotoScenePanel)Page).SaveButton.gameObject));
         Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_SaveAnimPanel>().SaveVideo.gameObject));
         app.RunUntil(() => calls.Any(c => c.Contains("_stopRecord")));
@@ -196,6 +201,7 @@ public class ViewTests
 
         // the room plays the scene's music; its share button records the room's dance and sends the clip to WeChat
         app.RunUntil(() => !roomPage.LoadingMask.activeSelf && roomPage.GetComponent<AudioSource>()?.clip != null);
+        Assert.False(roomPage.Note.activeInHierarchy || roomPage.Mute.activeInHierarchy || roomPage.Mute.activeSelf);
         Assert.True(PointerInput.Click(roomPage.ShareButton.gameObject));
         var share = Object.FindObjectOfType<UI_CommonSharePannel>();
         Assert.True(PointerInput.Click(share.ShareFriendButton.gameObject));
