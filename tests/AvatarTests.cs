@@ -29,6 +29,9 @@ public class AvatarTests
         Assert.Equal("1000", page.CoinElement.GetComponent<UI_AvatarCoinElement>().TopCoinText.text);
         Assert.Equal("Lv 1", page.LevelText1.text);
         Assert.NotNull(Avatar.AvCharacterCompany.Instance.CharacterStage.Find("My"));
+        // none of another user's buttons on one's own page
+        Assert.DoesNotContain(new[] { page.AvatarSayHiButton, page.AvatarAddFriendButton, page.AvatarSendMsgButton, page.AvatarOtherFriendsButton },
+            b => b.gameObject.activeInHierarchy);
 
         Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().BackBtn.gameObject));
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
@@ -182,8 +185,13 @@ public class AvatarTests
         UIAdapter.JumpToPage("UI_AvatarInfoPanel", true, new UI_AvatarInfoPanelData { userId = other.Id });
         app.RunUntil(() => Page is UI_AvatarInfoPanel panel && panel.NickNameText.text == "星星");
         Assert.NotNull(Avatar.AvCharacterCompany.Instance.CharacterStage.Find(other.Id + "_user"));
+        // no coin widget, and the add-friend tip only once 拍照合影 is tapped (not a friend)
+        var page = (UI_AvatarInfoPanel)Page;
+        Assert.False(page.CoinElement.gameObject.activeInHierarchy || page.AddFriendTip.gameObject.activeInHierarchy);
+        Assert.True(PointerInput.Click(page.PhotoTogether.gameObject));
+        Assert.True(page.AddFriendTip.gameObject.activeInHierarchy);
 
-        Assert.True(PointerInput.Click(((UI_AvatarInfoPanel)Page).AvatarOtherFriendsButton.gameObject));
+        Assert.True(PointerInput.Click(page.AvatarOtherFriendsButton.gameObject));
         app.RunUntil(() => Page is UI_OtherFriendListPanel);
         var row = Object.FindObjectsOfType<UI_InterestElement>().Single(e => e.isActiveAndEnabled);
         Assert.Equal(friend.NickName, row.NickName.text);
