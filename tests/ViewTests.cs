@@ -77,6 +77,8 @@ public class ViewTests
         app.RunUntil(() => Page is UI_IMChatPanel);
         var chat = (UI_IMChatPanel)Page;
         app.RunUntil(() => Object.FindObjectOfType<CommonHeader>() != null);
+        // a friend's chat: no stranger prompt (add, agree, shield)
+        Assert.DoesNotContain(new[] { chat.addFriendBtn, chat.agreeFriendBtn, chat.shieldBtn }, b => b.gameObject.activeInHierarchy);
 
         Assert.True(PointerInput.Click(chat.AddBtn.gameObject));
         app.RunUntil(() => chat.AnimationElement != null);
