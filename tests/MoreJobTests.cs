@@ -285,6 +285,7 @@ public class MoreJobTests
         // listing every friend under the letter; to is chosen and the dialog's send taken
         UIAdapter.JumpToPage(UI_ChooseChatPanel.NAME, uiData: new UI_ChooseChatPanelData { UserInfo = shownVo });
         app.RunUntil(() => Page is UI_ChooseChatPanel);
+        Assert.Empty(Page.GetComponentsInChildren<FriendsItem>());   // no chat yet, and the row template is not a row
         Assert.True(PointerInput.Click(((UI_ChooseChatPanel)Page).CreateChatSession.gameObject));
         app.RunUntil(() => Page is UI_ChooseFriendPanel);
         var rows = ((UI_ChooseFriendPanel)Page).friendListScroller;

@@ -69,6 +69,7 @@ public class ViewTests
         // first open
         var search = (UI_SearchLocalFriendPanel)UIAdapter.JumpToPage("UI_SearchLocalFriendPanel", true, new UI_SearchLocalFriendPanelData { skipPageNumber = 1 });
         app.RunUntil(() => Row<FriendsItem>(search.FriendListScroller) != null);
+        Assert.Single(search.GetComponentsInChildren<FriendsItem>());   // the row template is not a live row
         StandIn.PressKey(KeyCode.Escape);
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
 
