@@ -69,6 +69,7 @@ public class ViewTests
         // first open
         var search = (UI_SearchLocalFriendPanel)UIAdapter.JumpToPage("UI_SearchLocalFriendPanel", true, new UI_SearchLocalFriendPanelData { skipPageNumber = 1 });
         app.RunUntil(() => Row<FriendsItem>(search.FriendListScroller) != null);
+        Assert.Single(search.GetComponentsInChildren<FriendsItem>());   // the row template is not a live row
         StandIn.PressKey(KeyCode.Escape);
         app.RunUntil(() => Page is UI_IMFrameworkPanel);
 
@@ -77,6 +78,8 @@ public class ViewTests
         app.RunUntil(() => Page is UI_IMChatPanel);
         var chat = (UI_IMChatPanel)Page;
         app.RunUntil(() => Object.FindObjectOfType<CommonHeader>() != null);
+        // a friend's chat: no stranger prompt (add, agree, shield)
+        Assert.DoesNotContain(new[] { chat.addFriendBtn, chat.agreeFriendBtn, chat.shieldBtn }, b => b.gameObject.activeInHierarchy);
 
         Assert.True(PointerInput.Click(chat.AddBtn.gameObject));
         app.RunUntil(() => chat.AnimationElement != null);
