@@ -60,7 +60,8 @@ public static class Program
             {
                 line = line.Trim();
                 if (line == "" || line.StartsWith("#")) continue;
-                if (line == "quit") { StandIn.Quit(); Console.WriteLine("ok"); return; }
+                // as on the phone, the process ends with the app: threads the app started (its sockets) do not keep it
+                if (line == "quit") { StandIn.Quit(); Console.WriteLine("ok"); Environment.Exit(0); }
                 if (line.StartsWith("wait ") && double.TryParse(line.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
                     waitUntil = clock.Elapsed.TotalSeconds + seconds;
                 else
