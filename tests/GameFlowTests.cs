@@ -133,7 +133,8 @@ public class GameFlowTests
     }
 
     // G2: the app joins a waiting player through its friend room's online start; stones go where the board is tapped
-    // (a tap out of turn is refused), the other's draw request is answered, and five in a row ends the game on both sides.
+    // (a tap out of turn is refused), the other's draw request is answered, a take-back agreed by the other takes the last
+    // two stones back, and five in a row ends the game on both sides.
     [Fact]
     public void GobangStonesGoWhereTheBoardIsTappedAndFiveInARowEndsTheGame()
     {
@@ -170,6 +171,7 @@ public class GameFlowTests
             p => p.rectTransform().anchoredPosition == new Vector2(29 + 46.5f * x, 29 + 46.5f * y));
         var tip = GameObject.Find("UIRoot/MsgBox/Tooltip/Text").GetComponent<UnityEngine.UI.Text>();
         int mine = 0, theirs = 0;
+        bool takenBack = false;
         while (mine < 5)
         {
             if (current == otherId)
@@ -177,6 +179,24 @@ public class GameFlowTests
                 other.Send("GAME_GO_PIECE_REQUEST", new { point = new { x = 2 * theirs, y = 9 }, type = 1 }, 2, roomId);
                 app.RunUntil(() => current == me && StoneAt(2 * theirs, 9));
                 theirs++;
+                continue;
+            }
+            if (mine == 1 && !takenBack)
+            {
+                // the app asks a take-back (3 seated, 2 left), the other agrees: the app's stone and the other's answer go,
+                // the turn stays with the app and the server counts the app's take-backs down
+                takenBack = true;
+                Assert.True(PointerInput.Click(board.HqButton.gameObject));
+                Assert.Equal("还有2次悔棋机会", tip.text);
+                other.Expect("GAME_WITHDRAW");
+                other.Send("GAME_WITHDRAW_REPLY_REQUEST", new { isAgree = 1 }, 2, roomId);
+                other.Expect("GAME_WITHDRAW_STEP");
+                mine--;
+                theirs--;
+                app.RunUntil(() => !StoneAt(7, 7) && !StoneAt(2 * theirs, 9) && current == me);
+                other.Send("SYNC_USERS_REQUEST", new { }, 2, roomId);
+                var users = other.Expect("SYNC_USERS")["data"]["users"];
+                Assert.Equal(2, users.First(u => u.Value<long>("userId") == me).Value<int>("withdrawTimes"));
                 continue;
             }
             // the first tap marks the point, the second places the stone there

@@ -186,6 +186,7 @@ namespace StubServer
             public User User;
             public int Position;
             public int Score;
+            public int WithdrawTimes = 3;   // gobang take-backs left
         }
 
         private class Room
@@ -261,7 +262,7 @@ namespace StubServer
                 ["roomId"] = room?.Id ?? 0, ["status"] = 1, ["score"] = p.Score, ["role"] = 1, ["userId"] = u.Id,
                 ["nickName"] = u.NickName, ["headUrl"] = u.HeadUrl, ["halfBodyImg"] = u.Figure.Value<string>("halfBodyImg") ?? "",
                 ["gender"] = u.Gender, ["skipRound"] = 0, ["position"] = p.Position, ["giftUrl"] = "", ["lineUp"] = false,
-                ["value"] = 0, ["withdrawTimes"] = 0, ["userName"] = u.NickName, ["avatar"] = u.HeadUrl, ["isSit"] = true,
+                ["value"] = 0, ["withdrawTimes"] = p.WithdrawTimes, ["userName"] = u.NickName, ["avatar"] = u.HeadUrl, ["isSit"] = true,
             };
         }
 
@@ -725,12 +726,15 @@ namespace StubServer
                     if (room != null)
                     {
                         int agree = body.Value<int?>("isAgree") ?? 0;
-                        ToRoom(room, "GAME_WITHDRAW_REPLY", new JObject { ["isAgree"] = agree, ["userId"] = c.User.Id });
-                        if (agree == 1 && room.Moves.Count > 0)
+                        ToRoom(room, "GAME_WITHDRAW_REPLY", new JObject { ["isAgree"] = agree, ["userId"] = c.User.Id }, me);
+                        if (agree == 1 && room.Moves.Count >= 2)
                         {
-                            room.Moves.RemoveAt(room.Moves.Count - 1);
-                            room.Turn--;
-                            ToRoom(room, "GAME_WITHDRAW_STEP", new JObject { ["steps"] = new JArray(room.Moves.Select(m => m.DeepClone())) });
+                            // the asker asks in its turn: its own last stone and the other's answer go, the turn stays with it
+                            room.Players[room.Turn % room.Players.Count].WithdrawTimes--;
+                            var taken = room.Moves.GetRange(room.Moves.Count - 2, 2);
+                            room.Moves.RemoveRange(room.Moves.Count - 2, 2);
+                            room.Turn -= 2;
+                            ToRoom(room, "GAME_WITHDRAW_STEP", new JObject { ["step"] = new JArray(taken) });
                             RoundStart(room);
                         }
                     }
