@@ -430,11 +430,13 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (var go in Roots())
-            {
-                try { DestroyNow(go); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
+            // an object made while another is destroyed (a singleton asked for in OnDestroy) goes too
+            for (var roots = Roots(); roots.Count > 0; roots = Roots())
+                foreach (var go in roots)
+                {
+                    try { DestroyNow(go); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
             s_Objects.Clear();
             s_Behaviours.Clear();
             s_PendingDestroy.Clear();
