@@ -2068,7 +2068,7 @@ public class UI_IMChatPanel : UIPanel
 
     void SetLastChatState(ChatItemInfo chatItem)
     {
-
+        StartCoroutine(UpdateGiftOrAnimation(chatItem));
     }
 
     /// <summary>

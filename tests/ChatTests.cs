@@ -412,7 +412,10 @@ public class ChatTests
         using var app = new TestApp();
         var me = app.MakeUser("chat1");
         var other = app.MakeUser("chat2");
-        app.LogIn(me.UserSign, im: true);
+        app.ToHall(me.UserSign);
+        // the receiver has the chat with the sender open: an unread gift or action at its end plays without a tap (C5, C6)
+        UIAdapter.JumpToPage("UI_IMChatPanel", true, new UI_IMChatPanelData { imid = other.ImId });
+        app.RunUntil(() => UIAdapter.Instance.CurrentPage is UI_IMChatPanel);
 
         // what gift/sendGift and api/sendAction deliver when the friend's app sends them (their bodies as the app writes them)
         var gift = new GiftInfo { CurGiftId = 2, CurGiftNum = 3, CurTargetUserId = me.Id, imId = other.ImId, otherId = me.ImId, Uuid = "g1" };
@@ -425,7 +428,8 @@ public class ChatTests
             app.Server.ImCustom(other.ImId, me.ImId, "p2p", LitJson.JsonMapper.ToJson(action), IMHttpMsgFactory.ExtJsonString(ChatType.ModelAnimation, actionChat), "a1");
         }
         var cache = Singleton<IMCacheModel>.Instance;
-        app.RunUntil(() => cache.NewMsgNumber(other.ImId) == 2);
+        app.RunUntil(() => UIAdapter.Instance.Interactive.Find("gift2(Clone)") != null);
+        app.RunUntil(() => cache.GetSessionMsgList(other.ImId).Count(c => c.IsRead) == 2);   // both played, and marked read
 
         var list = cache.GetSessionMsgList(other.ImId);
         var g = (GiftInfo)list.Single(c => c.CurType == ChatType.Gift).CurBaseInfo;
