@@ -7,13 +7,13 @@ public static class SelectableExtension
 {
     public static T Enable<T>(this T selectable) where T : Selectable
     {
-        selectable.interactable = true;
+        selectable.enabled = true;
         return selectable;
     }
 
     public static T Disable<T>(this T selectable) where T : Selectable
     {
-        selectable.interactable = false;
+        selectable.enabled = false;
         return selectable;
     }
 }
