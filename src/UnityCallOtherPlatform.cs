@@ -389,9 +389,6 @@ public class UnityCallOtherPlatform
             return;
     }
 
-    /// <summary>
-    /// Without a script patch this does nothing on any platform.
-    /// </summary>
     public static void enableLocalAudio(bool enable)
     {
         XLua.DelegateBridge dlg__Hotfix0_enableLocalAudio = __Hotfix0_enableLocalAudio;
@@ -400,6 +397,9 @@ public class UnityCallOtherPlatform
             dlg__Hotfix0_enableLocalAudio.__Gen_Delegate_Imp8(enable);
             return;
         }
+
+        if (isAndroid())
+            Singleton<JavaMethodUtils>.Instance.enableLocalAudio(enable);
     }
 
     public static void muteAllRemoteAudioStreams(bool enable)
