@@ -72,6 +72,8 @@ public class ChatComponent : MonoBehaviour, IBeginDragHandler, IEventSystemHandl
 
         MicToggle = bottomGroup.Find("MicToggle").GetComponent<Toggle>();
         ReceiverToggle = bottomGroup.Find("ReceiverToggle").GetComponent<Toggle>();
+        MicToggle.onValueChanged.AddListener(OnMicToggleChanged);
+        ReceiverToggle.onValueChanged.AddListener(OnReceiverToggleChanged);
 
         emojiGroup = transform.Find("chat_bg/emojiGroup");
 

@@ -157,6 +157,13 @@ public class GameFlowTests
         UI_GobangPlayingElement board = null;
         app.RunUntil(() => (board = Find<UI_GobangPlayingElement>()) != null && current == first);
 
+        // the room chat's mic and speaker toggles, on as the role sets them, turned off: the phone's voice channel hears both
+        var audio = new System.Collections.Generic.List<string>();
+        Application.logMessageReceived += (text, stack, type) => { if (text.Contains("Audio")) audio.Add(text); };
+        var bar = Find<UI_CommonPlayingPanel>().transform.Find("bottomGroup");
+        Assert.True(PointerInput.Click(bar.Find("MicToggle").gameObject) && PointerInput.Click(bar.Find("ReceiverToggle").gameObject));
+        Assert.Equal(new[] { "enableLocalAudio(False)", "muteAllRemoteAudioStreams(False)" }, audio.Select(c => c.Substring(c.LastIndexOf('.') + 1)));
+
         // the other asks for a draw: the app refuses it on the dialog
         other.Send("GAME_DRAW_REQUEST", new { }, 2, roomId);
         UI_GameCommonDialog dialog = null;
