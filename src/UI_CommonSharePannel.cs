@@ -161,8 +161,8 @@ public class UI_CommonSharePannel : UIPanel, LoadAvatarPic
         ShareReport();
         
         var chatData = MonoSingleton<NetDataLogin>.Instance.CreateChatData(obj.imId,
-            mData.sharePosition == SharePosition.IM_ACTION ? ChatType.Game : ChatType.PhotoRoom);
-        if (mData.sharePosition != SharePosition.IM_ACTION)
+            mData.sharePosition == SharePosition.GAME ? ChatType.Game : ChatType.PhotoRoom);
+        if (mData.sharePosition != SharePosition.GAME)
         {
             ((PhotoRoomInfo) chatData.CurBaseInfo).RoomId = mData.infoModel.roomId;
             ((PhotoRoomInfo) chatData.CurBaseInfo).ShareContent = mData.infoModel.shareContent;

@@ -96,7 +96,7 @@ public class AvatarTests
         Assert.IsType<UI_AvatarInfoPanel>(Page);
     }
 
-    // A8: the header's More on the own page opens the settings page (V4: its name edit); its bottom button logs out
+    // A8: the header's More on the own page opens the settings page (V4: its name edit, no blacklist toggle); its bottom button logs out
     // (the server ends the session) and the login page shows.
     [Fact]
     public void MoreOpensTheSettingsPageAndItsLogOutReturnsToTheLoginPage()
@@ -108,6 +108,7 @@ public class AvatarTests
 
         // V4: the name field opens with the current name, and Save without typing keeps it
         var settings = (UI_AvatarSettingPanel)Page;
+        Assert.False(settings.AddToBlackToggle.gameObject.activeInHierarchy);
         string name = settings.NickName.text;
         Assert.True(PointerInput.Click(settings.EditButton.gameObject));
         Assert.Equal(name, settings.EditInputField.text);
@@ -120,7 +121,7 @@ public class AvatarTests
         lock (app.Server.State) Assert.DoesNotContain(app.Server.State.Sessions.Values, s => s.User?.UserSign == "avatara8");
     }
 
-    // V3: the body editor: an outfit dearer than the coins held opens the coin tip; one the coins
+    // V3: the body editor opens with save and no buy button: an outfit dearer than the coins held opens the coin tip; one the coins
     // cover is worn (its items on the figure), bought from the buy popup (the server takes the coins)
     // and saved: api/pinchFigure reaches the server with the outfit and its items; the save button and
     // the back key leave it.
@@ -134,6 +135,8 @@ public class AvatarTests
         app.RunUntil(() => Page is UI_AvatarEditBodyPanel && Item(101) != null && Item(102) != null);
         var body = (UI_AvatarEditBodyPanel)Page;
         Assert.False(body.BuyInfoElement.gameObject.activeInHierarchy);
+        Assert.False(body.BuyElement.gameObject.activeInHierarchy);
+        Assert.True(body.ClothSaveButton.gameObject.activeInHierarchy);
 
         Assert.True(PointerInput.Click(Item(102).Bg.gameObject));
         app.RunUntil(() => body.ShowBuyInfoButton.gameObject.activeInHierarchy);
@@ -168,7 +171,7 @@ public class AvatarTests
     }
 
     // V1/V6: another user's page (as a recommended user's row opens it) shows that user's name and
-    // figure; its friends button opens that user's friend list.
+    // figure; its settings block and unblock that user; its friends button opens that user's friend list.
     [Fact]
     public void AnotherUsersPageShowsThatUserAndTheirFriends()
     {
@@ -190,6 +193,21 @@ public class AvatarTests
         Assert.False(page.CoinElement.gameObject.activeInHierarchy || page.AddFriendTip.gameObject.activeInHierarchy);
         Assert.True(PointerInput.Click(page.PhotoTogether.gameObject));
         Assert.True(page.AddFriendTip.gameObject.activeInHierarchy);
+
+        // V4: the header's More opens that user's settings, whose blacklist toggle blocks (after the confirm) and unblocks
+        var me = app.Server.State.Users.Single(u => u.UserSign == "avatarv1b");
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<CommonHeader>().MoreButton.gameObject));
+        app.RunUntil(() => Page is UI_AvatarSettingPanel);
+        var settings = (UI_AvatarSettingPanel)Page;
+        Assert.True(PointerInput.Click(settings.ToggleCtrol.gameObject));
+        Assert.True(PointerInput.Click(Object.FindObjectOfType<UI_CommonAlert>().RightButton.gameObject));
+        app.RunUntil(() => settings.AddToBlackToggle.isOn);
+        lock (app.Server.State) Assert.True(me.Blacklist.ContainsKey(other.Id));
+        Assert.True(PointerInput.Click(settings.ToggleCtrol.gameObject));
+        app.RunUntil(() => !settings.AddToBlackToggle.isOn);
+        lock (app.Server.State) Assert.Empty(me.Blacklist);
+        StandIn.PressKey(KeyCode.Escape);
+        app.RunUntil(() => Page == page);
 
         Assert.True(PointerInput.Click(page.AvatarOtherFriendsButton.gameObject));
         app.RunUntil(() => Page is UI_OtherFriendListPanel);

@@ -430,13 +430,20 @@ public class ChatTests
         var cache = Singleton<IMCacheModel>.Instance;
         app.RunUntil(() => UIAdapter.Instance.Interactive.Find("gift2(Clone)") != null);
         app.RunUntil(() => cache.GetSessionMsgList(other.ImId).Count(c => c.IsRead) == 2);   // both played, and marked read
+        // once the action's row has grown with its capture, a later action still plays at the list's end
+        var chat = (UI_IMChatPanel)UIAdapter.Instance.CurrentPage;
+        app.RunUntil(() => chat.LoopChatLogic.GetShowChatList().Any(r => r.CellSize == 345) && !chat.IsAnimationPlaying);
+        var action2 = new ModelAnimationInfo { CurAnimationId = 1, CurAnimationName = "挥手", CurAnimationText = "嗨", CurTargetUserId = me.Id, imId = other.ImId, otherId = me.ImId, Uuid = "a2" };
+        lock (app.Server.State)
+            app.Server.ImCustom(other.ImId, me.ImId, "p2p", LitJson.JsonMapper.ToJson(action2), IMHttpMsgFactory.ExtJsonString(ChatType.ModelAnimation, new ChatData { CurType = ChatType.ModelAnimation, CurBaseInfo = action2 }), "a2");
+        app.RunUntil(() => cache.GetSessionMsgList(other.ImId).Count(c => c.IsRead) == 3);
 
         var list = cache.GetSessionMsgList(other.ImId);
         var g = (GiftInfo)list.Single(c => c.CurType == ChatType.Gift).CurBaseInfo;
         Assert.Equal(2, g.CurGiftId);
         Assert.Equal(3, g.CurGiftNum);
         Assert.Equal(other.ImId, g.imId);
-        var a = (ModelAnimationInfo)list.Single(c => c.CurType == ChatType.ModelAnimation).CurBaseInfo;
+        var a = (ModelAnimationInfo)list.First(c => c.CurType == ChatType.ModelAnimation).CurBaseInfo;
         Assert.Equal(1, a.CurAnimationId);
         Assert.Equal("嗨", a.CurAnimationText);
         Assert.Equal("a1", a.Uuid);

@@ -357,6 +357,16 @@ public class MoreJobTests
         Assert.True(groupId > 0);
         Assert.Equal(Singleton<BaseModel>.Instance.groupId, groupId);
         lock (app.Server.State) Assert.True(app.Server.State.GameRooms.ContainsKey(groupId));
+
+        // the room's invite button: the share sheet's in-app friend row sends that friend the room's game card
+        Singleton<FriendModel>.Instance.friendsList = new List<UserVO> { friendVo };
+        app.RunUntil(() => Page is UI_GameCommonGroupPanel group && group.mData.RoomInfo != null);
+        Assert.True(PointerInput.Click(((UI_GameCommonGroupPanel)Page).FriendBtn.gameObject));
+        app.RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_CommonSharePannel>()?.GetComponentInChildren<FriendsItem>() != null);
+        Assert.True(PointerInput.Click(UnityEngine.Object.FindObjectOfType<UI_CommonSharePannel>().GetComponentInChildren<FriendsItem>().gameObject));
+        e = app.PollFor(peer, x => (string)x["type"] == "custom");
+        Assert.Equal("Game", (string)JObject.Parse((string)e["serverExt"])["ChatType"]);
+        Assert.Equal(groupId, (long)e["body"]["content"]["CurGroupId"]);
     }
 
     // ------------------------------------------------------------------ C9 opening a game card in chat

@@ -87,8 +87,8 @@ public class LoopChatLogic : MonoBehaviour, IEnhancedScrollerDelegate, IBeginDra
     }
 
     /// <summary>
-    /// 列表内容改变后刷新。isJump 时跳到 jumpIndex 行；否则 scrollPosition 大于 0 时停在该位置，
-    /// 为 0 时原来停在最后就继续停在最后，不在最后就保持原位置。
+    /// 列表内容改变后刷新。isJump 时跳到 jumpIndex 行；否则原来停在最后就继续停在最后（行变高时也是），
+    /// 不在最后时 scrollPosition 大于 0 就停在该位置，为 0 就保持原位置。
     /// </summary>
     public void SetShowData(bool isJump, int jumpIndex, float scrollPosition)
     {
@@ -116,13 +116,13 @@ public class LoopChatLogic : MonoBehaviour, IEnhancedScrollerDelegate, IBeginDra
         {
             scroller.JumpToDataIndex(jumpIndex);
         }
-        else if (scrollPosition > 0)
-        {
-            scroller.ScrollPosition = scrollPosition;
-        }
         else if (stayAtLast)
         {
             JumpToLast();
+        }
+        else if (scrollPosition > 0)
+        {
+            scroller.ScrollPosition = scrollPosition;
         }
         else
         {
