@@ -135,7 +135,7 @@ public class AvatarTests
         app.RunUntil(() => Page is UI_AvatarEditBodyPanel && Item(101) != null && Item(102) != null);
         var body = (UI_AvatarEditBodyPanel)Page;
         Assert.False(body.BuyInfoElement.gameObject.activeInHierarchy);
-        Assert.False(body.BuyElement.gameObject.activeInHierarchy);
+        Assert.False(body.BuyElement.gameObject.activeInHierarchy || body.BuyInfoBuyButton.gameObject.activeInHierarchy);
         Assert.True(body.ClothSaveButton.gameObject.activeInHierarchy);
 
         Assert.True(PointerInput.Click(Item(102).Bg.gameObject));
