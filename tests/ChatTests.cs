@@ -420,7 +420,8 @@ public class ChatTests
         // what gift/sendGift and api/sendAction deliver when the friend's app sends them (their bodies as the app writes them)
         var gift = new GiftInfo { CurGiftId = 2, CurGiftNum = 3, CurTargetUserId = me.Id, imId = other.ImId, otherId = me.ImId, Uuid = "g1" };
         var giftChat = new ChatData { CurType = ChatType.Gift, CurBaseInfo = gift };
-        var action = new ModelAnimationInfo { CurAnimationId = 1, CurAnimationName = "挥手", CurAnimationText = "嗨", CurTargetUserId = me.Id, imId = other.ImId, otherId = me.ImId, Uuid = "a1" };
+        ModelAnimationInfo Action(string uuid) => new ModelAnimationInfo { CurAnimationId = 1, CurAnimationName = "挥手", CurAnimationText = "嗨", CurTargetUserId = me.Id, imId = other.ImId, otherId = me.ImId, Uuid = uuid };
+        var action = Action("a1");
         var actionChat = new ChatData { CurType = ChatType.ModelAnimation, CurBaseInfo = action };
         lock (app.Server.State)
         {
@@ -433,7 +434,7 @@ public class ChatTests
         // once the action's row has grown with its capture, a later action still plays at the list's end
         var chat = (UI_IMChatPanel)UIAdapter.Instance.CurrentPage;
         app.RunUntil(() => chat.LoopChatLogic.GetShowChatList().Any(r => r.CellSize == 345) && !chat.IsAnimationPlaying);
-        var action2 = new ModelAnimationInfo { CurAnimationId = 1, CurAnimationName = "挥手", CurAnimationText = "嗨", CurTargetUserId = me.Id, imId = other.ImId, otherId = me.ImId, Uuid = "a2" };
+        var action2 = Action("a2");
         lock (app.Server.State)
             app.Server.ImCustom(other.ImId, me.ImId, "p2p", LitJson.JsonMapper.ToJson(action2), IMHttpMsgFactory.ExtJsonString(ChatType.ModelAnimation, new ChatData { CurType = ChatType.ModelAnimation, CurBaseInfo = action2 }), "a2");
         app.RunUntil(() => cache.GetSessionMsgList(other.ImId).Count(c => c.IsRead) == 3);

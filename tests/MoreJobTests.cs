@@ -362,8 +362,9 @@ public class MoreJobTests
         Singleton<FriendModel>.Instance.friendsList = new List<UserVO> { friendVo };
         app.RunUntil(() => Page is UI_GameCommonGroupPanel group && group.mData.RoomInfo != null);
         Assert.True(PointerInput.Click(((UI_GameCommonGroupPanel)Page).FriendBtn.gameObject));
-        app.RunUntil(() => UnityEngine.Object.FindObjectOfType<UI_CommonSharePannel>()?.GetComponentInChildren<FriendsItem>() != null);
-        Assert.True(PointerInput.Click(UnityEngine.Object.FindObjectOfType<UI_CommonSharePannel>().GetComponentInChildren<FriendsItem>().gameObject));
+        FriendsItem row = null;
+        app.RunUntil(() => (row = UnityEngine.Object.FindObjectOfType<UI_CommonSharePannel>()?.GetComponentInChildren<FriendsItem>()) != null);
+        Assert.True(PointerInput.Click(row.gameObject));
         e = app.PollFor(peer, x => (string)x["type"] == "custom");
         Assert.Equal("Game", (string)JObject.Parse((string)e["serverExt"])["ChatType"]);
         Assert.Equal(groupId, (long)e["body"]["content"]["CurGroupId"]);
