@@ -129,7 +129,7 @@ public class MapPanelControl : MineBaseControl, IMapPanelAction
     #region PlayScoreAnimClip 播放Score动画
     private IEnumerator PlayScoreAnimClip(List<ResultUserData> users)
     {
-        foreach (var user in users)
+        foreach (var user in users.ToList())
         {
             //加载动画预制件
             var childGo = GetChildViewByHierarchy(user.location);

@@ -42,6 +42,7 @@ public class GameFlowTests
 
         // the board is the one 8 x 8 grid the panel is made for; the app marks a mine on cell 11 (row 1, column 3)
         // through the cell's pop-up, the other on row 6, column 2: the round ends and the next starts
+        var errors = TestApp.Exceptions();
         UI_MinePlayPanel panel = null;
         app.RunUntil(() => (panel = Find<UI_MinePlayPanel>()) != null && panel.transform.Find("Content/MapPanel/MapLayout/MsCell_11") != null
             && PointerInput.Click(panel.transform.Find("Content/MapPanel/MapLayout/MsCell_11").gameObject));
@@ -53,6 +54,14 @@ public class GameFlowTests
         var results = other.Expect("ROUND_RESULT")["data"]["users"];
         Assert.Equal(2, other.Expect("ROUND_START")["data"].Value<int>("round"));
         app.RunUntil(() => rounds == 2);
+
+        // the score image goes over the seats' cells from the highest seat down, and is hidden after the last
+        var last = results.OrderBy(r => (int)r["position"]).First()["location"];
+        var layout = panel.transform.Find("Content/MapPanel/MapLayout");
+        Transform score = null;
+        app.RunUntil(() => (score = layout.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == "ScoreImage(Clone)")) != null
+            && !score.gameObject.activeSelf);
+        Assert.Equal("MsCell_" + ((int)last["x"] * 8 + (int)last["y"]), score.parent.name);
 
         // each result names its player's seat, and each mark is judged by the cell it names (now shown on the map)
         other.Send("ROOM_INFO_REQUEST", new { }, 3, roomId);
@@ -72,7 +81,6 @@ public class GameFlowTests
         LeaveToHall(app, panel);
 
         // the avatar stage outlives the game's scenes: the own page opens from the hall
-        var errors = TestApp.Exceptions();
         Assert.True(PointerInput.Click(((UI_IMFrameworkPanel)Page).AvatarBtn.gameObject));
         app.RunUntil(() => Page is UI_AvatarInfoPanel);
         app.RunUntil(() => ((UI_AvatarInfoPanel)Page).NickNameText.text != "");
