@@ -229,8 +229,7 @@ public class AvatarTests
     public void ShareButtonMakesTheCardAndTheSharePanelSendsItToThePhone()
     {
         using var app = new TestApp();
-        var calls = new System.Collections.Generic.List<string>();
-        Application.logMessageReceived += (text, stack, type) => { if (text.StartsWith("Android: ")) calls.Add(text); };
+        var calls = TestApp.PhoneCalls();
         var page = OpenOwnPage(app, "avatarv7");
         Assert.True(PointerInput.Click(page.AvatarShareButton[0].gameObject));
         app.RunUntil(() => Object.FindObjectOfType<UI_CommonSharePannel>() != null);

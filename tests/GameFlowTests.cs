@@ -167,11 +167,10 @@ public class GameFlowTests
         app.RunUntil(() => (board = Find<UI_GobangPlayingElement>()) != null && current == first);
 
         // the room chat's mic and speaker toggles, on as the role sets them, turned off: the phone's voice channel hears both
-        var audio = new System.Collections.Generic.List<string>();
-        Application.logMessageReceived += (text, stack, type) => { if (text.Contains("Audio")) audio.Add(text); };
+        var calls = TestApp.PhoneCalls();
         var bar = Find<UI_CommonPlayingPanel>().transform.Find("bottomGroup");
         Assert.True(PointerInput.Click(bar.Find("MicToggle").gameObject) && PointerInput.Click(bar.Find("ReceiverToggle").gameObject));
-        Assert.Equal(new[] { "enableLocalAudio(False)", "muteAllRemoteAudioStreams(False)" }, audio.Select(c => c.Substring(c.LastIndexOf('.') + 1)));
+        Assert.Equal(new[] { "enableLocalAudio(False)", "muteAllRemoteAudioStreams(False)" }, calls.Where(c => c.Contains("Audio")).Select(c => c.Substring(c.LastIndexOf('.') + 1)));
 
         // the other asks for a draw: the app refuses it on the dialog
         other.Send("GAME_DRAW_REQUEST", new { }, 2, roomId);

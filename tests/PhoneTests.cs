@@ -13,22 +13,11 @@ public class PhoneTests
 
     static void Ok(string command) => Assert.Equal("ok", Program.Run(command));
 
-    // What the app asked the phone's Java side, from the log.
-    static List<string> PhoneCalls()
-    {
-        var calls = new List<string>();
-        Application.logMessageReceived += (text, stack, type) =>
-        {
-            if (text.StartsWith("Android: ")) calls.Add(text.Substring(9));
-        };
-        return calls;
-    }
-
     [Fact]
     public void ThirdPartyLoginAnsweredByThePhoneGoesToThePhoneBindingPage()
     {
         using var app = new TestApp();
-        var calls = PhoneCalls();
+        var calls = TestApp.PhoneCalls();
         var login = app.ToLoginPage();
         Assert.True(PointerInput.Click(login.LoginMarketGroup.WeiXinLoginButton.gameObject));
         app.RunUntil(() => calls.Any(c => c.Contains(".authLogin(1,")));
@@ -57,7 +46,7 @@ public class PhoneTests
     public void NewUserPhotoIsAskedOfThePhoneOnceWritingIsAllowedAndTheFigureMadeOfItIsSavedOnTheWayToTheHall()
     {
         using var app = new TestApp();
-        var calls = PhoneCalls();
+        var calls = TestApp.PhoneCalls();
         app.ToLoginPage();
         app.LoginOnPage("face1");
         app.RunUntil(() => Page is UI_GenderPanel);
@@ -106,7 +95,7 @@ public class PhoneTests
     public void ContactsFromThePhoneAreUploadedAndOpenThePhoneBook()
     {
         using var app = new TestApp();
-        var calls = PhoneCalls();
+        var calls = TestApp.PhoneCalls();
         var friend = app.MakeUser("book2");
         lock (app.Server.State) friend.Mobile = "13800000002";
         var hall = app.ToHall("book1");

@@ -179,6 +179,17 @@ public sealed class TestApp : IDisposable
         return list;
     }
 
+    // What the app asked the phone's Java side, from the log.
+    public static System.Collections.Generic.List<string> PhoneCalls()
+    {
+        var calls = new System.Collections.Generic.List<string>();
+        Application.logMessageReceived += (text, stack, type) =>
+        {
+            if (text.StartsWith("Android: ")) calls.Add(text.Substring(9));
+        };
+        return calls;
+    }
+
     /// <summary>Types the account and password into the login page shown and taps login.</summary>
     public void LoginOnPage(string sign)
     {

@@ -133,8 +133,7 @@ public class ViewTests
     public void PhotoSceneListLeadsToAPhotoRoomThatASecondUserJoins()
     {
         using var app = new TestApp();
-        var calls = new System.Collections.Generic.List<string>();
-        Application.logMessageReceived += (text, stack, type) => { if (text.StartsWith("Android: ")) calls.Add(text); };
+        var calls = TestApp.PhoneCalls();
         // what the phone's recorder answers when it is done: the clip it made (UnitySendMessage to the stage)
         var clip = System.IO.Path.Combine(StandIn.DataFolder, "clip.mp4");
         void Recorded() { System.IO.File.WriteAllBytes(clip, new byte[] { 1 }); GameObject.Find("AvatarStage").SendMessage("onRecordComplete", clip); }
