@@ -131,9 +131,9 @@ public class APPInit : MonoSingleton<APPInit>
     static string FetchClipboardText()
     {
         string text = UnityCallOtherPlatform.getClipboardText();
-        // A shared invite is wrapped in '#' on both ends; it is cleared so the same invite is not
+        // A shared invite sits between two '#' marks; it is cleared so the same invite is not
         // handled again on the next resume.
-        if (text.StartsWith("#") && text.EndsWith("#"))
+        if (!FetchToken(text).IsNullOrEmpty())
         {
             UnityCallOtherPlatform.clearTextToClipboard();
         }
@@ -321,10 +321,10 @@ public class APPInit : MonoSingleton<APPInit>
                                     Singleton<BaseModel>.Instance.SaveShareUserId(long.Parse(shareUserId1), token);
                                 }
 
-                                var gId = dict["gId"];
-                                var roomId = dict["roomId"];
-                                var groupId = dict["groupId"];
-                                var gameType = dict["gameType"];
+                                var gId = dict.ContainsKey("gId") ? dict["gId"] : string.Empty;
+                                var roomId = dict.ContainsKey("roomId") ? dict["roomId"] : string.Empty;
+                                var groupId = dict.ContainsKey("groupId") ? dict["groupId"] : string.Empty;
+                                var gameType = dict.ContainsKey("gameType") ? dict["gameType"] : string.Empty;
                                 Debug.Log("gId : "+gId);
                                 Debug.Log("roomId : "+roomId);
                                 Debug.Log("groupId : "+groupId);

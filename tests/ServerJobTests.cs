@@ -185,6 +185,15 @@ public class ServerJobTests
         var until = DateTime.Now.AddSeconds(4);
         app.RunUntil(() => DateTime.Now > until);
         Assert.Null(Page.GetComponentInChildren<UI_PlanetSignElement>());
+
+        // a token pasted with words around it is cleared too, so it shows once as well
+        token = app.Server.Command("card sign1 明天也不错").Split(' ')[2].TrimEnd(':');
+        Assert.Equal("ok", Program.Run("native getClipboardText 看看 #" + token + "# 吧"));
+        Assert.Equal("ok", Program.Run("pause"));
+        Assert.Equal("ok", Program.Run("resume"));
+        app.RunUntil(() => (card = Page.GetComponentInChildren<UI_PlanetSignElement>()) != null, 8);
+        Assert.Equal("明天也不错", card.DescText.text);
+        Assert.Equal("", UnityCallOtherPlatform.getClipboardText());
     }
 
     [Fact]
