@@ -60,6 +60,7 @@ public class AlphaAnimation : MonoBehaviour
         {
             Target.ColorAlpha(1f);
         }
+        this.Num = 0;
         this.Callback = null;
     }
 
