@@ -430,6 +430,7 @@ public class AnimationListElement : MonoBehaviour
             }
         }
         this.tagDic.Clear();
+        this.currentPage = int.MinValue;
     }
 
     private void OnDestroy()
