@@ -87,6 +87,7 @@ public static class AppUtils
                         {
                             fitter = fitter.transform.parent.GetComponentInParent<ContentSizeFitter>();
                         }
+                        else fitter = null;
                     } while (fitter != null);
 
                     Canvas.ForceUpdateCanvases();
@@ -119,6 +120,7 @@ public static class AppUtils
                     {
                         fitter = fitter.transform.parent.GetComponentInParent<ContentSizeFitter>();
                     }
+                    else fitter = null;
                 } while (fitter != null);
 
                 Canvas.ForceUpdateCanvases();
@@ -144,6 +146,7 @@ public static class AppUtils
                     {
                         fitter = fitter.transform.parent.GetComponentInParent<ContentSizeFitter>();
                     }
+                    else fitter = null;
                 } while (fitter != null);
 
                 Canvas.ForceUpdateCanvases();
