@@ -122,12 +122,13 @@ public class ArchiveManager : IArchiveManager
 
 
     /// <summary>
-    /// This writes the given object to disk but leaves the in-memory content unchanged. The next
+    /// This writes the given object to disk and makes it the in-memory content. The next
     /// keyed write rewrites the file from the in-memory copy.
     /// </summary>
     public void SetThing(JSONObject _content)
     {
         File.WriteAllText(url, _content.ToString());
+        content = _content;
         Debug.Log("[" + archiveName + "] 数据存档成功");
     }
 
