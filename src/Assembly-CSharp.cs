@@ -318,6 +318,9 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
                 SceneLists[tagIndex].nextPageRecord = "";
                 SceneLists[tagIndex].lastPosition = SceneListContent.anchoredPosition.y;
                 Singleton<TakePhotoControl>.Instance.FetchTakePhotoSceneList(nextPageRecord, tags.list[index].id, 0L, (System.Action<TakePhotoSceneList>)delegate(TakePhotoSceneList data) {
+                    if (SceneLists[index] == null) {
+                        return;
+                    }
                     SceneLists[index].nextPageRecord = nextPageRecord;
                     if (!(UIAdapter.CurrPage.GetType() != GetType()) && data != null && tagIndex == index) {
                         for (int i = 0; i < data.list.Count; i++) {
