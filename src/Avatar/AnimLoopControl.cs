@@ -56,19 +56,20 @@ namespace Avatar {
                 ActionClipAction?.Invoke(0, _actionPlayCount);
             }
 
-            // _lastTime is only ever reset to zero here, so this reads as normalized time reaching
+            // _lastTime is zero until the end fires, so this reads as normalized time reaching
             // 1.0 or more, e.g. 1.02 - 0 >= 1.
             if (currentNormalizedTime - _lastTime >= 1.0f) {
                 NorrovelDebug.InfoGreen("结束");
                 ActionClipAction?.Invoke(1, _actionPlayCount);
-                // Without Loop the end callback fires again every frame while time stays at or
-                // past 1.
+                // Without Loop, _lastTime is moved out of reach so the end callback fires once.
                 if (Loop) {
                     _lastTime = 0;
                     // Restarts the current layer-0 state from time zero; clearing _throughStart
                     // lets the next frame report a new start.
                     _animator.Play(state.shortNameHash, 0, 0);
                     _throughStart = false;
+                } else {
+                    _lastTime = float.MaxValue;
                 }
             }
         }
