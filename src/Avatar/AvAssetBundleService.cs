@@ -216,7 +216,7 @@ namespace Avatar
 
                 // Fewer than two entries means the pair is incomplete, and both results keep no
                 // emotion. Index 0 goes to the first avatar and index 1 to the second.
-                if (emotionDataList != null && emotionDataList.Count >= 2)
+                if (emoAssetBundle != null && emotionDataList != null && emotionDataList.Count >= 2)
                 {
                     var firstEmoData = emotionDataList[0];
                     var secondEmoData = emotionDataList[1];
@@ -241,7 +241,10 @@ namespace Avatar
                 }
 
                 //卸载
-                emoAssetBundle.Unload(false);
+                if (emoAssetBundle != null)
+                {
+                    emoAssetBundle.Unload(false);
+                }
             }
 
             //存在动作
@@ -274,7 +277,7 @@ namespace Avatar
 
                 // Body data is applied only when both avatars have an entry. Otherwise only the
                 // frame numbers from the package are set.
-                if (dataList != null && dataList.Count >= 2)
+                if (assetBundle != null && dataList != null && dataList.Count >= 2)
                 {
                     var firstBodyData = dataList[0];
                     var secondBodyData = dataList[1];
@@ -284,7 +287,10 @@ namespace Avatar
                 }
 
                 //卸载
-                assetBundle.Unload(false);
+                if (assetBundle != null)
+                {
+                    assetBundle.Unload(false);
+                }
             }
 
             return result;
