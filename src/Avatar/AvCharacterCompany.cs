@@ -846,8 +846,8 @@ namespace Avatar
             var humanoidList = new List<AvatarCharacterControl>();
             // Stops at the shorter of the two lists. If partList is shorter than genders, the
             // count below never reaches requirementList.Count, so the callback never fires. A null
-            // partList throws here.
-            for (var i = 0; i < requirementList.Count && i < partList.Count; i++)
+            // partList creates the characters without parts.
+            for (var i = 0; i < requirementList.Count && (partList == null || i < partList.Count); i++)
             {
                 // Copies the loop index so each asynchronous callback reads its own part entry
                 // rather than the final value of i.
@@ -855,7 +855,7 @@ namespace Avatar
                 Recruitment(new AvatarRequireData(requirementList[i]), control =>
                 {
                     control.gameObject.SetActive(false);
-                    control.GeneratePart(partList[index], humanoid =>
+                    control.GeneratePart(partList?[index], humanoid =>
                     {
                         humanoidList.Add(control);
                         // The callback fires once, when the last part finishes; completion order
