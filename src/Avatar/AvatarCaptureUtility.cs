@@ -12,9 +12,9 @@ namespace Avatar
             var texture = ScaleTexture(texture2D, 750, (int) (texture2D.height * 750.0f/texture2D.width));
             // The square side is about 32% of the scaled height, so 1000 gives 321.
             var height = (int) (texture.height * 0.3215892f);
-            // Unity's texture origin is bottom-left, so this puts the square's top 120 pixels
+            // Custom mode converts from the top edge, so this puts the square's top 120 pixels
             // below the image top.
-            var y = texture.height - height - 120;
+            var y = 120;
             var x = (texture.width - height) / 2;
             // Custom mode takes x and y as insets from the right and top edges, not as origin
             // coordinates.
