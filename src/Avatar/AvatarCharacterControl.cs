@@ -370,7 +370,7 @@ namespace Avatar
                 }
 
                 //增加角色部件不完整列表替换
-                if ((partList != null && partList.Count > 0) || !_avatarBody.isPerfect)
+                if ((partList != null && partList.Count > 0) || (_avatarBody != null && !_avatarBody.isPerfect))
                 {
                     partList = partList ?? new List<PartResData>();
                     _avatarBody?.ReplacePartList(partList, replaceLast);
@@ -783,8 +783,8 @@ namespace Avatar
         /// </summary>
         public void Stop()
         {
-            // The value -1 is neither the off state (-2 or lower) nor the fresh-start state (0).
-            _lastTime = -1;
+            // The value -2 is the off state, so no further clip callbacks fire and the clip is not restarted.
+            _lastTime = -2;
         }
 
         private void ResolveCaptureScreenInvoke(AnimatorStateInfo asi, string extra)
@@ -983,7 +983,7 @@ namespace Avatar
             // no such file exists, the path itself is opened as the bundle file.
             DirectoryInfo dir = new DirectoryInfo(assetBundlePath);
             FileInfo target = null;
-            var fileInfos = dir.GetFiles();
+            var fileInfos = dir.Exists ? dir.GetFiles() : new FileInfo[0];
             foreach (var fileInfo in fileInfos)
             {
                 if (fileInfo.Length > 0)
@@ -1361,7 +1361,7 @@ namespace Avatar
             {
                 // The path comes from the Gender setter. If Gender was never set, _modelFullName
                 // is still null.
-                _control.Generate(_control._modelFullName, parent, false, _control.CreatedAction, imperfect, layer);
+                _control.Generate(_control._modelFullName, parent, combineMesh, _control.CreatedAction, imperfect, layer);
                 return _control;
             }
 
