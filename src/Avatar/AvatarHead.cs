@@ -655,9 +655,7 @@ namespace Avatar
             SetEyeShadow(isB ? HeadShaderMatData.EyeShadowB : HeadShaderMatData.EyeShadowA);
             SetEyeLine(HeadShaderMatData.EyeLine);
             SetBlusher(isB ? HeadShaderMatData.BlusherB : HeadShaderMatData.BlusherA);
-            // On the male side this passes BlusherA into the lipstick slot, so the lip colour
-            // comes from that texture's first pixel.
-            SetLipstick(isB ? HeadShaderMatData.LipColorB : HeadShaderMatData.BlusherA);
+            SetLipstick(isB ? HeadShaderMatData.LipColorB : HeadShaderMatData.LipColorA);
             SetEyeBrow(HeadShaderMatData.Eyebrow);
             SetModifyFaces(HeadShaderMatData.ModifyFaces);
             SetEyePupil(HeadShaderMatData.Pupil);
@@ -891,7 +889,12 @@ namespace Avatar
                     {
                         return initValue;
                     }
-                    return bone7.localScale.y;
+                    var rEyeUp2 = bone7.Find(preString + RightEyeUpBone);
+                    if (rEyeUp2 == null)
+                    {
+                        return initValue;
+                    }
+                    return rEyeUp2.localScale.y;
                 case AvatarPart.EyeSpacing:
                     var bone8 = FindChildRecursion(_headSkeleton, preString + RightEyeBone);
                     if (bone8 == null)
@@ -1528,11 +1531,10 @@ namespace Avatar
             var oldPos = bone2.localScale;
             var oldScale = bone.localScale;
 
-            // The x and z components are swapped between the two lips: the lower lip takes the
-            // upper lip's x and z, and the upper lip takes the lower lip's. Only y is set from
+            // Each lip keeps its own x and z components. Only y is set from
             // value.
-            bone2.localScale = new Vector3(oldScale.x, value, oldScale.z);
-            bone.localScale = new Vector3(oldPos.x, value, oldPos.z);
+            bone2.localScale = new Vector3(oldPos.x, value, oldPos.z);
+            bone.localScale = new Vector3(oldScale.x, value, oldScale.z);
 
         }
 
