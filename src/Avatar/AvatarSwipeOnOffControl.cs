@@ -25,8 +25,8 @@ namespace Avatar
         {
             if (Input.GetMouseButtonDown(0))
             {
-                // Uses the first touch's finger id while the check is keyed on mouse button down.
-                if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+                // Uses the first touch's finger id when a touch is active, otherwise the mouse pointer.
+                if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
                 {
                     var uiCam = UIAdapter.Camera;
                     if (uiCam == null)
