@@ -456,6 +456,7 @@ namespace Avatar.DownloadPlugin
             var animQueue = new List<ResQueueDownData>();
 
             //全部动画资料
+            animList = animList ?? new List<AssetDownloadData>();
             foreach (var animList1 in animList.SplitList(10))
             {
                 var guid = Guid.NewGuid();
