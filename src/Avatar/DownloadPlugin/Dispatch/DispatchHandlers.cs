@@ -218,8 +218,9 @@ namespace Avatar.DownloadPlugin.Dispatch
             queueDownData.OnDownFinishAction += action; //添加文件下载回调方法
             var sameTaskList = FindSameTaskList(queueDownData);
             var task = new MultiDownloadTask(queueDownData, options, queueDownData.Id);
-            // Nothing here adds the queue to _multiTaskDict; AbortMultiTask and ClearMultiTask
-            // only find queues that are in it.
+            // Registered before Ready so AbortMultiTask and ClearMultiTask can find the queue even
+            // if it finishes during Ready.
+            _multiTaskDict[task.TaskId] = task;
             task.Ready(sameTaskList, ResTaskPriority.Medium);
             return task.TaskId;
         }

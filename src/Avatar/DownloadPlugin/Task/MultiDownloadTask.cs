@@ -197,7 +197,10 @@ namespace Avatar.DownloadPlugin.Task
         /// <returns></returns>
         public List<ISingleDownloadTask> SelectExistTaskList(List<ResDownData> downloadList)
         {
+            // A finished task has dropped its operation and calls no further finish actions, so
+            // only tasks without a result are offered.
             return this._downUrlTasks.Values?.Where(task => 
+                _downloadResultList.All(result => result.TaskId != task.TaskId) &&
                 downloadList.Any(tmp => task.DownloadUrl == tmp.DownloadUrl)).ToList();
         }
 
