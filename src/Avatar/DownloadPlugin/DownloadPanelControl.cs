@@ -202,13 +202,14 @@ namespace Avatar.DownloadPlugin
          }
 
         /// <summary>
-        /// This constructor sets only Url and FilePath; the temp path stays null and UnCompress is
+        /// This constructor sets only Url and FilePath; the temp path is FilePath and UnCompress is
         /// false.
         /// </summary>
         public LargeFileDownData(string url, string filePath)
         {
             Url = url;
             FilePath = filePath;
+            _tmpPath = filePath;
         }
 
         /// <summary>
@@ -299,8 +300,8 @@ namespace Avatar.DownloadPlugin
             else
             {
                 //关键代码
-                long length = long.Parse(unityWebRequest.GetResponseHeader("Content-Length"));
-                finishCallBack?.CanInvoke()?.Invoke(true,length);
+                var suc = long.TryParse(unityWebRequest.GetResponseHeader("Content-Length"), out var length);
+                finishCallBack?.CanInvoke()?.Invoke(suc,length);
             }
         }
         /// <summary>
