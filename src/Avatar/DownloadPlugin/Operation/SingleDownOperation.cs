@@ -98,7 +98,7 @@ namespace Avatar.DownloadPlugin.Operation
             // The default folder is built from the raw saveFileName argument, not _saveFileName,
             // so a null or empty name yields the shared ".DownPlugin" folder itself.
             SaveFolderPath = string.IsNullOrEmpty(saveFolderPath)
-                ? TemporaryCachePath(saveFileName)
+                ? TemporaryCachePath(saveFileName ?? string.Empty)
                 : saveFolderPath;
             OperationPriority = priority;
         }
@@ -252,7 +252,7 @@ namespace Avatar.DownloadPlugin.Operation
                 var list = response.GetStreamedFragments();
 
                 //追加将已经下载的数据存储到缓存文件中
-                using (var stream = new FileStream(tmpSaveFilePath, FileMode.Append))
+                using (var stream = new FileStream(tmpSaveFilePath, _totalLength == 0 ? FileMode.Create : FileMode.Append))
                 {
                     foreach (var bytes in list)
                     {
