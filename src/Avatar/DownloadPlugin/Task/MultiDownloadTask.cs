@@ -16,6 +16,8 @@ namespace Avatar.DownloadPlugin.Task
 
         #region Property
         private readonly Dictionary<string, ISingleDownloadTask> _downUrlTasks;
+        // Tasks of other queues that this batch waits on; their own queue aborts and clears them.
+        private readonly List<ISingleDownloadTask> _sharedTasks = new List<ISingleDownloadTask>();
         #endregion
 
         #region override function
@@ -66,7 +68,7 @@ namespace Avatar.DownloadPlugin.Task
             // completion.
             var tasks = this.SelectNeedCreateTaskList(sameTaskList);
 
-            this.AddOnFinishAction(sameTaskList);
+            this._sharedTasks.AddRange(this.AddOnFinishAction(sameTaskList));
 
             this.CreateDownloadTask(tasks, priority);
         }
@@ -76,9 +78,10 @@ namespace Avatar.DownloadPlugin.Task
             get
             {
                 // An empty batch is never reported as downloaded.
-                if (_downUrlTasks.Values.Count > 0)
+                var tasks = _downUrlTasks.Values.Concat(_sharedTasks).ToList();
+                if (tasks.Count > 0)
                 {
-                    return _downUrlTasks.Values.All(task => task.IsDownloaded);
+                    return tasks.All(task => task.IsDownloaded);
                 }
 
                 return false;
