@@ -18,6 +18,8 @@ namespace Avatar
 
 		private string targetTexture = "";
 
+		private Texture2D blurTexture;
+
 		private Material head_material;
 
 		private Texture sourceTexture;
@@ -217,7 +219,11 @@ namespace Avatar
 			// The blur texture is swapped in only when setTexture has supplied a path.
 			if (config["eyelid_blur"].ToString() == "True" && targetTexture != "")
 			{
-				Texture2D texture2D = new Texture2D(1024, 1024, TextureFormat.RGBA32, false);
+				if (blurTexture == null)
+				{
+					blurTexture = new Texture2D(1024, 1024, TextureFormat.RGBA32, false);
+				}
+				Texture2D texture2D = blurTexture;
 				texture2D.LoadImage(File.ReadAllBytes(targetTexture));
 				head_material.SetTexture("_MainTex", texture2D);
 			}
