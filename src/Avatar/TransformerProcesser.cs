@@ -221,7 +221,10 @@ namespace Avatar
             // instantiated, the callback runs immediately instead of waiting for an end clip that
             // can never play.
             if (!result)
+            {
                 _callback?.Invoke();
+                _isFinish = true;
+            }
         }
 
         public bool OnStateProcessing()
@@ -287,10 +290,11 @@ namespace Avatar
 
             // The caller's callback is extended so the main stage is built when the sparkle stage
             // reaches 80% of its clip; the caller's action runs first, then the main stage is
-            // instantiated.
+            // instantiated unless it has already finished.
             callback += () =>
             {
-                _mainState.OnStatePreHandle(transform, texture2D);
+                if (!_mainState.IsFinish)
+                    _mainState.OnStatePreHandle(transform, texture2D);
             };
 
             _blingState = new BlingState(gender,avatarLocPosition, callback);
