@@ -796,10 +796,10 @@ public static class AvatarHelper
         }
         else if(currentFirstGender == ApplyGenderType.NotSurport)
         {
-            // When the first gender is open, this branch still sets secondGender from which
-            // genders may go first, exactly as FirstGender does.
-            bool boyFirst = allowFirstBoy | allowFirstBoySecondBoy | allowFirstBoySecondGirl;
-            bool girlFirst = allowFirstGirl | allowFirstGirlSecondBoy | allowFirstGirlSecondGirl;
+            // When the first gender is open, this branch sets secondGender from which genders
+            // may go second in any allowed pair.
+            bool boyFirst = allowFirstBoySecondBoy | allowFirstGirlSecondBoy;
+            bool girlFirst = allowFirstBoySecondGirl | allowFirstGirlSecondGirl;
             if(boyFirst & girlFirst)
                 secondGender = ApplyGenderType.NotSurport;
             else if(boyFirst)
