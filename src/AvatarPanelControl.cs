@@ -9,8 +9,8 @@ using UnityEngine.Serialization;
 /// </summary>
 public class AvatarPanelControl : MonoBehaviour
 {
-	private readonly string _singleAnimPath = System.IO.Path.Combine(Application.streamingAssetsPath, "test/hair_327_1587553057000");
-	private readonly string _doubleAnimPath = System.IO.Path.Combine(Application.streamingAssetsPath, "avatar/anim/angryy");
+	private string _singleAnimPath => System.IO.Path.Combine(Application.streamingAssetsPath, "test/hair_327_1587553057000");
+	private string _doubleAnimPath => System.IO.Path.Combine(Application.streamingAssetsPath, "avatar/anim/angryy");
 
 	private Avatar.AvatarCharacterControl _myControl;
 	private List<Avatar.AvatarCharacterControl> _characterControls;
@@ -80,7 +80,7 @@ public class AvatarPanelControl : MonoBehaviour
 	{
 		Avatar.AvCharacterCompany.Instance.SetupText("Say Hello")
 			.SetupStage(Avatar.StageType.Game, avatarRect, 1, Avatar.AvatarGender.Female)
-			.StepDoubleDance(_singleAnimPath, new Avatar.AvatarRequireData(Avatar.AvatarGender.Male),
+			.StepDoubleDance(_doubleAnimPath, new Avatar.AvatarRequireData(Avatar.AvatarGender.Male),
 				new Avatar.AvatarRequireData(Avatar.AvatarGender.Male), true, characterList =>
 				{
 					_characterControls = characterList;
