@@ -71,22 +71,27 @@ public class AvatarResService{
     public void SetFace(UserFigureVO userFigureVo,Action<bool> finishAction = null, Avatar.QualityLevel qualityLevel = Avatar.QualityLevel.High) {
         bool boneFinish = false;
         bool makeupFinish = false;
-        // The face finishes only when both bones and makeup have reported, and it passes on the
-        // success flag of whichever reported last, so one part's failure is lost if the other
-        // reports after it.
+        bool boneSuc = false;
+        bool makeupSuc = false;
+        bool reported = false;
+        // The face finishes only when both bones and makeup have reported, and it succeeds only
+        // when both parts succeeded.
         Action<bool> checkAction = (suc) => {
-            if (boneFinish && makeupFinish) {
+            if (boneFinish && makeupFinish && !reported) {
                 // Either part may report more than once, for example makeup through
-                // DownloadTextures, so this can fire again after both flags are set.
-                finishAction?.CanInvoke()?.Invoke(suc);
+                // DownloadTextures, so only the first time both flags are set is reported.
+                reported = true;
+                finishAction?.CanInvoke()?.Invoke(boneSuc && makeupSuc);
             }
         };
         SetFaceBones(userFigureVo, (suc) => {
             boneFinish = true;
+            boneSuc = suc;
             checkAction(suc);
         }, qualityLevel);
         SetMakeup(userFigureVo, (suc) => {
             makeupFinish = true;
+            makeupSuc = suc;
             checkAction(suc);
         }, qualityLevel);
     }
@@ -148,6 +153,7 @@ public class AvatarResService{
         }
         //统计完成情况
         int finishCount = 0;
+        bool failed = false;
         foreach (AssetDownloadData downloadData in list) {
             // Every texture callback checks the character first, because it can be destroyed while
             // downloads are in flight; with no character, each callback that still arrives reports
@@ -159,9 +165,8 @@ public class AvatarResService{
                 }
 
                 // The count goes up before the state check, so failures count too, but a failure
-                // returns early and never reaches the final comparison. After one failure the
-                // action gets false, and it gets true only if the last callback to arrive
-                // succeeded.
+                // returns early and never reaches the final comparison. After the first failure
+                // the action gets false once, and it gets true only if every callback succeeded.
                 finishCount++;
                 if (result.DownloadState == ResDownloadState.Finished) {
                     // Extra holds the id string set by DownloadData; an empty Extra maps to 0, and
@@ -171,11 +176,14 @@ public class AvatarResService{
                 }
                 else {
                     Debug.Log("脸部素材下载失败 " + downloadData.PartKey);
-                    finishAction?.CanInvoke()?.Invoke(false);
+                    if (!failed) {
+                        failed = true;
+                        finishAction?.CanInvoke()?.Invoke(false);
+                    }
                     return;
                 }
 
-                if (finishCount >= list.Count) {
+                if (finishCount >= list.Count && !failed) {
                     finishAction?.CanInvoke()?.Invoke(true);
                 }
             });
@@ -195,9 +203,8 @@ public class AvatarResService{
 
         List<FigureMaterial> materialList = userFigureVo.materialList;
         // With filterBody, body parts are dropped from a copy and the caller's materialList is
-        // left as it was. It assumes materialList is not null, because the null check only comes
-        // after this.
-        if (filterBody) {
+        // left as it was. A null materialList is left for the null check below.
+        if (filterBody && materialList != null) {
             materialList = new List<FigureMaterial>();
             foreach (var d in userFigureVo.materialList) {
                 if (!Avatar.PartResData.IsBody(d.key))
