@@ -123,7 +123,11 @@ public sealed class Base
         {
             return null;
         }
-        string JPD_String = sr.ReadToEnd();
+        string JPD_String;
+        using (sr)
+        {
+            JPD_String = sr.ReadToEnd();
+        }
         // An empty file yields null rather than a default instance.
         if (JPD_String.Length > 0)
         {
