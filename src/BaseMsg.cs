@@ -130,9 +130,8 @@ public class BaseMsg
         string _jsonData = _da == null ? "{}" : JsonMapper.ToJson(_da);
         JsonData _extend = a["extend"];
         int _gameId = Int32.Parse(_extend["gId"].ToString());
-        // roomId is parsed as Int32 even though the field is long; a room id above 2147483647
-        // throws OverflowException.
-        int _roomId = Int32.Parse(_extend["roomId"].ToString());
+        // roomId is parsed as Int64 to match the long field.
+        long _roomId = Int64.Parse(_extend["roomId"].ToString());
         return new BaseMsg(_mType, _gameId, _roomId, _jsonData);
     }
 

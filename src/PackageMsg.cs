@@ -30,7 +30,7 @@ public class PackageMsg
 			string _mType;
 			string _jsonData;
             int _gameId;
-            int _roomId;
+            long _roomId;
 			JsonData _extend;
 
 			JsonData a = JsonMapper.ToObject(source);
@@ -39,9 +39,7 @@ public class PackageMsg
 			_jsonData = _da == null ? "{}" : JsonMapper.ToJson(_da);
 			_extend = a["extend"];
             _gameId = int.Parse(_extend["gId"].ToString());
-            // The room id is parsed as int, so a value above 2147483647 fails through the catch
-            // below.
-            _roomId = int.Parse(_extend["roomId"].ToString());
+            _roomId = long.Parse(_extend["roomId"].ToString());
             BaseMsg _recvBase = new BaseMsg(_mType, _gameId, _roomId, _jsonData);
             onUnpacked(_recvBase);
         }
