@@ -44,8 +44,8 @@ public class Billiard : MonoBehaviour
 
     void UpdatePhysics(EventMessage msg)
     {
-        // Rebinds BilliardRig to the panel's Rigidbody, so later drag changes in this class act on
-        // that body, not this ball's own.
+        // Reads the settings from the panel's Rigidbody, then binds BilliardRig back to this ball's
+        // own body so later drag changes in this class act on it.
         BilliardRig=PhysicsEditPanel.Instance.BallRig;
         Drag=BilliardRig.drag;
         AngularDrag=BilliardRig.angularDrag;
@@ -54,6 +54,7 @@ public class Billiard : MonoBehaviour
         gameObject.GetComponent<Rigidbody>().angularDrag = BilliardRig.angularDrag;
         gameObject.GetComponent<Rigidbody>().interpolation = BilliardRig.interpolation;
         gameObject.GetComponent<SphereCollider>().material = PhysicsEditPanel.Instance.BallMaterial;
+        BilliardRig=gameObject.GetComponent<Rigidbody>();
     }
 
     
