@@ -83,14 +83,14 @@ public class BilliardPlayerControl : BilliardPlayerBaseControl
 
             if (Input.GetMouseButtonUp(0))
             {
+                IsRecordPos = false;
                 // A click with no drag leaves power at zero, so it never shoots.
                 if (ForcePercent > 0)
                 {
                     SendPosTime = 0;
                     ForcePercent = (float)Math.Round(ForcePercent, 7);
                     CurForce = Force * ForcePercent;
-                    // Only reset on a real shot; a zero-power release keeps the old anchor for the
-                    // next press.
+                    // The anchor is cleared on every release, so the next press records a new one.
                     IsRecordPos = false;
 
                     DissBallReq req = new DissBallReq();
@@ -130,5 +130,7 @@ public class BilliardPlayerControl : BilliardPlayerBaseControl
     private void PlayingCountDownOvet(EventMessage msg)
     {
         IsCanShoot = false;
+        IsRecordPos = false;
+        ForcePercent = 0;
     }
 }
