@@ -61,7 +61,7 @@ public class CallBackManager
 
     /// <summary>
     /// Clears the key from all three maps, so a string key shared by the action-user and
-    /// gift-animation maps is dropped from both when either fires.
+    /// gift-animation maps is dropped from both.
     /// </summary>
     private void RemoveCallback(object key)
     {
@@ -114,10 +114,11 @@ public class CallBackManager
             }
 
             var callbacks = _animUserCallbacks[key];
+            _animUserCallbacks.Remove(key);
             if (callbacks != null)
             {
-                // Invoking a callback that adds to this same key changes the list during the loop
-                // and throws; the catch logs it and the rest of the list is skipped.
+                // The list is taken out of the map first, so a callback that adds to this same key
+                // starts a new list for the next Invoke; a throwing callback is logged and the rest still run.
                 foreach (var callback in callbacks)
                 {
                     var Callback = callback.Callback;
@@ -126,7 +127,14 @@ public class CallBackManager
                     // objects are not run.
                     if (Callback != null && Callback.Target != null && Callback.Target.ToString().Equals("null") == false)
                     {
-                        Callback?.Invoke(data, callback.Extra);
+                        try
+                        {
+                            Callback?.Invoke(data, callback.Extra);
+                        }
+                        catch (Exception e)
+                        {
+                            NorrovelDebug.ErrorRed("InvokeCallback data:" + e.Message);
+                        }
                     }
                 }
             }
@@ -134,10 +142,6 @@ public class CallBackManager
         catch (Exception e)
         {
             NorrovelDebug.ErrorRed("InvokeCallback data:" + e.Message);
-        }
-        finally
-        {
-            RemoveCallback(key);
         }
     }
 
@@ -190,7 +194,7 @@ public class CallBackManager
         }
         finally
         {
-            RemoveCallback(key);
+            _figureCallbacks.Remove(key);
         }
     }
 
@@ -240,7 +244,7 @@ public class CallBackManager
         }
         finally
         {
-            RemoveCallback(key);
+            _giftAnimDownCallbacks.Remove(key);
         }
     }
 }
