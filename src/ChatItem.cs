@@ -293,6 +293,8 @@ public class ChatItem : MonoBehaviour
 
     private void cas(HTTPRequest req,HTTPResponse resp)
     {
+        if (resp == null)
+            return;
         Texture2D texture = resp.DataAsTexture2D;
         // Sprite covers the whole texture with its pivot at the bottom-left corner.
         Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
