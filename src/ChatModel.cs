@@ -753,13 +753,16 @@ public class ChatModel : Singleton<ChatModel>
                     {
                         // With setDefaultText 1 the sent text becomes the action's showText, which
                         // the recent list then keeps.
-                        if (setDefaultText == 1)
+                        if (setDefaultText == 1 && newAInfoVO != null)
                         {
                             newAInfoVO.showText = ((ModelAnimationInfo)cData.CurBaseInfo).CurAnimationText;
                         }
                         // Only a successful send updates the recent list, using the action's own
                         // type to choose solo or double.
-                        UpdateRecentlyAnimation(newAInfoVO, newAInfoVO.actionType);
+                        if (newAInfoVO != null)
+                        {
+                            UpdateRecentlyAnimation(newAInfoVO, newAInfoVO.actionType);
+                        }
                     }
                     else
                     {
@@ -817,7 +820,7 @@ public class ChatModel : Singleton<ChatModel>
                 string bizMsg = string.Empty;
                 if (statusCode == 0)
                 {
-                    if (setDefaultText == 1)
+                    if (setDefaultText == 1 && newAInfoVO != null)
                     {
                         newAInfoVO.showText = ((ModelAnimationInfo)cData.CurBaseInfo).CurAnimationText;
                         UpdateRecentlyAnimation(newAInfoVO, newAInfoVO.actionType);
