@@ -71,7 +71,8 @@ public class CheckCodingFormat : MonoBehaviour
     {
         // This needs an InputField on the same GameObject.
         inputField = transform.GetComponent<InputField>();
-        inputField.onValueChanged.AddListener(OnEndEdit);
+        inputField.onValueChanged.AddListener(OnChangedValue);
+        inputField.onEndEdit.AddListener(OnEndEdit);
     }
 
     private void OnChangedValue(string value)
