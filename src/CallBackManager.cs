@@ -122,10 +122,9 @@ public class CallBackManager
                 foreach (var callback in callbacks)
                 {
                     var Callback = callback.Callback;
-                    // Skips static delegates (no Target) and targets whose ToString is "null",
-                    // which is how a destroyed Unity object prints, so callbacks on destroyed
-                    // objects are not run.
-                    if (Callback != null && Callback.Target != null && Callback.Target.ToString().Equals("null") == false)
+                    // Skips targets that equal null, as a destroyed Unity object does, so callbacks
+                    // on destroyed objects are not run; static delegates (no Target) still run.
+                    if (Callback != null && (Callback.Target == null || !Callback.Target.Equals(null)))
                     {
                         try
                         {
@@ -181,7 +180,7 @@ public class CallBackManager
                 foreach (var callback in callbacks)
                 {
                     var Callback = callback.Callback;
-                    if (Callback != null && Callback.Target != null && Callback.Target.ToString().Equals("null") == false)
+                    if (Callback != null && (Callback.Target == null || !Callback.Target.Equals(null)))
                     {
                         Callback?.Invoke(figureData, callback.Extra);
                     }
@@ -231,7 +230,7 @@ public class CallBackManager
                 foreach (var callback in callbacks)
                 {
                     var Callback = callback.Callback;
-                    if (Callback != null && Callback.Target != null && Callback.Target.ToString().Equals("null") == false)
+                    if (Callback != null && (Callback.Target == null || !Callback.Target.Equals(null)))
                     {
                         Callback?.Invoke(path, callback.Extra);
                     }

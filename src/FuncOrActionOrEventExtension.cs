@@ -122,10 +122,9 @@ public static class FuncOrActionOrEventExtension
         }
         else
         {
-            // Runs the whole delegate only when its target is non-null and the target's text has
-            // no "null" in it. Static methods have no target, so they take the per-entry path
-            // below.
-            if (selfAction?.Target != null && !selfAction.Target.ToString().Contains("null"))
+            // Runs the whole delegate only when its target is non-null and not a destroyed Unity
+            // object. Static methods have no target, so they take the per-entry path below.
+            if (selfAction?.Target != null && !selfAction.Target.Equals(null))
             {
                 selfAction.DynamicInvoke(args);
             }
@@ -139,10 +138,9 @@ public static class FuncOrActionOrEventExtension
 
                 foreach (Delegate d in delegates)
                 {
-                    // Each entry is checked the same way, so static entries are never run. An
-                    // exception from one entry is only written to the console, and the rest still
-                    // run.
-                    if (d?.Target != null && !d.Target.ToString().Contains("null"))
+                    // Entries on destroyed targets are skipped; static entries run. An exception
+                    // from one entry is only written to the console, and the rest still run.
+                    if (d != null && (d.Target == null || !d.Target.Equals(null)))
                     {
                         try
                         {

@@ -92,9 +92,7 @@ namespace Avatar.DownloadPlugin
                 // when some files are already on disk.
                 if (isDownloading)
                 {//如果正在下载,等待下载完成
-                    // Skipped when the callback has no target object, as with static methods, so
-                    // those callers never get the Downloading state.
-                    if (action?.Target != null)
+                    if (action != null)
                         action.InvokeGracefully(ResLocalState.Downloading);
                 }
                 else
@@ -106,7 +104,7 @@ namespace Avatar.DownloadPlugin
                     // record stored, the decision falls to the file check below.
                     if (dressCfg != null && dressCfg.LastTime != downList.LastTime+"")
                     {
-                        if (action?.Target != null)
+                        if (action != null)
                             action.InvokeGracefully(ResLocalState.Remote);
                         return;
                     }
@@ -117,7 +115,6 @@ namespace Avatar.DownloadPlugin
                           !AssetStorageHelper
                               .AssetFilesExist(AssetType.Dress, downData.GenLastChildFolderName()));
 
-                    // Unlike the branches above, this call does not require a callback target.
                     action?.InvokeGracefully(exist? ResLocalState.Remote : ResLocalState.Local);
                 }
             }));
@@ -137,7 +134,7 @@ namespace Avatar.DownloadPlugin
             {
                 if (isDownloading)
                 {//如果正在下载,等待下载完成
-                    if (action?.Target != null)
+                    if (action != null)
                         action.InvokeGracefully(ResLocalState.Downloading);
                 }
                 else
@@ -241,14 +238,14 @@ namespace Avatar.DownloadPlugin
             // in progress is not reported for cached assets.
             if (CheckAssetExist(downloadData))
             {
-                if (action?.Target != null)
+                if (action != null)
                     action.InvokeGracefully(ResLocalState.Local);
                 return;
             }
             ResDownData resDownData = downloadData.Convert();
             resDownData.OnCheckDownAction = (b) =>
             {
-                if (action?.Target != null)
+                if (action != null)
                     action.InvokeGracefully(b ? ResLocalState.Downloading : ResLocalState.Remote);
             };
             _resDownloadControl.Check(resDownData);

@@ -120,14 +120,14 @@ namespace Core.Tool
         }
 
         /// <summary>
-        /// A target counts as gone when it is null or its ToString contains "null". A destroyed
-        /// Unity object prints "null", but so would any object whose text holds that word. Static
-        /// methods have a null Target, so their callbacks are always dropped. The delegates
+        /// A target counts as gone when it reports itself equal to null, as a destroyed Unity
+        /// object does. Static methods have a null Target, so their callbacks are kept, and a
+        /// null callback is returned as null anyway. The delegates
         /// parameter is never read.
         /// </summary>
         private static bool Available(object Target, Delegate[] delegates = null)
         {
-            if (Target != null && !Target.ToString().Contains("null"))
+            if (Target == null || !Target.Equals(null))
             {
                 return true;
             }
