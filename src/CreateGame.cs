@@ -79,8 +79,15 @@ public class CreateGame : MonoBehaviour
             // 也许是启动异常导致的，加个多点防御吧
             if (File.Exists(URLMap.StartCfgUrl))
             {
-                string jsonData = File.ReadAllText(URLMap.StartCfgUrl);
-                Singleton<BaseModel>.Instance.selfInfo = JsonMapper.ToObject<StartConfigModel>(jsonData);
+                try
+                {
+                    string jsonData = File.ReadAllText(URLMap.StartCfgUrl);
+                    Singleton<BaseModel>.Instance.selfInfo = JsonMapper.ToObject<StartConfigModel>(jsonData);
+                }
+                catch (Exception)
+                {
+                    // an unreadable cached config is left as is; the flags below are still set
+                }
             }
 
             hasLoadedScene = true;
