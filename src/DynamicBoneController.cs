@@ -22,8 +22,8 @@ public class DynamicBoneController : MonoBehaviour
 	        Transform traformer = this.transform.parent;
 	        while(traformer!=null)
 	        {
-	            // No break here, so the outermost ancestor named Bip001 wins.
-	            if(traformer.name == "Bip001")
+	            // No break here, so the outermost ancestor named root wins.
+	            if(traformer.name == root)
 	            {
 	                rootBone = traformer.gameObject;
 	            }
