@@ -56,6 +56,7 @@ public class FigureDownloadTask
 
     public void StopTask()
     {
+        _hasStop = true;
         AssetDownloadManager.Instance.StopDownList(_taskId);
     }
 
