@@ -1318,6 +1318,7 @@ public class FriendModel : Singleton<FriendModel>, IFriendsModel
 		allUserInfo.Clear();
 		FriendListDic.Clear();
 		BlackUserListed.Clear();
+		SayHiChatList.Clear();
 		chatListBgColor.Clear();
 		NorrovelDebug.InfoWhite("取消注册云信事件");
 	}
