@@ -34,11 +34,15 @@ public class FriendsItem : InfinityScrollCellView, IPointerClickHandler
 
         IconBg.color = AppUtils.AvatarBgColor;
 
-        // With no head URL the previous sprite is kept, so a reused row can show another user's
-        // avatar.
+        // With no head URL the previous sprite is cleared, so a reused row does not show another
+        // user's avatar.
         if (!string.IsNullOrEmpty(data.headUrl))
         {
             this.Load(data.headUrl.CropQiNiuImageUrl(ImageUtils.CropImagePage.Header), x => Avatar.sprite = x.ToSprite());
+        }
+        else
+        {
+            Avatar.sprite = null;
         }
         NickName.text = data.nickName;
     }
@@ -70,7 +74,7 @@ public class FriendsItem : InfinityScrollCellView, IPointerClickHandler
         }
         UserVO curEditingUserData = (UserVO)args.Params[0];
         // Compared by id with this row's user; data is null until SetData has set it.
-        if (curEditingUserData.id != data.id)
+        if (data == null || curEditingUserData.id != data.id)
         {
             return;
         }
