@@ -6,7 +6,7 @@ public class FriendsNetCode
 {
     //各种API的URl
 
-    public const string FRIENDS_OPERATE = "aip/friendOperate";
+    public const string FRIENDS_OPERATE = "api/friendOperate";
 
     /// <summary>
     /// 获取好友接口
