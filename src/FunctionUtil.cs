@@ -42,7 +42,7 @@ public static class FunctionUtil
         // NameToLayer gives -1 when no layer has this enum name, and assigning -1 would fail.
         var targetLayerId = LayerMask.NameToLayer(layer.ToString());
         // Includes inactive children too, and the root itself.
-        var transList = go.GetComponentsInChildren<Transform>();
+        var transList = go.GetComponentsInChildren<Transform>(true);
         for (int i = 0; i < transList.Length; i++)
         {
             var trans = transList[i];
