@@ -100,12 +100,16 @@ using XLua;
         {
             // The over handler runs even if no countdown is active. It runs only once, because it
             // is cleared right after.
+            var runningCoroutine = countDownCoroutine;
             myTimeIsOverHandle.InvokeGracefully();
-            myTimeHandle = null;
-            myTimeIsOverHandle = null;
-            if (countDownCoroutine != null)
+            if (countDownCoroutine == runningCoroutine)
             {
-                StopCoroutine(countDownCoroutine);
+                myTimeHandle = null;
+                myTimeIsOverHandle = null;
+                if (countDownCoroutine != null)
+                {
+                    StopCoroutine(countDownCoroutine);
+                }
             }
         }
 
@@ -159,12 +163,16 @@ using XLua;
                 // shown.
                 if (fixedTime <= 0)
                 {
+                    var runningCoroutine = countDownCoroutine;
                     myTimeIsOverHandle.InvokeGracefully();
-                    myTimeHandle = null;
-                    myTimeIsOverHandle = null;
-                    if (countDownCoroutine != null)
+                    if (countDownCoroutine == runningCoroutine)
                     {
-                        StopCoroutine(countDownCoroutine);
+                        myTimeHandle = null;
+                        myTimeIsOverHandle = null;
+                        if (countDownCoroutine != null)
+                        {
+                            StopCoroutine(countDownCoroutine);
+                        }
                     }
                     yield break;
                 }
