@@ -187,6 +187,7 @@ namespace Game2.NetCore
         protected override void SelfRelease()
         {
             base.SelfRelease();
+            TimeScale = 1;
             Time.fixedDeltaTime = _originFixedDeltaTime;
         }
 
