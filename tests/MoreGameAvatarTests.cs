@@ -332,6 +332,13 @@ public class MoreGameAvatarTests
             app.RunUntil(() => { lock (rooms) return rooms.Count > 0; });
             Assert.True(BaseModel.Instance.roomId > 0);
             Assert.Equal(BaseModel.Instance.roomId, rooms[0].Id);
+
+            // the app back from the background tells the game its network is back (ON_CONNECT)
+            var states = new List<int>();
+            handle.GetDataObservable().AddObserver(view, new Subscriber<NorrovelInt32>((t, n) => states.Add(t)));
+            Assert.Equal("ok", Program.Run("pause"));
+            Assert.Equal("ok", Program.Run("resume"));
+            app.RunUntil(() => states.Contains((int)NewGameUICode.ON_CONNECT));
         }
         finally
         {

@@ -220,6 +220,7 @@ namespace Game2.NetCore
 				// Reconnect is reported only after a real pause; gaining focus alone is ignored.
 				if (_appPause)
 				{
+					_appPause = false;
 					Debug.Log("App In");
 					NetworkStateListener?.OnConnect((int) NetworkState.App);
 				}
@@ -229,9 +230,9 @@ namespace Game2.NetCore
 		private void OnApplicationPause(bool pauseStatus)
 		{
 			// Stored for OnApplicationFocus, which reports the return only if the app was paused.
-			_appPause = pauseStatus;
 			if (pauseStatus)
 			{
+				_appPause = true;
 				Debug.Log("App Out");
 				Stop();
 				NetworkStateListener?.OnDisconnect((int) NetworkState.App);
