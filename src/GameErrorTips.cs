@@ -118,9 +118,9 @@ public class GameErrorTips {
             {
                 MessageBoxExtension.ShowTip(TipsDic[(int)jsonData["code"]], 30, 1.5f);
             }
-            else
+            else if (jsonData.HasKey("message"))
             {
-                // With an unknown code and no "message" key, the indexer throws.
+                // With an unknown code, the server message is shown only when present.
                 MessageBoxExtension.ShowTip(jsonData["message"].ToString(), 30, 1.5f);
             }
 
