@@ -45,7 +45,7 @@ public class HandOutGate : Singleton<HandOutGate> {
         }
         // The room id is taken from ROOM_INFO before the room check below, so that message is
         // never dropped as being for another room.
-        if (msg.mType == "ROOM_INFO" || msg.newType == NewTcpMsgType.ROOM_INFO)
+        if ((msg.mType == "ROOM_INFO" || msg.newType == NewTcpMsgType.ROOM_INFO) && msg.gameId == Singleton<BaseModel>.instance.gameId)
         {
             Singleton<BaseModel>.instance.roomId = msg.roomId;
         }
