@@ -70,12 +70,14 @@ namespace HotFix
 
         public static IEnumerator DownloadFile(string url, string downFullName, string unzipFullName,Action finishAction,bool extract = true)
         {
+            var failed = false;
             using (var request = UnityWebRequest.Get(url))
             {
                 yield return request.SendWebRequest();
-                if (request.isNetworkError)
+                if (request.isNetworkError || request.isHttpError)
                 {
                     Debug.LogError(request.error);
+                    failed = true;
                 } 
                 else
                 {
@@ -94,7 +96,7 @@ namespace HotFix
 
                 }
             }
-            if (extract)
+            if (extract && !failed)
             {
                 ZipFileUtil.UnZip(downFullName,unzipFullName+"/");
             }
