@@ -154,8 +154,8 @@ public class HttpHead : Singleton<HttpHead>
 
     /// <summary>
     /// Built by concatenation, so no field may contain a quote. The user id is read live from
-    /// BaseModel rather than from jcnuserid. The latitude and longitude text follows the current
-    /// culture, so a decimal comma would break the JSON. testSwitch is 0 when the preference is
+    /// BaseModel rather than from jcnuserid. The latitude and longitude text uses the invariant
+    /// culture, so the decimal separator is always a point. testSwitch is 0 when the preference is
     /// unset.
     /// </summary>
     public string GetCommonHeaderJson()
@@ -169,8 +169,8 @@ public class HttpHead : Singleton<HttpHead>
                 "\"system\":\"" + system + "\"" + "  ," +
                 "\"systemVersion\":\"" + systemVersion + "\"," +
                 "\"v\":\"" + v + "\"," +
-                "\"latitude\":" + latitude + " ," +
-                "\"longitude\":" + longitude + "," +
+                "\"latitude\":" + latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + " ," +
+                "\"longitude\":" + longitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
                 "\"marketChannel\":\"" + UnityCallOtherPlatform.GetMarketName() + "\"," +
                 "\"testSwitch\":" + PlayerPrefs.GetInt("TestResources").ToString()+
                 "}";    
