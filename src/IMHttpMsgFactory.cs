@@ -191,6 +191,7 @@ public class IMHttpMsgFactory
         JsonData rootJsonData = JsonMapper.ToObject(phoneList);
         JsonData rootData = new JsonData();
         JsonData list = new JsonData();
+        list.SetJsonType(JsonType.Array);
         foreach (JsonData jsonData in rootJsonData)
         {
             JsonData item = new JsonData();
@@ -253,7 +254,7 @@ public class IMHttpMsgFactory
 
     public static string SwitchBackGroundMsg(bool b)
     {
-       return "{\"background\":" + b + "}";
+       return "{\"background\":" + (b ? "true" : "false") + "}";
     }
 
     /// <summary>
