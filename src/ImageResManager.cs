@@ -130,12 +130,20 @@ public class ImageResManager : MonoSingleton<ImageResManager>, IImageManager
                 {
                     byte[] data = (request.downloadHandler as DownloadHandlerTexture).data;
 
-                    // CreateNew throws if the file already exists, which would end the coroutine
-                    // before the queue is advanced.
-                    FileStream fs1 = new FileStream(imageFile, FileMode.CreateNew);
-                    fs1.Write(data, 0, data.Length);
-                    fs1.Flush();
-                    fs1.Close();
+                    // A failed disk write is passed over, so the queue still advances and the
+                    // downloaded texture is still used.
+                    try
+                    {
+                        using (FileStream fs1 = new FileStream(imageFile, FileMode.CreateNew))
+                        {
+                            fs1.Write(data, 0, data.Length);
+                            fs1.Flush();
+                            fs1.Close();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
 
                     yield return null;
 
