@@ -78,6 +78,7 @@ public class InfinityScrollRect : MonoBehaviour
             if (arrayCurrent[i] != null)
             {
                 MonoSingleton<SimpleObjectPool>.Instance.ReturnObjectToPool(arrayCurrent[i].gameObject);
+                arrayCurrent[i] = null;
             }
         }
 
@@ -92,15 +93,16 @@ public class InfinityScrollRect : MonoBehaviour
         {
             // When every entry fits in the pool, the window is the whole list; an empty list
             // leaves DownIndex at -1.
+            scrollViewData.TopIndex = 0;
             scrollViewData.DownIndex = colCount - 1;
         }
         else
         {
             if (scrollViewData.DownIndex <= scrollViewData.TopIndex)
             {
-                // Once the list outgrows the pool, DownIndex must lie a full pool ahead of
-                // TopIndex before scrolling can compare against it.
-                scrollViewData.DownIndex = scrollViewData.TopIndex + itemGenerate;  //马上把下限刷新出来
+                // Once the list outgrows the pool, DownIndex must name the last row of the
+                // window before scrolling can compare against it.
+                scrollViewData.DownIndex = scrollViewData.TopIndex + itemGenerate - 1;  //马上把下限刷新出来
             }
         }
     }
