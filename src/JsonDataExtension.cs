@@ -18,7 +18,7 @@ public static class JsonDataExtension
         {
             // A missing key returns default(T), so a stored zero or false looks the same as an
             // absent key.
-            return (T)Convert.ChangeType(json[key], typeof(T));
+            return (T)Convert.ChangeType(json[key] == null ? null : json[key].ToString(), typeof(T));
         }
         return default(T);
     }
