@@ -140,7 +140,13 @@ public class LRUCache<T, M> : ILRUCache<T, M>
 
         if (allCacheItems.ContainsKey(k))
         {
+            M old = allCacheItems[k];
             ChangeOrder(k, v);
+            EstimatedMemorySize = EstimatedMemorySize - old.Size + v.Size;
+            if (old != v)
+            {
+                old.Dispose();
+            }
         }
         else
         {
@@ -221,7 +227,7 @@ public class LRUCache<T, M> : ILRUCache<T, M>
         // usage is over the limit.
         if (Count >= PoolMinSize)
         {
-            while (FreeMemorySize == 0)
+            while (FreeMemorySize == 0 && Head != Tail)
             {
                 NorrovelDebug.InfoBlue(" [LRU] 超出内存 清理图片： " + Head.Key );
                 RemoveOldOne();
