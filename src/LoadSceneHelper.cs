@@ -47,9 +47,12 @@ public class LoadSceneHelper : MonoSingleton<LoadSceneHelper>
     {
         // Real load progress is followed only below 0.8; past that the bar climbs by frame time,
         // since activation is held back.
-        if (async.progress < 0.8f && process < async.progress)
+        if (async.progress < 0.8f)
         {
-            process = async.progress;
+            if (process < async.progress)
+            {
+                process = async.progress;
+            }
         }
         else
         {
