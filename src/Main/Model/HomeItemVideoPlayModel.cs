@@ -10,6 +10,7 @@ namespace Main.Model
     public class HomeItemVideoPlayModel : Singleton<HomeItemVideoPlayModel>
     {
         private List<UI_VideoPlayElement> _videoPlayElements;
+        private Dictionary<UI_VideoPlayElement, string> _playerExtras = new Dictionary<UI_VideoPlayElement, string>();
         private Dictionary<string, Action<String>> _playNextAction = new Dictionary<string, Action<string>>();
         private PlayVideoProtocol _currentItem;
         private bool _pause;
@@ -93,13 +94,16 @@ namespace Main.Model
         
         private UI_VideoPlayElement GeneratePlayer(String extra)
         {
-            if (_videoPlayElements.Count > 0)
+            var index = _videoPlayElements.FindLastIndex(v => _playerExtras.TryGetValue(v, out var e) && e == extra);
+            if (index >= 0)
             {
-                var tempView = _videoPlayElements[_videoPlayElements.Count - 1];
-                _videoPlayElements.RemoveAt(_videoPlayElements.Count - 1);
+                var tempView = _videoPlayElements[index];
+                _videoPlayElements.RemoveAt(index);
                 return tempView;
             }
-            return UI_VideoPlayElement.Create(LoopReached,ErrorHandler,extra);
+            var newView = UI_VideoPlayElement.Create(LoopReached,ErrorHandler,extra);
+            _playerExtras[newView] = extra;
+            return newView;
         }
 
         
