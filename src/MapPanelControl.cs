@@ -153,9 +153,9 @@ public class MapPanelControl : MineBaseControl, IMapPanelAction
             }
             else
             {
-                // When the cell already has a ScoreImage child, the panel's own GameObject is
-                // used, so its Animator is the one played.
-                scoreGo = gameObject;
+                // When the cell already has a ScoreImage child, that child is used, so its
+                // Animator is the one played.
+                scoreGo = childGo.transform.Find("ScoreImage").gameObject;
             }
 
             scoreGo.SetActive(true);
@@ -201,8 +201,14 @@ public class MapPanelControl : MineBaseControl, IMapPanelAction
             if (currentMapRow != gridRowCount)
             {
                 SetGridLayoutRowCount(currentMapRow);
-                // The new cells are added next to the ones already under _mapLayout, which are
-                // left in place.
+                // The old cells under _mapLayout are destroyed before the new ones are built.
+                foreach (var oldRow in _cellGameObjects)
+                {
+                    foreach (var oldCell in oldRow)
+                    {
+                        Destroy(oldCell);
+                    }
+                }
                 InstantiateMap();
             }
 
