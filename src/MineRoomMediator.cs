@@ -32,7 +32,7 @@ public class MineRoomMediator : MineBaseControl
     {
         Singleton<MineModel>.Instance.MineMessageHandler(this);
         InstantiateScript();
-        // Unsubscribed in Release; without that, a disabled mediator would keep receiving
+        // Unsubscribed in Release; without that, a destroyed mediator would keep receiving
         // reconnect callbacks.
         MonoSingleton<NetMain>.Instance.ReconnectionEvent += SocketReConnect;
     }
@@ -274,10 +274,10 @@ public class MineRoomMediator : MineBaseControl
 
     #region release
     /// <summary>
-    /// Releasing on disable means a re-enabled object has null presenters, because Awake does not
-    /// run again.
+    /// Released on destroy rather than on disable, because Awake does not run again when a
+    /// disabled object is re-enabled.
     /// </summary>
-    private void OnDisable()
+    private void OnDestroy()
     {
         Release();
     }
