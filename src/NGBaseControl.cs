@@ -282,7 +282,7 @@ public abstract class NGBaseControl : MonoBehaviour {
         if (!CurCC)
         {
             NGManager.Instance.ClonePlayerModel(
-                (Avatar.AvatarGender)(PlayerData.gender == 1 ? 1 : 0), Name, transform);
+                (Avatar.AvatarGender)(PlayerData.gender <= 1 ? 1 : 0), Name, transform);
 
             CurCC = GetComponent<CharacterController>();
             CurCollider = GetComponent<BoxCollider>();

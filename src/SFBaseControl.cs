@@ -245,8 +245,8 @@ public class SFBaseControl : MonoBehaviour
 		// reset the state.
 		if (!CurCC)
 		{
-			// Gender 1 clones the male model; any other value clones the female model.
-			SFManager.Instance.ClonePlayerModel(PlayerData.gender == 1 ? AvatarGender.Male : AvatarGender.Female, ObjName, transform, (control) =>
+			// Gender 0 and 1 clone the male model; any higher value clones the female model.
+			SFManager.Instance.ClonePlayerModel(PlayerData.gender <= 1 ? AvatarGender.Male : AvatarGender.Female, ObjName, transform, (control) =>
 			{
 				CurACC = control;
 			});
@@ -270,8 +270,7 @@ public class SFBaseControl : MonoBehaviour
 				}
 			}
 			CurAni.applyRootMotion = false;
-			// The controller choice differs from the model choice above: gender values above 1 get
-			// B, and 0 or 1 get A.
+			// As with the model choice above, gender values above 1 get B, and 0 or 1 get A.
 			string aniControlPath = PlayerData.gender > 1 ? "B_Snow_Control" : "A_Snow_Control";
 			CurAni.runtimeAnimatorController = (RuntimeAnimatorController)ResLoader.Load(SFManager.AnimatorControlPath + aniControlPath, false);
 			CurAM = CurAni.gameObject.AddComponent<SnowActionManager>();
