@@ -32,8 +32,8 @@ public class NetDetector : MonoBehaviour
                     Debug.Log("NetDetector <color=red>网络连接</color>");
                     _isConnected = true;
                     // Only the regained edge is delayed, by three seconds; a drop noticed in that
-                    // window does not cancel the pending NetConnect message.
-                    this.Delay(3, () => MsgMgr.SendMessage(UIEventID.NetConnect));
+                    // window suppresses the pending NetConnect message.
+                    this.Delay(3, () => { if (_isConnected) MsgMgr.SendMessage(UIEventID.NetConnect); });
                 }
             }
             else
