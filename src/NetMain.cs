@@ -450,6 +450,11 @@ public class NetMain : MonoSingleton<NetMain>
             {
                 break;
             }
+            if (GameServer.IsConnecting)
+            {
+                yield return _waitForSeconds;
+                continue;
+            }
             socketThread.RemoveSocket(GameServer);
             GameServer = null;
             Exception exception = null;
