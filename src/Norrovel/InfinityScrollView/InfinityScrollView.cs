@@ -103,7 +103,7 @@ namespace Norrovel.InfinityScrollView
 			{
                 go = new GameObject("Scroll Area", typeof(RectTransform));
 
-                go.transform.SetParent(_viewportRect);
+                go.transform.SetParent(_scrollRect.content != null ? _scrollRect.content : _viewportRect);
                 Container = go.GetComponent<RectTransform>();
 			}
 			else
