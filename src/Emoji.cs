@@ -70,6 +70,8 @@ public class Emoji : MonoBehaviour
 	}
 	private void cat(HTTPRequest req,HTTPResponse resp)
 	{
+		if (resp == null || !resp.IsSuccess)
+			return;
 		Texture2D texture = resp.DataAsTexture2D;
 		Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 		// Assigns to the first child Image found, which may be the button's own Image.

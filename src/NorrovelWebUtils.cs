@@ -17,10 +17,14 @@ public class NorrovelWebUtils
         {
             return false;
         }
-        // The callback reads the response as a texture directly, so it assumes the request
-        // succeeded and returned image data.
+        // The callback reads the response as a texture only when the request
+        // succeeded and returned data.
         HTTPRequest req = new HTTPRequest(new Uri(headUrl), (request, response) => 
         {
+            if (response == null || !response.IsSuccess || response.DataAsTexture2D == null)
+            {
+                return;
+            }
             Image img = gameObject.GetComponent<Image>();
             Rect rect = new Rect(new Vector2(0, 0), new Vector2(response.DataAsTexture2D.width, response.DataAsTexture2D.height));
             img.sprite = Sprite.Create(response.DataAsTexture2D, rect, new Vector2(0.5f, 0.5f));
@@ -38,6 +42,10 @@ public class NorrovelWebUtils
         {
             HTTPRequest req = new HTTPRequest(new Uri(headUrl), (request, response) =>
             {
+                if (response == null || !response.IsSuccess || response.DataAsTexture2D == null)
+                {
+                    return;
+                }
                 Rect rect = new Rect(new Vector2(0, 0), new Vector2(response.DataAsTexture2D.width, response.DataAsTexture2D.height));
                 image.sprite = Sprite.Create(response.DataAsTexture2D, rect, new Vector2(0.5f, 0.5f));
             });
