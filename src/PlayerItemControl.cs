@@ -127,7 +127,7 @@ public class PlayerItemControl
                         }, true);
                 iu.Dialog(1f);
             }
-            else
+            else if (userData != null && userData.UserData != null)
             {
                 var sw = new SwitchRoleRequestReq();
                 // Role 1 asks to take this seat at the seat's own position.
