@@ -51,14 +51,14 @@ public class RandomDataUtil {
         }
         long bigNum = long.Parse(dataStr) + balance;
         var bigStr = bigNum.ToString();
-        long bigData = long.Parse(bigStr.Substring(0, bigStr.Length - deleteCount));
-        if (deleteCount == 1)
+        long bigData = long.Parse(bigStr.Substring(0, bigStr.Length - 1));
+        if (deleteCount <= 1)
         {
             return bigData;
         }
         else
         {
-            return DealNum(bigData, 1);
+            return DealNum(bigData, deleteCount - 1);
         }
     }
 }

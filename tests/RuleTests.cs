@@ -7,6 +7,6 @@ public class RuleTests
     {
         Assert.Equal(124, RandomDataUtil.DealNum(1234, 1));
         Assert.Equal(123, RandomDataUtil.DealNum(1230, 1));
-        Assert.Equal(2, RandomDataUtil.DealNum(1234, 2));
+        Assert.Equal(13, RandomDataUtil.DealNum(1234, 2));
     }
 }
