@@ -25,7 +25,7 @@ public class RecordCamera : MonoBehaviour
         else
         {
             scale = new Vector2((float)height / (float)width, 1);
-            offset = new Vector2((1 - (float)width / (float)height) / 2, 0);
+            offset = new Vector2((1 - (float)height / (float)width) / 2, 0);
         }
     }
 
