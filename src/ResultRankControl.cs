@@ -105,6 +105,7 @@ public class ResultRankControl : MineBaseControl {
 		{
 			var go = LoadPrefab(_content , "Prefab/Game/Mine/AB/PlayerRankItem");
 			go.GetComponent<PlayerRankItemControl>().Replace(resultData.rankingList[i] , i);
+			itemControls.Add(go.GetComponent<PlayerRankItemControl>());
 			offsetY += go.GetComponent<UnityEngine.RectTransform>().rect.height;
 
 			if (resultData.rankingList[i].userId == Singleton<BaseModel>.Instance.userId)
