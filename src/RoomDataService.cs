@@ -126,9 +126,19 @@ public class RoomDataService : IMapDataOperation, IBaseDataOperation, IRoomDataO
         MonoSingleton<NetMain>.Instance.Send(AppConfig.HTTP_SERVER_URL + NetCfg.HTTP_MINE_MATCH_ROOM_URI,
             HttpMsgFactory.JoinRoomMsg(0L, 1, 0L),
             new OnRequestFinishedDelegate((req, resp) => {
-                // The response must hold data.roomId as an integer, or parsing throws before the
-                // callback runs.
-                int roomId = int.Parse(LitJson.JsonMapper.ToObject(resp.DataAsText)["data"]["roomId"].ToString());
+                // A failed request or a response without an integer data.roomId gives roomId 0.
+                int roomId = 0;
+                if (resp != null && resp.IsSuccess)
+                {
+                    try
+                    {
+                        roomId = int.Parse(LitJson.JsonMapper.ToObject(resp.DataAsText)["data"]["roomId"].ToString());
+                    }
+                    catch (Exception e)
+                    {
+                        NorrovelDebug.InfoNavy("match room response parse failed: " + e.Message);
+                    }
+                }
                 onRequestFinished(roomId);
             }), false, 20, HTTPMethods.Post, true);
     }
