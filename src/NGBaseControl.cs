@@ -69,7 +69,7 @@ public abstract class NGBaseControl : MonoBehaviour {
         {
             GameObject cubeObj = new GameObject("RayPos" + i);
             cubeObj.transform.SetParent(Model);
-            cubeObj.transform.Position(point[i]);
+            cubeObj.transform.LocalPosition(point[i]);
 
             CheckPointList.Add(cubeObj.transform);
         }

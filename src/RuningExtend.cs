@@ -62,9 +62,9 @@ public class RuningExtend : BaseExtend
             {
                 var posObj = new GameObject("RayPos" + i);
                 posObj.transform.SetParent(selfBaseControl.Model);
-                // Position sets world coordinates after parenting, so the config values are placed
-                // in world space at creation time.
-                posObj.transform.Position(rayPosList[i]);
+                // LocalPosition sets coordinates relative to the model after parenting, so the
+                // config values are offsets from the body.
+                posObj.transform.LocalPosition(rayPosList[i]);
                 CheckPointList.Add(posObj.transform);
             }
         }
@@ -79,7 +79,7 @@ public class RuningExtend : BaseExtend
             var checkEffect = Singleton<ObjectPool>.Instance.Pop(PoolObjectType.Fx_Dead);
             if (!checkEffect.GetComponent<BaseEffectEventControl>())
             {
-                checkEffect.gameObject.AddComponent<BaseEffectEventControl>().SetEffectType(PoolObjectType.Fx_AttackTips, checkEffect);
+                checkEffect.gameObject.AddComponent<BaseEffectEventControl>().SetEffectType(PoolObjectType.Fx_Dead, checkEffect);
             }
             checkEffect.transform.SetParent(selfBaseControl.Model, false);
             checkEffect.transform.localPosition = Vector3.zero;
