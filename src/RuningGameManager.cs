@@ -384,11 +384,11 @@ public class RuningGameManager : BaseGameManager
         GameObject AttackTipsObj = Singleton<ObjectPool>.Instance.Pop(PoolObjectType.Fx_AttackTips);
         AttackTipsObj.transform.Position(
             ((RuningExtend)targetBaseControl.CurBaseExtend).GetHugPoint("TipsPointInfo").transform.position);
-        // The event control is looked up on a named child but added to the root, so a root-level
-        // control alone does not stop another one being added.
+        // The event control is looked up and added on the named child, so later pops reuse the
+        // one already there.
         if (!AttackTipsObj.transform.SeekTrans("fx_mat_other_d_07").GetComponent<BaseEffectEventControl>())
         {
-            AttackTipsObj.AddComponent<BaseEffectEventControl>().
+            AttackTipsObj.transform.SeekTrans("fx_mat_other_d_07").gameObject.AddComponent<BaseEffectEventControl>().
                 SetEffectType(PoolObjectType.Fx_AttackTips, AttackTipsObj);
         }
         //烟雾特效
@@ -397,7 +397,7 @@ public class RuningGameManager : BaseGameManager
             ((RuningExtend)attackBaseControl.CurBaseExtend).GetHugPoint("EffectPointInfo").transform.position);
         if (!AttackEffectObj.transform.SeekTrans("fx_mat_smoke_d_38").GetComponent<BaseEffectEventControl>())
         {
-            AttackEffectObj.AddComponent<BaseEffectEventControl>().SetEffectType(PoolObjectType.Fx_Attack,
+            AttackEffectObj.transform.SeekTrans("fx_mat_smoke_d_38").gameObject.AddComponent<BaseEffectEventControl>().SetEffectType(PoolObjectType.Fx_Attack,
                 AttackEffectObj);
         }
 
