@@ -280,12 +280,16 @@ public class SFBaseControl : MonoBehaviour
 			{
 				Model.gameObject.AddComponent<SFAnimationEvent>();
 			}
-			// The invincible flag from ChangeRole is applied here, after Model exists, because the
-			// effect is parented to it.
-			CheckInvincibleEffect(IsInvincible);
 		}
+		// The invincible flag from ChangeRole is applied here, after Model exists, because the
+		// effect is parented to it.
+		CheckInvincibleEffect(IsInvincible);
 		IsMove = false;
 		CurAniName = ActionType.Idle;
+		if (CurAM)
+		{
+			CurAM.Play(SnowActionType.Idle);
+		}
 		// Idle is forced first so the state from the server data is applied from a known state.
 		SetActionCurrentState((ActionType)PlayerData.extends.actionCode);
 	}
