@@ -59,8 +59,8 @@ public class SceneManager : SingletonOfMono<SceneManager>
         SingletonOfMono<CsvOperationManager>.Instance.transform.SetParent(goDontDestory.transform);
         SingletonOfMono<DriveInProcessor>.Instance.transform.SetParent(goDontDestory.transform);
         SingletonOfMono<ProjectTargetConfig>.Instance.transform.SetParent(goDontDestory.transform);
-        // Deactivating the holder makes every reparented child inactive in the hierarchy, so their
-        // Update and other per-frame callbacks do not run while the holder stays inactive.
-        goDontDestory.SetActive(false);
+        // The holder stays active so every reparented child keeps running its
+        // Update and other per-frame callbacks.
+        goDontDestory.SetActive(true);
     }
 }
