@@ -55,6 +55,11 @@ public class ScreenShotHandler : MonoSingleton<ScreenShotHandler>
         string filePath = ScreenShotShareFilePath;
         byte[] bytes = photoTexture.EncodeToPNG();
         File.WriteAllBytes(filePath, bytes);
+        Camera shotCamera = canvasObj.GetComponent<Canvas>().GetComponentInChildren<Camera>();
+        RenderTexture shotTexture = shotCamera.targetTexture;
+        shotCamera.targetTexture = null;
+        if (shotTexture != null)
+            Destroy(shotTexture);
         Destroy(canvasObj);
 
         if (completionHandler != null)
@@ -246,6 +251,7 @@ static class TextureScaler
         // Readback covers the currently active render target set up by _gpu_scale.
         result.Resize(width, height);
         result.ReadPixels(texR, 0, 0, true);
+        _release_active();
 
         return result;
     }
@@ -261,7 +267,17 @@ static class TextureScaler
         // ReadPixels copies from the active target into the resized texture, and Apply uploads it
         // with mipmaps.
         tex.ReadPixels(texR, 0, 0, true);
+        _release_active();
         tex.Apply(true);
+    }
+
+    // Frees the render texture that _gpu_scale left as the active render target.
+    static void _release_active()
+    {
+        RenderTexture rtt = RenderTexture.active;
+        RenderTexture.active = null;
+        if (rtt != null)
+            UnityEngine.Object.Destroy(rtt);
     }
 
     // Internal utility that renders the source texture into a new render texture
