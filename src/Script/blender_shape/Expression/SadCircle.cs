@@ -20,9 +20,9 @@ namespace Script.blender_shape.Expression
                 
                 
                 float a2 = 0;
-                // Both sides of this test are the same, so the choice depends only on x relative
-                // to the peak param.c_x.
-                if ((isRightEye && x >= param.c_x) || (!isRightEye && x >= param.c_x))
+                // The test is mirrored for the left eye, so each side of the peak param.c_x
+                // keeps its own curve.
+                if ((isRightEye && x >= param.c_x) || (!isRightEye && x <= param.c_x))
                 {
                     // Parabola through the left corner and the peak, with curvature up1_cur.
                     a2 = param.up1_cur * (x - up_x1) * (x - param.c_x) + up_y1 + (x - up_x1) * (up_y1 - param.c_y) / (up_x1 - param.c_x);
