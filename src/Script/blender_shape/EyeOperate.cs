@@ -256,7 +256,7 @@ namespace Script.blender_shape
                 boneOffset.Add("BA_L_eye_up_05", new Vector3(0.00018f, 0.00015f, 0));
                 boneOffset.Add("BA_L_eye_up_04", new Vector3(0.00016f, 0.00031f, 0));
                 boneOffset.Add("BA_L_eye_up_03", new Vector3(0.0003f, 0.00019f, 0));
-                boneOffset.Add("BA_L_eye_up_wide02", new Vector3(0, 0, 0));
+                boneOffset.Add("BA_L_eye_up_14", new Vector3(0, 0, 0));
                 boneOffset.Add("BA_L_eye_down_wide03", new Vector3(-0.00057f, -0.00013f, 0));
                 boneOffset.Add("BA_L_eye_down_13", new Vector3(-0.00034f, -0.00017f, 0));
                 boneOffset.Add("BA_L_eye_down_14", new Vector3(-0.00057f, -0.0001f, 0));
@@ -386,8 +386,8 @@ namespace Script.blender_shape
             up_x0 = (up_x1 + up_x2) * 0.5f;
             up_y0 = (up_y1 + up_y2) * 0.5f;
 
-            // The lower-lid midpoint is taken while down_x1/down_x2 still hold their default zero.
-            // They are assigned further down, so this midpoint is (0,0).
+            // The lower-lid midpoint is taken here while down_x1/down_x2 still hold their default
+            // zero. It is computed again below, once they are assigned.
             up_width = up_x1 - up_x2;
             
             down_x0 = (down_x1 + down_x2) * 0.5f;
@@ -416,6 +416,8 @@ namespace Script.blender_shape
             down_y1 = _down_left.y;
             down_x2 = _down_right.x;
             down_y2 = _down_right.y;
+            down_x0 = (down_x1 + down_x2) * 0.5f;
+            down_y0 = (down_y1 + down_y2) * 0.5f;
 
             down_width = down_x1 - down_x2;
             
