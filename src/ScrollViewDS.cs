@@ -131,7 +131,7 @@ public class ScrollViewDS<T> : IScrollViewDS<T>, IDisposable where T : IInfinity
     {
         if (Count == Capacity)
         {
-            Capacity *= 2;
+            Capacity = Capacity == 0 ? DEFAULTCAPACITY : Capacity * 2;
         }
         Data[Count] = item;
         Count++;
