@@ -243,8 +243,8 @@ public class ShareUtils
 				text = "invite_task";
 				break;
 			}
-			// The nickname is concatenated into the JSON text as is, so a quote or backslash in it
-			// changes the parsed body.
+			// The nickname is written as an escaped JSON string, so quotes or backslashes in it
+			// stay part of the value.
 			JSONObject jsonobject = new JSONObject(string.Concat(new object[]
 			{
 				"{\"source\":\"",
@@ -253,9 +253,9 @@ public class ShareUtils
 				Singleton<BaseModel>.Instance.userId,
 				",\"toChannel\":",
 				(int)type,
-				",\"shareNickName\":\"",
-				Singleton<BaseModel>.Instance.nickName,
-				"\"}"
+				",\"shareNickName\":",
+				new JsonData(Singleton<BaseModel>.Instance.nickName ?? "").ToJson(),
+				"}"
 			}), -2, false, false);
 			jsonobject.AddField("data", new JSONObject(JsonMapper.ToJson(infoModel), -2, false, false));
 			return jsonobject.ToString();

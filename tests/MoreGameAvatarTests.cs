@@ -180,6 +180,8 @@ public class MoreGameAvatarTests
     {
         using var app = new TestApp();
         long me = app.LogIn("share1").id;
+        // a nickname with quotes in it stays inside the recorded share's JSON
+        BaseModel.Instance.selfInfo.user.nickName = "小\"明\"";
 
         // a game invite: the share is recorded, then shared as a link (the native call does nothing off Android)
         bool? ok = null;
