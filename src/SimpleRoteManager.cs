@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class SimpleRoteManager : MineBaseControl
@@ -31,6 +32,7 @@ public class SimpleRoteManager : MineBaseControl
         if (tra != null)
         {
             Destroy(tra.gameObject);
+            _pageHierarchy = new Stack<Transform>(_pageHierarchy.Where(t => t != tra).Reverse());
         }
 
         // The child is renamed to the path so that transform.Find can locate it on the next push.
