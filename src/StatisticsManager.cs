@@ -100,9 +100,9 @@ public class StatisticsManager : MonoSingleton<StatisticsManager>
     public long GetTimestamp()
     {
         TimeSpan timeSpan = StatisticsUtil.TimeSpan();
-        // Whole seconds since ResetStartTime plus currTimestampMS. For example, with a reset at
-        // 1000 s, a reading of 1005.7 s and currTimestampMS 5000, the result is 5000 + 5 = 5005.
-        return (long)Math.Floor(timeSpan.TotalSeconds) - _startConfigAPICallbackTime + currTimestampMS;
+        // Whole seconds since ResetStartTime, as milliseconds, plus currTimestampMS. For example, with a reset at
+        // 1000 s, a reading of 1005.7 s and currTimestampMS 5000, the result is 5000 + 5000 = 10000.
+        return ((long)Math.Floor(timeSpan.TotalSeconds) - _startConfigAPICallbackTime) * 1000 + currTimestampMS;
     }
 
     /// <summary>
