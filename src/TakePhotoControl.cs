@@ -159,11 +159,12 @@ public class TakePhotoControl : Singleton<TakePhotoControl>
                     }
                     return;
                 }
-                if (json != null)
+                if (json != null && json.IsObject && ((IDictionary)json).Contains("data") && json["data"] != null
+                    && json["data"].IsObject && ((IDictionary)json["data"]).Contains("roomId") && json["data"]["roomId"] != null)
                 {              
                     Debug.Log(json.ToJson());
                     // On this path the id is read from the nested data object. If that key is
-                    // absent the lookup throws before the callback runs.
+                    // absent this path is skipped and creation is reported as failed below.
                     Debug.Log(json["data"]["roomId"].ToString());
                     if (callback != null)
                     {
