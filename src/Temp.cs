@@ -117,11 +117,12 @@ public class LoadingMapCtrl
     public void StartDownloadZip()
     {
         // Completed callbacks are counted here, and each downloaded file adds its full size to the
-        // running total. A callback also counts when its download failed, so the finish call still
-        // comes after the last file reports.
+        // running total. A callback also counts when its download failed, and after any failure
+        // the finish call is skipped.
         int callBackCount = 0;
         int totalCount = needDownData.Count;
         long hasDownLoadSize = 0;
+        bool hasFailed = false;
 
         foreach (var downloadData in needDownData)
         {
@@ -134,10 +135,11 @@ public class LoadingMapCtrl
                 }
                 else
                 {
+                    hasFailed = true;
                     this.GameDataFail();
                 }
 
-                if (callBackCount == totalCount - 1)
+                if (callBackCount == totalCount - 1 && !hasFailed)
                 {
                     this.loadingMapView.OnAllDownloadFinish(this.mapLocalPath);
                 }
@@ -230,6 +232,7 @@ public class  PlayBaseGameMsgModel
             WSMsgFactory.NetMsg(NewTcpMsgType.LOADING_FINISH_REQUEST, "{}"));
         NetMain.Instance.ReconnectionEvent += this.SocketReConnect;
         HomeHallModel.Instance.FetchGameInfo(BaseModel.Instance.gameId, delegate (HomeGameData data) {
+            if (data == null) return;
             _gameView.RoomSizeData(data.min, data.max);
         });
     }
