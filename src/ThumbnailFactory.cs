@@ -17,6 +17,7 @@ public class ThumbnailFactory : MonoBehaviour
         nTex.ReadPixels(new Rect(0, 0, newWidth, newHeight), 0, 0);
         nTex.Apply();
         RenderTexture.active = null;
+        RenderTexture.ReleaseTemporary(rt);
         // 　将图片保存成本地文件
         var bytesThumbnail = nTex.EncodeToJPG();
         SaveToThumbnailFile(path, bytesThumbnail);
@@ -31,7 +32,7 @@ public class ThumbnailFactory : MonoBehaviour
 
         var dir = Path.GetDirectoryName(path);
         // Missing parent folders are created so that opening the file stream can succeed.
-        if (!Directory.Exists(dir))
+        if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir))
         {
             Directory.CreateDirectory(dir);
         }
