@@ -36,7 +36,8 @@ public class TimerManager : SingletonOfMono<TimerManager>
     {
         // Only one progress timer is tracked. Each of the three starters overwrites
         // pipeProgressTimer, so Close and Release act only on the latest one.
-        pipeProgressTimer = new RepeatTimer(
+        RepeatTimer timer = null;
+        pipeProgressTimer = timer = new RepeatTimer(
             () =>
             {
                 sec -= 1;
@@ -48,7 +49,7 @@ public class TimerManager : SingletonOfMono<TimerManager>
             },
             () =>
             {
-                pipeProgressTimer.Close();
+                timer.Close();
                 action.Invoke();
             },
             sec);
@@ -56,7 +57,8 @@ public class TimerManager : SingletonOfMono<TimerManager>
 
     public static void TimerControl(Action action1, Action action2, Transform IM, int sec)
     {
-        pipeProgressTimer = new RepeatTimer(
+        RepeatTimer timer = null;
+        pipeProgressTimer = timer = new RepeatTimer(
             () =>
             {
                 sec -= 1;
@@ -64,7 +66,7 @@ public class TimerManager : SingletonOfMono<TimerManager>
                 // tick.
                 if (sec == 0)
                 {
-                    pipeProgressTimer.Close();
+                    timer.Close();
                     action1.Invoke();
                 }
 
@@ -72,7 +74,7 @@ public class TimerManager : SingletonOfMono<TimerManager>
                 // actions can run on the same tick.
                 if (IM.position.x == 3.5f)
                 {
-                    pipeProgressTimer.Close();
+                    timer.Close();
                     action2.Invoke();
                 }
             },
@@ -82,7 +84,8 @@ public class TimerManager : SingletonOfMono<TimerManager>
 
     public static GameObject SimpleTimer(Transform image, int sec, int totalSec, Action action)
     {
-        pipeProgressTimer = new RepeatTimer(
+        RepeatTimer timer = null;
+        pipeProgressTimer = timer = new RepeatTimer(
             () =>
             {
                 sec -= 1;
@@ -90,7 +93,7 @@ public class TimerManager : SingletonOfMono<TimerManager>
             },
             () =>
             {
-                pipeProgressTimer.Close();
+                timer.Close();
                 if (action != null)
                 {
                     action.Invoke();
