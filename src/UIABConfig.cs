@@ -149,8 +149,12 @@ public static class UIABConfig {
         if (match.Success)
         {
             string abName = match.Groups["abName"].Value.ToLower();
-            // Enum.Parse throws ArgumentException when the matched folder name, lower-cased, is
-            // not an ABName member, e.g. "UI/Game/chess/AB/x".
+            // A matched folder name that, lower-cased, is not an ABName member returns false,
+            // e.g. "UI/Game/chess/AB/x".
+            if (!Enum.IsDefined(typeof(ABName), abName))
+            {
+                return false;
+            }
             ABName name1 = (ABName)Enum.Parse(typeof(ABName), abName);
 
             if (abPathMap.ContainsKey(name1))
