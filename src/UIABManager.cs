@@ -84,10 +84,13 @@ public class UIABManager : MonoSingleton<UIABManager>
                 {
                     if (!cacheDic.ContainsKey(dependenciesAbUrl))
                     {
-                        // LoadFromFile can return null; a null entry is still cached, and a later
-                        // Unload on it would throw.
+                        // LoadFromFile can return null; a null bundle is not cached, so a later
+                        // load tries the file again.
                         AssetBundle dependenciesAB = AssetBundle.LoadFromFile(dependenciesAbUrl);
-                        cacheDic.Add(dependenciesAbUrl, dependenciesAB);
+                        if (dependenciesAB != null)
+                        {
+                            cacheDic.Add(dependenciesAbUrl, dependenciesAB);
+                        }
                     }
                 }
             }
@@ -98,6 +101,10 @@ public class UIABManager : MonoSingleton<UIABManager>
         if (!cacheDic.ContainsKey(abUrl))
 		{
             AssetBundle ab = AssetBundle.LoadFromFile(abUrl);
+            if (ab == null)
+            {
+                return null;
+            }
 			cacheDic.Add(abUrl, ab);
 		}
 		//判断AB中是否存在我们指定加载的物体，如果存在就加载，不存在就报错
