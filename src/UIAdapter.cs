@@ -459,7 +459,7 @@ public class UIAdapter : MonoBehaviour
             }
             //弹出要跳过的界面
             Instance.panelStackData.Pop();
-            backUIData = Instance.panelStackData.Peek();
+            backUIData = PrevUIData;
         }
         //弹回到最近界面
         Instance.BackTo(backUIData, isDestroy);
