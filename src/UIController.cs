@@ -66,6 +66,7 @@ public class UIController : MonoSingleton<UIController>
 		DOTween.To(() => avatarRect.offsetMin, x => avatarRect.offsetMin = x, new Vector2(0, imRectHeight), duration).SetEase(tweenType);
 		DOTween.To(() => avatarRect.offsetMax, x => avatarRect.offsetMax = x, new Vector2(0, imRectHeight), duration).SetEase(tweenType).OnComplete(() =>
 		{
+			UIMgr.HideUI<UI_AvatarInfoPanel>();
 			avatarRect.offsetMax = avatarRect.offsetMin = Vector2.zero;
 			animating = false;
 		});
