@@ -127,8 +127,8 @@ public class Subscriber<R> : IDataObserver where R : class
 public abstract class DataObservable
 {
     /// <summary>
-    /// Static, so every DataObservable subclass shares one subscriber table. SetValue on any source
-    /// reaches all subscribers, and Clear removes them all.
+    /// Static table shared by all sources. Each entry records the source it was added to, so SetValue
+    /// and Clear on a source only reach that source's subscribers.
     /// </summary>
     private static System.Collections.Concurrent.ConcurrentDictionary<ViewStateObserver, IDataObserver> observerMaps =
         new System.Collections.Concurrent.ConcurrentDictionary<ViewStateObserver, IDataObserver>();
@@ -139,6 +139,7 @@ public abstract class DataObservable
     public void AddObserver(IViewState receiver, IDataObserver observer)
     {
         var state = new ViewStateObserver(receiver, observer);
+        state.owner = this;
         // Each call makes a new key object, so adding the same observer twice registers it twice.
         // Duplicates are not merged.
         observerMaps.TryAdd(state, observer);
@@ -176,7 +177,7 @@ public abstract class DataObservable
         // subscriber may therefore remove itself while it is being notified.
         foreach (var pair in observerMaps)
         {
-            if (pair.Value != null)
+            if (pair.Key.owner == this && pair.Value != null)
             {
                 pair.Value.onChanged(type, t);
             }
@@ -192,7 +193,13 @@ public abstract class DataObservable
 	//清楚所有观察者
     public void Clear()
     {
-        observerMaps.Clear();
+        foreach (var key in observerMaps.Keys)
+        {
+            if (key.owner == this)
+            {
+                observerMaps.TryRemove(key, out IDataObserver temp);
+            }
+        }
     }
     
     //观察者维护类 监听this的状态来观察
@@ -202,6 +209,8 @@ public abstract class DataObservable
         private IViewState receiver;
         //引用观察者类
         private IDataObserver observer;
+        //所属的数据源
+        internal DataObservable owner;
 
         public ViewStateObserver(IViewState receiver, IDataObserver observer)
         {
