@@ -89,6 +89,7 @@ public class UI_AvatarClothItem : MonoBehaviour
     [SerializeField] public Image PlaceHolderImage;
     private static string PATH = "Prefab/UIPrefab/Element/UI_AvatarClothItem";
     private Sprite _sprite;
+    private string _spriteUrl;
     private bool _requestingDetail;
     private UI_AvatarClothItemData _data; // 数据
     private UI_AvatarDownloadElement _downloadElement;
@@ -158,16 +159,16 @@ public class UI_AvatarClothItem : MonoBehaviour
             }
 
             // The cover is only fetched once the item has a parent; after that the cached sprite
-            // is reused.
+            // is reused while the cover URL stays the same.
             if (transform.parent != null)
             {
-                if (_sprite != null)
+                var url = ImageUtils.CropQiNiuImageUrl(_data.materialGroupData.coverUrl, ImageUtils.CropImagePage.AvatarEdit, DeviceLevel.Middle);
+                if (_sprite != null && _spriteUrl == url)
                 {
                     Image.sprite = _sprite;
                 }
                 else
                 {
-                    var url = ImageUtils.CropQiNiuImageUrl(_data.materialGroupData.coverUrl, ImageUtils.CropImagePage.AvatarEdit, DeviceLevel.Middle);
                     this.Load(url, x =>
                     {
                         // Unity's overloaded bool check drops the callback if this component was
@@ -177,6 +178,7 @@ public class UI_AvatarClothItem : MonoBehaviour
                             return;
                         }
                         _sprite = ImageManagerExtension.ToSprite(x);
+                        _spriteUrl = url;
                         Image.sprite = _sprite;
                     }, LRUCacheGCLevel.High);
                 }
