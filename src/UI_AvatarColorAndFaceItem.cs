@@ -149,6 +149,7 @@ public class UI_AvatarColorItem : MonoBehaviour, IPointerClickHandler
                     {
                         MessageBoxExtension.ShowTip("啊哦好像有点问题", 30, 1.5f);
                         Debug.LogWarning("头发材质球下载失败");
+                        UpdateDownloadUI(ResDownloadState.Error);
                     }
                 });
         }
