@@ -382,11 +382,11 @@ public class UI_AvatarDetectPanel : UIPanel
         }
         else
         {
-            // On failure the source photo at filePath is deleted, not the cut upload file, and the
-            // button is left pointing back to retake or reselect.
-            if (!string.IsNullOrEmpty(filePath) && File.Exists(filePath))
+            // On failure the cut upload file is deleted, and the source photo at filePath is kept.
+            // The button is left pointing back to retake or reselect.
+            if (!string.IsNullOrEmpty(uploadPath) && File.Exists(uploadPath))
             {
-                File.Delete(filePath);
+                File.Delete(uploadPath);
             }
             if (string.IsNullOrEmpty(msg))
                 msg = "服务异常";
