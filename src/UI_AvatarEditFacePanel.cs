@@ -451,7 +451,7 @@ public class UI_AvatarEditFacePanel : UIPanel
         // pair.
         categoryData.useHistorys.Push(selectData);
         // Picking any non-recommended item marks the current recommended figure as modified.
-        if(selectData.isRecommend == false){
+        if(selectData != null && selectData.isRecommend == false){
             AvatarModelService.Instance.Setting.ModifyRecommendFigure();
         }
         FaceItemClick(categoryData, selectData);
@@ -603,8 +603,8 @@ public class UI_AvatarEditFacePanel : UIPanel
         if (AvatarHelper.BelongPart(part) == AvartPartBelongType.Body)
         {
             FigureMaterial material = null;
-            // materialList and makeup are assumed non-null on the reference figure.
-            for (int i = 0; i < figureVo.materialList.Count; i++)
+            // A missing materialList or makeup on the reference figure counts as holding no item.
+            for (int i = 0; figureVo.materialList != null && i < figureVo.materialList.Count; i++)
             {
                 if (figureVo.materialList[i].keyType == part)
                 {//上次绑定了该物品
@@ -665,7 +665,7 @@ public class UI_AvatarEditFacePanel : UIPanel
         else if (AvatarHelper.BelongPart(part) == AvartPartBelongType.Head)
         {
             FigureMakeup makeup = null;
-            for (int i = 0; i < figureVo.makeup.Count; i++)
+            for (int i = 0; figureVo.makeup != null && i < figureVo.makeup.Count; i++)
             {
                 if (figureVo.makeup[i].keyType == part)
                 {//上次绑定了该物品
