@@ -140,6 +140,7 @@ public class UI_AvatarClothItem : MonoBehaviour
             }
             
             Bg.Show();
+            PlaceHolderImage.Hide();
             // Loading
             _downloadElement.Show();
             UnlockGroup.gameObject.SetActive(true);

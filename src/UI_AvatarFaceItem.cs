@@ -62,6 +62,8 @@ public class UI_AvatarFaceItem : MonoBehaviour
         if (data != null)
         {
             _data = data;
+            PlaceHolderImage.Hide();
+            FaceItemBg.Show();
 
             if (_data.isCancelItem)
             {
@@ -255,19 +257,20 @@ public class UI_AvatarFaceItem : MonoBehaviour
             {
                 if (_data.netData.singleDownloadData != null)
                 {
+                    var itemData = _data;
                     AssetDownloadManager.Instance.DownDress(_data.netData.singleDownloadData, result =>
                     {
                         if (result.DownloadState == ResDownloadState.Finished)
                         {
-                            _data.filePath = result.FullName;
+                            itemData.filePath = result.FullName;
                             // The selection callback fires only if this item is still the pending
                             // one. The pending value is cleared first, so one finished download
                             // applies the item exactly once.
                             if (AvatarModelService.Instance.lastSelectFaceItemData != null &&
-                                AvatarModelService.Instance.lastSelectFaceItemData == _data.netData)
+                                AvatarModelService.Instance.lastSelectFaceItemData == itemData.netData)
                             {
                                 AvatarModelService.Instance.lastSelectFaceItemData = null;
-                                selectCallback?.Invoke(_data, this);
+                                selectCallback?.Invoke(itemData, this);
                             }
                         }
                         else
@@ -290,16 +293,17 @@ public class UI_AvatarFaceItem : MonoBehaviour
             {
                 if (_data.netData.singleDownloadData != null)
                 {
+                    var itemData = _data;
                     AssetDownloadManager.Instance.DownTexture(_data.netData.singleDownloadData, result =>
                     {
                         if (result.DownloadState == ResDownloadState.Finished)
                         {
-                            _data.filePath = result.FullName;
+                            itemData.filePath = result.FullName;
                             if (AvatarModelService.Instance.lastSelectFaceItemData != null &&
-                                AvatarModelService.Instance.lastSelectFaceItemData == _data.netData)
+                                AvatarModelService.Instance.lastSelectFaceItemData == itemData.netData)
                             {
                                 AvatarModelService.Instance.lastSelectFaceItemData = null;
-                                selectCallback?.Invoke(_data, this);
+                                selectCallback?.Invoke(itemData, this);
                             }
                         }
                         else
