@@ -485,13 +485,13 @@ public class UI_AvatarScrollElement : MonoBehaviour
         // layout. An empty target list throws here because index 0 is read.
         if (_isMakeup)
         {
-            if (_pinchSelectIndex < _pinchCategoryDatas.Count)
+            if (_pinchSelectIndex >= 0 && _pinchSelectIndex < _pinchCategoryDatas.Count)
                 scrollViewIndex = _pinchSelectIndex;
             switchFromItemData = _pinchCategoryDatas[scrollViewIndex];
         }
         else
         {
-            if (_makeupSelectIndex < _makeupCategoryDatas.Count)
+            if (_makeupSelectIndex >= 0 && _makeupSelectIndex < _makeupCategoryDatas.Count)
                 scrollViewIndex = _makeupSelectIndex;
             switchFromItemData = _makeupCategoryDatas[scrollViewIndex];
         }
@@ -638,8 +638,8 @@ public class UI_AvatarScrollElement : MonoBehaviour
             var selectCostumeID = AvatarModelService.Instance.SuitGroupId(BaseModel.Instance.figure);
 
             // Locked or new-user mode lists the real items and then adds two empty rows (rowCount
-            // * 2 = 8) under a lock overlay. Each real item is added to _clothItemDatas twice
-            // here, once in each loop.
+            // * 2 = 8) under a lock overlay. Each real item is added to _clothItemDatas once,
+            // in the second loop.
             if (hasLocked || BaseModel.Instance.selfInfo.user.needGenFace)
             {
                 List<UI_AvatarClothItemData> lockList = new List<UI_AvatarClothItemData>();
@@ -648,7 +648,6 @@ public class UI_AvatarScrollElement : MonoBehaviour
                 foreach (UI_AvatarClothItemData clothItem in list)
                 {
                     lockList.Add(clothItem);
-                    _clothItemDatas.Add(clothItem);
                 }
 
                 var num = rowCount * 2;
