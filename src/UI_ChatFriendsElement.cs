@@ -506,7 +506,7 @@ public class UI_ChatFriendsElement : MonoBehaviour,IInfinityScrollerHandle
     {
         for (int i = 0; i < this.ChatDataList.Count; i++)
         {
-            if (ChatDataList[i].CurBaseInfo.otherId == imId)
+            if (ChatDataList[i].CurBaseInfo != null && ChatDataList[i].CurBaseInfo.otherId == imId)
             {
                 ChatDataList.RemoveAt(i);
                 friendModel.RemoveChat(imId);
