@@ -20,6 +20,7 @@ public class UI_ChooseChatPanel : UIPanel, IInfinityScrollerHandle
     public   Button CreateChatSession;
     private FriendModel friendModel;
     private List<PhoneUserData> friendUserList;
+    private int listVersion;
      
     private UI_ChooseChatPanelData mPrivateData = null;
  public UI_ChooseChatPanelData mData
@@ -66,6 +67,7 @@ public class UI_ChooseChatPanel : UIPanel, IInfinityScrollerHandle
     {
         // Rebuilt from scratch on every resume so the list matches the current sessions.
         friendUserList.Clear();
+        var version = ++listVersion;
         NorrovelDebug.InfoWhite("InitScrollList");
         var dic = Singleton<SessionMessageModel>.Instance.GetFriendSessionListByAccount(true);
         if (dic != null)
@@ -78,11 +80,13 @@ public class UI_ChooseChatPanel : UIPanel, IInfinityScrollerHandle
                     var userVo = friendModel.GetUserDataByImid(friendID);
                     if (userVo == null)
                     {
-                        // Users not yet cached are appended when their fetch completes, after
-                        // ReloadData has already run, so they show up only on a later reload.
+                        // Users not yet cached are appended when their fetch completes, and the
+                        // list is reloaded then; results from an earlier rebuild are dropped.
                         friendModel.FetchUserInfo(friendID, x => {
+                            if (version != listVersion) return;
                             userVo = friendModel.GetUserDataByImid(friendID);
                             friendUserList.Add(new PhoneUserData(userVo));
+                            friendListScroller.ReloadData();
                         });
                     }
                     else
