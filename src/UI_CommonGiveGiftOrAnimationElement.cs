@@ -190,6 +190,11 @@ public class UI_CommonGiveGiftOrAnimationElement : MonoBehaviour
                         return;
                     }
 
+                    if (CurGiftData != null || !GiftIconList.Contains(item))
+                    {
+                        return;
+                    }
+
                     CurGiftData = giftData;
                 });
 
