@@ -19,6 +19,7 @@ public class UI_CommonGoldAlertElement : MonoBehaviour
     TaskCompleteList allData;
     System.Action Callback;
     bool gameEnter;
+    int showSeq;
 
     [SerializeField] public Button Okbtn;
     [SerializeField] public Image role0;
@@ -69,8 +70,8 @@ public class UI_CommonGoldAlertElement : MonoBehaviour
         ScoreText.text = data.score + "";
 
         gameEnter = true;
-        // Game rewards close on their own after 1.2 seconds and never run the fly animation or the
-        // callback path.
+        // Game rewards close on their own after 1.2 seconds and never run the fly animation; the
+        // callback runs when the alert closes.
         Invoke("OnOKBtnClick", 1.2f);
     }
 
@@ -141,9 +142,14 @@ public class UI_CommonGoldAlertElement : MonoBehaviour
 
         // Animations and closing wait for the server update; if the callback never fires, the
         // alert stays until OK is pressed.
+        var seq = showSeq;
         Singleton<TaskModel>.Instance.updateCompletedUserTask(data.taskId,
             (resultData) =>
             {
+                if (seq != showSeq)
+                {
+                    return;
+                }
                 // Icons fly only over UI_IMFrameworkPanel; on any other page the alert just
                 // advances after 1.2 seconds.
                 if (UIAdapter.CurrPage.GetType() == typeof(UI_IMFrameworkPanel))
@@ -230,6 +236,7 @@ public class UI_CommonGoldAlertElement : MonoBehaviour
         flyScore.transform.position = new Vector3(Score.transform.position.x, Score.transform.position.y, Score.transform.position.z);
 
         var toCenter = Vector3.zero;
+        var seq = showSeq;
 
         flyScore.transform.DOScale(new Vector3(0.2f, 0.2f, 0.2f), 1f);
         // The score flight's end drives the queue: it advances 0.2 seconds later and sends the
@@ -238,7 +245,10 @@ public class UI_CommonGoldAlertElement : MonoBehaviour
             () =>
             {
                 GameObject.Destroy(flyScore);
-                Invoke("OnOKBtnClick", 0.2f);
+                if (seq == showSeq)
+                {
+                    Invoke("OnOKBtnClick", 0.2f);
+                }
 
                 if (gameEnter)
                 {
@@ -282,6 +292,9 @@ public class UI_CommonGoldAlertElement : MonoBehaviour
     {
         // Drops the task just shown, then either shows the next one or destroys the alert when
         // none remain.
+        CancelInvoke();
+        StopAllCoroutines();
+        showSeq++;
         if (allData.list.Count > 0)
         {
             allData.list.RemoveAt(0);
@@ -294,6 +307,11 @@ public class UI_CommonGoldAlertElement : MonoBehaviour
         }
         else
         {
+            if (gameEnter)
+            {
+                Callback.InvokeGracefully();
+                MsgMgr.SendMessage(UIEventID.GameUpdateTopBarUserinfo);
+            }
             if (gameObject)
             {
                 Destroy(gameObject);
