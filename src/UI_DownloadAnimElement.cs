@@ -85,12 +85,14 @@ public class UI_DownloadAnimElement : MonoBehaviour
             // Kill(false) stops the tween without snapping to its end scale, so a later
             // StartAnimation resumes from the current size.
             _redTweener.Kill(false);
+            RedImage.transform.DOKill(false);
             _redTweener = null;
         }
 
         if (_blueTweener != null)
         {
             _blueTweener.Kill(false);
+            BlueImage.transform.DOKill(false);
             _blueTweener = null;
         }
     }
