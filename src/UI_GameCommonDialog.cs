@@ -76,6 +76,10 @@ public class UI_GameCommonDialog : UIPanel
             // Auto-dismiss runs five seconds, then behaves as a cancel click.
             StartCountDownResponse(5);
         }
+        else if (CurTimerResponse != null)
+        {
+            CurTimerResponse.StopCountDown();
+        }
 
         SureButton.GetComponent<Image>().sprite = ResLoader.Load<Sprite>("UI/Game/PublicOldGame/AB/im_game_bg_anniu", false);
         CancelButton.GetComponent<Image>().sprite = ResLoader.Load<Sprite>("UI/Game/PublicOldGame/AB/im_game_bg_anniu", false);
