@@ -551,8 +551,8 @@ public class UI_GameCommonGroupLandscapePanel : UIPanel {
     private void OnToggleValueChanged(bool isON)
     {
         Debug.Log("====================" + isON.ToString());
-        // RoomInfo must already be set; toggling before the first room update would throw here.
-        bool b = (mData.RoomInfo.roomSizeMin <= mData.RoomInfo.users.Count);
+        // Before the first room update RoomInfo is null, and the group counts as not ready.
+        bool b = (mData.RoomInfo != null && mData.RoomInfo.roomSizeMin <= mData.RoomInfo.users.Count);
         // The start button shows if enough players are present or online matching is on; the gray
         // one only when neither holds.
         StartBtn.gameObject.SetActive(b | isON);

@@ -545,9 +545,8 @@ public class UI_GameCommonGroupPanel : UIPanel
     private void OnToggleValueChanged(bool isON)
     {
         Debug.Log("====================" + isON);
-        // RoomInfo must already be set. A toggle change before the first group info arrives would
-        // throw here.
-        bool isOk = mData.RoomInfo.roomSizeMin <= mData.RoomInfo.users.Count;
+        // Before the first group info arrives RoomInfo is null, and the group counts as not ready.
+        bool isOk = mData.RoomInfo != null && mData.RoomInfo.roomSizeMin <= mData.RoomInfo.users.Count;
         // Start is active when enough players are present or matching is on, and the gray button
         // covers every other case. Exactly one of the two is ever visible.
         StartBtn.gameObject.SetActive(isOk | isON);
