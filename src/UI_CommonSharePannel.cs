@@ -94,7 +94,10 @@ public class UI_CommonSharePannel : UIPanel, LoadAvatarPic
         SetupUI(mData.sharePosition, mData.infoModel);
 
 
-        MsgMgr.SendMessage(UIEventID.ChangeUIPanel, false);
+        if (mData.sharePosition != SharePosition.INFO)
+        {
+            MsgMgr.SendMessage(UIEventID.ChangeUIPanel, false);
+        }
         MsgMgr.AddListener(UIEventID.AvatarIMCapture, AvatarIMCapture);
         EventTriggerListener.Get(Bg.gameObject).onClick = OnBackBtnClick;
         if (mData.recordData != null)

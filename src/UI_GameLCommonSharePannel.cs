@@ -93,7 +93,10 @@ public class UI_GameLCommonSharePannel : UIPanel, IPointerClickHandler, LoadAvat
         
         ShowFriendList();
         SetShareInfo(mData.sharePosition, mData.infoModel);
-        MsgMgr.SendMessage(UIEventID.ChangeUIPanel, false);
+        if (sharePosition != SharePosition.INFO)
+        {
+            MsgMgr.SendMessage(UIEventID.ChangeUIPanel, false);
+        }
         MsgMgr.AddListener(UIEventID.AvatarIMCapture, AvatarIMCapture);
         
         // Height is twice the root canvas height, so the dialog area covers the full screen
@@ -295,7 +298,6 @@ public class UI_GameLCommonSharePannel : UIPanel, IPointerClickHandler, LoadAvat
         }
 
         MsgMgr.RemoveListener(UIEventID.AvatarIMCapture, AvatarIMCapture);
-        ReleaseResource();
         // A recording still running is cancelled before the recorder is unregistered and the flags
         // are reset.
         if (_hasClickSave && _recording)
@@ -306,6 +308,7 @@ public class UI_GameLCommonSharePannel : UIPanel, IPointerClickHandler, LoadAvat
         _recorder?.UnReg();
         _hasClickSave = false;
         _recording = false;
+        ReleaseResource();
 
         if (null != closeCallBack)
         {
