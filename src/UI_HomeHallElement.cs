@@ -56,6 +56,8 @@ public class UI_HomeHallElement : MonoBehaviour
 
     private HomeModel _homeModel;
 
+    private HomeModel _shownHomeModel;
+
     #region Init
 
     private void Init()
@@ -173,6 +175,7 @@ public class UI_HomeHallElement : MonoBehaviour
             // Clearing the last played cell lets the first pick after a rebuild play even if it
             // lands on the same row and column as before.
             _currentRowCol = "";
+            _shownHomeModel = homeModel;
             for (int idx = 0; idx < homeModel.list.Count; idx++)
             {
                 var model = homeModel.list[idx];
@@ -415,7 +418,7 @@ public class UI_HomeHallElement : MonoBehaviour
                 hasVideoRow = 0;
             }
 
-            var cat = _homeModel.list[hasVideoRow];
+            var cat = _shownHomeModel.list[hasVideoRow];
             var colCount = cat.itemList.Count;
 
             // Columns the user scrolled into view replace the default {0, 1, 2}. An empty list
