@@ -154,9 +154,8 @@ public class UI_IMAnimationParentElement : MonoBehaviour
                 }
                 else
                 {
+                    if (ChatPanel == null) return;
                     var localPath = item.data.localPath;
-                    // This reads ChatPanel without a null check, so it requires the element to be
-                    // under a chat panel.
                     var isSupportAction = Avatar.ActionPackage.IsSupportAction(localPath, out var isValid,
                                                      Singleton<BaseModel>.Instance.AvatarGender,
                                                      this.ChatPanel.mData.UserInfo.AvatarGender);
@@ -182,6 +181,7 @@ public class UI_IMAnimationParentElement : MonoBehaviour
             }
             else
             {
+                if (ChatPanel == null) return;
                 var localPath = item.data.localPath;
                 var isSupportAction = Avatar.ActionPackage.IsSupportAction(localPath, out var isValid,
                                                  Singleton<BaseModel>.Instance.AvatarGender,
@@ -277,6 +277,7 @@ public class UI_IMAnimationParentElement : MonoBehaviour
             }
             else
             {
+                if (ChatPanel == null) return;
                 isSupportAction = Avatar.ActionPackage.IsSupportAction(actionPath, out isValid,
                                                       Singleton<BaseModel>.Instance.AvatarGender,
                                                       this.ChatPanel.mData.UserInfo.AvatarGender);
