@@ -82,7 +82,7 @@ public class UI_IMAnimationPreviewElement : MonoBehaviour
         this.tagId = target.tagId;
         InputField.placeholder.GetComponent<Text>().text = "";
         // The text is set one frame later, and every change runs OnInputChange, which writes
-        // ActData; ActData is still null at this point.
+        // ActData once it is set; ActData is still null at this point.
         StartCoroutine(SetInputField(adata.showText??""));
         oldText = adata.showText;
         if (actionUserData != null)
@@ -184,13 +184,15 @@ public class UI_IMAnimationPreviewElement : MonoBehaviour
         if(UnityCallOtherPlatform.isIos())
         {
             AvatarActionText.text = value ?? "";
-            ActData.ActionShowText = value;
+            if (ActData != null)
+                ActData.ActionShowText = value;
             return;
         }
         var str = Util.SubUnistr(value, 24);
         InputField.text = str;
         AvatarActionText.text = str ?? "";
-        ActData.ActionShowText = str;
+        if (ActData != null)
+            ActData.ActionShowText = str;
     }
 
     private void ResetAnimationImg(EventMessage msg)
