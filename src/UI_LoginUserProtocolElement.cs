@@ -11,7 +11,7 @@ public class UI_LoginUserProtocolElement : MonoBehaviour
     /// This path is relative to a Resources folder and must match the prefab location exactly, or
     /// loading returns nothing and GetComponent fails.
     /// </summary>
-    private static string PATH = "ripts/User/UI/Element/UI_LoginUserProtocolElement";
+    private static string PATH = "Scripts/User/UI/Element/UI_LoginUserProtocolElement";
 
     [SerializeField]
     public Button UserTermsButton;
