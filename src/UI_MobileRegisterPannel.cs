@@ -147,6 +147,7 @@ public class UI_MobileRegisterPannel : UIPanel
         else
         {
             MessageBoxExtension.ShowTip("获取启动数据失败");
+            MessageBoxExtension.HideWaiting(this);
         }
     }
 
