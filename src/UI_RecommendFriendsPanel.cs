@@ -36,6 +36,7 @@ public class UI_RecommendFriendsPanel : UIPanel
     {
         friendModel = Singleton<FriendModel>.Instance;
         mData = uiData as UI_RecommendFriendsPanelData ?? new UI_RecommendFriendsPanelData();
+        BackBtn.onClick.AddListener(() => OnBackBtnClick());
     }
 
     protected override void OnResume(IUIData uiData = null)
