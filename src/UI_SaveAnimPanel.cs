@@ -210,6 +210,7 @@ public class UI_SaveAnimPanel : UIPanel
                 if (data == null || !data.Success)
                 {
                     MessageBoxExtension.ShowTip("啊哦好像有点问题", 30);
+                    _hasClickSave = false;
                     return;
                 }
 
