@@ -116,8 +116,8 @@ public class UI_SnowGamePanel : BaseNewGamePanel, ISnowGameView {
         for (int i = 0, length = team.childCount; i < length; i++) {
             var p = team.GetChild(i).GetComponent<SnowPlayerItem>();
             if (userId == p.GetUserId()) {
-                // Uses the default mySelfRole of 1, not the viewer's real role.
-                p.ChangeRole(role);
+                // Passes the viewer's real role as mySelfRole.
+                p.ChangeRole(role, playGameMsgModel.MySelf.extends.role);
             }
         }
     }
