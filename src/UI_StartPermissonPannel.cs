@@ -26,9 +26,8 @@ public class UI_StartPermissonPannel : UIPanel
     protected override void InitUI(IUIData uiData = null)
     {
         mData = uiData as UI_StartPermissonPannelData ?? new UI_StartPermissonPannelData();
-        // Reads the type from PanelInfo.UIData, not from mData; a null or other data type here
-        // throws, unlike the fallback used for mData.
-        _permissionType = ((UI_StartPermissonPannelData)PanelInfo.UIData)._permissionType;
+        // Reads the type from mData, so a null or other data type uses the same fallback.
+        _permissionType = mData._permissionType;
         CheckPermissions(_permissionType);
 
     }
