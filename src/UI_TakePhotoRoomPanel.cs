@@ -257,6 +257,13 @@ public class UI_TakePhotoRoomPanel : UIPanel, IPointerClickHandler
                 {
                     //取消跳转等操作,防止报错
                     if (this == null || UIAdapter.CurrPage.GetType() != GetType()) return;
+                    if (roomId <= 0)
+                    {
+                        LoadingMask.SetActive(false);
+                        MessageBoxExtension.ShowTip("房间失效!", 30, 1.5f);
+                        base.OnBackBtnClick();
+                        return;
+                    }
                     mData.roomId = roomId;
                     mData.state = RoomState.Invite;
                     Init();
@@ -284,6 +291,13 @@ public class UI_TakePhotoRoomPanel : UIPanel, IPointerClickHandler
                 {
                     LoadingMask.SetActive(false);
                     UpdateUIStatus(false, false, false, true);
+                    return;
+                }
+                else
+                {
+                    LoadingMask.SetActive(false);
+                    MessageBoxExtension.ShowTip("房间失效!", 30, 1.5f);
+                    base.OnBackBtnClick();
                     return;
                 }
             }
