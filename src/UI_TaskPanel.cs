@@ -51,6 +51,7 @@ public class UI_TaskPanel : UIPanel
 
         Singleton<TaskModel>.Instance.fetchUserTask((TaskList data) =>
         {
+            if (TaskList.Count < 4) return;
             GameObjectExtension.Show(MiddleGroup);
 
             int count = data.list.Count;
