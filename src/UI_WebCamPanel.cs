@@ -99,6 +99,7 @@ public class UI_WebCamPanel : UIPanel
             WebCam.texture = webCamTexture;
 
             webCamTexture.Play();//开启播放
+            yield return new WaitUntil(() => webCamTexture.didUpdateThisFrame);
             var transform = WebCam.GetComponent<RectTransform>();
             // Turns bgSize from a pixel size into a ratio (500 / 750 ≈ 0.667). It is overwritten,
             // so this must run only once per panel.
@@ -115,9 +116,13 @@ public class UI_WebCamPanel : UIPanel
 
     protected override void OnResume(IUIData uiData = null)
     {
-        // Re-allows a jump when the panel returns to the front. The CheckQRCode loop has already
-        // ended after a successful jump, though.
+        // Re-allows a jump when the panel returns to the front, and restarts the CheckQRCode loop
+        // if it ended after a successful jump.
         finishJump = false;
+        if (!checkingQRCode && webCamTexture != null)
+        {
+            StartCoroutine(CheckQRCode());
+        }
     }
 
     /// <summary>
@@ -194,9 +199,11 @@ public class UI_WebCamPanel : UIPanel
     }
 
     private bool finishJump = false;
+    private bool checkingQRCode = false;
 
     private IEnumerator CheckQRCode()
     {
+        checkingQRCode = true;
         while (true)
         {
             if (webCamTexture != null)
@@ -241,6 +248,7 @@ public class UI_WebCamPanel : UIPanel
                         {
                             finishJump = true;
                             UIAdapter.JumpToPage(UI_AvatarInfoPanel.NAME, true, new UI_AvatarInfoPanelData() { userId = userVo.id });
+                            checkingQRCode = false;
                             yield break;
                         }
                     }

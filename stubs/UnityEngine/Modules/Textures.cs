@@ -374,6 +374,7 @@ RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7,         RGBA4444 = 13, PVRTC_RGB4
         public static WebCamDevice[] devices => new[] { new WebCamDevice { name = "Camera 0" } };
         public string deviceName;
         public bool isPlaying { get; private set; }
+        public bool didUpdateThisFrame => isPlaying;   // a playing camera has a new frame every frame
         public int videoRotationAngle => 0;
         public bool videoVerticallyMirrored => false;
         public int requestedWidth, requestedHeight;
