@@ -35,6 +35,10 @@ public partial class UI_WebViewPanel : UIPanel
             }
             
             _webView = transform.GetComponent<UniWebView>();
+            if (_webView == null)
+            {
+                return null;
+            }
             // When the page asks to close, the cached reference is cleared first so InnerBack does
             // not destroy the component a second time, then the panel navigates back.
             _webView.OnShouldClose += (webView) =>
