@@ -23,11 +23,11 @@ public static class ZipFileUtil
                 string _directoryName;
                 if (Path.GetFileName(zipEntry.Name) != String.Empty)
                 {
-                    // An entry with zero compressed size stops the whole extraction, so later
-                    // entries are skipped too.
+                    // An entry with zero compressed size is skipped; later entries are still
+                    // extracted.
                     if (zipEntry.CompressedSize == 0)
                     {
-                        break;
+                        continue;
                     }
                     // Entries whose resolved path falls outside the destination root are skipped
                     // rather than written.
