@@ -66,7 +66,7 @@ public class BaseImage : MaskableGraphic, ISerializationCallbackReceiver, ILayou
   {
     get
     {
-      if (!((Object)this.overrideSprite == (Object)null))
+      if (this.overrideSprite != null)
         return this.overrideSprite.texture;
       // Without a sprite, the graphic draws Unity's white texture.
       return Graphic.s_WhiteTexture;
@@ -82,13 +82,13 @@ public class BaseImage : MaskableGraphic, ISerializationCallbackReceiver, ILayou
     // 100. For example, a 200 sprite on a 100 canvas gives 2.
     get
     {
-      float num1 = 100f;
-      if ((bool)(Object)this.sprite)
-        num1 = this.sprite.pixelsPerUnit;
-      float num2 = 100f;
-      if ((bool)(Object)((Graphic)this).canvas)
-        num2 = ((Graphic)this).canvas.referencePixelsPerUnit;
-      return num1 / num2;
+      float spritePixelsPerUnit = 100f;
+      if (this.sprite)
+        spritePixelsPerUnit = this.sprite.pixelsPerUnit;
+      float referencePixelsPerUnit = 100f;
+      if (this.canvas)
+        referencePixelsPerUnit = this.canvas.referencePixelsPerUnit;
+      return spritePixelsPerUnit / referencePixelsPerUnit;
     }
   }
 

@@ -1115,19 +1115,18 @@ public class UI_IMChatElement : EnhancedScrollerCellView, IAdditionalData
                 string time =
                     $"{(hour <= 12 ? (hour >= 10 ? $"上午 {hour}" : $"上午 {hour}") : (hour - 12 < 10 ? $"下午 {hour - 12}" : $"下午 {hour - 12}"))}";
                 time += $":{(min >= 10 ? min.ToString() : $"0{min}")}";
-                Text text2 = FriendTimeText;
-                string[] text1 = new string[10];
-                text1[0] = ChatItem.CurChatData.CurStartTime.Year.ToString();
-                text1[1] = "年";
-                text1[2] = ChatItem.CurChatData.CurStartTime.Month.ToString();
-                text1[3] = "月";
-                text1[4] = ChatItem.CurChatData.CurStartTime.Day.ToString();
-                text1[5] = "日 ";
-                text1[6] = time;
-                text1[7] = "\n你已经添加了";
-                text1[8] = Friend.nickName;
-                text1[9] = "，现在可以开始聊天了。";
-                text2.text = string.Concat(text1);
+                string[] parts = new string[10];
+                parts[0] = ChatItem.CurChatData.CurStartTime.Year.ToString();
+                parts[1] = "年";
+                parts[2] = ChatItem.CurChatData.CurStartTime.Month.ToString();
+                parts[3] = "月";
+                parts[4] = ChatItem.CurChatData.CurStartTime.Day.ToString();
+                parts[5] = "日 ";
+                parts[6] = time;
+                parts[7] = "\n你已经添加了";
+                parts[8] = Friend.nickName;
+                parts[9] = "，现在可以开始聊天了。";
+                FriendTimeText.text = string.Concat(parts);
                 FriendTime.gameObject.Show();
                 break;
             case ChatType.Text:

@@ -27,9 +27,9 @@ namespace Avatar
         public static AvatarAccessoriesType ConvertNameToAccessoriesType(string name)
         {
             int index = name.IndexOf('_') + 1;
-            string text1 = name.Substring(index, name.LastIndexOf('_') - index);
-            text1 = text1.Substring(0, 1).ToUpper() + text1.Substring(1);
-            return (AvatarAccessoriesType) Enum.Parse(typeof(AvatarAccessoriesType), text1);
+            string typeName = name.Substring(index, name.LastIndexOf('_') - index);
+            typeName = typeName.Substring(0, 1).ToUpper() + typeName.Substring(1);
+            return (AvatarAccessoriesType) Enum.Parse(typeof(AvatarAccessoriesType), typeName);
         }
 
         public AvatarAccessoriesType AccessoriesType

@@ -24,17 +24,15 @@ namespace Avatar
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             DirectoryInfo info = new DirectoryInfo(avatarPath);
             FileInfo[] files = info.GetFiles();
-            string str = FindResDir(info.FullName);
-            FileInfo[] infoArray2 = files;
+            string resDir = FindResDir(info.FullName);
             int index = 0;
-            while (index < infoArray2.Length)
+            while (index < files.Length)
             {
-                FileInfo info2 = infoArray2[index];
-                if (info2.Name.EndsWith("prefab"))
+                FileInfo file = files[index];
+                if (file.Name.EndsWith("prefab"))
                 {
-                    string key = info2.Name.Split(new char[] { '.' })[0];
-                    string text2 = str + "/" + key;
-                    dictionary.Add(key, text2);
+                    string key = file.Name.Split(new char[] { '.' })[0];
+                    dictionary.Add(key, resDir + "/" + key);
                 }
                 index += 1;
             }

@@ -15,9 +15,9 @@ namespace Avatar
         public static AvatarPartType ConvertNameToPartType(string name)
         {
             int index = name.IndexOf('_') + 1;
-            string text1 = name.Substring(index, name.LastIndexOf('_') - index);
-            text1 = text1.Substring(0, 1).ToUpper() + text1.Substring(1);
-            return (AvatarPartType) Enum.Parse(typeof(AvatarPartType), text1);
+            string typeName = name.Substring(index, name.LastIndexOf('_') - index);
+            typeName = typeName.Substring(0, 1).ToUpper() + typeName.Substring(1);
+            return (AvatarPartType) Enum.Parse(typeof(AvatarPartType), typeName);
         }
 
         /// <summary>
