@@ -107,10 +107,10 @@ public class AvatarResService{
         _userFigureVo = userFigureVo;
 
         List<AssetDownloadData> list = new List<AssetDownloadData>();      
-        List<FigureMakeup> list1 = userFigureVo.Makeup(qualityLevel);
+        List<FigureMakeup> makeups = userFigureVo.Makeup(qualityLevel);
 
         // When no makeup is tuned, only the face preset's upper eyelash is downloaded.
-        if (list1 == null || list1.Count <= 0) {
+        if (makeups == null || makeups.Count <= 0) {
             // 没微调上睫毛, 则去下载人脸预设的上睫毛
             AssetDownloadData assetDownloadData = userFigureVo.EyeBrownDownData(qualityLevel);
             if (assetDownloadData != null) {
@@ -122,7 +122,7 @@ public class AvatarResService{
         }
 
         bool containUpEyelash = false;
-        foreach (var item in list1) {
+        foreach (var item in makeups) {
             string url = item.TextureUrl(qualityLevel);
             if (string.IsNullOrEmpty(url)) {
                 continue;

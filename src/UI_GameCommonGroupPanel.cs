@@ -263,18 +263,18 @@ public class UI_GameCommonGroupPanel : UIPanel
             SendGameMsg();
         }
         mData.RoomInfo = groupInfoRes;
-        List<UsersData> list = new List<UsersData>();
-        List<UsersData> list2 = new List<UsersData>();
+        List<UsersData> friends = new List<UsersData>();
+        List<UsersData> observes = new List<UsersData>();
 
         for (int a = 0; a < groupInfoRes.users.Count; a++)
         {
             // The first roomSizeMax users fill the seats and the rest go to the spectator row. For
             // example, with roomSizeMax 3 and five users, indexes 0 to 2 are seated and indexes 3
             // and 4 become spectators.
-            if (a < groupInfoRes.roomSizeMax) list.Add(groupInfoRes.users[a]);
-            else list2.Add(groupInfoRes.users[a]);
+            if (a < groupInfoRes.roomSizeMax) friends.Add(groupInfoRes.users[a]);
+            else observes.Add(groupInfoRes.users[a]);
         }
-        InitFriendAndObserve(list, list2);
+        InitFriendAndObserve(friends, observes);
     }
 
     /// <summary>

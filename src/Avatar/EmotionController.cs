@@ -181,40 +181,40 @@ namespace Avatar
 		private void initScenarioMap(JsonData config)
 		{
 			scenarioMap.Clear();
-			int num = 0;
-			int num2 = int.Parse(config["kframes"][num]["frame"].ToString());
-			int num3 = int.Parse(config["kframes"][num]["weight"].ToString());
-			// When no next key exists, int.MaxValue makes the weight stay constant, because num5 -
-			// num3 becomes 0.
-			int num4 = int.MaxValue;
-			int num5 = num3;
-			if (config["kframes"].Count > num + 1)
+			int keyIndex = 0;
+			int frame = int.Parse(config["kframes"][keyIndex]["frame"].ToString());
+			int weight = int.Parse(config["kframes"][keyIndex]["weight"].ToString());
+			// When no next key exists, int.MaxValue makes the weight stay constant, because
+			// nextWeight - weight becomes 0.
+			int nextFrame = int.MaxValue;
+			int nextWeight = weight;
+			if (config["kframes"].Count > keyIndex + 1)
 			{
-				num4 = int.Parse(config["kframes"][num + 1]["frame"].ToString());
-				num5 = int.Parse(config["kframes"][num + 1]["weight"].ToString());
+				nextFrame = int.Parse(config["kframes"][keyIndex + 1]["frame"].ToString());
+				nextWeight = int.Parse(config["kframes"][keyIndex + 1]["weight"].ToString());
 			}
 			for (int i = 0; (float)i < _frameCount; i++)
 			{
 				// Moves on to the next key once frame i reaches it.
-				if (i >= num4)
+				if (i >= nextFrame)
 				{
-					num2 = num4;
-					num3 = num5;
-					num++;
-					if (config["kframes"].Count > num + 1)
+					frame = nextFrame;
+					weight = nextWeight;
+					keyIndex++;
+					if (config["kframes"].Count > keyIndex + 1)
 					{
-						num4 = int.Parse(config["kframes"][num + 1]["frame"].ToString());
-						num5 = int.Parse(config["kframes"][num + 1]["weight"].ToString());
+						nextFrame = int.Parse(config["kframes"][keyIndex + 1]["frame"].ToString());
+						nextWeight = int.Parse(config["kframes"][keyIndex + 1]["weight"].ToString());
 					}
 					else
 					{
-						num4 = int.MaxValue;
-						num5 = num3;
+						nextFrame = int.MaxValue;
+						nextWeight = weight;
 					}
 				}
 				// Linear interpolation from percent to 0..1; for example keys (0,0) and (10,100)
 				// give 0.5 at frame 5.
-				scenarioMap.Add(new Kframes(i, ((float)num3 + 1f * (float)(num5 - num3) * (float)(i - num2) / (float)(num4 - num2)) / 100f));
+				scenarioMap.Add(new Kframes(i, ((float)weight + 1f * (float)(nextWeight - weight) * (float)(i - frame) / (float)(nextFrame - frame)) / 100f));
 			}
 			// The blur texture is swapped in only when setTexture has supplied a path.
 			if (config["eyelid_blur"].ToString() == "True" && targetTexture != "")

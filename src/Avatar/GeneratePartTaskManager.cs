@@ -14,10 +14,8 @@ namespace Avatar
 
         static GeneratePartTaskManager()
         {
-            List<GeneratePartTask> list2 = new List<GeneratePartTask>();
-            Current = list2;
-            List<GeneratePartTask> list1 = new List<GeneratePartTask>();
-            Line = list1;
+            Current = new List<GeneratePartTask>();
+            Line = new List<GeneratePartTask>();
         }
 
         /// <summary>
@@ -26,25 +24,24 @@ namespace Avatar
         /// </summary>
         public static GeneratePartTask Regist(AvatarCharacterControl control, Dictionary<long, string> dirList, Action<AvatarCharacterControl> createdDelegate, bool replaceLast, bool ifInvoke, AvatarLayer layer)
         {
-            GeneratePartTask task;
             dirList = new Dictionary<long, string>(dirList);
-            GeneratePartTask task1 = new GeneratePartTask(control, dirList, createdDelegate, replaceLast, ifInvoke, layer);
+            GeneratePartTask task = new GeneratePartTask(control, dirList, createdDelegate, replaceLast, ifInvoke, layer);
             if (Busy(dirList))
             {
-                Line.Add(task1);
+                Line.Add(task);
                 task = null;
             }
             else
             {
-                Current.Add(task1);
-                task = task1;
+                Current.Add(task);
             }
             return task;
         }
 
         /// <summary>
         /// Starts at most one waiting job, the first in queue order. It is not added to Current
-        /// here, so a job registered after this point also runs without waiting.
+        /// here: its DoTask goes through AvatarCharacterControl.GeneratePart, whose Regist puts it
+        /// there.
         /// </summary>
         public static void TaskDone(GeneratePartTask task)
         {
@@ -62,8 +59,7 @@ namespace Avatar
                 }
                 index += 1;
             }
-            int num3 = list.Count;
-            for (int i = 0; i < num3; i++)
+            for (int i = 0; i < list.Count; i++)
             {
                 list[i].DoTask();
             }
