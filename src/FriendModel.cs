@@ -592,7 +592,7 @@ public class FriendModel : Singleton<FriendModel>, IFriendsModel
 					int status = int.Parse(json["status"].ToString());
 					// Status 2 (Limitted) is the only value that forbids chatting; every other
 					// status, including 0 and 1, allows it.
-					bool result = (status == 2 ? 0 : 1) != 0;
+					bool result = status != (int)HelloStatus.Limitted;
 					// The server status is cast straight to HelloStatus, so a value outside -1..2
 					// passes through unnamed.
 					callback?.CanInvoke()?.Invoke(result, CanChatType.Hello, (HelloStatus)status);
@@ -948,20 +948,20 @@ public class FriendModel : Singleton<FriendModel>, IFriendsModel
 	/// <param name="imid">云信ID</param>
 	public bool IsFriend(string imid, Action cb)
 	{
-		bool flag = false;
+		bool isFriend = false;
 		UserVO userVo = this[imid];
 		// Only friendStatus 1 counts as a friend here, while IsInFriendList also accepts 2.
-		if (userVo != null && (int)userVo.friendStatus == 1)
+		if (userVo != null && userVo.friendStatus == 1)
 		{
-			flag = true;
+			isFriend = true;
 		}
 
 		if (cb != null)
 		{
-			CheckFriendStatusFromServer(imid, cb, flag);
+			CheckFriendStatusFromServer(imid, cb, isFriend);
 		}
 
-		return flag;
+		return isFriend;
 	}
 
 	/// <summary>
@@ -969,19 +969,19 @@ public class FriendModel : Singleton<FriendModel>, IFriendsModel
 	/// </summary>
 	public bool IsFriend(long uid, Action cb)
 	{
-		bool flag = false;
+		bool isFriend = false;
 		UserVO userVo = GetUserDataById(uid);
-		if (userVo != null && (int)userVo.friendStatus == 1)
+		if (userVo != null && userVo.friendStatus == 1)
 		{
-			flag = true;
+			isFriend = true;
 		}
 
 		if (cb != null)
 		{
-			CheckFriendStatusFromServer(uid, cb, flag);
+			CheckFriendStatusFromServer(uid, cb, isFriend);
 		}
 
-		return flag;
+		return isFriend;
 	}
 
 	/// <summary>
