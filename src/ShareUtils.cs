@@ -79,12 +79,11 @@ public class ShareUtils
 					{
 						ShareUtils.StartShare(qrCodeData, url, title, desc, iconUrl, type, uiPannel, thumbIsLocal);
 					}
-					Action<bool> requestCallback2 = requestCallback;
-					if (requestCallback2 == null)
+					if (requestCallback == null)
 					{
 						return;
 					}
-					requestCallback2(true);
+					requestCallback(true);
 					return;
 				}
 				else
@@ -93,12 +92,11 @@ public class ShareUtils
 					// error codes.
 					if (code == -100)
 					{
-						Action<bool> requestCallback3 = requestCallback;
-						if (requestCallback3 == null)
+						if (requestCallback == null)
 						{
 							return;
 						}
-						ActionExtensions.CanInvoke<bool>(requestCallback3)?.Invoke(false);
+						ActionExtensions.CanInvoke<bool>(requestCallback)?.Invoke(false);
 						return;
 					}
 					else
@@ -115,12 +113,11 @@ public class ShareUtils
 							}
 						}
 						MessageBoxExtension.ShowTip(text, 30, 1.5f);
-						Action<bool> requestCallback4 = requestCallback;
-						if (requestCallback4 == null)
+						if (requestCallback == null)
 						{
 							return;
 						}
-						ActionExtensions.CanInvoke<bool>(requestCallback4)?.Invoke(false);
+						ActionExtensions.CanInvoke<bool>(requestCallback)?.Invoke(false);
 						return;
 					}
 				}
@@ -158,12 +155,11 @@ public class ShareUtils
 						NorrovelDebug.InfoGreen("开始合成分享图" + savefilePath);
 						ShareLinkOrImage(savefilePath, "", shareText, "", "", type);
 
-						Action<bool> requestCallback2 = requestCallback;
-                        if (requestCallback2 == null)
+                        if (requestCallback == null)
                         {
                             return;
                         }
-                        ActionExtensions.CanInvoke<bool>(requestCallback2)?.Invoke(true);
+                        ActionExtensions.CanInvoke<bool>(requestCallback)?.Invoke(true);
                         return;
                         
                     }
@@ -171,12 +167,11 @@ public class ShareUtils
                     {
                         if (code == -100)
                         {
-                            Action<bool> requestCallback3 = requestCallback;
-                            if (requestCallback3 == null)
+                            if (requestCallback == null)
                             {
                                 return;
                             }
-                            ActionExtensions.CanInvoke<bool>(requestCallback3)?.Invoke(false);
+                            ActionExtensions.CanInvoke<bool>(requestCallback)?.Invoke(false);
                             return;
                         }
                         else
@@ -191,12 +186,11 @@ public class ShareUtils
                                 }
                             }
                             MessageBoxExtension.ShowTip(text, 30, 1.5f);
-                            Action<bool> requestCallback4 = requestCallback;
-                            if (requestCallback4 == null)
+                            if (requestCallback == null)
                             {
                                 return;
                             }
-                            ActionExtensions.CanInvoke<bool>(requestCallback4)?.Invoke(false);
+                            ActionExtensions.CanInvoke<bool>(requestCallback)?.Invoke(false);
                             return;
                         }
                     }
@@ -215,32 +209,32 @@ public class ShareUtils
 		/// </summary>
 		private static string RecordShareInfo(SharePosition position, PlatformType type, ShareInfoModel infoModel)
 		{
-			string text = "";
+			string source = "";
 			switch (position)
 			{
 			case SharePosition.GAME:
-				text = "game";
+				source = "game";
 				break;
 			case SharePosition.GAME_RESULT:
-				text = "game_result";
+				source = "game_result";
 				break;
 			case SharePosition.INFO:
-				text = "home_page";
+				source = "home_page";
 				break;
 			case SharePosition.IM_ACTION:
-				text = "im_action";
+				source = "im_action";
 				break;
 			case SharePosition.PHOTO:
-				text = "photo";
+				source = "photo";
 				break;
 			case SharePosition.VIDEO:
-				text = "photo_video";
+				source = "photo_video";
 				break;
 			case SharePosition.PHOTOROOM:
-				text = "house";
+				source = "house";
 				break;
 			case SharePosition.INVITE_TASK:
-				text = "invite_task";
+				source = "invite_task";
 				break;
 			}
 			// The nickname is written as an escaped JSON string, so quotes or backslashes in it
@@ -248,7 +242,7 @@ public class ShareUtils
 			JSONObject jsonobject = new JSONObject(string.Concat(new object[]
 			{
 				"{\"source\":\"",
-				text,
+				source,
 				"\",\"shareUserId\":",
 				Singleton<BaseModel>.Instance.userId,
 				",\"toChannel\":",
@@ -273,9 +267,9 @@ public class ShareUtils
 				ShareUtils.ShareLinkOrImage("", url, title, desc, thumb, type, thumbIsLocal);
 				return;
 			}
-			uiPannel.loadAvatarPic(delegate(Texture2D texture2D)
+			uiPannel.loadAvatarPic(delegate(Texture2D avatarTexture)
 			{
-				ShareUtils.CompositeSharePic(qrCodeData, type, texture2D);
+				ShareUtils.CompositeSharePic(qrCodeData, type, avatarTexture);
 			});
 		}
 
@@ -285,33 +279,33 @@ public class ShareUtils
 		/// </summary>
 		public static void CompositeSharePic(string qrCodeData, PlatformType type, Texture2D avTexture)
 		{
-			Texture2D texture2D;
+			Texture2D avatarTexture;
 			if (avTexture == null)
 			{
 				Component character = AvCharacterCompany.Instance.FindShowStage();
 				Camera component = character.GetComponent<Camera>();
 				Rect rect = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
-				texture2D = component.CaptureCamera(rect, null);
+				avatarTexture = component.CaptureCamera(rect, null);
 			}
 			else
 			{
-				texture2D = avTexture;
+				avatarTexture = avTexture;
 			}
 			Texture2D logoImage = Resources.Load<Texture2D>("UI/Page/UI_AvatarInfoPanel/grzx_bg 1");
-			Texture2D texture2D2 = ImageUtils.Base64ToTexture2d(qrCodeData);
+			Texture2D qrTexture = ImageUtils.Base64ToTexture2d(qrCodeData);
 			// Position argument for placing the QR code on the background, derived from the
 			// background width and the QR size scaled by 1.1 and 1.42.
-			int newWidth = logoImage.width * (int)((float)texture2D2.height * 1.1f) + logoImage.width - (int)((float)texture2D2.width * 1.42f);
-			Texture2D tinyLogo = ImageUtils.AddLogo(logoImage, texture2D2, newWidth);
+			int qrStart = logoImage.width * (int)((float)qrTexture.height * 1.1f) + logoImage.width - (int)((float)qrTexture.width * 1.42f);
+			Texture2D tinyLogo = ImageUtils.AddLogo(logoImage, qrTexture, qrStart);
 			// Position argument that centres the avatar on the background: half the height
 			// difference times the width, plus half the width difference.
-			int newWidth2 = logoImage.width * (logoImage.height - texture2D.height) / 2 + (logoImage.width - texture2D.width) / 2;
-			Texture2D texture = ImageUtils.AddLogo(tinyLogo, texture2D, newWidth2);
+			int avatarStart = logoImage.width * (logoImage.height - avatarTexture.height) / 2 + (logoImage.width - avatarTexture.width) / 2;
+			Texture2D texture = ImageUtils.AddLogo(tinyLogo, avatarTexture, avatarStart);
 			// Written to a fixed file name, so each composed picture replaces the previous one
 			// before it is shared.
-			string text = Application.persistentDataPath + "/Capture.png";
-			File.WriteAllBytes(text, texture.EncodeToPNG());
-			ShareUtils.ShareLinkOrImage(text, "", "", "", "", type, false);
+			string capturePath = Application.persistentDataPath + "/Capture.png";
+			File.WriteAllBytes(capturePath, texture.EncodeToPNG());
+			ShareUtils.ShareLinkOrImage(capturePath, "", "", "", "", type, false);
 		}
 
 		/// <summary>
