@@ -276,7 +276,7 @@ public class NetMain : MonoSingleton<NetMain>
                 // Callback codes: 0 success, a positive bizStatus for business errors, 500 and 400
                 // for HTTP classes, -1 other HTTP failure, -50 empty response, -100 when the
                 // connection check fails.
-                cb?.Invoke(null, -50);
+                cb?.Invoke(null, HttpUtils.NullErrorCode);
             }
             else
             {
@@ -303,13 +303,13 @@ public class NetMain : MonoSingleton<NetMain>
                     {
                         Debug.LogError("[HTTP 服务器异常 ]  错误码是: " + res.StatusCode + ",请求地址是：" + uri);
                         MessageBoxExtension.ShowTip("服务器出现异常或者重启中……", 30, 3);
-                        cb?.Invoke(null, 500);//服务器异常
+                        cb?.Invoke(null, HttpUtils.ServerErrorCode);//服务器异常
                     }
                     else if (res.StatusCode >= 400)
                     {
                         Debug.LogError("[HTTP 客户端异常 ]  错误码是: " + res.StatusCode + ",请求地址是：" + uri);
                         MessageBoxExtension.ShowTip("网络请求出现异常", 30, 3);
-                        cb?.Invoke(null, 400);//客户端问题
+                        cb?.Invoke(null, HttpUtils.ClientErrorCode);//客户端问题
                     }
                     else
                     {
@@ -333,7 +333,7 @@ public class NetMain : MonoSingleton<NetMain>
         }
         else
         {
-            cb?.Invoke(null, -100);//网络连接失败
+            cb?.Invoke(null, HttpUtils.PhyErrorCode);//网络连接失败
         }
     }
     private void AddProxy(HTTPRequest request)

@@ -90,7 +90,7 @@ public class ShareUtils
 				{
 					// Code -100 reports failure to the caller without showing a tip, unlike other
 					// error codes.
-					if (code == -100)
+					if (code == PhyErrorCode)
 					{
 						if (requestCallback == null)
 						{
@@ -165,7 +165,7 @@ public class ShareUtils
                     }
                     else
                     {
-                        if (code == -100)
+                        if (code == PhyErrorCode)
                         {
                             if (requestCallback == null)
                             {
