@@ -161,7 +161,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         _singleFrameEventEx.LogicFrameNum = logicFrameNum;
         _singleFrameEventEx.NetLogicNum = netLogicNum;
 
-        GetDataObservable().SetValue(1017, _singleFrameEventEx);
+        GetDataObservable().SetValue((int)NewGameNetCode.UPDATE_BY_NET_BROADCAST, _singleFrameEventEx);
     }
 
     private void SendSpecialMsgEvent(float scaleTime, int frameNum,int netInLogicNum)
@@ -174,7 +174,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
             // then dropped.
             foreach (var item in firstMsg)
             {
-                GetDataObservable().SetValue(9004, item);
+                GetDataObservable().SetValue((int)NewGameUICode.GAME_MSG, item);
             }
             firstMsg.Clear();
         }
@@ -239,24 +239,24 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
     public void OnConnectSuccess()
     {
         var tip = new StatusRes();
-        GetDataObservable().SetValue(2, tip);
+        GetDataObservable().SetValue((int)NewGameNetCode.CONNECT_SUCCESS, tip);
     }
 
     public void OnErrorFail(ErrorTip errorTip)
     {
         GameErrorTips.ErrorTips(errorTip);
-        GetDataObservable().SetValue(3, errorTip);
+        GetDataObservable().SetValue((int)NewGameNetCode.ERROR_FAIL, errorTip);
     }
  
     public void OnSystemBreak(ErrorTip errorTip)
     {
         GameErrorTips.ErrorTips(errorTip);
-        GetDataObservable().SetValue(4, errorTip);
+        GetDataObservable().SetValue((int)NewGameNetCode.SYS_BREAK, errorTip);
     }
     public void OnSystemNotice(NorrovelString norrovelString)
     {
         MessageBoxExtension.ShowTip(norrovelString.Data, 30, 1.5f);
-        GetDataObservable().SetValue(5, norrovelString);
+        GetDataObservable().SetValue((int)NewGameNetCode.SYS_NOTICE, norrovelString);
     }
  
 
@@ -265,7 +265,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         NorrovelDebug.InfoGreen("接收消息  OnJoinRoom :" + player);
         ChangeUserState(player);
         ChangUIPlayersData();
-        GetDataObservable().SetValue(1003, GetUIUserDataById(player.UserId));
+        GetDataObservable().SetValue((int)NewGameNetCode.JOIN_ROOM, GetUIUserDataById(player.UserId));
     }
     public void OnRoomInfo(RoomInfo roomInfo)
     {
@@ -273,37 +273,37 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         NorrovelDebug.InfoGreen("接收消息  ROOMINFO :" + roomInfo);
         SetRoomInfo(roomInfo);
         ChangUIPlayersData();
-        GetDataObservable().SetValue(1006, roomInfo);
+        GetDataObservable().SetValue((int)NewGameNetCode.ROOM_INFO, roomInfo);
     }
     public void OnLeaveRoomInfo(NorrovelInt64 norrovelInt64)
     {
         RemovePlayer(norrovelInt64);
         ChangUIPlayersData();
-        GetDataObservable().SetValue(1008, norrovelInt64);
+        GetDataObservable().SetValue((int)NewGameNetCode.LEAVE_ROOM, norrovelInt64);
     }
     public void OnGameReady(NorrovelInt32 norrovelInt32)
     {
         ChangeRoomState((int)RoomState.GameReady);
-        GetDataObservable().SetValue(1012, norrovelInt32);
+        GetDataObservable().SetValue((int)NewGameNetCode.GAME_READY, norrovelInt32);
     }
     public void OnGameStart(RoomInfo roomInfo)
     {
         NorrovelDebug.InfoGreen("接收消息  GAME_START :" + roomInfo);
         SetRoomInfo(roomInfo);
         ChangUIPlayersData();
-        GetDataObservable().SetValue(1013, roomInfo);
+        GetDataObservable().SetValue((int)NewGameNetCode.GAME_START, roomInfo);
     }
     public void OnGameOver(GameOver gameover)
     {
         // A frame index of -1 marks that no game frames are running, and OnLoadInfo reads it that
         // way.
         _frameIndex = -1;
-        GetDataObservable().SetValue(1014, gameover);
+        GetDataObservable().SetValue((int)NewGameNetCode.GAME_OVER, gameover);
         Singleton<RecordFrameLog>.Instance.WriteRecordFile();
     }
     public void OnPrepareMove(ModelPlayerInfo modelPlayerInfo) {
         NorrovelDebug.InfoGreen("接收消息  PREPARE_MOVE :" + modelPlayerInfo);
-        GetDataObservable().SetValue(1020, modelPlayerInfo);
+        GetDataObservable().SetValue((int)NewGameNetCode.PREPARE_MOVE, modelPlayerInfo);
     }
     public void OnPlayerStatusChange(SyncPlayerConnectStatus player)
     {
@@ -311,7 +311,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
     }
     public void OnReceiveGameMsg(NorrovelString norrovelString)
     {
-        GetDataObservable().SetValue(9004, norrovelString.Data);
+        GetDataObservable().SetValue((int)NewGameUICode.GAME_MSG, norrovelString.Data);
     }
 
 
@@ -470,7 +470,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         {
             uiPlayer.Status = status;
             DictionaryExtension.AddOrReplace(_uiPlayersList, userId, uiPlayer);
-            GetDataObservable().SetValue(9003, uiPlayer);
+            GetDataObservable().SetValue((int)NewGameUICode.ONLINE_ACTION, uiPlayer);
         }
     }
 
@@ -482,7 +482,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         target.Role = monster ? Player.Types.RoleType.Monster : Player.Types.RoleType.Normal;
         target.AttackerUserId = sourceId;
         DictionaryExtension.AddOrReplace(_uiPlayersList, targetId, target);
-        GetDataObservable().SetValue(9002, target);
+        GetDataObservable().SetValue((int)NewGameUICode.ATTACK_ACTION, target);
 
         var info = new SignificantInfo();
         info.EventType = SignificantInfo.Types.SignificantEventType.Kill;
@@ -498,7 +498,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         var source = GetUIUserDataById(sourceId);
         source.KillCount = source.KillCount + 1;
         string tip = source.NickName + "抓住了" + target.NickName;
-        GetDataObservable().SetValue(9004, tip);
+        GetDataObservable().SetValue((int)NewGameUICode.GAME_MSG, tip);
     }
 
     private void CheckCurrentFrameAction()
@@ -546,9 +546,9 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         // tip.
         if (sourceId == Singleton<BaseModel>.Instance.userId)
         {
-            GetDataObservable().SetValue(9001, gold);
+            GetDataObservable().SetValue((int)NewGameUICode.PICKUP_COIN_ACTION, gold);
         }
-        GetDataObservable().SetValue(9004, tip);
+        GetDataObservable().SetValue((int)NewGameUICode.GAME_MSG, tip);
 
         var info = new SignificantInfo();
         info.EventType = SignificantInfo.Types.SignificantEventType.AddGold;
@@ -710,7 +710,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         {
             if (data == null)
             {
-                GetDataObservable().SetValue(9008, new ErrorTip() { Code = 3, Reason = "服务器数据异常" });
+                GetDataObservable().SetValue((int)NewGameUICode.ON_SEND_ERROR, new ErrorTip() { Code = 3, Reason = "服务器数据异常" });
                 return;
             }
             ParseConfigData(data, info);
@@ -725,7 +725,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
         // frameMS is stored in milliseconds and converted to seconds; for example, 50 becomes
         // 0.05. A zero or negative value falls back to 0.055.
         FrameIntervalTime = _runningGameConfig.frameMS > 0 ? _runningGameConfig.frameMS / 1000f : 0.055f;
-        GetDataObservable().SetValue(1022, roomInfo);
+        GetDataObservable().SetValue((int)NewGameNetCode.LOAD_INFO, roomInfo);
         _futureFrameActionList.Clear();
         // The monster creation is scheduled at showVampireDelayFrame, which is the frame the role
         // countdown counts down to.
@@ -768,7 +768,7 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
             gold.position = GetCurrentGameConfig().goldPositions[i % GetCurrentGameConfig().goldPositions.Count];
             gold.rotation = Util.Vector3ToList(Vector3.zero);
             DictionaryExtension.AddOrReplace(_showGoldList, i, gold);
-            GetDataObservable().SetValue(9009, gold);
+            GetDataObservable().SetValue((int)NewGameUICode.ADD_GOLD_COIN, gold);
             // The first argument is true only for coins created while the running index is still
             // 0, which means the initial batch.
             Singleton<RecordFrameLog>.Instance.RecordGoldInfo(_lastUseGoldNumIndex == 0, gold, ChangeType.AddCoin, 0);
@@ -788,17 +788,17 @@ public class ModelHandle : INetFrameMsgListener, INetCommonMsgListener, INetRoom
 
     public void OnDisconnect(int code)
     {
-        GetDataObservable().SetValue(9006, new NorrovelInt32() { Data = code });
+        GetDataObservable().SetValue((int)NewGameUICode.ON_DISCONNECT, new NorrovelInt32() { Data = code });
     }
 
     public void OnConnect(int code)
     {
-        GetDataObservable().SetValue(9007, new NorrovelInt32() { Data = code });
+        GetDataObservable().SetValue((int)NewGameUICode.ON_CONNECT, new NorrovelInt32() { Data = code });
     }
 
     public void OnError(UdpError code, string reason)
     {
-        GetDataObservable().SetValue(9008, new ErrorTip() { Code = (int)code, Reason = reason });
+        GetDataObservable().SetValue((int)NewGameUICode.ON_SEND_ERROR, new ErrorTip() { Code = (int)code, Reason = reason });
     }
 
     public void OnClosed()

@@ -179,7 +179,7 @@ public class NewGameBaseControl
     protected void OnError(int type, ErrorTip data)
     {
         // 9008 is handled as a reconnect case rather than a failed join.
-        if (type == 9008)
+        if (type == (int)NewGameUICode.ON_SEND_ERROR)
             _gameView.Reconnect(-1);
         else
             _gameView.JoinRoomFail();
@@ -202,7 +202,7 @@ public class NewGameBaseControl
     protected void JoinRoom(int type, UIPlayerModel a)
     {
         // Only type 1003 adds the player, both to the view and to the running game.
-        if (type == 1003)
+        if (type == (int)NewGameNetCode.JOIN_ROOM)
         {
             _gameView.AddOnePlayer(a);
             RuningGameManager.GetInstance().CreatePlayer(a);
@@ -256,7 +256,7 @@ public class NewGameBaseControl
         switch (type)
         {
             //开始游戏
-            case 1012:
+            case (int)NewGameNetCode.GAME_READY:
                 // 1012 forces state 2, using the type from the current room data, and starts its
                 // countdown from data ms.
                 _gameView.ChangeGameState(2, ModelHandle.GetInstance().GetCurrentAllData().Type);
@@ -264,14 +264,14 @@ public class NewGameBaseControl
                 MsgMgr.SendMessage(GameEventID.IsEnableEasyTouch, false);
                 break;
             //网络消息
-            case 9006:
+            case (int)NewGameUICode.ON_DISCONNECT:
             {
                 // 9006 triggers a reconnect only when Data is 1.
                 if (data.Data == 1)
                     _gameView.Reconnect(-1);
                 break;
             }
-            case 9007:
+            case (int)NewGameUICode.ON_CONNECT:
                 _gameView.Reconnect(0);
                 break;
         }
@@ -284,7 +284,7 @@ public class NewGameBaseControl
     /// <param name="playerModel"></param>
     private void OnUIPlayerModelChange(int type, UIPlayerModel playerModel)
     {
-        if (type == 9003) _gameView.SyncUserState(playerModel.UserId, playerModel.Status);
+        if (type == (int)NewGameUICode.ONLINE_ACTION) _gameView.SyncUserState(playerModel.UserId, playerModel.Status);
     }
 
     /// <summary>
@@ -300,7 +300,7 @@ public class NewGameBaseControl
 
     private void OnReceiveGameMsg(int type, string mag)
     {
-        if (type == 9004)
+        if (type == (int)NewGameUICode.GAME_MSG)
         {
             _gameView.ReceiveGameMsg(mag);
             InitPlayer(ModelHandle.GetInstance().GetAllUIPlayersData());

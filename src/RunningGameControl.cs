@@ -55,11 +55,11 @@ public class RunningGameControl : NewGameBaseControl {
         }
         // Type 9001 only adds to the coin count shown. Type 9009 spawns the gold in the scene.
         // Other types are ignored.
-        if (type == 9001) {
+        if (type == (int)NewGameUICode.PICKUP_COIN_ACTION) {
             ((RunningSceneUI)(object) this._gameView).AddCoinNum(coinData.amount);
             return;
         }
-        if (type == 9009) {
+        if (type == (int)NewGameUICode.ADD_GOLD_COIN) {
             RuningGameManager.GetInstance().CreateGold(coinData);
         }
     }
@@ -70,7 +70,7 @@ public class RunningGameControl : NewGameBaseControl {
             hotfix.__Gen_Delegate_Imp729(this, type, playerModel);
             return;
         }
-        if (type == 9002) {
+        if (type == (int)NewGameUICode.ATTACK_ACTION) {
             this._gameView.ChangeRole(playerModel.UserId, (int) playerModel.Role);
             ((RunningSceneUI)(object) this._gameView).BattleReport(
                 ModelHandle.GetInstance().GetUIUserDataById(playerModel.AttackerUserId), playerModel);
@@ -89,14 +89,14 @@ public class RunningGameControl : NewGameBaseControl {
         RuningGameManager.GetInstance().RestorePlayerEffect();
         // Type 1006 at status 1 or 2 builds players in non-frame mode, which resets the manager
         // first.
-        if (type == 1006 && (a.Status == 1 || a.Status == 2)) {
+        if (type == (int)NewGameNetCode.ROOM_INFO && (a.Status == 1 || a.Status == 2)) {
             CreatePlayer(false);
             if (Singleton<GameMananger>.Instance.CurrentGameScene == GameScenes.ReadyScene) {
                 MsgMgr.SendMessage(UIEventID.SceneLoadingEnd, new object[0]);
             }
         }
         // Types 1022 and 1013 at status 3 add players in frame mode without a reset.
-        if ((type == 1022 || type == 1013) && a.Status == 3) {
+        if ((type == (int)NewGameNetCode.LOAD_INFO || type == (int)NewGameNetCode.GAME_START) && a.Status == 3) {
             CreatePlayer(true);
         }
         // The base logic runs last, after the players exist.
