@@ -1062,7 +1062,7 @@ public class FriendModel : Singleton<FriendModel>, IFriendsModel
 			return false;
 		}
 
-		return (int)userVo.friendStatus == 1 || (int)userVo.friendStatus == 2;
+		return userVo.friendStatus == 1 || userVo.friendStatus == 2;
 	}
 
 	#endregion 是否在好友列表
