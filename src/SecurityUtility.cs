@@ -11,12 +11,12 @@ public static class SecurityUtility
 	public static string Md5Sum(string strToEncrypt)
 	{
 		byte[] bytes = new UTF8Encoding(false).GetBytes(strToEncrypt);
-		byte[] array = new MD5CryptoServiceProvider().ComputeHash(bytes);
-		string text = string.Empty;
-		for (int i = 0; i < array.Length; i++)
+		byte[] hash = new MD5CryptoServiceProvider().ComputeHash(bytes);
+		string hex = string.Empty;
+		for (int i = 0; i < hash.Length; i++)
 		{
-			text += Convert.ToString(array[i], 16).PadLeft(2, '0');
+			hex += Convert.ToString(hash[i], 16).PadLeft(2, '0');
 		}
-		return text.PadLeft(32, '0');
+		return hex.PadLeft(32, '0');
 	}
 }
