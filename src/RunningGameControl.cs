@@ -56,7 +56,7 @@ public class RunningGameControl : NewGameBaseControl {
         // Type 9001 only adds to the coin count shown. Type 9009 spawns the gold in the scene.
         // Other types are ignored.
         if (type == (int)NewGameUICode.PICKUP_COIN_ACTION) {
-            ((RunningSceneUI)(object) this._gameView).AddCoinNum(coinData.amount);
+            ((RunningSceneUI)this._gameView).AddCoinNum(coinData.amount);
             return;
         }
         if (type == (int)NewGameUICode.ADD_GOLD_COIN) {
@@ -72,7 +72,7 @@ public class RunningGameControl : NewGameBaseControl {
         }
         if (type == (int)NewGameUICode.ATTACK_ACTION) {
             this._gameView.ChangeRole(playerModel.UserId, (int) playerModel.Role);
-            ((RunningSceneUI)(object) this._gameView).BattleReport(
+            ((RunningSceneUI)this._gameView).BattleReport(
                 ModelHandle.GetInstance().GetUIUserDataById(playerModel.AttackerUserId), playerModel);
         }
     }
@@ -137,7 +137,7 @@ public class RunningGameControl : NewGameBaseControl {
         // The base runs first, and the interpolated transform is attached only after it.
         base.FrameStartLogic();
         RuningGameManager.GetInstance().AddInterpolatedTransformToSelf();
-        ((RunningSceneUI)(object) this._gameView).ShowVampireCountDown();
+        ((RunningSceneUI)this._gameView).ShowVampireCountDown();
     }
 
     private void BaseFrameStartLogic() {
