@@ -1002,17 +1002,17 @@ namespace Avatar
             _boneKeys = new List<string>(skeleton.Keys);
             foreach (KeyValuePair<string, List<float>> item in skeleton)
             {
-                var taget = FindChildRecursion(_headSkeleton, item.Key);
+                var target = FindChildRecursion(_headSkeleton, item.Key);
 
-                if (taget == null) continue;
-                var temp = item.Value;
+                if (target == null) continue;
+                var values = item.Value;
                 // A short or null list stops the whole loop, so entries after it are not applied.
-                if (temp == null || temp.Count < 9) return;
-                taget.localPosition = new Vector3(temp[0], temp[1], temp[2]);
+                if (values == null || values.Count < 9) return;
+                target.localPosition = new Vector3(values[0], values[1], values[2]);
                 // Rotation is rebuilt from Euler angles in Unity's Z, X, Y order, which matches
                 // how eulerAngles is read back.
-                taget.localRotation = Quaternion.Euler(temp[3], temp[4], temp[5]);
-                taget.localScale = new Vector3(temp[6], temp[7], temp[8]);
+                target.localRotation = Quaternion.Euler(values[3], values[4], values[5]);
+                target.localScale = new Vector3(values[6], values[7], values[8]);
             }
         }
 
@@ -1034,11 +1034,11 @@ namespace Avatar
             // The list includes bone itself, so the head bone is reset along with its descendants.
             foreach (var child in bone.GetComponentsInChildren<Transform>())
             {
-                var taget = FindChildRecursion(headBone, child.name);
-                if (taget == null) continue;
-                child.localPosition = taget.localPosition;
-                child.localScale = taget.localScale;
-                child.localRotation = taget.localRotation;
+                var target = FindChildRecursion(headBone, child.name);
+                if (target == null) continue;
+                child.localPosition = target.localPosition;
+                child.localScale = target.localScale;
+                child.localRotation = target.localRotation;
             }
         }
 
@@ -1549,10 +1549,10 @@ namespace Avatar
         {
             // Rounding to 5 decimals keeps values such as 0.9999999 from float noise out of the
             // saved data.
-            var value1 = Util.RoundTo(vector3.x, 5);
-            var value2 = Util.RoundTo(vector3.y, 5);
-            var value3 = Util.RoundTo(vector3.z, 5);
-            return new List<double>(3) { value1, value2, value3 };
+            var x = Util.RoundTo(vector3.x, 5);
+            var y = Util.RoundTo(vector3.y, 5);
+            var z = Util.RoundTo(vector3.z, 5);
+            return new List<double>(3) { x, y, z };
         }
 
         #endregion
