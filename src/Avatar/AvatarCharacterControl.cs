@@ -501,10 +501,10 @@ namespace Avatar
             if (list.Count <= 0)
                 return;
 
-            _resourcesLoadStrategy.CreateAccessoriesGameObject(list, (list1, dataList) =>
+            _resourcesLoadStrategy.CreateAccessoriesGameObject(list, (partList, accessList) =>
             {
                 // The loaded hair replaces whatever is in the same accessory slot.
-                dataList.ForEach(data =>
+                accessList.ForEach(data =>
                 {
                     _avatarAccessories?.ReplacePart(data, layer);
                 });
