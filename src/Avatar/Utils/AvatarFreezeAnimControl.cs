@@ -19,15 +19,15 @@ namespace Avatar.Utils
         /// </summary>
         private void Awake()
         {
-            var list= gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
+            var renderers= gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
 
-            foreach (var item in list)
+            foreach (var item in renderers)
             {
                 // These are shared materials, so SetFloat changes every renderer that uses this
                 // material.
-                var _list = item.sharedMaterials;
+                var materials = item.sharedMaterials;
 
-                foreach (var mat in _list)
+                foreach (var mat in materials)
                 {
                     if (mat.name == "fx_mat_ice_d_09")
                     {
