@@ -33,8 +33,8 @@ namespace Avatar
 			try
 			{
 				string text = File.ReadAllText(Path.Combine(dir, "cc"));
-				int num = (int)JsonMapper.ToObject(text)["animType"];
-				switch (num)
+				int animType = (int)JsonMapper.ToObject(text)["animType"];
+				switch (animType)
 				{
 				case 1:
 					return IsSupportSingleAction(JsonMapper.ToObject<SingleActionConfigData>(text), firstGender);
