@@ -244,10 +244,10 @@ public class UI_IMFrameworkPanel : UIPanel
         {
             return;
         }
-        int num = Singleton<IMCacheModel>.Instance.UnreadMessageSum();
-        UnreadSign.gameObject.SetActive(num > 0);
-        UnreadText.text = num > 99 ? "99+" : num.ToString();
-        FriendSign.gameObject.SetActive(num <= 0 && Singleton<FriendModel>.Instance.NewFriendSign);
+        int unreadCount = Singleton<IMCacheModel>.Instance.UnreadMessageSum();
+        UnreadSign.gameObject.SetActive(unreadCount > 0);
+        UnreadText.text = unreadCount > 99 ? "99+" : unreadCount.ToString();
+        FriendSign.gameObject.SetActive(unreadCount <= 0 && Singleton<FriendModel>.Instance.NewFriendSign);
     }
 
     #endregion
