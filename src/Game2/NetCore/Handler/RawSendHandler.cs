@@ -56,23 +56,23 @@ namespace Game2.NetCore.Handler
                     continue;
                 }
 
-                int num = -1;
+                int sentBytes = -1;
                 try
                 {
-                    num = _udpSession.Send(rawData.fullData, 0, rawData.fullData.Length);
+                    sentBytes = _udpSession.Send(rawData.fullData, 0, rawData.fullData.Length);
                 }
                 catch (System.Net.Sockets.SocketException)
                 {
-                    num = -1;
+                    sentBytes = -1;
                 }
 
-                if (num < 0)
+                if (sentBytes < 0)
                 {
                     Debug.Log("Write message failed.");
                     return -1;
                 }
 
-                if (num == 0)
+                if (sentBytes == 0)
                 {
                     Debug.Log("发送消息过多，等待发送中...");
                     return 1;
