@@ -431,9 +431,9 @@ namespace Game.Beast
             }
             this._beastSelectElement.gameObject.SetActive(false);
 
-            var go2 = FetchGameObjectAt(row, col);
-            var position2  = go2.transform.localPosition;
-            go2.transform.localPosition = new Vector3(position2.x,position2.y - _offsetY);
+            var go = FetchGameObjectAt(row, col);
+            var position  = go.transform.localPosition;
+            go.transform.localPosition = new Vector3(position.x,position.y - _offsetY);
             _shadow.gameObject.SetActive(false);
         }
 
