@@ -61,7 +61,7 @@ public static class UIMgr
         {
             return;
         }
-        if (UIAdapter.Instance != null && (Object)UIAdapter.Instance.CurrentPage == panel)
+        if (UIAdapter.Instance != null && UIAdapter.Instance.CurrentPage == panel)
         {
             UIAdapter.BackToPage(null, true);
         }
