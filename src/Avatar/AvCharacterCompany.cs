@@ -358,7 +358,7 @@ namespace Avatar
         /// <param name="action">当这些角色都生成好了的回调</param>
         public void SetupCreateOnlyActionList(string dir, List<AvatarGender> genders, List<Dictionary<long, string>> partList = null,
             bool loop = true, Action<List<AvatarCharacterControl>> action = null,
-            Action<int, int, AvatarCharacterControl> action2 = null, Func<bool> interruptAction = null,
+            Action<int, int, AvatarCharacterControl> playCallback = null, Func<bool> interruptAction = null,
             string extra = null)
         {
             ProduceHumanoidList(genders, partList, humanoidList =>
@@ -413,7 +413,7 @@ namespace Avatar
                                     }
                                 }
 
-                                action2?.Invoke(result, playCount, control);
+                                playCallback?.Invoke(result, playCount, control);
                             }, extra);
                         }
                         else
@@ -436,7 +436,7 @@ namespace Avatar
                                     }
                                 }
 
-                                action2?.Invoke(result, playCount, control);
+                                playCallback?.Invoke(result, playCount, control);
                             }, extra);
                         }
                     }
@@ -462,7 +462,7 @@ namespace Avatar
                                     }
                                 }
 
-                                action2?.Invoke(result, playCount, control);
+                                playCallback?.Invoke(result, playCount, control);
                             }, extra);
                         }
                         else
@@ -485,7 +485,7 @@ namespace Avatar
                                     }
                                 }
 
-                                action2?.Invoke(result, playCount, control);
+                                playCallback?.Invoke(result, playCount, control);
                             }, extra);
                         }
                     }
