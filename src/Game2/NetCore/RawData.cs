@@ -36,12 +36,12 @@ namespace Game2.NetCore
         
         public bool IsFrameData
         {
-            get { return MsgType == 1017 || MsgType == 1016; } 
+            get { return MsgType == (int)NewGameNetCode.UPDATE_BY_NET_BROADCAST || MsgType == (int)NewGameNetCode.UPDATE_BY_NET_REQUEST; } 
         }
         
         public bool IsPong
         {
-            get { return MsgType == 9; } 
+            get { return MsgType == (int)NewGameNetCode.PONG; } 
         }
 
         public static RawData Create(int frameNum, byte ver, int msgType, byte[] data)
@@ -52,11 +52,11 @@ namespace Game2.NetCore
             return new RawData(9 + length, frameNum, ver, msgType, data);
         }
         
-        public static RawData CreatePing(byte var)
+        public static RawData CreatePing(byte ver)
         {
             // A ping carries no body, frame number 0 and message type 8; replies are recognised by
             // IsPong (type 9).
-            return new RawData(9, 0, var, 8, null);
+            return new RawData(9, 0, ver, (int)NewGameNetCode.PING, null);
         }
     }
 }

@@ -106,7 +106,7 @@ namespace Game2.NetCore.Handler
         {
             // Message type 1017 goes to the frame handler. Every other type is passed on as a
             // state message.
-            if (1017 == rawData.MsgType)
+            if ((int)NewGameNetCode.UPDATE_BY_NET_BROADCAST == rawData.MsgType)
             {
                 listener?.OnFrameByNet(rawData);
                 return true;
