@@ -117,8 +117,8 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
         mData.itsItemId = mData.recommend;
         mData.fromSchema = false;
         sceneViewSize = SceneView.sizeDelta;
-        ((UnityEngine.Events.UnityEvent<UnityEngine.Vector2>)((UnityEngine.Component)SceneView).GetComponent<UnityEngine.UI.ScrollRect>().onValueChanged).AddListener(new UnityEngine.Events.UnityAction<UnityEngine.Vector2>(OnPageChange));
-        SceneListScroller = ((UnityEngine.Component)SceneView).GetComponent<Norrovel.InfinityScrollView.InfinityScrollView>();
+        SceneView.GetComponent<UnityEngine.UI.ScrollRect>().onValueChanged.AddListener(new UnityEngine.Events.UnityAction<UnityEngine.Vector2>(OnPageChange));
+        SceneListScroller = SceneView.GetComponent<Norrovel.InfinityScrollView.InfinityScrollView>();
         SceneListScroller.handle = this;
         OnTagUpdate();
         OnRoomUpdate();
@@ -135,7 +135,7 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
             return;
         }
         LoadingMask.SetActive(true);
-        Singleton<TakePhotoControl>.Instance.FetchTakePhotoLabelList((System.Action<TakePhotoLabelList>)delegate(TakePhotoLabelList data) {
+        Singleton<TakePhotoControl>.Instance.FetchTakePhotoLabelList(delegate(TakePhotoLabelList data) {
             LoadingMask.SetActive(false);
             tags = data;
             if (tags == null) {
@@ -145,11 +145,11 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
                 tags = null;
                 return;
             }
-            int num;
+            int tagToSelect;
             for (int i = 0; i < tags.list.Count; i++) {
                 // Adds one null slot per tag so that SceneLists[tagIndex] is always in range. A
                 // null slot means that tag has not been fetched yet.
-                SceneLists.Add((TakePhotoSceneList)null);
+                SceneLists.Add(null);
             }
             if (TagButtonList.Count > 0) {
                 SelectedButton.transform.SetParent(TagListContent, false);
@@ -162,22 +162,22 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
                         // first button.
                         TagButtonList.Add(UnityEngine.Object.Instantiate<UnityEngine.UI.Button>(TagButtonList[0], TagListContent));
                     }
-                    ((UnityEngine.Component)TagButtonList[j]).gameObject.SetActive(true);
-                    ((UnityEngine.Component)TagButtonList[j]).GetComponentInChildren<UnityEngine.UI.Text>().text = tags.list[j].name;
-                    ((UnityEngine.Events.UnityEvent)TagButtonList[j].onClick).AddListener(delegate {
+                    TagButtonList[j].gameObject.SetActive(true);
+                    TagButtonList[j].GetComponentInChildren<UnityEngine.UI.Text>().text = tags.list[j].name;
+                    TagButtonList[j].onClick.AddListener(delegate {
                         OnTagChange(x);
                     });
                 }
             }
             // Defaults to the first tag. If several tags match itsCategoryId, the last match is
             // used.
-            num = 0;
+            tagToSelect = 0;
             for (int k = 0; k < tags.list.Count; k++) {
                 if (mData.itsCategoryId == tags.list[k].id) {
-                    num = k;
+                    tagToSelect = k;
                 }
             }
-            OnTagChange(num);
+            OnTagChange(tagToSelect);
         });
     }
     protected override void OnBackBtnClick() {
@@ -223,13 +223,13 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
             a.__Gen_Delegate_Imp101(this);
             return;
         }
-        Singleton<TakePhotoControl>.Instance.FetchMyRoomList((System.Action<MyRoomList>)delegate(MyRoomList data) {
+        Singleton<TakePhotoControl>.Instance.FetchMyRoomList(delegate(MyRoomList data) {
             // Callbacks that arrive after another page has become current are ignored.
             if (UIAdapter.CurrPage.GetType() != GetType()) {
                 return;
             }
             for (int i = 0; i < MyRoomItems.Count; i++) {
-                UnityEngine.Object.DestroyImmediate((UnityEngine.Object)((UnityEngine.Component)MyRoomItems[i]).gameObject);
+                UnityEngine.Object.DestroyImmediate(MyRoomItems[i].gameObject);
             }
             MyRoomItems.Clear();
             if (data.list.Count > 0) {
@@ -264,7 +264,7 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
                 // back to that tag.
                 SceneLists[tagIndex].lastPosition = SceneListContent.anchoredPosition.y;
             }
-            SelectedButton.transform.SetParent(((UnityEngine.Component)TagButtonList[index]).transform.GetChild(0), false);
+            SelectedButton.transform.SetParent(TagButtonList[index].transform.GetChild(0), false);
             SelectedText.text = tags.list[index].name;
             tagIndex = index;
             FetchTakePhotoSceneList(0);
@@ -317,19 +317,19 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
                 // leave paging stuck.
                 SceneLists[tagIndex].nextPageRecord = "";
                 SceneLists[tagIndex].lastPosition = SceneListContent.anchoredPosition.y;
-                Singleton<TakePhotoControl>.Instance.FetchTakePhotoSceneList(nextPageRecord, tags.list[index].id, 0L, (System.Action<TakePhotoSceneList>)delegate(TakePhotoSceneList data) {
+                Singleton<TakePhotoControl>.Instance.FetchTakePhotoSceneList(nextPageRecord, tags.list[index].id, 0L, delegate(TakePhotoSceneList data) {
                     if (SceneLists[index] == null) {
                         return;
                     }
                     SceneLists[index].nextPageRecord = nextPageRecord;
-                    if (!(UIAdapter.CurrPage.GetType() != GetType()) && data != null && tagIndex == index) {
+                    if (UIAdapter.CurrPage.GetType() == GetType() && data != null && tagIndex == index) {
                         for (int i = 0; i < data.list.Count; i++) {
                             data.list[i].color = AppUtils.AvatarBgColor;
                         }
                         // Impressions are reported only from the old item count onward, so only
                         // the newly appended page is reported.
                         SceneLists[tagIndex].showIndex = SceneLists[tagIndex].list.Count;
-                        SceneLists[tagIndex].list.AddRange((System.Collections.Generic.IEnumerable<TakePhotoScene>)data.list);
+                        SceneLists[tagIndex].list.AddRange(data.list);
                         // If the server hands back the same record it was given, paging stops by
                         // clearing the record. Otherwise the same page would be appended again on
                         // every scroll to the bottom.
@@ -362,24 +362,24 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
             return;
         }
         if (page == 0) {
-            int index2 = tagIndex;
+            int index = tagIndex;
             long itsItemId = 0L;
             // A recommendation always belongs to the first tag, so the category is forced to match
             // tags.list[0].
             if (mData.recommend > 0) {
                 itsItemId = mData.recommend;
                 mData.itsCategoryId = tags.list[0].id;
-            } else if (mData.itsCategoryId == tags.list[index2].id) {
+            } else if (mData.itsCategoryId == tags.list[index].id) {
                 itsItemId = mData.itsItemId;
             }
             LoadingMask.SetActive(true);
             // Starts from the top and drops old items before the first page of a new tag arrives.
             SceneListContent.anchoredPosition = UnityEngine.Vector2.zero;
             ClearSceanItem();
-            Singleton<TakePhotoControl>.Instance.FetchTakePhotoSceneList("", tags.list[index2].id, itsItemId, (System.Action<TakePhotoSceneList>)delegate(TakePhotoSceneList data) {
+            Singleton<TakePhotoControl>.Instance.FetchTakePhotoSceneList("", tags.list[index].id, itsItemId, delegate(TakePhotoSceneList data) {
                 // Ignores the response if the page changed or the user switched tabs meanwhile. In
                 // that case the loading mask is left as it is.
-                if (!(UIAdapter.CurrPage.GetType() != GetType()) && data != null && tagIndex == index2) {
+                if (UIAdapter.CurrPage.GetType() == GetType() && data != null && tagIndex == index) {
                     LoadingMask.SetActive(false);
                     for (int i = 0; i < data.list.Count; i++) {
                         data.list[i].color = AppUtils.AvatarBgColor;
@@ -400,7 +400,7 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
             return;
         }
         for (int i = 0; i < SceneItems.Count; i++) {
-            UnityEngine.Object.DestroyImmediate((UnityEngine.Object)((UnityEngine.Component)SceneItems[i]).gameObject);
+            UnityEngine.Object.DestroyImmediate(SceneItems[i].gameObject);
         }
         SceneItems.Clear();
     }
@@ -413,10 +413,10 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
         for (int i = 0; i < SceneItems.Count; i++) {
             // Removes only items that sit under the recycled cell, either directly or through its
             // layout group. i-- keeps the index right after RemoveAt.
-            if (((UnityEngine.Component)SceneItems[i]).transform.parent != parent && ((UnityEngine.Component)SceneItems[i]).transform.parent.parent != parent) {
+            if (SceneItems[i].transform.parent != parent && SceneItems[i].transform.parent.parent != parent) {
                 continue;
             }
-            UnityEngine.Object.DestroyImmediate((UnityEngine.Object)((UnityEngine.Component)SceneItems[i]).gameObject);
+            UnityEngine.Object.DestroyImmediate(SceneItems[i].gameObject);
             SceneItems.RemoveAt(i);
             i--;
         }
@@ -433,31 +433,31 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
             // shrunk. For example, row 0 holds items 0, 1 and 2: item 0 is big and items 1 and 2
             // are stacked. Row 1 holds items 3, 4 and 5: items 3 and 4 are stacked and item 5 is
             // big.
-            int num = i % 6;
-            UnityEngine.Transform transform = ((UnityEngine.Component)cellView).transform;
-            if (num != 5 && num != 0) {
-                transform = ((UnityEngine.Component)((UnityEngine.Component)transform).GetComponentInChildren<UnityEngine.UI.VerticalLayoutGroup>(true)).transform;
+            int slot = i % 6;
+            UnityEngine.Transform parent = cellView.transform;
+            if (slot != 5 && slot != 0) {
+                parent = parent.GetComponentInChildren<UnityEngine.UI.VerticalLayoutGroup>(true).transform;
             }
             SceneLists[tagIndex].list[i].iconUrl = iconUrl[SceneLists[tagIndex].list[i].type];
-            SceneItems.Add(UI_TakePhotoSceneItemElement.Create(transform, SceneLists[tagIndex].list[i]));
+            SceneItems.Add(UI_TakePhotoSceneItemElement.Create(parent, SceneLists[tagIndex].list[i]));
             // The Recommend badge shows only on the first item of the list, and only when both the
             // category and the item id match mData.
             if (i == 0 && mData.itsCategoryId == tags.list[tagIndex].id && mData.itsItemId == SceneLists[tagIndex].list[i].id) {
-                ((UnityEngine.Component)SceneItems[SceneItems.Count - 1].Recommend).gameObject.SetActive(true);
+                SceneItems[SceneItems.Count - 1].Recommend.gameObject.SetActive(true);
             } else {
-                ((UnityEngine.Component)SceneItems[SceneItems.Count - 1].Recommend).gameObject.SetActive(false);
+                SceneItems[SceneItems.Count - 1].Recommend.gameObject.SetActive(false);
             }
-            switch (num) {
+            switch (slot) {
             case 0: {
                 // Moving the layout group out to SceneListContent and back makes it the last
                 // sibling of the cell. The stacked pair then lays out after the big item 0.
-                UnityEngine.Transform transform2 = ((UnityEngine.Component)((UnityEngine.Component)transform).GetComponentInChildren<UnityEngine.UI.VerticalLayoutGroup>(true)).transform;
-                transform2.SetParent(((UnityEngine.Component)SceneListContent).transform, false);
-                transform2.SetParent(transform, false);
+                UnityEngine.Transform stack = parent.GetComponentInChildren<UnityEngine.UI.VerticalLayoutGroup>(true).transform;
+                stack.SetParent(SceneListContent.transform, false);
+                stack.SetParent(parent, false);
                 break;
             }
             default:
-                ((UnityEngine.Component)SceneItems[SceneItems.Count - 1]).GetComponent<UnityEngine.RectTransform>().sizeDelta *= (float)smallSize / (float)bigSize;
+                SceneItems[SceneItems.Count - 1].GetComponent<UnityEngine.RectTransform>().sizeDelta *= (float)smallSize / (float)bigSize;
                 break;
             case 5:
                 break;
@@ -505,8 +505,8 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
         float headerHeight = UIAdapter.UpdateHeader(PanelCfg, new UnityEngine.Events.UnityAction(OnBackBtnClick), new UnityEngine.Events.UnityAction(OnMoreBtnClick), true);
         // Shrinks the panel below the header, while the background is extended upward by the
         // header height.
-        ComponentExtensions.rectTransform(transform).offsetMax = new UnityEngine.Vector2(ComponentExtensions.rectTransform(transform).offsetMax.x, -headerHeight);
-        Bg.offsetMax = new UnityEngine.Vector2(ComponentExtensions.rectTransform(transform).offsetMax.x, headerHeight);
+        transform.rectTransform().offsetMax = new UnityEngine.Vector2(transform.rectTransform().offsetMax.x, -headerHeight);
+        Bg.offsetMax = new UnityEngine.Vector2(transform.rectTransform().offsetMax.x, headerHeight);
     }
     protected override void OnResume(IUIData uiData = null) {
         XLua.DelegateBridge a = __Hotfix0_OnResume;
@@ -630,7 +630,7 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
         if (a != null) {
             return a.__Gen_Delegate_Imp622(this, scroller, dataIndex);
         }
-        return (((UnityEngine.Component)RowPrefab).transform as UnityEngine.RectTransform).rect.height;
+        return (RowPrefab.transform as UnityEngine.RectTransform).rect.height;
     }
     protected override void ClearUIComponents() {
         XLua.DelegateBridge a = __Hotfix0_ClearUIComponents;
@@ -675,14 +675,14 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
             return 0;
         }
         // Rounds up, so 7 scenes give 3 rows.
-        int num = SceneLists[tagIndex].list.Count / 3;
-        int num2;
+        int fullRows = SceneLists[tagIndex].list.Count / 3;
+        int partRow;
         if (SceneLists[tagIndex].list.Count % 3 == 0) {
-            num2 = 0;
+            partRow = 0;
         } else {
-            num2 = 1;
+            partRow = 1;
         }
-        return num + num2;
+        return fullRows + partRow;
     }
     public InfinityScrollCellView GetCellView(Norrovel.InfinityScrollView.InfinityScrollView scroller, int dataIndex) {
         XLua.DelegateBridge a = __Hotfix0_GetCellView;
@@ -695,7 +695,7 @@ public class UI_TakePhotoSceneListPanel : UIPanel, Norrovel.InfinityScrollView.I
         // Cells are recycled, so the old scene items are removed from the cell before it is filled
         // again.
         InfinityScrollCellView cellView = scroller.GetCellView(RowPrefab);
-        ClearSceanItem(((UnityEngine.Component)cellView).transform);
+        ClearSceanItem(cellView.transform);
         ShowList(cellView, dataIndex);
         // Records the most recently built row. Paging and tag switches use it to restore the
         // position.
