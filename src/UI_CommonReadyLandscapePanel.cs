@@ -651,7 +651,7 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
     void OnNetStatus(int type, NorrovelInt32 a)
     {
         // 9006 and 9007 are the only network status codes that back out of the screen.
-        if (type == 9006 || type == 9007)
+        if (type == (int)NewGameUICode.ON_DISCONNECT || type == (int)NewGameUICode.ON_CONNECT)
         {
             OnBackBtnClick();
         }
@@ -660,7 +660,7 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
     protected void OnERROR_FAIL(int type, ErrorTip a)
     {
         // Every error type backs out. Only 9008 also shows a server error tip first.
-        if (type == 9008)
+        if (type == (int)NewGameUICode.ON_SEND_ERROR)
         {
             MessageBoxExtension.ShowTip("服务器连接异常", 30, 1.5f);
             OnBackBtnClick();
