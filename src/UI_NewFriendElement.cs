@@ -77,7 +77,7 @@ public class UI_NewFriendElement : MonoBehaviour, IPointerClickHandler
         // second request.
         if (this.data.state == 2)
         {
-            MessageBoxExtension.ShowWaiting((MonoBehaviour) this, false);
+            MessageBoxExtension.ShowWaiting(this, false);
             JsonData data1 = new JsonData()
             {
                 ["optUserId"] = Singleton<BaseModel>.Instance.userId,
@@ -97,7 +97,7 @@ public class UI_NewFriendElement : MonoBehaviour, IPointerClickHandler
     /// </summary>
     private void OptFriendCallback(int code)
     {
-        MessageBoxExtension.HideWaiting((MonoBehaviour) this);
+        MessageBoxExtension.HideWaiting(this);
         if (code == 0)
         {
             this.data.state = 3;
