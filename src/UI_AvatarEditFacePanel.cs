@@ -382,10 +382,10 @@ public class UI_AvatarEditFacePanel : UIPanel
         }
         else
         {
-            var flag = _scrollView.CanRevoke;
-            _revokeButtonEnable = flag;
-            FaceResetButton.NorrovelEnable(flag, flag ? 1f : 0.35f);
-            FaceRevokeButton.NorrovelEnable(flag, flag ? 1f : 0.35f);
+            var canRevoke = _scrollView.CanRevoke;
+            _revokeButtonEnable = canRevoke;
+            FaceResetButton.NorrovelEnable(canRevoke, canRevoke ? 1f : 0.35f);
+            FaceRevokeButton.NorrovelEnable(canRevoke, canRevoke ? 1f : 0.35f);
         }
         if (originalValue != _revokeButtonEnable)
         {

@@ -614,8 +614,8 @@ public class UI_AvatarSettingPanel : UIPanel
         {
             // The update entry appears only on one's own profile. It checks userId again rather
             // than isSelf.
-            var flag = Singleton<BaseModel>.Instance.IsSelf(mData.userId);
-            AppVersionUpdate.gameObject.SetActive(flag);
+            var ownProfile = Singleton<BaseModel>.Instance.IsSelf(mData.userId);
+            AppVersionUpdate.gameObject.SetActive(ownProfile);
         }
     }
     protected override void OnHide()
