@@ -97,11 +97,11 @@ public class UI_AvatarCategoryItem : MonoBehaviour
     public static UI_AvatarCategoryItem Create()
     {
         // Click wiring happens in Init, so an item made any other way never reports clicks.
-        var go = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarCategoryItem>();
+        var view = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarCategoryItem>();
 
-        go.Init();
+        view.Init();
 
-        return go;
+        return view;
     }
     
     public System.Action<UI_AvatarCategoryItemData, UI_AvatarCategoryItem> selectCallback;

@@ -36,11 +36,11 @@ public class UI_AvatarClothGroup : MonoBehaviour, IPointerClickHandler
 
     public static UI_AvatarClothGroup Create()
     {
-        var go = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarClothGroup>();
+        var view = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarClothGroup>();
 
-        go.Init();
+        view.Init();
 
-        return go;
+        return view;
     }
     
     // 刷新

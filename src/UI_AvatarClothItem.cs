@@ -103,11 +103,11 @@ public class UI_AvatarClothItem : MonoBehaviour
 
     public static UI_AvatarClothItem Create()
     {
-        var go = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarClothItem>();
+        var view = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarClothItem>();
 
-        go.Init();
+        view.Init();
 
-        return go;
+        return view;
     }
 
     public UI_AvatarClothItemData GetData()

@@ -21,11 +21,11 @@ public class UI_AvatarCoinElement : MonoBehaviour, IPointerClickHandler
 
     public static UI_AvatarCoinElement Create()
     {
-        var go = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarCoinElement>();
+        var view = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarCoinElement>();
 
-        go.Init();
+        view.Init();
 
-        return go;
+        return view;
     }
     
     /// <summary>

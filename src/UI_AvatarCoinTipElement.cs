@@ -20,11 +20,11 @@ public class UI_AvatarCoinTipElement : MonoBehaviour
 
     public static UI_AvatarCoinTipElement Create()
     {
-        var go = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarCoinTipElement>();
+        var view = ResLoader.LoadAndCreat(PATH, false).GetComponent<UI_AvatarCoinTipElement>();
 
-        go.Init();
+        view.Init();
 
-        return go;
+        return view;
     }
     
     private void OnBgClick()
