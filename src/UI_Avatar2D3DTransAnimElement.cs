@@ -223,15 +223,15 @@ public class UI_Avatar2D3DTransAnimElement : MonoBehaviour {
 
     void UpdateQuickSwipeSensibility(int speed = 0)
     {
-        var t= Avatar.AvCharacterCompany.Instance.CharacterStage;
+        var stage= Avatar.AvCharacterCompany.Instance.CharacterStage;
         
-        if(t==null)
+        if(stage==null)
         {
             NorrovelDebug.ErrorRed("Avatar展示错误");
             return;
         }
         
-        var quickSwipe = t.GetComponent<QuickSwipe>();
+        var quickSwipe = stage.GetComponent<QuickSwipe>();
         
         if (quickSwipe)
         {

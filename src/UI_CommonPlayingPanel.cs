@@ -617,14 +617,14 @@ public class UI_CommonPlayingPanel : UIPanel
             model.groupId      = Singleton<BaseModel>.Instance.groupId;
             model.roomId       = (int) Singleton<BaseModel>.Instance.roomId;
             model.gameType     = Singleton<BaseModel>.Instance.gameType;
-            var temp = UIAdapter
+            var sharePanel = UIAdapter
                 .GetUI<UI_CommonSharePannel>(
                     new UI_CommonSharePannelData
                     {
                         sharePosition = SharePosition.GAME,
                         infoModel     = model
                     }, true);
-            AlertExtension.Dialog(temp, 1f);
+            AlertExtension.Dialog(sharePanel, 1f);
         }
         else
         {

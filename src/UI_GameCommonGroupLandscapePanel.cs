@@ -342,9 +342,9 @@ public class UI_GameCommonGroupLandscapePanel : UIPanel {
         // as OnToggleValueChanged sets it.
         if (!OnLineToggle.isOn)
         {
-            bool b = mData.RoomInfo.roomSizeMin <= friends.Count;
-            StartBtn.gameObject.SetActive(b);
-            StartGrayBtn.gameObject.SetActive(!b);
+            bool isOk = mData.RoomInfo.roomSizeMin <= friends.Count;
+            StartBtn.gameObject.SetActive(isOk);
+            StartGrayBtn.gameObject.SetActive(!isOk);
         }
 
         for (int k = 0; k < friends.Count; k++)
@@ -552,11 +552,11 @@ public class UI_GameCommonGroupLandscapePanel : UIPanel {
     {
         Debug.Log("====================" + isON.ToString());
         // Before the first room update RoomInfo is null, and the group counts as not ready.
-        bool b = (mData.RoomInfo != null && mData.RoomInfo.roomSizeMin <= mData.RoomInfo.users.Count);
+        bool isOk = (mData.RoomInfo != null && mData.RoomInfo.roomSizeMin <= mData.RoomInfo.users.Count);
         // The start button shows if enough players are present or online matching is on; the gray
         // one only when neither holds.
-        StartBtn.gameObject.SetActive(b | isON);
-        StartGrayBtn.gameObject.SetActive(!b && !isON);
+        StartBtn.gameObject.SetActive(isOk | isON);
+        StartGrayBtn.gameObject.SetActive(!isOk && !isON);
     }
 
     private void OnOnLinePlayerBtnClick()

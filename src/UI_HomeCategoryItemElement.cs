@@ -63,12 +63,12 @@ public class UI_HomeCategoryItemElement : MonoBehaviour, IPointerClickHandler, P
 
     public static UI_HomeCategoryItemElement Create(HomeCategoryItemModel _data, Transform trans,string txt = "")
     {
-        var go =
+        var view =
             ResLoader.LoadAndCreat(PATH, trans).GetComponent<UI_HomeCategoryItemElement>();
         // Init must run right after instantiation so data is set before any click or reload
         // reaches the tile.
-        go.Init(_data,txt);
-        return go;
+        view.Init(_data,txt);
+        return view;
     }
     
     public void OnPointerClick(PointerEventData eventData)
@@ -133,8 +133,8 @@ public class UI_HomeCategoryItemElement : MonoBehaviour, IPointerClickHandler, P
     public UI_VideoPlayElement RemovePlayer()
     {
         // Hands ownership of the player back to the caller and leaves the tile without one.
-        var temp = _element;
+        var player = _element;
         _element = null;
-        return temp;
+        return player;
     }
 }

@@ -393,16 +393,16 @@ public class UI_IMAnimationParentElement : MonoBehaviour
 
     private void NameCardClick()
     {
-        var d = new UI_ChooseFriendPanelData();
+        var data = new UI_ChooseFriendPanelData();
         var chatPanel = transform.GetComponentInParent<UI_IMChatPanel>();
         if (chatPanel != null)
         {
-            d.UserInfo = chatPanel.mData.UserInfo;
+            data.UserInfo = chatPanel.mData.UserInfo;
         }
 
-        d.isChatPanelIn = true;
+        data.isChatPanelIn = true;
 
-        UIAdapter.JumpToPage("UI_ChooseFriendPanel", true, d);
+        UIAdapter.JumpToPage("UI_ChooseFriendPanel", true, data);
         MsgMgr.SendMessage(UIEventID.StopPlayAnimation);
         Avatar.AvCharacterCompany.Instance.AllActive(false);
     }
