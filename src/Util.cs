@@ -164,15 +164,15 @@ public static class Util
 
         }
         int maxNum = 0;
-        bool b = false;
+        bool hasFirst = false;
         // Takes the first key as the starting best and replaces it only on a strictly higher
         // count, so on a tie the key met first is kept. With num of zero the dictionary is empty
         // and 0 is returned.
         foreach (int i in dic.Keys)
         {
-            if (!b)
+            if (!hasFirst)
             {
-                b = true;
+                hasFirst = true;
                 maxNum = i;
                 continue;
             }
