@@ -140,25 +140,25 @@ public class UI_ChangeEnvironmentPanel : UIPanel
     /// Toggles fire for both the one turning off and the one turning on; acting only on true avoids
     /// a second preview that would overwrite the fields with the wrong environment.
     /// </summary>
-    private void OnCustomValueChanged(bool arg0)
+    private void OnCustomValueChanged(bool isOn)
     {
-        if (!arg0)
+        if (!isOn)
             return;
         ShowCurrentUrl(true);
     }
 
-    private void OnTestValueChanged(bool arg0)
+    private void OnTestValueChanged(bool isOn)
     {
-        if (!arg0)
+        if (!isOn)
             return;
         // Passing only false leaves isTest at its default of true, so this previews the test
         // environment.
         ShowCurrentUrl(false);
     }
 
-    private void OnOnLineValueChanged(bool arg0)
+    private void OnOnLineValueChanged(bool isOn)
     {
-        if (!arg0)
+        if (!isOn)
             return;
         ShowCurrentUrl(false, false);
     }

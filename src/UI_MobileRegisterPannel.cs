@@ -68,11 +68,11 @@ public class UI_MobileRegisterPannel : UIPanel
         InitHeader();
     }
 
-    private void OnInputChanged(string arg0)
+    private void OnInputChanged(string mobile)
     {
         // The button stays disabled until at least 11 characters are typed; longer input is not
         // rejected here.
-        if (arg0.IsNullOrEmpty() || arg0.Length < 11)
+        if (mobile.IsNullOrEmpty() || mobile.Length < 11)
         {
             SubmitButton.interactable = false;
             return;

@@ -82,11 +82,11 @@ public class UI_MobileVerifyPannel : UIPanel
         AndroidMobileInputField.SetFocus(true);
     }
 
-    private void OnTextChangeListener(string arg0)
+    private void OnTextChangeListener(string code)
     {
         // The button state is set after 0.2 seconds, so quick edits can finish in any order and
         // the last coroutine wins.
-        if (arg0.IsNullOrEmpty() || arg0.Length < 4)
+        if (code.IsNullOrEmpty() || code.Length < 4)
         {
             StartCoroutine(WaitToSetTrue(false));
             return;
@@ -95,11 +95,11 @@ public class UI_MobileVerifyPannel : UIPanel
 
         // Stops the same 4-digit code from being sent again when the field reports an unchanged
         // value.
-        if (arg0.Length == 4 && codeNum == arg0) return;
+        if (code.Length == 4 && codeNum == code) return;
         AndroidMobileInputField.Hide();
         // Forces a layout pass after hiding the keyboard, before the request starts.
         Canvas.ForceUpdateCanvases();
-        codeNum = arg0;
+        codeNum = code;
         // Any input of 4 or more characters is submitted, so a fifth character sends a second
         // request.
         OnCompleteBtnClick();

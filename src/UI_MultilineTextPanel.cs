@@ -85,15 +85,15 @@ public class UI_MultilineTextPanel : UIPanel
     /// its first 200 characters. Assigning InputField.text fires this listener again, and the
     /// second pass changes nothing because the text is already within the limit.
     /// </summary>
-    private void OnTextChangeListener(string arg0)
+    private void OnTextChangeListener(string input)
     {
-        if (StringExtention.IsNotNullAndEmpty(arg0) && arg0.Length > mData.Limit)
+        if (StringExtention.IsNotNullAndEmpty(input) && input.Length > mData.Limit)
         {
-            txt = arg0.Substring(0, mData.Limit);
+            txt = input.Substring(0, mData.Limit);
         }
         else
         {
-            txt = arg0;
+            txt = input;
         }
         InputField.text = txt;
     }
