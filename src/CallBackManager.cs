@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Core.Tool;
 
 public class CallbackInfoBase
 {
@@ -60,28 +61,6 @@ public class CallBackManager
     private readonly Dictionary<object, List<FigureCallbackInfo>>      _figureCallbacks      = new Dictionary<object, List<FigureCallbackInfo>>();
 
     /// <summary>
-    /// Clears the key from all three maps, so a string key shared by the action-user and
-    /// gift-animation maps is dropped from both.
-    /// </summary>
-    private void RemoveCallback(object key)
-    {
-        if (_animUserCallbacks.ContainsKey(key))
-        {
-            _animUserCallbacks.Remove(key);
-        }
-
-        if (_giftAnimDownCallbacks.ContainsKey(key))
-        {
-            _giftAnimDownCallbacks.Remove(key);
-        }
-
-        if (_figureCallbacks.ContainsKey(key))
-        {
-            _figureCallbacks.Remove(key);
-        }
-    }
-
-    /// <summary>
     /// Several callers may wait on the same key; each is appended and all fire together on the next
     /// Invoke.
     /// </summary>
@@ -124,7 +103,7 @@ public class CallBackManager
                     var Callback = callback.Callback;
                     // Skips targets that equal null, as a destroyed Unity object does, so callbacks
                     // on destroyed objects are not run; static delegates (no Target) still run.
-                    if (Callback != null && (Callback.Target == null || !Callback.Target.Equals(null)))
+                    if (Callback.CanInvoke() != null)
                     {
                         try
                         {
@@ -180,7 +159,7 @@ public class CallBackManager
                 foreach (var callback in callbacks)
                 {
                     var Callback = callback.Callback;
-                    if (Callback != null && (Callback.Target == null || !Callback.Target.Equals(null)))
+                    if (Callback.CanInvoke() != null)
                     {
                         Callback?.Invoke(figureData, callback.Extra);
                     }
@@ -230,7 +209,7 @@ public class CallBackManager
                 foreach (var callback in callbacks)
                 {
                     var Callback = callback.Callback;
-                    if (Callback != null && (Callback.Target == null || !Callback.Target.Equals(null)))
+                    if (Callback.CanInvoke() != null)
                     {
                         Callback?.Invoke(path, callback.Extra);
                     }
