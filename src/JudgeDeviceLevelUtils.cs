@@ -30,7 +30,7 @@ public static class JudgeDeviceLevelUtils
             string cpuName = jsonObj["cpuName"].ToString();
             int cpuHz = int.Parse(jsonObj["cpuHz"].ToString());
             long memory = long.Parse(jsonObj["memory"].ToString());
-            string gpuName = ((System.Collections.IDictionary)jsonObj).Contains("gpuName") ? jsonObj["gpuName"].ToString() : string.Empty;
+            string gpuName = jsonObj.HasKey("gpuName") ? jsonObj["gpuName"].ToString() : string.Empty;
 
             var cpuBrand = GetCpuBrand(cpuName);
             NorrovelDebug.InfoPurple("【DeviceLevel】 Cpu品牌 ：" + cpuBrand + ", Cpu 型号 ：" + cpuName);

@@ -159,8 +159,8 @@ public class TakePhotoControl : Singleton<TakePhotoControl>
                     }
                     return;
                 }
-                if (json != null && json.IsObject && ((IDictionary)json).Contains("data") && json["data"] != null
-                    && json["data"].IsObject && ((IDictionary)json["data"]).Contains("roomId") && json["data"]["roomId"] != null)
+                if (json != null && json.IsObject && json.HasKey("data") && json["data"] != null
+                    && json["data"].IsObject && json["data"].HasKey("roomId") && json["data"]["roomId"] != null)
                 {              
                     Debug.Log(json.ToJson());
                     // On this path the id is read from the nested data object. If that key is
