@@ -386,12 +386,7 @@ namespace Script.blender_shape
             up_x0 = (up_x1 + up_x2) * 0.5f;
             up_y0 = (up_y1 + up_y2) * 0.5f;
 
-            // The lower-lid midpoint is taken here while down_x1/down_x2 still hold their default
-            // zero. It is computed again below, once they are assigned.
             up_width = up_x1 - up_x2;
-            
-            down_x0 = (down_x1 + down_x2) * 0.5f;
-            down_y0 = (down_y1 + down_y2) * 0.5f;
 
 
             // When isRun is false, the fraction c_x in the control parameter is turned into a
