@@ -134,9 +134,9 @@ public class RoomDataService : IMapDataOperation, IBaseDataOperation, IRoomDataO
                     {
                         roomId = int.Parse(LitJson.JsonMapper.ToObject(resp.DataAsText)["data"]["roomId"].ToString());
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
-                        NorrovelDebug.InfoNavy("match room response parse failed: " + e.Message);
+                        // roomId stays 0, as the comment above says
                     }
                 }
                 onRequestFinished(roomId);
