@@ -36,8 +36,8 @@ public class AvatarRunningEffectControl : MonoBehaviour
 
     public void Outline()
     {
-        InitializeMeshData(transform);
         RestoreFromBlue();
+        InitializeMeshData(transform);
         if (!_outlineMat)
         {
             _outlineMat = ResLoader.Load<Material>("FX/Game/Running/AB/fx_mat_AddFresnel_02_test_1");
@@ -87,9 +87,10 @@ public class AvatarRunningEffectControl : MonoBehaviour
 
     public void YellowToBlue()
     {
-        InitializeMeshData(transform);
-        // Restores before swapping, so a running outline slot is not carried into the new arrays.
+        // Restores before the materials are saved, so a running outline slot is not saved as an
+        // original.
         RestoreFromLine();
+        InitializeMeshData(transform);
 
         _clampY = 0.75f;
         _deltaTimeCount = 0;

@@ -10,8 +10,7 @@ using System.Collections.Generic;
 public static class DownLoadDataExtend
 {
     /// <summary>
-    /// Instances share the static callback manager below; this constructor only replaces that
-    /// shared instance, dropping any callbacks still waiting on it.
+    /// Makes the shared callback manager once, before the first call.
     /// </summary>
     static DownLoadDataExtend()
     {

@@ -45,9 +45,7 @@ public class FigureDownloadService : Singleton<FigureDownloadService>
 
         if (delay)
         {
-            // Calls the iterator directly, not through StartCoroutine, so none of its body,
-            // including the wait and the Down call, runs here.
-            DelayToInvoke(userId);
+            UIAdapter.Instance.StartCoroutine(DelayToInvoke(userId));
         }
         else
         {

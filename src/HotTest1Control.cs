@@ -12,7 +12,7 @@ public class HotTest1Control : MonoBehaviour
     private void Awake()
     {
         _hotfixControl = gameObject.AddComponent<HotfixControl>();
-        _hotfixControl.FixBugs("http://203.0.113.20/jishu/0%E4%B8%B4%E6%97%B6/hotfix_lua_test1.zip", "1.0", null, 1);
+        _hotfixControl.FixBugs("https://203.0.113.20/jishu/0%E4%B8%B4%E6%97%B6/hotfix_lua_test1.zip", "1.0", null, 1);
 
         transform.Find("Button").GetComponent<Button>().onClick.AddListener(() =>
         {

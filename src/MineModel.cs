@@ -128,10 +128,9 @@ public class MineModel : Singleton<MineModel>, INetModel
                 MsgMgr.SendMessage(UIEventID.GameOver, gameOverRes);
 
                 break;
-            // Passes a fixed 10, which the mediator divides by 1000 and so turns into 0 seconds.
             case "CONTINUE_WAITING":
       
-                    _mineRoomMediator.OnContinueWaitingMessage(10);
+                    _mineRoomMediator.OnContinueWaitingMessage(10000);
         
                 break;
             case "LEAVE_ROOM_FORCE":

@@ -74,7 +74,7 @@ public class NimMgr : MonoSingleton<NimMgr> {
         Debug.Log($"账号被踢:{result.ClientType},{result.KickReason}");
         MonoThreadAction.Run(x =>
         {
-            KickOtherClientsCallback?.Invoke();
+            KickedoutCallback?.Invoke();
             Singleton<UserModelCtrl>.Instance.AccountLogout((success) =>
             {
                 if (success) {
@@ -114,13 +114,12 @@ public class NimMgr : MonoSingleton<NimMgr> {
     /// <param name="msg"></param>
     public void SendMsg(NIM.NIMIMMessage msg) {
         if (NIM.ClientAPI.GetLoginState() == NIM.NIMLoginState.kNIMLoginStateLogin) {
-            NIM.TalkAPI.SendMessage(msg);
-
             //将消息推送到手机
             msg.PushContent = "自定义推送文案";
             msg.NeedPush = true;
             msg.NeedPushNick = false;
             msg.PushPayload = null;
+            NIM.TalkAPI.SendMessage(msg);
         } else {//开始重连
                 //这里有段BUG，在我的微信登录 多端登录会重复进来
             if (Singleton<BaseModel>.Instance.selfInfo != null && !String.IsNullOrEmpty(Singleton<BaseModel>.Instance.selfInfo.user.imId) && !String.IsNullOrEmpty(Singleton<BaseModel>.Instance.selfInfo.user.imToken)) {
@@ -147,7 +146,7 @@ public class NimMgr : MonoSingleton<NimMgr> {
             deviceIds += item + " ; ";
         }
         Debug.Log($"操作结果:{result.ResCode},{deviceIds}");
-        KickedoutCallback?.Invoke();
+        KickOtherClientsCallback?.Invoke();
     }
 
     #region 登录
@@ -283,8 +282,10 @@ public class NimMgr : MonoSingleton<NimMgr> {
                      if (StringExtention.IsNotNullAndEmpty(serverExtension)) {
                          LitJson.JsonData extensionData = LitJson.JsonMapper.ToObject(serverExtension);
                          Debug.Log("ServerExtension 收到:" + extensionData);
-                         string isSayHi = extensionData["IsSayHi"].ToString();
-                         chatData.IsSayHi = bool.Parse(isSayHi);
+                         if (extensionData.HasKey("IsSayHi")) {
+                             string isSayHi = extensionData["IsSayHi"].ToString();
+                             chatData.IsSayHi = bool.Parse(isSayHi);
+                         }
                      }
                      if (args.Message.MessageContent.MessageType == NIM.NIMMessageType.kNIMMessageTypeNotification) {
                          return;

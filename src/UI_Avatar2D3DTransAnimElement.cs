@@ -129,8 +129,6 @@ public class UI_Avatar2D3DTransAnimElement : MonoBehaviour {
    
     void OnRequestEnd(AvatarUploadResp resp, string msg)
     {
-        _requestBack = true;
-        
         // An empty reply list asks for a retry even when the call itself succeeded.
         if (string.IsNullOrEmpty(msg) && resp != null)
         {
@@ -174,6 +172,7 @@ public class UI_Avatar2D3DTransAnimElement : MonoBehaviour {
                 figure.materialList = new List<FigureMaterial>(dictionary.Values);
             }
 
+            _requestBack = true;
             _figure = figure;
             // The whole reply list, including the first entry used as the figure, is passed on as
             // the recommendation list.

@@ -240,13 +240,13 @@ public class UI_CommonIconElement : MonoBehaviour
             ScoreText.text = Score.ToString();
 
             // Genders up to and including GenderBoy get the blue colour, GenderGirl gets pink, and
-            // any other value keeps the previous colour. This reads CurPlayer, so only the player
-            // Init sets it.
-            if (CurPlayer.gender <= (int)GenderType.Boy)
+            // any other value keeps the previous colour. A spectator's gender comes from CurVisitor.
+            int gender = CurPlayer != null ? CurPlayer.gender : CurVisitor.gender;
+            if (gender <= (int)GenderType.Boy)
             {
                 ScoreText.color = ColorExtension.HexToColor("009CBDFF");
             }
-            else if (CurPlayer.gender == (int)GenderType.Girl)
+            else if (gender == (int)GenderType.Girl)
             {
                 ScoreText.color = ColorExtension.HexToColor("F9618AFF");
             }

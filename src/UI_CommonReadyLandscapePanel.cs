@@ -678,14 +678,13 @@ public class UI_CommonReadyLandscapePanel : UIPanel, IViewState
 
     protected void RoomInfo(int type, RoomInfo a)
     {
-        // Room type 2 triggers the friend invite, before roomId is updated, so the invite carries
-        // the previous roomId.
+        Singleton<BaseModel>.Instance.roomId = a.Id;
+        // Room type 2 triggers the friend invite, which carries the roomId set above.
         if (a.Type == 2 && userInfo != null && !HasSend)
         {
             SendGameMsg();
          
         }
-        Singleton<BaseModel>.Instance.roomId = a.Id;
         Singleton<GameMananger>.Instance.EnterGame(a.Status);
     }
     #endregion

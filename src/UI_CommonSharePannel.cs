@@ -401,10 +401,10 @@ public class UI_CommonSharePannel : UIPanel, LoadAvatarPic
         this.Load(mData.infoModel.fullBodyUrl,
             (x) =>
             {
-                if (x != null && x.ToTexture2D() != null && callback != null)
+                MessageBoxExtension.HideWaiting(this);
+                if (callback != null)
                 {
-                    MessageBoxExtension.HideWaiting(this);
-                    callback(x.ToTexture2D());
+                    callback(x != null ? x.ToTexture2D() : null);
                 }
             }, LRUCacheGCLevel.High);
     }

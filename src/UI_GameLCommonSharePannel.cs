@@ -274,11 +274,11 @@ public class UI_GameLCommonSharePannel : UIPanel, IPointerClickHandler, LoadAvat
         MessageBoxExtension.ShowWaiting(this);
         this.Load(infoModel.fullBodyUrl, x =>
         {
-            // When the texture or callback is missing, the waiting indicator is never hidden.
-            if (x != null && x.ToTexture2D() != null && callback != null)
+            // A failed load hands on no texture, and the callback makes the picture without it.
+            MessageBoxExtension.HideWaiting(this);
+            if (callback != null)
             {
-                MessageBoxExtension.HideWaiting(this);
-                callback(x.ToTexture2D());
+                callback(x != null ? x.ToTexture2D() : null);
             }
         }, LRUCacheGCLevel.High);
     }

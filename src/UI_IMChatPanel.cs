@@ -303,7 +303,7 @@ public class UI_IMChatPanel : UIPanel
         {
             mData.imid = mData.UserInfo.imId;
         }
-        // With no imid, the fetch uses uid; the result is still looked up by imid afterwards.
+        // With no imid, the fetch uses uid and the result is looked up by uid.
         if (string.IsNullOrEmpty(mData.imid))
         {
             // imid為空则说明非聊天列表进入，向服务器获取用户信息
@@ -323,7 +323,7 @@ public class UI_IMChatPanel : UIPanel
     {
         if (success)
         {
-            mData.UserInfo = Singleton<FriendModel>.Instance.GetUserDataByImid(mData.imid);
+            mData.UserInfo = string.IsNullOrEmpty(mData.imid) ? Singleton<FriendModel>.Instance.GetUserDataById(mData.uid) : Singleton<FriendModel>.Instance.GetUserDataByImid(mData.imid);
             if (mData.UserInfo == null)
             {
                 MessageBoxExtension.ShowTip("获取用户数据失败");

@@ -144,6 +144,7 @@ public class UploadService
                     MonoThreadAction.Run((s) =>
                     {
                         CancelHandler?.Invoke(true, this);
+                        _uploading = false;
                     });
                 }
                 else
@@ -163,7 +164,7 @@ public class UploadService
 
     /// <summary>
     /// The abort only takes effect at the SDK's next controller check, and CancelHandler fires from
-    /// Upload when the result comes back.
+    /// Upload when the result comes back; the upload counts as running until then.
     /// </summary>
     public void CancelUpload()
     {
@@ -171,7 +172,6 @@ public class UploadService
         {
             return UploadControllerAction.Aborted;
         };
-        _uploading = false;
     }
 
     void UploadComplete(string finalUrl)

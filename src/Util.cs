@@ -74,7 +74,7 @@ public static class Util
 
     /// <summary>
     /// Returns a slot index chosen with odds set by its weight. Each slot i gets the range [sum of
-    /// earlier weights, that sum plus its own weight]. With no weights at all, reading the last
+    /// earlier weights, that sum plus its own weight). With no weights at all, reading the last
     /// range throws.
     /// </summary>
     public static int GetRandomIndex(params int[] muls)
@@ -94,13 +94,13 @@ public static class Util
             minAndMaxList.Add(new MinAndMax(start, end));
         }
 
-        // Picks a roll in 1..total-1, since GetRandom's upper bound is exclusive. Ranges share
-        // their end points, so the first matching range wins a tie. With weights 2,3 the ranges
-        // are [0,2] and [2,5], and a roll of 1 or 2 gives index 0 while 3 or 4 gives index 1.
-        index = GetRandom(1, minAndMaxList[minAndMaxList.Count - 1].max);
+        // Picks a roll in 0..total-1, since GetRandom's upper bound is exclusive. With weights 2,3
+        // the ranges are [0,2) and [2,5), and a roll of 0 or 1 gives index 0 while 2, 3 or 4 gives
+        // index 1.
+        index = GetRandom(0, minAndMaxList[minAndMaxList.Count - 1].max);
         foreach (MinAndMax item in minAndMaxList)
         {
-            if (index >= item.min && index <= item.max)
+            if (index >= item.min && index < item.max)
             {
                 return minAndMaxList.IndexOf(item);
             }

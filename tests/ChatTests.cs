@@ -207,7 +207,7 @@ public class ChatTests
         var me = app.MakeUser("chat1");
         app.LogIn(me.UserSign, im: true);
         bool kicked = false;
-        MonoSingleton<NimMgr>.Instance.KickOtherClientsCallback += () => kicked = true;
+        MonoSingleton<NimMgr>.Instance.KickedoutCallback += () => kicked = true;
 
         new ImPeer(app, me);   // the same account logs in on another device
 
@@ -339,6 +339,13 @@ public class ChatTests
         var got = Assert.Single(cache.GetSessionMsgList(stranger.Account));
         Assert.True(got.IsSayHi);
         Assert.True(got.IsSayHiChat());
+        // a server extension without IsSayHi: the message is still kept
+        stranger.Post("im/send", new JObject
+        {
+            ["from"] = stranger.Account, ["to"] = me.ImId, ["sessionType"] = "p2p", ["type"] = "text", ["clientMsgId"] = "m2",
+            ["serverExt"] = "{\"ChatType\":\"Text\"}", ["body"] = new JObject { ["text"] = "在吗" },
+        });
+        app.RunUntil(() => cache.NewMsgNumber(stranger.Account) == 2);
 
         var mine = MonoSingleton<NetDataLogin>.Instance.CreateChatData(stranger.Account, ChatType.Text, "你好", true);
         Singleton<SessionMessageModel>.Instance.SendMessage(mine);

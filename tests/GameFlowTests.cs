@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Avatar.DownloadPlugin;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -28,7 +29,7 @@ public class GameFlowTests
     {
         using var app = new TestApp();
         app.ToHall("mine1");
-        var (_, otherSession) = app.OtherPlayer();
+        var (otherId, otherSession) = app.OtherPlayer();
         UIAdapter.JumpByScheme(StubServer.Server.GameScheme((int)GameId.MineSweeping));
         app.RunUntil(() => Page is UI_CommonReadyPanel && UIABConfig.GetABPathByName(UIABConfig.ABName.publicoldgame).StartsWith(StandIn.DataFolder), 15);
         Assert.True(PointerInput.Click(((UI_CommonReadyPanel)Page).QuickBtn.gameObject));
@@ -39,6 +40,8 @@ public class GameFlowTests
         using var other = new RawPlayer(app.Server.GamePort, otherSession);
         other.Send("MATCH_ROOM_REQUEST", new { }, 3, 0);
         Assert.Equal(roomId, other.Expect("ROUND_START")["extend"].Value<long>("roomId"));
+        // the room's new player's figure is fetched 5 s after the join (FigureDownloadService.PreDown with delay)
+        app.RunUntil(() => Singleton<FigureDownloadService>.Instance.Check(otherId, false) != ResDownloadState.Initial, 8);
 
         // the board is the one 8 x 8 grid the panel is made for; the app marks a mine on cell 11 (row 1, column 3)
         // through the cell's pop-up, the other on row 6, column 2: the round ends and the next starts

@@ -352,14 +352,14 @@ namespace Avatar
                 return;
             }
 
+            // Earlier effects are destroyed before PolishingObject fills _effectObjList, so the
+            // list holds only the effects of the current action.
+            DestroySelfEffectObj();
             var obj = actionObject.EffectObject;
             if (obj == null)
             {
                 return;
             }
-            // Earlier effects are destroyed before PolishingObject fills _effectObjList, so the
-            // list holds only the effects of the current action.
-            DestroySelfEffectObj();
             AvatarHelper.PolishingObject(humanoid.GetChild(0), obj.transform, _effectObjList);
             foreach (var effectObj in _effectObjList)
             {

@@ -186,11 +186,11 @@ using XLua;
         {
             while (true)
             {
-                // Shows the current value first, then adds exactly one per tick whatever the
-                // interval. CountUp never calls the over handler.
+                // Shows the current value first, then adds the interval's seconds per tick.
+                // CountUp never calls the over handler.
                 showTime = TimeFormat();
                 myTimeHandle.InvokeGracefully(showTime);
-                fixedTime += 1;
+                fixedTime += interval;
                 yield return new WaitForSeconds(interval);
             }
         }
