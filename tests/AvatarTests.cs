@@ -321,6 +321,17 @@ public class AvatarTests
                 Assert.NotNull(player.Model);
                 Assert.NotNull(player.GetComponentInChildren<Avatar.AvatarCharacterControl>());
             }
+            // each avatar runs the sweep (ClonePlayerModel); a monster's outline (RuningExtend), given twice, goes over its own
+            // materials, and restoring after another sweep gives them back
+            var fx = RuningGameManager.GetInstance().BasePlayerList[0].GetComponentInChildren<AvatarRunningEffectControl>();
+            var skin = fx.GetComponentsInChildren<SkinnedMeshRenderer>(true).First(s => s.name.Contains("skeleton"));
+            fx.Outline();
+            fx.Outline();
+            Assert.Equal(2, skin.sharedMaterials.Length);
+            Assert.DoesNotContain("fx_mat", skin.sharedMaterials[0].name);
+            fx.YellowToBlue();
+            fx.RestoreFromBlue();
+            Assert.DoesNotContain("fx_mat", Assert.Single(skin.sharedMaterials).name);
         }
         finally
         {
